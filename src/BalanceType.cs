@@ -1,0 +1,9 @@
+namespace cyberio {
+    /// <summary>
+    /// Picks the period a balance covers: one week or the whole season.
+    /// </summary>
+    public enum BalanceType {
+        Weekly,
+        Season
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+
+namespace cyberio
+{
+	public partial class Messages
+	{
+		public static void Enable()
+		{
+			Game.instance.ClubMessagesEnabled = true;
+		}
+
+		public static void Disable()
+		{
+			Game.instance.ClubMessagesEnabled = false;
+		}
+
+		public static void CleanupInbox()
+		{
+			ManagedClub club = Game.GetCurrentUserClub(Game.instance.g_currUser);
+
+			if (club != null) 
+			{
+				DateTime currDate = Game.instance.CurrentDate;
+				int deleteItemUpTo = -1;
+				int size = club.messages.Count;
+
+				for (int i = 0; i < size; i ++) 
+				{
+					// Days counts whole days, so a message goes stale only once it is 15 full days
+					// old.
+					if ((currDate - club.messages[i].Date).Days > 14) 
+					{
+						// This holds the count of leading stale messages; with the first two stale
+						// it becomes 2, and RemoveRange(0, 2) drops indices 0 and 1.
+						deleteItemUpTo = i + 1;
+					} 
+					else 
+					{
+                        // messages are sorted by date, so any other message will be at least as recent as this one
+                        break;
+					}
+				}
+
+                if (deleteItemUpTo != -1 && deleteItemUpTo != size - 1)
+                {
+                    club.messages.RemoveRange(0, deleteItemUpTo);
+                }
+            }
+		}
+
+		public static void RefreshMessageContent()
+		{
+			int size = 0;
+			ManagedClub club = Game.GetCurrentUserClub(Game.instance.g_currUser);
+
+			if (club != null) 
+			{
+				foreach (Message m in club.messages)
+				{
+					m.Text = m.FullText = string.Empty;
+					GenerateText(m, m.Type, m.Params);
+					size ++;
+				}
+			}
+		}
+
+		public static Message Add(int msgType, params object[] variableArgumentPlaceholder)
+		{
+			foreach (var p in variableArgumentPlaceholder) 
+			{
+                if (variableArgumentPlaceholder == null)
+                {
+                }
+			}
+
+			Message newMsg = null;
+			// When messages are disabled nothing is stored and null is returned, so callers must
+			// handle null.
+			if (Game.instance.ClubMessagesEnabled) 
+			{
+				newMsg = new Message();
+
+				newMsg.Date = Game.instance.CurrentDate;
+				newMsg.Type = msgType;
+
+				if (Game.instance.CurrentDate == Game.instance.StartDate) 
+				{
+					newMsg.Read = false;
+				}
+
+				GenerateText(newMsg, msgType, variableArgumentPlaceholder);
+
+				Game.instance.ManagedClub[Game.instance.g_currUser].messages.Add(newMsg);
+			} 
+			return newMsg;
+		}
+	}
+}

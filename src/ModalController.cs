@@ -1,0 +1,511 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using Facebook.Unity;
+
+namespace cyberio
+{
+	public partial class ModalController : MonoBehaviour
+	{
+		public void showXPToast(string reason, int points)
+		{
+			if(Game.instance.DEBUG_TOOLS_PROCESSING)
+				return;
+
+			GameObject screen = null;
+			if (Game.isDesktop) {
+				screen = Resources.Load<GameObject> ("Modals/XpRewardModal_Desktop");
+			} else {
+				screen = UI.GetInstance().LoadScreenFromAssetBundleOrResources(ref screen, "XpRewardModal", "Modals");
+			}
+
+			var modal = DisplayModal(screen, Translation.GetText("manager-points"));
+			if(modal == null)
+				return;
+
+			var panel = modal.transform.Find("BottomPanel/RewardsPanel");
+			panel.Find("ManagerPointsAmount").GetComponent<Text>().text = points.ToString();
+			panel.Find("ManagerPointsAmountText").GetComponent<Text>().text = Translation.GetText("manager-points");
+			panel.Find("ManagerDescription").GetComponent<Text>().text = Translation.TemplateReplace(
+				Translation.GetText("double-manager-points-vid"),
+				new Dictionary<string, string>{
+					{"ManagerPoints", Translation.GetText("manager-points")}
+				}
+			);
+
+			modal.transform.Find("BottomPanel/RewardsPanel/RewardsTopBar/RewardsText").GetComponent<Text>().text = Translation.GetText("rewards");
+			string panelButtonPath = "BottomPanel/Panel/Close";
+			if (Game.isDesktop) {
+				panelButtonPath = "BottomPanel/Close";
+			}
+			modal.transform.Find(panelButtonPath).GetComponent<Button>().onClick.AddListener(delegate () 
+			{
+				AudioController.Instance.changeVolume(PlayerPrefs.GetInt("Music") == 1 ? true : false) ;
+				CloseModal();
+			});
+
+			if(Game.isDesktop || rewardAdFailedToLoad || Game.instance.VIP==1)
+			{
+				modal.transform.Find("BottomPanel/RewardsPanel/ManagerDescription").gameObject.SetActive(false);
+
+				modal.transform.Find(panelButtonPath + "/Text").GetComponent<Text>().text = Translation.GetText("continue");
+
+				if (Game.isDesktop) {
+					modal.transform.Find("BottomPanel/WatchVideo").gameObject.SetActive(false) ;
+				} else {
+					modal.transform.Find("BottomPanel/Panel/WatchVideo").gameObject.SetActive(false) ;
+				}
+			}
+			else
+			{
+				modal.transform.Find("BottomPanel/Panel/Close/Text").GetComponent<Text>().text = Translation.GetText("no-thanks");
+				modal.transform.Find("BottomPanel/Panel/WatchVideo/Text").GetComponent<Text>().text = Translation.GetText("claim-reward");
+
+				modal.transform.Find("BottomPanel/Panel/WatchVideo").GetComponent<Button>().onClick.AddListener (delegate () 
+				{
+					AdsController.Instance.ShowRewardVideo(RewardVideoType.DoubleMatchReward);
+				});
+			}
+		}
+
+		public void showCrossPromotionModal()
+		{
+			GameObject screen = null;
+			screen = UI.GetInstance().LoadScreenFromAssetBundleOrResources(ref screen, "CrossPromotionModal", "Modals");
+			var modal = DisplayModal(screen, string.Empty);
+			modal.transform.Find("BottomPanel/BuyButton/Text").GetComponent<Text>().text = Translation.GetText("play");
+			
+			modal.transform.Find("BottomPanel/BuyButton").GetComponent<Button>().onClick.AddListener(delegate () 
+			{
+				Application.OpenURL("http://link.example/promo");
+			});
+		}
+
+		public void ShowSM20PromoModal()
+		{
+			var screen 	= Resources.Load<GameObject>("Modals/SM20PromoModal");
+			var modal = DisplayModal(screen, "SM 2020");
+			var panel = modal.transform.Find("BottomPanel").gameObject;
+			string smText = string.Empty;
+
+			if(Game.SM20Text != string.Empty)
+			{
+				if (Game.SM20Text == "coming-soon")
+				{
+					smText = "Soccer Manager 2020 " + Translation.GetText(Game.SM20Text);
+				}
+				else
+				{
+					smText = Translation.TemplateReplace(
+										Translation.GetText(Game.SM20Text),
+										new Dictionary<string, string>{
+											{"Soccer Manager", "Soccer Manager 2020"}
+									});
+				}
+			}
+
+			panel.transform.Find("Container/PromoContainer/Panel/Text").GetComponent<Text>().text = smText;
+
+			string url = "https://images.example/images/assets/";
+			StartCoroutine(Game.instance.LoadImage(url + "SM20_Logo.png", "SM20_Logo.png", panel.transform.Find("Container/PromoContainer/Panel/Logo").GetComponent<Image>(), PromoImageCache, string.Empty, string.Empty));
+			StartCoroutine(Game.instance.LoadImage(url + "SM20_Background.png", "SM20_Background.png", panel.transform.Find("Container/PromoContainer/Panel/Info").GetComponent<Image>(), PromoImageCache, string.Empty, string.Empty));
+			StartCoroutine(Game.instance.LoadImage(url + "SM20_Background.png", "SM20_Background.png", panel.transform.Find("Container").GetComponent<Image>(), PromoImageCache, string.Empty, string.Empty));
+			StartCoroutine(Game.instance.LoadImage(url + "SM20_Stripe.png", "SM20_Stripe.png", panel.transform.Find("Container/PromoContainer/Panel/Info/panel").GetComponent<Image>(), PromoImageCache, string.Empty, string.Empty));
+
+			panel.transform.Find("Container/PromoContainer/Panel/GoogleBuyButton").gameObject.SetActive(true);
+			panel.transform.Find("Container/PromoContainer/Panel/AppleBuyButton").gameObject.SetActive(false);
+			panel.transform.Find("Container/PromoContainer/Panel/GoogleBuyButton").GetComponent<Button>().onClick.AddListener(delegate () 
+			{
+				Application.OpenURL(Game.SM20AppLink);
+			});
+		}
+
+		public IEnumerator closeModalAfterTime(GameObject modal, float delay)
+		{
+			yield return new WaitForSeconds(delay);
+
+			CloseModal ();
+		}
+
+		public void ShowNextMatchPreviewModal(short oppID, object[] Params)
+		{
+			GameObject screen;
+			string reportModalPath = Game.isDesktop ? "Modals/Opposition_Report_Modal_Desktop" : "Modals/Opposition_Report_Modal";
+			screen = Resources.Load<GameObject>(reportModalPath);
+			var modal = DisplayModal(screen, Translation.GetText("scout-report"));
+			if(Game.isDesktop)
+			{
+				var modalRect = GameObject.Find("ModalPanel(Clone)/Opposition_Report_Modal_Desktop(Clone)").GetComponent<RectTransform>();
+			}
+			modal.GetComponent<PreviewNextMatchModal>().DrawNextMatchPreview(oppID, Params);
+		}
+
+		private void GetFacebookFriends()
+		{
+			 Debug.Log ("GetFacebookFriends()");
+			if (!FacebookManager.IsLoggedIn ()) {
+				FacebookManager.FacebookLogin (new FacebookCallback (delegate (bool loginSuccess, object loginResult) {
+					if (loginSuccess) {
+						// User has logged into facebook, get friends
+						if (Facebook.Unity.FB.IsInitialized && Facebook.Unity.FB.IsLoggedIn) {
+							GetUserFacebookPicture();
+							Facebook.Unity.FB.API ("/me/friends?fields=id,picture,name", HttpMethod.GET, FacebookFriendsCallback);
+						}
+					}
+				}));
+			} else {
+				GetUserFacebookPicture();
+				Facebook.Unity.FB.API ("/me/friends?fields=id,picture,name", HttpMethod.GET, FacebookFriendsCallback);
+			}
+		}
+
+		private void FacebookFriendsCallback (IGraphResult result)
+		{
+			Debug.Log ("88--8-8-8-8-8-8 - FacebookFriendsCallback data: "); 
+		
+			var dict = result.ResultDictionary;
+			var data = (List<object>) dict ["data"];
+
+			foreach(object entry in data){
+				Dictionary<string, object> fbUserData = (Dictionary<string, object>) entry;
+				string fbID = fbUserData ["id"].ToString();
+				Dictionary<string, object> picture = (Dictionary<string, object>) fbUserData ["picture"];
+				Dictionary<string, object> pictureData = (Dictionary<string, object>) picture ["data"];
+				facebookName [fbID] = (string)fbUserData ["name"];
+				string url = pictureData ["url"].ToString ();
+				facebookImageUrl [fbID] = url;
+				facebookIDs.Add(fbID);
+			}
+						
+			// Send Friends list to server
+			var N = SimpleJSON.JSON.Parse(result.RawResult);
+			string strFriendsResult = N["data"].ToString();
+			GetFacebookLeaderboard(strFriendsResult);
+		}
+
+		public string GetFacebookImageName (string facebookID, string url)
+		{
+			return facebookID + url.Substring (url.Length - 8);
+		}
+
+		public void GetFacebookImage(string url, string facebookID, string imageName, Image img)
+		{
+			Debug.Log ("Get Facebook image for facebookID:" + facebookID);
+
+			if (facebookImageSprites.ContainsKey (url)) {
+				Debug.Log ("Getting Facebook image from memory for facebookID:" + facebookID);
+				var sprite = facebookImageSprites [url];
+
+				if (img != null) {
+					img.sprite = sprite;
+				}
+			} else {
+				string fileName = Path.Combine(facebookImgDir, imageName);
+
+				if(File.Exists(fileName))
+				{
+					Debug.Log ("Getting Facebook image from the device for facebookID:" + facebookID);
+					byte[] byteArray = File.ReadAllBytes (fileName);
+					Texture2D tex = new Texture2D (2,2, TextureFormat.BGRA32, false);
+					tex.LoadImage(byteArray);
+					var sprite = Sprite.Create (tex, new Rect(0,0,tex.width,tex.height), new Vector2(0.5f,0.5f));
+					img.sprite = sprite;
+
+					facebookImageSprites[url] = sprite;
+				}
+				else
+				{
+					Debug.Log ("Getting Facebook image from an API call for facebookID:" + facebookID);
+
+					Facebook.Unity.FB.API ("/"+facebookID+"/picture?type=square&height=128&width=128", HttpMethod.GET, delegate(IGraphResult result) {
+						FetchFacebookImageAPICallback (result, url, imageName, img, true);
+					});
+				}
+			}
+		}
+
+		public void FetchFacebookImageAPICallback(IGraphResult result, string url, string imageName, Image imageToChange, bool cache)
+		{
+			if (result.Texture == null) {
+				// Handle error
+				Debug.Log("Failed to download image");
+			} else {
+				Texture2D tex = result.Texture;
+				var sprite = Sprite.Create (tex, new Rect(0,0,tex.width,tex.height), new Vector2(0.5f,0.5f));
+				imageToChange.sprite = sprite;
+				if(cache)
+				{
+					facebookImageSprites[url] = sprite;
+				}
+			}
+		}
+
+		private void GetUserFacebookPicture() {
+			Debug.Log ("GetUserFacebookPicture()()");
+			if (Facebook.Unity.FB.IsInitialized && Facebook.Unity.FB.IsLoggedIn) {
+				Facebook.Unity.FB.API ("/me?fields=id,picture,name", HttpMethod.GET, UserFacebookPictureCallback);
+			} 
+		}
+
+		private void UserFacebookPictureCallback (IGraphResult result)
+		{
+			var data = result.ResultDictionary;
+			string fbID = data ["id"].ToString();
+			Dictionary<string, object> picture = (Dictionary<string, object>) data ["picture"];
+			Dictionary<string, object> pictureData = (Dictionary<string, object>) picture ["data"];
+			string url = pictureData ["url"].ToString ();
+			facebookName [fbID] = (string)data ["name"];
+			facebookImageUrl [fbID] = url;
+			facebookIDs.Add(fbID);
+		}
+
+		public void GetFacebookLeaderboard(string friendsData)
+		{
+			Debug.Log ("88--8-8-8-8-8-8 - FacebookLoginCallback friendsData is: " + friendsData); 
+
+			// Get the players facebook userID, or create a new one
+			string fbUserID = PlayerPrefs.GetString("preffacebookid");
+
+			var accesstokenfb = AccessToken.CurrentAccessToken.TokenString;
+
+			if (fbUserID == string.Empty)
+			{
+				var aToken = AccessToken.CurrentAccessToken;
+				PlayerPrefs.SetString("preffacebookid", aToken.UserId);
+				fbUserID = aToken.UserId;
+			}
+				
+			AjaxRequest ajax = new AjaxRequest();
+			Dictionary<string, string> vars = new Dictionary<string, string>();
+			vars.Add("action", "facebookleaderboard");
+			vars.Add("facebookuserid", fbUserID);
+			vars.Add("accesstokenfb", accesstokenfb);
+			vars.Add("friendsdata", friendsData);
+
+			ajax.Post (vars, new AjaxRequestWWWCallback(FacebookLeaderboardCallback));
+		}
+
+		public void claimCustomerGift(int customerID)
+		{
+			CloseAllModals();
+			GameObject screen = null;
+			screen = UI.GetInstance().LoadScreenFromAssetBundleOrResources(ref screen, "BonusModal", "Modals");
+			var modal = DisplayModal(screen, Translation.GetText("free-bonus"));
+			if(modal == null)
+				return;
+
+			if (Game.instance.IsChinaBuild) {
+				modal.transform.Find("BottomPanel/Panel/ClubPoints/Image").GetComponent<Image>().sprite = Resources.Load<Sprite>("ChinaShop/clubpoint");
+				modal.transform.Find("BottomPanel/Panel/Cash/Image").GetComponent<Image>().sprite = Resources.Load<Sprite>("ChinaShop/greencash1");
+			}
+
+			AjaxRequest ajax = UI.GetInstance().gameObject.AddComponent<AjaxRequest>();
+			Dictionary<string, string> vars = new Dictionary<string, string>();
+			vars.Add("action", "claimGift");
+			vars.Add("sendfromID", customerID.ToString());
+			vars.Add("custid", PlayerPrefs.GetString("prefservercid"));
+			waitingForAjaxRequest = true;
+			if(ajaxWaitOverride != null) {
+				StopCoroutine(ajaxWaitOverride);
+			}
+			ajaxWaitOverride = StartCoroutine(ForceAjaxFinished());
+			ajax.Post (vars, new AjaxRequestWWWCallback(openPackCallback));
+		}
+
+		public static void sendCustomerGift(int customerID)
+		{
+			AjaxRequest ajax = UI.GetInstance().gameObject.AddComponent<AjaxRequest>();
+			Dictionary<string, string> vars = new Dictionary<string, string>();
+			vars.Add("action", "sendGift");
+			vars.Add("sendtoID", customerID.ToString());
+			vars.Add("custid", PlayerPrefs.GetString("prefservercid"));
+			ajax.Post (vars, new AjaxRequestWWWCallback(sendCustomerGiftCallback));
+
+			GameObject gameObject = GameObject.Find ("FriendsLeaderboardModal(Clone)");
+			GameObject leaderboardContainer = gameObject.transform.Find ("BottomPanel/LeaderboardContainer/ScrollView/UserPanel").gameObject;
+			leaderboardContainer.transform.Find ("PlayerRow" + customerID + "/PlayerContent/Gift/SendBox").gameObject.SetActive(false);
+		}
+
+		public static void sendCustomerGiftCallback (WWW response){
+			var jsonDataResponse = SimpleJSON.JSON.Parse(response.text);
+			var customerToIDResp = jsonDataResponse["customerToID"];
+			if(customerToIDResp != null)
+			{
+				Helpers.ShowToast (Translation.GetText("gift-sent"));
+				Game.instance.pushNotifications.SendPsuhNotificationToQue (1, customerToIDResp.AsInt);
+			}
+			else
+			{
+				Helpers.ShowToast (Translation.GetText("error-server"));
+			}
+		}
+
+		public void FacebookLeaderboardCallback(UnityEngine.WWW response){
+			Debug.Log ("88--8-8-8-8-8-8 - FacebookLeaderboardCallback() response.downloadHandler.text: "+response.text);
+
+			GameObject gameObject = GameObject.Find ("FriendsLeaderboardModal(Clone)");
+			GameObject leaderboardContainer = gameObject.transform.Find ("BottomPanel/LeaderboardContainer/ScrollView/UserPanel").gameObject;
+			GameObject playerRowObj = leaderboardContainer.transform.Find ("PlayerRow").gameObject;
+
+			var jsonDataResponse = SimpleJSON.JSON.Parse(response.text);
+			var arrayResp = jsonDataResponse["FacebookLeaderboardData"];
+
+			gameObject.transform.Find ("BottomPanel/LoadingPanel").gameObject.SetActive(false);
+			gameObject.transform.Find ("BottomPanel/LeaderboardContainer/Invitefriends/WeeklyPoints").GetComponent<Text>().text = Translation.TemplateReplace(
+				Translation.GetText("gift-timelimit-text"),
+				new Dictionary<string, string>{
+					{"24", "24"}
+				}
+			);
+			gameObject.transform.Find ("BottomPanel/LeaderboardContainer/Headers/Pos").GetComponent<Text>().text = Translation.GetText("Squad-Position");
+			gameObject.transform.Find ("BottomPanel/LeaderboardContainer/Headers/Name").GetComponent<Text>().text = Translation.GetText("Squad-Name");
+			gameObject.transform.Find ("BottomPanel/LeaderboardContainer/Headers/WeeklyPoints").GetComponent<Text>().text = Translation.GetText("weekly-points");
+			gameObject.transform.Find ("BottomPanel/LeaderboardContainer/Headers/MonthlyPoints").GetComponent<Text>().text = Translation.GetText("total-points");
+			leaderboardContainer.transform.Find ("PlayerRow/PlayerContent/Gift/ReceiveBox/Text (1)").GetComponent<Text>().text = Translation.GetText("open-gift");
+			leaderboardContainer.transform.Find ("PlayerRow/PlayerContent/Gift/SendBox/Text").GetComponent<Text>().text = Translation.GetText("send-gift");
+
+			if (arrayResp != null) {
+				for (int i = 0; i < arrayResp.Count; i++) {
+					var playerRow = UnityEngine.Object.Instantiate(playerRowObj, leaderboardContainer.transform);
+					playerRow.name = "PlayerRow" + arrayResp[i]["CustomerID"];
+					playerRow.SetActive(true);
+					playerRow.transform.Find ("PlayerContent/Pos").GetComponent<Text> ().text = (i+1).ToString();
+					playerRow.transform.Find ("PlayerContent/Name").GetComponent<Text> ().text = arrayResp[i]["ManagerName"];
+					playerRow.transform.Find ("PlayerContent/WeeklyPoints").GetComponent<Text> ().text = arrayResp[i]["WeeklyManagerPoints"];
+					playerRow.transform.Find ("PlayerContent/MonthlyPoints").GetComponent<Text> ().text = arrayResp[i]["TotalManagerPoints"];
+
+					int customerID = arrayResp[i]["CustomerID"].AsInt;
+					string facebookID = arrayResp [i] ["FacebookID"];
+
+					if (facebookImageUrl.ContainsKey (facebookID)) {
+						var url = facebookImageUrl [facebookID];
+						var img = playerRow.transform.Find ("PlayerContent/Profilepic/Box/PlayerImage").GetComponent<Image>();
+
+						GetFacebookImage (url, facebookID, GetFacebookImageName (facebookID, url), img);
+					}
+
+					if (facebookName.ContainsKey (facebookID)) {
+						playerRow.transform.Find ("PlayerContent/Name").GetComponent<Text> ().text = facebookName [facebookID];
+					}
+
+					if(arrayResp[i]["VIP"].AsInt == 0)
+						playerRow.transform.Find ("PlayerContent/vip/Box").gameObject.SetActive(false);
+					
+
+					if(int.Parse(PlayerPrefs.GetString("prefservercid")) == customerID)
+					{
+						playerRow.transform.Find ("PlayerContent/Gift/SendBox").gameObject.SetActive (false);
+						playerRow.transform.Find ("PlayerContent/Gift/ReceiveBox").gameObject.SetActive (false);
+						playerRow.transform.Find ("PlayerContent/PlayerHighlight").gameObject.SetActive(true);
+					}
+					else
+					{
+						if(arrayResp[i]["GiftSent"].AsInt == 1)
+						{
+							playerRow.transform.Find ("PlayerContent/Gift/SendBox").gameObject.SetActive (false);
+						}
+						else
+						{
+							playerRow.transform.Find ("PlayerContent/Gift/SendBox").gameObject.SetActive (true);
+							Button sendGiftButton = playerRow.transform.Find ("PlayerContent/Gift/SendBox").GetComponent<Button>();
+							sendGiftButton.onClick.AddListener(delegate {
+								sendCustomerGift(customerID);
+							});
+						} 
+
+						if(arrayResp[i]["GiftReceived"].AsInt == 1)
+						{
+							playerRow.transform.Find ("PlayerContent/Gift/SendBox").gameObject.SetActive (false);
+							playerRow.transform.Find ("PlayerContent/Gift/ReceiveBox").gameObject.SetActive (true);
+							Button receiveGiftButton = playerRow.transform.Find ("PlayerContent/Gift/ReceiveBox").GetComponent<Button>();
+							receiveGiftButton.onClick.AddListener(delegate {
+								claimCustomerGift(customerID);
+							});
+						}
+						else
+						{
+							playerRow.transform.Find ("PlayerContent/Gift/ReceiveBox").gameObject.SetActive (false);
+						}
+
+					}
+				}
+			}
+		}
+
+
+
+		public void FacebookInviteModal(){
+			Debug.Log ("FacebookInviteModal()");
+
+			GameObject screen = null;
+
+			string fbScreenPath = Game.isDesktop ? "Modals/FriendsLeaderboardModal _Desktop" : "Modals/FriendsLeaderboardModal";
+			if (Helpers.HasInternetConnection()) {
+				screen = Resources.Load<GameObject> (fbScreenPath);
+				var modal = DisplayModal (screen, Translation.GetText ("friends-leaderboard"));
+				modal.name = "FriendsLeaderboardModal(Clone)";
+
+				modal.transform.Find ("BottomPanel/LoadingPanel/Text").GetComponent<Text>().text = Translation.GetText ("loading");
+
+				GetFacebookFriends();
+
+				if(modal == null)
+					return;
+
+				modal.transform.Find ("BottomPanel/LeaderboardContainer/Invitefriends/Box/Text").GetComponent <Text> ().text = Translation.GetText ("invite-friends");
+				Button button = modal.transform.Find ("BottomPanel/LeaderboardContainer/Invitefriends/Box").GetComponent<Button>();
+
+				button.onClick.AddListener(delegate {
+					FacebookManager.Instance.FacebookGameRequest();
+					CloseModal();
+				});
+			} else {
+				Helpers.ShowToast (Translation.GetText("error-server"));
+			}
+		}
+
+		public void ShowClaimFBInviteRewardModal()
+		{
+			Game game = Game.instance;
+			GameObject screen = null;
+			screen = Resources.Load<GameObject>("Modals/ClaimFBInviteRewardModal");
+			var modal = DisplayModal(screen, Translation.GetText("claim-reward"));
+			if(modal == null)
+				return;
+
+			GameObject bottomPanel = modal.transform.Find("BottomPanel").gameObject;
+			GameObject infoPanel = bottomPanel.transform.Find("InfoPanel").gameObject;
+			GameObject panel = infoPanel.transform.Find("Panel").gameObject;
+			GameObject fbClaim = panel.transform.Find("FacebookClaim").gameObject;
+
+			infoPanel.transform.Find("Header/Text").GetComponent<Text>().text = Translation.GetText("claim-reward");
+			panel.transform.Find("numofreq").GetComponent<Text>().text = game.acceptInviteData.numOfAcceptedInvites.ToString();
+
+			fbClaim.GetComponent<Button>().onClick.AddListener(delegate () 
+			{
+				string packID = "smc_fb_bundle_1";
+				Shop.GivePurchasedProduct(packID, false, true);
+				string requestID = game.acceptInviteData.requestID;
+				setFBInviteRewardClaimed(requestID);
+			});
+		}
+
+		public void setFBInviteRewardClaimed(string requestID)
+		{
+			AjaxRequest ajax = new AjaxRequest();
+
+			Dictionary<string, string> vars = new Dictionary<string, string>();
+			vars.Add ("action", "setFBInviteRewardClaimed");
+			vars.Add ("requestid", requestID);
+			vars.Add ("inviterid", PlayerPrefs.GetString("preffacebookid"));
+
+			ajax.Post (vars, new AjaxRequestWWWCallback (setFBInviteRewardClaimedCallback));
+		}
+
+		public void setFBInviteRewardClaimedCallback(WWW response) {
+			
+		}
+	}
+}

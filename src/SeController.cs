@@ -1,0 +1,690 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Networking;
+using UnityEngine.Analytics;
+using RootMotion.FinalIK;
+
+using cyberio;
+
+namespace cyberio
+{
+    public partial class SeController : MonoBehaviour
+    {
+        void Start()
+        {
+            // The transform is cached before anything moves, and the cached scale is applied to
+            // the ball later.
+            localPos = transform.position;
+            localEuler = transform.eulerAngles;
+            localScale = transform.localScale;
+
+            Application.targetFrameRate = 30;
+            Screen.sleepTimeout = -1;
+            // Player arrays hold NUM_PLAYERS entries, but fixture player lists are read from index
+            // 1. Each team's list therefore needs at least NUM_PLAYERS + 1 entries, and index 0 is
+            // never read here.
+            NUM_PLAYERS = Game.isInternational ? 23 : 18;
+
+            team1Players = new PlayerVisuals[NUM_PLAYERS];
+            team2Players = new PlayerVisuals[NUM_PLAYERS];
+
+            //narrow aspect ratio is always 9:16
+            float narrowAspect = 9.0f / 16.0f;
+
+            //wide aspect ratio is always 3:4 (for iPad, at least)
+            float wideAspect = 3.0f / 4.0f;
+
+            float notchOffset = 0.0f;
+
+            //offsets to help deal with ultra narrow aspect ratios
+            float heightOffset = (Screen.height + 111.0f) / (float)Screen.width;
+            // With notchOffset at zero this is height divided by width, so a screen wider than
+            // 16:9 gives a value below narrowAspect.
+            float aspectRatioForMatch = ((Screen.height + notchOffset) / (float)Screen.width);
+            // Worked example: on a 2400x1080 screen the ratio is 1080/2400 = 0.45, so aspectDiff =
+            // 0.45 / 0.5625 = 0.8. The canvas reference width then becomes 1920 / 0.8 = 2400, and
+            // each side margin is (2400 - 1920) / 2 = 240.
+            float aspectDiff = aspectRatioForMatch / narrowAspect;
+
+            //desktop version stuff
+            if (Game.isDesktop)
+            {
+                //destroy mobile version of screens
+                matchCanvas = GameObject.Find("OverlayCanvasMatch");
+
+                GameObject newMatchScreen = Instantiate(Resources.Load<GameObject>("UI/Desktop/OverlayCanvasMatch_Desktop"));
+                // The camera must be copied from the mobile canvas before that canvas is destroyed
+                // below.
+                newMatchScreen.GetComponent<Canvas>().worldCamera = matchCanvas.GetComponent<Canvas>().worldCamera;
+                matchCanvas.name = "OverlayCanvasMatch_Mobile";
+                // The mobile canvas is renamed before this lookup, so the Find hits the old canvas
+                // and not the new one. Destroy only takes effect at the end of the frame, so the
+                // old canvas lingers this frame under the _Mobile name. That keeps it out of later
+                // "OverlayCanvasMatch/..." path lookups.
+                Destroy(GameObject.Find("OverlayCanvasMatch_Mobile"));
+                matchCanvas = newMatchScreen;
+                // The desktop canvas takes the original name so later lookups by
+                // "OverlayCanvasMatch" resolve to it, such as the commentary bar path.
+                matchCanvas.name = "OverlayCanvasMatch";
+
+                //instantiate desktop screens
+                overviewScreen = Instantiate(Resources.Load<GameObject>("UI/Desktop/OverviewMode_Desktop"), matchCanvas.transform, false);
+                playerStatsScreen = Instantiate(Resources.Load<GameObject>("UI/Desktop/PlayerStatsScreen_Desktop"), matchCanvas.transform, false);
+                matchOverlay = Instantiate(Resources.Load<GameObject>("UI/Desktop/MatchOverlay_Desktop"), matchCanvas.transform, false);
+                matchControls = Instantiate(Resources.Load<GameObject>("UI/MatchControls"), matchCanvas.transform, false);
+                // The mobile tactics screen is used only when height/width comes out exactly 0.75,
+                // e.g. 1024x768. Any other desktop shape gets the desktop layout.
+                if (aspectRatioForMatch == wideAspect)
+                {
+                    tacticsGameObject = Instantiate(Resources.Load<GameObject>("Screens/TacticsScreenMobile"), matchCanvas.transform, false);
+                }
+                else
+                {
+                    tacticsGameObject = Instantiate(Resources.Load<GameObject>("Screens/TacticsScreen_Desktop"), matchCanvas.transform, false);
+                }
+                debugOptions = Instantiate(Resources.Load<GameObject>("DebugOptions"), matchCanvas.transform, false);
+            }
+            else
+            {
+                matchCanvas = GameObject.Find("OverlayCanvasMatch");
+                overviewScreen = Instantiate(Resources.Load<GameObject>("UI/OverviewMode"), matchCanvas.transform, false);
+                playerStatsScreen = Instantiate(Resources.Load<GameObject>("UI/PlayerStatsScreen"), matchCanvas.transform, false);
+                matchOverlay = Instantiate(Resources.Load<GameObject>("UI/MatchOverlay"), matchCanvas.transform, false);
+                matchControls = Instantiate(Resources.Load<GameObject>("UI/MatchControls"), matchCanvas.transform, false);
+                tacticsGameObject = Instantiate(Resources.Load<GameObject>("Screens/TacticsScreenMobile"), matchCanvas.transform, false);
+                debugOptions = Instantiate(Resources.Load<GameObject>("DebugOptions"), matchCanvas.transform, false);
+            }
+
+            //Widescreen support
+            if (aspectRatioForMatch < narrowAspect)
+            {
+                //set ultra thin screen setting
+                isUltraThinScreen = true;
+
+                //define how much screen margin we need to shave off a widescreen version
+                screenMargin = ((1920f/aspectDiff) - 1920f) / 2.0f;
+
+                //adjust match overlay size to squash it
+                CanvasScaler matchCanvasScaler = matchCanvas.GetComponent<CanvasScaler>();
+                // Only the reference width grows; the height is kept, so content is scaled to fit
+                // the taller dimension while the margins shave the sides.
+                matchCanvasScaler.referenceResolution = new Vector2(1920f / aspectDiff, matchCanvasScaler.referenceResolution.y);
+
+                //adjust left and right offsets of panels to add margins
+                for (int i = 0; i < matchCanvas.transform.childCount; i++)
+                {
+                    RectTransform aChild = matchCanvas.transform.GetChild(i).GetComponent<RectTransform>();
+                    aChild.offsetMin = new Vector2(screenMargin, aChild.offsetMin.y);
+                    aChild.offsetMax = new Vector2(-screenMargin, aChild.offsetMax.y);
+                }
+            }
+
+            UI.GetInstance().AddButtonClickSounds(overviewScreen);
+            UI.GetInstance().AddButtonClickSounds(playerStatsScreen);
+            UI.GetInstance().AddButtonClickSounds(matchOverlay);
+            UI.GetInstance().AddButtonClickSounds(tacticsGameObject);
+            UI.GetInstance().AddButtonClickSounds(debugOptions);
+
+            // Instantiated copies carry a "(Clone)" suffix. These names must match the child paths
+            // used by the Find calls further down.
+            overviewScreen.name = "OverviewMode";
+            playerStatsScreen.name = "PlayerStatsScreen";
+            matchOverlay.name = "MatchOverlay";
+            tacticsGameObject.name = "TacticsScreen";
+            matchControls.name = "MatchControls";
+
+            overviewScreen.SetActive(false);
+            tacticsGameObject.SetActive(false);
+            playerStatsScreen.SetActive(false);
+
+            topPanel = matchOverlay.transform.Find("MatchDayTopPanel").gameObject;
+            skipButton = topPanel.transform.Find("SkipButton").gameObject;
+            skipButton.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                SkipButtonPressed();
+            });
+            tacticsControls = topPanel.transform.Find("TacticsControls").gameObject;
+            matchControlButtons = topPanel.transform.Find("MatchControls").gameObject;
+
+            liveTable = overviewScreen.transform.Find("statsPanel/Table").gameObject;
+            statistics = overviewScreen.transform.Find("statsPanel/Stats").gameObject;
+            liveScores = overviewScreen.transform.Find("statsPanel/LatestScores").gameObject;
+            allGames = overviewScreen.transform.Find("statsPanel/AllGames").gameObject;
+
+            tacticsGameObject.GetComponent<Canvas>().sortingLayerID = SortingLayer.NameToID("MatchOverview");
+
+            UI.GetInstance().SetupUIMatch();
+
+            //start middle bar adjusting
+            RectTransform tacticsScreenRectXform = tacticsGameObject.GetComponent<RectTransform>();
+            // Both vectors are built from the original offsetMin before either is written. The
+            // left inset is halved and mirrored to the right, e.g. an inset of 240 becomes 120 on
+            // the left and -120 on the right.
+            Vector2 newMin = new Vector2(tacticsScreenRectXform.offsetMin.x / 2, tacticsScreenRectXform.offsetMin.y);
+            Vector2 newMax = new Vector2(-tacticsScreenRectXform.offsetMin.x / 2, tacticsScreenRectXform.offsetMax.y);
+            tacticsScreenRectXform.offsetMin = newMin;
+            tacticsScreenRectXform.offsetMax = newMax;
+
+            if (Game.isDesktop)
+            {
+                StartCoroutine(AdjustLast5PossesionForDesktop());
+            }
+
+            tacticsControls = matchOverlay.transform.Find("MatchDayTopPanel/TacticsControls").gameObject;
+            matchControlButtons = matchOverlay.transform.Find("MatchDayTopPanel/MatchControls").gameObject;
+
+            //get stats panel
+            statsPanel = matchCanvas.transform.Find("PlayerStatsScreen/playerStatsPanel/Stats").gameObject;
+
+            seFixInfo = new SeFixtureInfo();
+
+            // This must run before anything reads seFixInfo, g_matchday_nextfix, the kit colours
+            // or IsHome. It replaces the SeFixtureInfo created just above with the game's fixture
+            // info.
+            SetMatchProperties();
+
+            if (Game.instance != null && Constants.LIVE_SCORES_ENABLED)
+            {
+                GameObject overviewMatch = matchCanvas.transform.Find("OverviewMode").gameObject;
+                GameObject showHideLeagueTableBtn = overviewMatch.transform.Find("statsPanel/Panel/LiveTableBtn").gameObject;
+                showHideLeagueTableBtn.SetActive(false);
+                // Only competition type 2 always draws the table. Type 4 draws it only in the
+                // group stage, and the show/hide button stays hidden otherwise.
+                if (g_matchday_nextfix.competitiontype == 2)
+                {
+                    AddStartGameDrawPoints();
+                    DrawLeagueTablesTesting(false);
+                    showHideLeagueTableBtn.SetActive(true);
+                }
+                else if (g_matchday_nextfix.competitiontype == 4)
+                {
+                    ContinentalComp compComp = Game.instance.g_continentalCompetitions[g_matchday_nextfix.competitionid];
+                    if (compComp.Status == ContinentalCompStatus.GroupStage)
+                    {
+                        AddStartGameDrawPoints();
+                        DrawLeagueTablesTesting(true);
+                        showHideLeagueTableBtn.SetActive(true);
+                    }
+                }
+                DrawAllCurrentGamesPlayed();
+            }
+
+            //get stats panel
+            statsPanel = matchCanvas.transform.Find("PlayerStatsScreen/playerStatsPanel/Stats").gameObject;
+
+            //get some player panel references
+            homePlayersPanel = statsPanel.transform.Find("HomePlayers").gameObject;
+            awayPlayersPanel = statsPanel.transform.Find("AwayPlayers").gameObject;
+
+            homePlayerTemplate = homePlayersPanel.transform.Find("HomePlayer").gameObject;
+            homePlayerSubTemplate = homePlayersPanel.transform.Find("HomePlayerSub").gameObject;
+            awayPlayerTemplate = awayPlayersPanel.transform.Find("AwayPlayer").gameObject;
+            awayPlayerSubTemplate = awayPlayersPanel.transform.Find("AwayPlayerSub").gameObject;
+
+            //Set translations for tactics
+            tacticsControls.transform.Find("CancelBtn/Text").GetComponent<Text>().text = Translation.GetText("cancel");
+            tacticsControls.transform.Find("ConfirmBtn/Text").GetComponent<Text>().text = Translation.GetText("confirm");
+
+            //Set up time of day using home team stadium
+            short homeClubID = seFixInfo.fixtureInfo.home.clubDataID;
+            short awayClubID = seFixInfo.fixtureInfo.away.clubDataID;
+            weatherController = GameObject.Find("PitchExtras/SunRotationCorrector/Sun").GetComponent<MatchTimeOfDay>();
+
+            weatherController.RandomiseTimeOfDay(homeClubID);
+
+            //cache scoreboard elements
+            Transform topPanelXform = topPanel.transform;
+            // Scoreboard order: 0 is the home team, 1 the away team, 2 the score panel.
+            scoreboard = new CanvasGroup[3];
+            scoreboard[0] = topPanelXform.Find("HomeTeam").GetComponent<CanvasGroup>();
+            scoreboard[1] = topPanelXform.Find("AwayTeam").GetComponent<CanvasGroup>();
+            scoreboard[2] = topPanelXform.Find("ScorePanel").GetComponent<CanvasGroup>();
+
+            commentaryBar = GameObject.Find("OverlayCanvasMatch/MatchOverlay/CommentryBox").GetComponent<CanvasGroup>();
+
+            //Setup match settings
+            if (!PlayerPrefs.HasKey("HighlightMode_1.0.5"))
+            {
+                PlayerPrefs.SetInt("HighlightMode_1.0.5", highlightMode);
+            }
+            else
+            {
+                highlightMode = PlayerPrefs.GetInt("HighlightMode_1.0.5");
+            }
+
+            if (!PlayerPrefs.HasKey("MatchSpeed"))
+            {
+                PlayerPrefs.SetInt("MatchSpeed", speedLevel);
+            }
+            else
+            {
+                speedLevel = PlayerPrefs.GetInt("MatchSpeed");
+            }
+
+            if (!PlayerPrefs.HasKey("MatchViewSetting"))
+            {
+                PlayerPrefs.SetInt("MatchViewSetting", (int)currentMatchView);
+            }
+            else
+            {
+                // The stored int is cast straight to MatchViewType, so renumbering that enum
+                // changes what saved settings mean.
+                currentMatchView = (MatchViewType)PlayerPrefs.GetInt("MatchViewSetting");
+            }
+
+            if (!PlayerPrefs.HasKey("HighlightViewSetting"))
+            {
+                PlayerPrefs.SetInt("HighlightViewSetting", (int)currentHighlightView);
+            }
+            else
+            {
+                currentHighlightView = (MatchViewType)PlayerPrefs.GetInt("HighlightViewSetting");
+            }
+
+            SetupMatchControls();
+
+            //create debug log instance (android)
+            test = this.gameObject.AddComponent<ExampleClass>();
+
+            // One AudioSource is added per clip at the same index, so sounds must have at least
+            // clips.Length slots.
+            for (
+                            int a = 0;
+                            a < clips.Length;
+                            a++)
+            {
+
+                sounds[a] =
+                                this.gameObject.AddComponent<AudioSource>();
+                sounds[a].clip = clips[a];
+            }
+
+
+
+
+            //create match engine
+            sm = new cSoccerEngine(seed, this);
+            sm.match.setController(this);
+
+            //initialise things
+            ballRot = Quaternion.identity;
+
+            //setup some starting values
+            print(this.gameObject.name);
+
+            // This "home"/"away" string is the key into the engine's team tactics and match stats
+            // dictionaries.
+            if (IsHome)
+            {
+                homeAway = "home";
+            }
+            else
+            {
+                homeAway = "away";
+            }
+
+            debugScrollArea = debugOptions.transform.Find("Scroll View/Viewport/Content");
+            debugVarsArea = debugOptions.transform.Find("VariableWatch/Viewport/Content");
+
+            //setup tactical data
+            cTactics tacticsMatch = sm.match.getTeamTactics(homeAway, true);
+            tacticsScreen = tacticsGameObject.GetComponent<TacticsScreen>();
+            tacticsScreen.isMatch = true;
+            tacticsScreen.tacticsMatch = tacticsMatch;
+            // The instructions are copied before InitTacticsScreen runs, so the copy holds the
+            // tactics as the match starts.
+            tacticsScreen.originalInst.copy(tacticsScreen.tacticsMatch.inst);
+            tacticsScreen.matchPlayerStats = sm.match.matchStats.teams[homeAway].playerStats;
+            tacticsScreen.InitTacticsScreen();
+
+            fixtureKitHelper = new FixtureKitHelper();
+            fixtureKitHelper.SetFixtureKits(HomeColour1, HomeColour2, AwayHomeColour1, AwayHomeColour2, AwayColour1, AwayColour2);
+            fixtureKitHelper.SetKitStyle(homeKitStyle, awayHomeKitStyle, awayKitStyle); // SPTSTYLE
+
+            //spawn the ball
+            ball = Instantiate(ballPrefab);
+            ball.name = "BallSprite";
+            // The ball is scaled per axis by this object's scale as cached at the top of Start.
+            ball.transform.localScale = new Vector3(ball.transform.localScale.x * localScale.x, ball.transform.localScale.y * localScale.y, ball.transform.localScale.z * localScale.z);
+
+            ballVisual = ball.transform.Find("BallVisual");
+            ballLookTarget = ball.transform.Find("BallLookTarget");
+            // These interactions are registered before the players' IK controllers are set up
+            // further down.
+            BallInteractions.RegisterInteractionObject(BallInteractions.InteractionType.CONTROL_BALL, ballVisual.Find("Interactions/Control").GetComponent<InteractionObject>());
+            BallInteractions.RegisterInteractionObject(BallInteractions.InteractionType.PASS_SHORT, ballVisual.Find("Interactions/PassShort").GetComponent<InteractionObject>());
+
+            string team1Name = seFixInfo.fixtureInfo.home.name;
+            string team2Name = seFixInfo.fixtureInfo.away.name;
+
+            playerGen = GameObject.Find("PlayerGenerator").GetComponent<PlayerModelGenerator>();
+            playerGen.kitHelper = fixtureKitHelper;
+
+            int pos = 0;
+            bool isOutfield = true;
+            for (int i = 0; i < NUM_PLAYERS; i++)
+            {
+                // An even preferred position is treated as outfield and an odd one as goalkeeper.
+                pos = PlayerData.GetPreferredPosition(seFixInfo.fixtureInfo.home.players[i + 1].id);
+                isOutfield = (pos & 1) == 0;
+
+                GeneratePlayerModel(ref team1Players[i], seFixInfo.fixtureInfo.home.players[i + 1], isOutfield ?
+                    PitchPlayerType.HOME_OUTFIELD : PitchPlayerType.HOME_GOALKEEPER);
+                team1Players[i].playerObject.name = "PlayerModelHome" + i;
+
+                pos = PlayerData.GetPreferredPosition(seFixInfo.fixtureInfo.away.players[i + 1].id);
+                isOutfield = (pos & 1) == 0;
+
+                GeneratePlayerModel(ref team2Players[i], seFixInfo.fixtureInfo.away.players[i + 1],
+                    isOutfield ? PitchPlayerType.AWAY_OUTFIELD : PitchPlayerType.AWAY_GOALKEEPER);
+                team2Players[i].playerObject.name = "PlayerModelAway" + i;
+            }
+
+            // The stadium is built from the home club's data. Passing true lets the search include
+            // an inactive generator.
+            GameObject.Find("PitchExtras").GetComponentInChildren<StadiumGenerator>(true).GenerateStadium(homeClubID, true, false);
+
+            //make sure that the goal billboards are displaying properly
+            MatchBillboardController.instance.SetupBillboards();
+
+            // This search omits inactive children, so it relies on the generator being active by
+            // now.
+            GameObject.Find("PitchExtras").GetComponentInChildren<StadiumGenerator>().HideStandLowerLevelRoof();
+
+
+            //spawn the helper object which transform look at functions are attached to, that we use to rotate the balls with
+            transformHelper = new GameObject("TransformHelper");
+            transformHelper.transform.SetParent(this.transform);//must be parented as it uses local transform stuff..
+
+            //spawn the helper object which transform look at functions are attached to, that we use to rotate the players with
+            transformHelper2 = new GameObject("TransformHelper2");
+
+            //spawn a helper that keeps track of forward/up direction of player whilst slide tackling
+            transformHelper3 = new GameObject("TransformHelper3");
+
+            //create referee
+            SeFixtureInfo.SePlayerInfo refSePlayerInfo = new SeFixtureInfo.SePlayerInfo();
+            refSePlayerInfo.height = 1.85f;
+            refSePlayerInfo.weight = 80;
+            refSePlayerInfo.hairStyle = 1;
+            refSePlayerInfo.hairColour = 2;
+            refSePlayerInfo.skinColour = 1;
+            refSePlayerInfo.facialHair = 1;
+            GeneratePlayerModel(ref refereeVisual, refSePlayerInfo, PitchPlayerType.REFEREE);
+            refereeVisual.playerObject.name = "RefereeModel";
+
+            //setup referee cards
+            refereeCardInstance = Instantiate(refereeCardPrefab, refereeVisual.playerAnimObject.transform.Find("Root/Hips/Spine/Spine1/RightShoulder/RightArm/RightForeArm/RightHand/CardHolder"), false);
+
+            // The card gets its own material instance, so recolouring it leaves the prefab's
+            // shared material untouched.
+            refereeCardMaterial = new Material(refereeCardInstance.GetComponent<MeshRenderer>().sharedMaterial);
+            refereeCardInstance.GetComponent<MeshRenderer>().sharedMaterial = refereeCardMaterial;
+
+            //medic
+            SeFixtureInfo.SePlayerInfo medSePlayerInfo = new SeFixtureInfo.SePlayerInfo();
+            medSePlayerInfo.height = 1.85f;
+            medSePlayerInfo.weight = 80;
+            medSePlayerInfo.hairStyle = 1;
+            medSePlayerInfo.hairColour = 2;
+            medSePlayerInfo.skinColour = 1;
+            medSePlayerInfo.facialHair = 1;
+            GeneratePlayerModel(ref physioVisual, medSePlayerInfo, PitchPlayerType.PHYSIO);
+            physioVisual.playerObject.name = "PhysioModel";
+
+            medic = Instantiate(medicPrefab);
+            medic.name = "MedicSprite";
+            medic.transform.SetParent(this.transform, false);
+            // Translate works in the medic's local space here, after parenting, so the one-unit
+            // shift is relative to this object.
+            medic.transform.Translate(Vector2.left);
+            medic.transform.localRotation = Quaternion.Euler(0, 0, -90);
+            medic.transform.Find("NightShadow").gameObject.SetActive(nightMatch ? true : false);
+
+            ballAhead = Instantiate(ballPrefab);
+            ballAhead.SetActive(false);
+
+            //find the object used to control the camera look angle with
+            tvTarget = GameObject.Find("MatchCameras/TVCamera/DirectionTarget");
+
+            //setup the netting collision data
+            ClothSphereColliderPair[] spheres = new ClothSphereColliderPair[1] { new ClothSphereColliderPair(ballVisual.GetComponent<SphereCollider>()) };
+            // The home net is the goal the away side attacks, hence "away" is passed.
+            homeGoalNetting = GetOppositionGoalTransform("away", false).GetComponentInChildren<Cloth>();
+            awayGoalNetting = GetOppositionGoalTransform("home", false).GetComponentInChildren<Cloth>();
+            homeGoalNetting.sphereColliders = spheres;
+            awayGoalNetting.sphereColliders = spheres;
+
+            homeGoalNetting.enabled = false;
+            awayGoalNetting.enabled = false;
+
+            //instantiate the players and give reference to cSoccerEngine
+            cMatch m = sm.match;
+            string[] teamStrings = { "home", "away" };
+            cPlayer p;
+            foreach (string t in teamStrings)
+            {
+                cTeam currentTeam = m.teams[t];
+                foreach (KeyValuePair<int, cPlayer> kvp in currentTeam.playerCache)
+                {
+                    p = kvp.Value;
+                    if (t == "home")
+                    {
+                        // teamPos is 1-based, matching the fixture player index, so teamPos - 1
+                        // selects the visual generated for players[teamPos] above.
+                        p.currentVisual = team1Players[p.teamPos - 1];
+                        p.currentVisual.playerIK.SetPlayerReference(p);
+                        p.currentVisual.playerIK.SetupIKController();
+
+                        p.preferredFoot = cPlayer.GetPreferredFoot(seFixInfo.fixtureInfo.home.players[p.teamPos].foot);
+
+                    }
+                    else
+                    {
+                        p.currentVisual = team2Players[p.teamPos - 1];
+                        p.currentVisual.playerIK.SetPlayerReference(p);
+                        p.currentVisual.playerIK.SetupIKController();
+
+                        p.preferredFoot = cPlayer.GetPreferredFoot(seFixInfo.fixtureInfo.away.players[p.teamPos].foot);
+                    }
+                }
+            }
+
+            m.referee.currentVisual = refereeVisual;
+            m.physio.currentVisual = physioVisual;
+
+            // These run only after every engine player, the referee and the physio have a visual
+            // attached.
+            initMatch(seFixInfo);
+            InitMatchOverlay(seFixInfo);
+            SetUpSideBar();
+            InitMatchStatsView(seFixInfo);
+            InitPlayerStatsView(seFixInfo);
+
+            // Builds whose application identifier contains this string load the alternative
+            // tutorial prefab.
+            if (Application.identifier.Contains("com.jallevik.cyberio"))
+            {
+                tutorial = Instantiate(Resources.Load<GameObject>("UI/ChinaTutorial"), matchCanvas.transform, false);
+                tutorial.name = "ChinaTutorial";
+            }
+            else
+            {
+                tutorial = Instantiate(Resources.Load<GameObject>("UI/Tutorial"), matchCanvas.transform, false);
+                tutorial.name = "Tutorial";
+            }
+
+            tutorialObject = tutorial.GetComponent<Tutorial>();
+
+            tutorialObject.InitTutorial();
+
+            // The tutorial is either advanced to its first match-day stage or hidden outright.
+            if (tutorialObject.getEnableTutorial() && tutorialObject.isMatchDayTutorial())
+            {
+                tutorialObject.GotoNextStage();
+                tutorialShown = true;
+            }
+            else
+            {
+                tutorial.SetActive(false);
+            }
+
+
+            //NEW SETTINGS 1.0.5
+            sm.match.commentary.SetupHomeAwayColours(fixtureKitHelper.homeColour1, fixtureKitHelper.awayColour1);
+
+            //play background music
+            GameObject.Find("AudioController").GetComponent<AudioController>().LoadBackgroundMusic(AudioController.SoundToPlay.MATCH_BACKGROUND);
+
+            // An SFX value of 0 means sound on. GetInt returns 0 for a missing key, so sound
+            // defaults to on.
+            if (PlayerPrefs.GetInt("SFX") == 0)
+            {
+                soundOn = true;
+            }
+            else
+            {
+                soundOn = false;
+            }
+
+
+            //get references to scoreboard components
+            homeScoreText = topPanel.transform.Find("ScorePanel/HomeScore").GetComponent<Text>();
+            awayScoreText = topPanel.transform.Find("ScorePanel/AwayScore").GetComponent<Text>();
+
+            homeScoreOverviewText = overviewScreen.transform.Find("Goalscorers/Score/ScorePanel/HomeScore").GetComponent<Text>();
+            awayScoreOverviewText = overviewScreen.transform.Find("Goalscorers/Score/ScorePanel/AwayScore").GetComponent<Text>();
+
+            topPanel.transform.Find("ScorePanel/HalfTimeString").GetComponent<Text>().text = Translation.GetText("mrbar-ht");
+            topPanel.transform.Find("ScorePanel/FullTimeString").GetComponent<Text>().text = Translation.GetText("mrbar-ft");
+            topPanel.transform.Find("ScorePanel/ExtraTimeString").GetComponent<Text>().text = Translation.GetText("et");
+            topPanel.transform.Find("ScorePanel/ExtraHalfTimeString").GetComponent<Text>().text = Translation.GetText("mrbar-ht");
+            topPanel.transform.Find("SkipButton/Text").GetComponent<Text>().text = Translation.GetText("skip");
+
+            // This camera is disabled so it neither renders nor listens during the match; Unity
+            // supports only one active AudioListener.
+            GameObject.Find("SceneManager/CameraAnchor/GameCamera").GetComponent<Camera>().enabled = false;
+            GameObject.Find("SceneManager/CameraAnchor/GameCamera").GetComponent<AudioListener>().enabled = false;
+
+            // This runs last, once every player visual exists.
+            CalculatePlayerAnimationDelays();
+        }
+
+        /// <summary>
+        /// Builds one pitch figure and expects a fixed hierarchy. Child 0 of the root is the pivot,
+        /// and the pivot's child 0 is the animated object. That object's child 0 is the skinned
+        /// mesh, child 1 the gloves and child 2 the physio case.
+        /// </summary>
+        void GeneratePlayerModel(ref PlayerVisuals visual, SeFixtureInfo.SePlayerInfo player, PitchPlayerType type)
+        {
+            visual = new PlayerVisuals();
+            visual.playerHeight = player.height;
+            visual.playerObject = playerGen.GeneratePlayer(player, type, visual);
+            visual.playerPivot = visual.playerObject.transform.GetChild(0).gameObject;
+            visual.playerAnimObject = visual.playerPivot.transform.GetChild(0).gameObject;
+            visual.playerAnimator = visual.playerAnimObject.GetComponent<Animator>();
+            visual.playerMesh = visual.playerAnimObject.transform.GetChild(0).GetComponent<SkinnedMeshRenderer>();
+
+            // Only players get IK control. The goalkeeper branch below writes to playerIK, so
+            // goalkeeper types must stay on this side.
+            if (type != PitchPlayerType.PHYSIO && type != PitchPlayerType.REFEREE && type != PitchPlayerType.MEDIC)
+            {
+                visual.playerIK = visual.playerAnimObject.gameObject.AddComponent<IKControl>();
+            }
+            else
+            {
+                //physio and referee should have layer weight 0 for stuff that moves player (such as arm layers)
+                visual.playerAnimator.SetLayerWeight(1, 0);
+                visual.playerAnimator.SetLayerWeight(2, 0);
+                visual.playerAnimator.SetLayerWeight(3, 0);
+                visual.playerAnimator.SetLayerWeight(6, 0);
+            }
+
+            // The figure is parked below the pitch until the match places it.
+            visual.playerObject.transform.position = new Vector3(0, -100, 0);
+
+            GameObject playerDetails = Instantiate(playerDetailsPrefab);
+            visual.playerDetails = playerDetails;
+            visual.playerCircle = playerDetails.GetComponentInChildren<PlayerDetailsCircleController>();
+            visual.playerCircle.SetName(player.surName);
+            // Only the first colour from the kit helper tints the 2D circle.
+            visual.playerCircle.Set2DColour(playerGen.kitHelper.GetColourUsingPlayerType(type)[0]);
+
+            if (showDebugMarkings)
+            {
+                visual.playerCircle.transform.Find("DebugPos").GetComponent<SpriteRenderer>().enabled = true;
+            }
+
+            //do goalie specific things
+            if (type == PitchPlayerType.HOME_GOALKEEPER || type == PitchPlayerType.AWAY_GOALKEEPER)
+            {
+                visual.playerAnimator.SetBool("IsGoalkeeper", true);
+                visual.playerAnimObject.transform.GetChild(1).gameObject.SetActive(true);//goalie gloves mesh
+                visual.playerIK.isGoalkeeper = true;
+            }
+
+            //do physio-specific things
+            if (type == PitchPlayerType.PHYSIO)
+            {
+                visual.playerAnimObject.transform.GetChild(2).gameObject.SetActive(true);//physio case mesh
+            }
+
+            // The details object follows the figure because it is parented at zero local offset.
+            playerDetails.transform.SetParent(visual.playerObject.transform, false);
+            playerDetails.transform.localPosition = new Vector3(0, 0, 0);
+
+            if (nightMatch)
+            {
+                visual.playerCircle.transform.Find("FootShadow").gameObject.SetActive(false);
+                visual.playerCircle.transform.Find("NightFootShadow").gameObject.SetActive(true);
+            }
+        }
+
+        #region Match_Domain
+
+        /// <summary>
+        /// Set Match properties so other parts can access the basics info
+        /// </summary>
+        public void SetMatchProperties()
+        {
+            seFixInfo = Game.instance.g_fixInfo;
+            seLiveScores = Game.instance.g_LiveScores;
+            seLiveTable = Game.instance.g_LiveTable;
+            seAllGames = Game.instance.g_allGames;
+            g_matchday_nextfix = Game.instance.g_matchday_nextfix;
+
+            // The managed club is looked up for the current user only.
+            managedClubID = Game.instance.ManagedClub[Game.instance.g_currUser].ClubID;
+
+            HomeColour1 = Game.instance.g_ClubData[seFixInfo.fixtureInfo.home.clubDataID].HomeColour1;
+            HomeColour2 = Game.instance.g_ClubData[seFixInfo.fixtureInfo.home.clubDataID].HomeColour2;
+            // Both kits of the away club are loaded so the kit helper can choose between them.
+            AwayHomeColour1 = Game.instance.g_ClubData[seFixInfo.fixtureInfo.away.clubDataID].HomeColour1;
+            AwayHomeColour2 = Game.instance.g_ClubData[seFixInfo.fixtureInfo.away.clubDataID].HomeColour2;
+            AwayColour1 = Game.instance.g_ClubData[seFixInfo.fixtureInfo.away.clubDataID].AwayColour1;
+            AwayColour2 = Game.instance.g_ClubData[seFixInfo.fixtureInfo.away.clubDataID].AwayColour2;
+
+            //SPTSTYLE
+            homeKitStyle = Club.GetKitStyle(Game.instance.g_ClubData[seFixInfo.fixtureInfo.home.clubDataID].KitID);
+            awayHomeKitStyle = Club.GetKitStyle(Game.instance.g_ClubData[seFixInfo.fixtureInfo.away.clubDataID].KitID);
+            awayKitStyle = Club.GetKitStyle(Game.instance.g_ClubData[seFixInfo.fixtureInfo.away.clubDataID].AwayKitID);
+
+            // The match uses the game's Random instance rather than creating its own.
+            Random = Game.instance.Random;
+            seTacticInfo = Game.instance.g_tacticinfo;
+            seTacticAction = Game.instance.g_tacticaction;
+
+            HomeLogoFilename = Game.instance.g_ClubData[seFixInfo.fixtureInfo.home.clubDataID].LogoFilename;
+            AwayLogoFilename = Game.instance.g_ClubData[seFixInfo.fixtureInfo.away.clubDataID].LogoFilename;
+
+            // Any fixture where the managed club is not the home side counts as away, including
+            // one where it plays neither side.
+            IsHome = seFixInfo.fixtureInfo.home.clubDataID == managedClubID;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,473 @@
+using DG.Tweening;
+using FaabUtils;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace cyberio
+{
+    public partial class UI : MonoBehaviour
+    {
+        private void SetupNavBarDesktop()
+        {
+            GameObject menu = sideBar.transform.Find("Menu").gameObject;
+            GameObject topBar = overlayCanvas.transform.Find("TopBar").gameObject;
+            /* Menu Items */
+            Button Home = topBar.transform.Find("Home").GetComponent<Button>();
+            Home.onClick.RemoveAllListeners();
+            // Home goes to the start screen first and then closes whichever sub menu was open.
+            Home.onClick.AddListener(() => { ChangeScreen((int)enScreens.scrStart, false); });
+            Home.onClick.AddListener(() => { HideSelectedSubMenu(); });
+
+            GameObject ClubMenu = menu.transform.Find("Panel/Club").gameObject;
+            GameObject Tactics = menu.transform.Find("Panel/Tactics").gameObject;
+            GameObject Facilities = menu.transform.Find("Panel/Facilities").gameObject;
+            GameObject Competitions = menu.transform.Find("Panel/Competitions").gameObject;
+            GameObject Transfers = menu.transform.Find("Panel/Transfers").gameObject;
+            GameObject Search = menu.transform.Find("Panel/Search").gameObject;
+            GameObject Shop = menu.transform.Find("Panel/Shop").gameObject;
+            GameObject Settings = menu.transform.Find("Panel/Settings").gameObject;
+            GameObject Newsfeed = menu.transform.Find("Panel/Newsfeed").gameObject;
+            GameObject BackBtn = menu.transform.Find("Panel/BackBtn").gameObject;
+
+            GameObject outsideArea = sideBar.transform.Find("OutsideArea").gameObject;
+
+            /* Side Menu Short cuts */
+            clubTabs = sideBar.transform.Find("ClubTabs").gameObject;
+            oppClubTabs = sideBar.transform.Find("OppClubTabs").gameObject;
+            facilitiesTab = sideBar.transform.Find("FacilitiesTabs").gameObject;
+            competitionTabs = sideBar.transform.Find("CompetitionTabs").gameObject;
+            transfersTabs = sideBar.transform.Find("TransfersTabs").gameObject;
+            searchTabs = sideBar.transform.Find("SearchTabs").gameObject;
+            communityTabs = sideBar.transform.Find("CommunityTabs").gameObject;
+            shopTabs = sideBar.transform.Find("ShopTabs").gameObject;
+            settingsTabs = sideBar.transform.Find("SettingsTabs").gameObject;
+
+
+            /*Club */
+
+            squadTab = clubTabs.transform.Find("SquadTab").gameObject;
+            tacticsTab = clubTabs.transform.Find("TacticsTab").gameObject;
+            scheduleTab = clubTabs.transform.Find("ScheduleTab").gameObject;
+            clubTransferTab = clubTabs.transform.Find("ClubTransfersTab").gameObject;
+            financeTab = clubTabs.transform.Find("FinanceTab").gameObject;
+            managerTab = clubTabs.transform.Find("ManagerTab").gameObject;
+
+            squadTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(9); });
+            tacticsTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(14); });
+            scheduleTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(11); });
+            clubTransferTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(40); });
+            financeTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(1); });
+            managerTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(15, ManagerScreen.ScreenTypes.Profile); });
+
+
+            /* Facilities */
+            GameObject facilitiesOverview = facilitiesTab.transform.Find("Overview").gameObject;
+            GameObject facilitiesTraining = facilitiesTab.transform.Find("Training").gameObject;
+            GameObject facilitiesStadium = facilitiesTab.transform.Find("Stadium").gameObject;
+            GameObject facilitiesScouting = facilitiesTab.transform.Find("Scouting").gameObject;
+            GameObject facilitiesYouth = facilitiesTab.transform.Find("Youth").gameObject;
+
+            facilitiesOverview.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(45); });
+            facilitiesTraining.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(13); });
+            facilitiesStadium.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(43); });
+            facilitiesScouting.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(20); });
+            facilitiesYouth.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(41); });
+
+
+            /* Competition */
+            DrawCompTabs(Club.GetAssociationID(Game.GetCurrentUserClubID()), Club.GetLeagueDataId(Game.GetCurrentUserClubID()));
+
+
+            /* Transfer */
+            GameObject transferListTab = transfersTabs.transform.Find("TransferList").gameObject;
+            GameObject loanListTab = transfersTabs.transform.Find("LoanList").gameObject;
+            GameObject shortListTab = transfersTabs.transform.Find("ShortList").gameObject;
+            GameObject freeTransferListTab = transfersTabs.transform.Find("FreeTransfer").gameObject;
+            GameObject allTransfersTab = transfersTabs.transform.Find("AllTransfers").gameObject;
+
+            // This is the same child as freeTransferListTab, looked up again only to set its
+            // label.
+            GameObject freeTransferList = transfersTabs.transform.Find("FreeTransfer").gameObject;
+            freeTransferList.transform.Find("Text").GetComponent<Text>().text = Translation.GetText("free-agent");
+
+            transferListTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrTransfer, TransferScreen.ScreenTypes.TransferList); });
+            loanListTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrTransfer, TransferScreen.ScreenTypes.LoanList); });
+            shortListTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrTransfer, TransferScreen.ScreenTypes.ShortList); });
+            freeTransferListTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrTransfer, TransferScreen.ScreenTypes.FreeTransferList); });
+            allTransfersTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrTransfer, TransferScreen.ScreenTypes.AllTransfers); });
+
+            /* Search */
+            GameObject searchPlayersTab = searchTabs.transform.Find("SearchPlayer").gameObject;
+            GameObject searchClubTab = searchTabs.transform.Find("SearchClub").gameObject;
+            GameObject searchWorldTab = searchTabs.transform.Find("SearchWorld").gameObject;
+
+            searchClubTab.transform.Find("Text").GetComponent<Text>().text = Translation.GetText("club-search");
+
+            searchPlayersTab.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                ChangeScreen((int)enScreens.scrPlayerSearch);
+                ClubSearchScreen.resetSearch();
+            });
+
+            searchWorldTab.GetComponent<Button>().onClick.AddListener(() =>
+            {
+
+                ChangeScreen((int)enScreens.scrWorldWide);
+
+            });
+
+            searchClubTab.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                ChangeScreen((int)enScreens.scrClubSearchNew);
+                SearchClubScreen.resetSearch();
+            });
+
+            /* Settings */
+            GameObject settings = settingsTabs.transform.Find("Settings").gameObject;
+            GameObject saveTab = settingsTabs.transform.Find("SaveTab").gameObject;
+            GameObject loadTab = settingsTabs.transform.Find("LoadTab").gameObject;
+            GameObject exit = settingsTabs.transform.Find("Exit").gameObject;
+
+            // This is the capitalised Settings, the item in the side menu, not the Settings entry
+            // inside the settings pop-out.
+            Settings.transform.Find("Text").GetComponent<Text>().text = Translation.GetText("settings");
+
+            settings.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                ModalController.Instance().ShowSettingsModal();
+            });
+
+            saveTab.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                ModalController.Instance().ShowSaveLoadModal();
+            });
+
+            loadTab.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                ModalController.Instance().ShowSaveLoadModal(true);
+            });
+
+            exit.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                ModalController.Instance().ExitGame();
+            });
+
+
+            // Each menu item gets its own EventTrigger, so hovering it opens that item's pop-out
+            // and sets isSecondBarHoverShowing.
+            EventTrigger.Entry entry = new EventTrigger.Entry();
+            entry.eventID = EventTriggerType.PointerEnter;
+            entry.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.ClubTabs); isSecondBarHoverShowing = true; });
+            ClubMenu.AddComponent<EventTrigger>().triggers.Add(entry);
+
+            EventTrigger.Entry entry2 = new EventTrigger.Entry();
+            entry2.eventID = EventTriggerType.PointerEnter;
+            entry2.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.FacilitiesTabs); isSecondBarHoverShowing = true; });
+            Facilities.AddComponent<EventTrigger>().triggers.Add(entry2);
+
+            EventTrigger.Entry entry3 = new EventTrigger.Entry();
+            entry3.eventID = EventTriggerType.PointerEnter;
+            entry3.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.SettingsTabs); isSecondBarHoverShowing = true; });
+            Settings.AddComponent<EventTrigger>().triggers.Add(entry3);
+
+            EventTrigger.Entry entry4 = new EventTrigger.Entry();
+            // Only Home clears its listeners first. Every other button and trigger in this method
+            // is added on each call, so running this setup twice would give each button two
+            // listeners and each item a second EventTrigger.
+            entry4.eventID = EventTriggerType.PointerEnter;
+            entry4.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.CompetitionTabs); isSecondBarHoverShowing = true; });
+            Competitions.AddComponent<EventTrigger>().triggers.Add(entry4);
+
+            EventTrigger.Entry entry5 = new EventTrigger.Entry();
+            entry5.eventID = EventTriggerType.PointerEnter;
+            entry5.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.TransfersTabs); isSecondBarHoverShowing = true; });
+            Transfers.AddComponent<EventTrigger>().triggers.Add(entry5);
+
+            EventTrigger.Entry entry6 = new EventTrigger.Entry();
+            entry6.eventID = EventTriggerType.PointerEnter;
+            entry6.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.SearchTabs); isSecondBarHoverShowing = true; });
+            Search.AddComponent<EventTrigger>().triggers.Add(entry6);
+
+            EventTrigger.Entry entry8 = new EventTrigger.Entry();
+            entry8.eventID = EventTriggerType.PointerEnter;
+            entry8.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.ShopTabs); isSecondBarHoverShowing = true; });
+            Shop.AddComponent<EventTrigger>().triggers.Add(entry8);
+
+            EventTrigger.Entry entry9 = new EventTrigger.Entry();
+            entry9.eventID = EventTriggerType.PointerEnter;
+            // Hovering the top bar closes only the club pop-out and leaves the others as they are.
+            entry9.callback.AddListener((eventData) => { clubTabs.SetActive(false); isSecondBarHoverShowing = true; });
+            topBar.AddComponent<EventTrigger>().triggers.Add(entry9);
+
+            EventTrigger.Entry entry10 = new EventTrigger.Entry();
+            entry10.eventID = EventTriggerType.PointerEnter;
+            // Hovering the outside area closes only the settings pop-out.
+            entry10.callback.AddListener((eventData) => { settingsTabs.SetActive(false); isSecondBarHoverShowing = true; });
+            outsideArea.AddComponent<EventTrigger>().triggers.Add(entry10);
+
+
+            Shop.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(8, ShopScreen.ScreenTypes.Front); });
+
+
+            EventTrigger.Entry squadScreenButtons = new EventTrigger.Entry();
+            squadScreenButtons.eventID = EventTriggerType.PointerEnter;
+            squadScreenButtons.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.TacticsTabs); isSecondBarHoverShowing = true; });
+            Tactics.AddComponent<EventTrigger>().triggers.Add(squadScreenButtons);
+            // The same entry object is added to both Tactics and Newsfeed, so hovering either runs
+            // one callback. ShowTabs has no panel for TacticsTabs, so unless that value equals one
+            // of the other tab values, this hover closes every pop-out.
+            Newsfeed.AddComponent<EventTrigger>().triggers.Add(squadScreenButtons);
+
+            Tactics.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(14); });
+            Newsfeed.GetComponent<Button>().onClick.AddListener(() => { ModalController.Instance().showNewsFeedModal(); });
+
+            EventTrigger.Entry entry18 = new EventTrigger.Entry();
+            entry18.eventID = EventTriggerType.PointerEnter;
+            // Pointer entry onto the game canvas, outside the bars, closes every pop-out and is
+            // the only hover that clears isSecondBarHoverShowing.
+            entry18.callback.AddListener((eventData) =>
+            {
+                clubTabs.gameObject.SetActive(false);
+                facilitiesTab.gameObject.SetActive(false);
+                competitionTabs.gameObject.SetActive(false);
+                transfersTabs.gameObject.SetActive(false);
+                searchTabs.gameObject.SetActive(false);
+                shopTabs.gameObject.SetActive(false);
+                settingsTabs.gameObject.SetActive(false);
+                communityTabs.gameObject.SetActive(false);
+
+
+                isSecondBarHoverShowing = false;
+            });
+            gameCanvas.AddComponent<EventTrigger>().triggers.Add(entry18);
+
+
+
+            // This runs after every side-bar button has been looked up and wired.
+            UpdateFacilitiesBlobs();
+            AddButtonClickSounds(sideBar);
+        }
+
+        public void ShowTabs(int TabsToShow)
+        {
+            // Each pop-out is active only when its own value is passed, so at most one shows at a
+            // time. A value with no panel here hides them all.
+            clubTabs.SetActive(TabsToShow == (int)SideBarTabs.ClubTabs);
+            facilitiesTab.SetActive(TabsToShow == (int)SideBarTabs.FacilitiesTabs);
+            competitionTabs.SetActive(TabsToShow == (int)SideBarTabs.CompetitionTabs);
+            transfersTabs.SetActive(TabsToShow == (int)SideBarTabs.TransfersTabs);
+            searchTabs.SetActive(TabsToShow == (int)SideBarTabs.SearchTabs);
+            communityTabs.SetActive(TabsToShow == (int)SideBarTabs.CommunityTabs);
+            shopTabs.SetActive(TabsToShow == (int)SideBarTabs.ShopTabs);
+            settingsTabs.SetActive(TabsToShow == (int)SideBarTabs.SettingsTabs);
+        }
+
+        void DrawCompTabs(int countryID, int leagueID)
+        {
+            Button leagueButton = sideBar.transform.Find("CompetitionTabs/LeagueTab").GetComponent<Button>();
+            leagueButton.transform.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName(2, leagueID, countryID);
+            // Listeners are cleared before adding, so redrawing the competition tabs never stacks
+            // a second handler.
+            leagueButton.onClick.RemoveAllListeners();
+            leagueButton.onClick.AddListener(() => { ChangeScreen((int)enScreens.scrCompetitions, leagueID); });
+
+            Transform cup0 = sideBar.transform.Find("CompetitionTabs/CupTab");
+            // Cup index 0 to 3 maps to CupTab, CupTab2, ShieldTab and SuperCupTab. A slot is shown
+            // only when that cup exists for the country, and is hidden otherwise.
+            if (Cup.Exists(countryID, 0))
+            {
+                cup0.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName(3, 0, countryID);
+                cup0.GetComponent<Button>().onClick.RemoveAllListeners();
+                // GetCup is called at click time, so the handler picks up the season's cup as it
+                // is then, not as it was when the tabs were drawn.
+                cup0.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrCups, Game.instance.g_season.GetCup(countryID, 0)); });
+                cup0.gameObject.SetActive(true);
+            }
+            else
+            {
+                cup0.gameObject.SetActive(false);
+            }
+
+            Transform cup1 = sideBar.transform.Find("CompetitionTabs/CupTab2");
+            if (Cup.Exists(countryID, 1))
+            {
+                cup1.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName(3, 1, countryID);
+                cup1.GetComponent<Button>().onClick.RemoveAllListeners();
+                cup1.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrCups, Game.instance.g_season.GetCup(countryID, 1)); });
+                cup1.gameObject.SetActive(true);
+            }
+            else
+            {
+                cup1.gameObject.SetActive(false);
+            }
+
+            Transform cup2 = sideBar.transform.Find("CompetitionTabs/ShieldTab");
+            if (Cup.Exists(countryID, 2))
+            {
+                cup2.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName(3, 2, countryID);
+                cup2.GetComponent<Button>().onClick.RemoveAllListeners();
+                cup2.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrCups, Game.instance.g_season.GetCup(countryID, 2)); });
+                cup2.gameObject.SetActive(true);
+            }
+            else
+            {
+                cup2.gameObject.SetActive(false);
+            }
+
+            Transform supercup = sideBar.transform.Find("CompetitionTabs/SuperCupTab");
+            if (Cup.Exists(countryID, 3))
+            {
+                supercup.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName(3, 3, countryID);
+                supercup.GetComponent<Button>().onClick.RemoveAllListeners();
+                supercup.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrCups, Game.instance.g_season.GetCup(countryID, 3)); });
+                supercup.gameObject.SetActive(true);
+            }
+            else
+            {
+                supercup.gameObject.SetActive(false);
+            }
+
+            int i = 0;
+            foreach (var c in Game.instance.g_continentalCompetitions.Values)
+            {
+                // The id is copied into a local so each click handler keeps the id of its own
+                // competition.
+                int compId = c.competitionid;
+
+                // Slots are filled in the dictionary's enumeration order as ContinentalCup0,
+                // ContinentalCup1 and so on. Find returns null when there are more competitions
+                // than slots, and the next call on that null throws.
+                sideBar.transform.Find("CompetitionTabs/ContinentalCup" + i).gameObject.SetActive(true);
+                sideBar.transform.Find("CompetitionTabs/ContinentalCup" + i).GetComponent<Button>().onClick.RemoveAllListeners();
+                sideBar.transform.Find("CompetitionTabs/ContinentalCup" + i).GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrStartSeasonGroup, 
+                    new ContinentalCompScreenStackOpts { CompID = compId }); });
+                sideBar.transform.Find("CompetitionTabs/ContinentalCup" + i + "/Text").GetComponent<Text>().text = ContinentalComp.GetName(compId);
+                i++;
+            }
+
+            // Slots from Count onward are left as they were, except slot 0, which is hidden when
+            // there are no continental competitions.
+            if (Game.instance.g_continentalCompetitions.Count == 0) sideBar.transform.Find("CompetitionTabs/ContinentalCup0").gameObject.SetActive(false);
+        }
+
+        public void HideSelectedSubMenu()
+        {
+            foreach(SecondSideBars type in System.Enum.GetValues(typeof(SecondSideBars)))
+            {
+                // secondSideBars needs an entry for every SecondSideBars value, or this indexer
+                // fails partway through.
+                secondSideBars[type].SetActive(false);
+            }
+        }
+
+        void ToggleSideBarTabs(SecondSideBars? selectedTabs)
+        {
+            if (!Game.isDesktop)
+            {
+                // A null selectedTabs matches no value, so all bars are hidden and currentSideBar
+                // keeps its old value.
+                foreach (SecondSideBars type in System.Enum.GetValues(typeof(SecondSideBars)))
+                {
+                    if (selectedTabs == type)
+                    {
+                        secondSideBars[type].SetActive(true);
+                        currentSideBar = (SecondSideBars)selectedTabs;
+                    }
+                    else
+                        secondSideBars[type].SetActive(false);
+                }
+            }
+            else
+            {
+                // On desktop the chosen bar is recorded in currentSideBar, but every second bar,
+                // including the chosen one, is set inactive.
+                foreach (SecondSideBars type in System.Enum.GetValues(typeof(SecondSideBars)))
+                {
+                    if (selectedTabs == type)
+                    {
+                        secondSideBars[type].SetActive(false);
+                        currentSideBar = (SecondSideBars)selectedTabs;
+                    }
+                    else
+                        secondSideBars[type].SetActive(false);
+                }
+            }
+        }
+
+        public void SetContinentalCompTabsSelected(int compID)
+        {
+            int i = 0;
+            foreach (var c in Game.instance.g_continentalCompetitions.Values)
+            {
+                // This walks the same enumeration as DrawCompTabs, so i matches the slot that
+                // competition was drawn into. If compID is not found, i ends equal to Count and
+                // the lookup asks for a slot past the last one drawn.
+                if (compID == c.competitionid) break;
+                i++;
+            }
+
+            // Selection is only marked on non-desktop, where the second side bars are used.
+            if (!Game.isDesktop)
+                secondSideBars[SecondSideBars.CompTabs].GetComponent<TabsBlue>().TabSelected(
+                    secondSideBars[SecondSideBars.CompTabs].transform.Find("ContinentalCup" + i).gameObject);
+        }
+
+        public Sprite LoadSpriteFromAssetBundleOrResources(ref Sprite obj, string screenName)
+        {
+            return LoadSpriteFromAssetBundleOrResources(ref obj, screenName, string.Empty);
+        }
+
+        private Sprite LoadSpriteFromAssetBundleOrResources(ref Sprite obj, string screenName, string path)
+        {
+            // An empty path loads by name from the Resources root. Otherwise, for example, path
+            // "UI" and name "Logo" load "UI/Logo".
+            if (path != string.Empty)
+                path = path + "/";
+
+            // Only Resources is read here.
+            Sprite loaded = Resources.Load<Sprite>(path + screenName);
+            // A copy of the loaded asset is instantiated, so changes to obj do not touch the
+            // shared asset. On a failed load, obj is set to null.
+            obj = loaded != null ? Instantiate(loaded, transform, false) : null;
+
+            if (obj != null)
+                Debug.Log("obj " + screenName + " instantiated from resources");
+            else
+                Debug.LogError("obj " + screenName + " Failed to load from resources");
+
+            // The result is both written through obj and returned, so callers can use either one.
+            return obj;
+        }
+        public Material LoadMaterialFromAssetBundleOrResources(ref Material obj, string screenName)
+        {
+            return LoadMaterialFromAssetBundleOrResources(ref obj, screenName, string.Empty);
+        }
+
+        private Material LoadMaterialFromAssetBundleOrResources(ref Material obj, string screenName, string path)
+        {
+            // The same path rule applies as for sprites: an empty path means the Resources root.
+            if (path != string.Empty)
+                path = path + "/";
+
+            Material loaded = Resources.Load<Material>(path + screenName);
+            // A copy is made here as well, and a missing material leaves obj null after the error
+            // is logged.
+            obj = loaded != null ? Instantiate(loaded, transform, false) : null;
+
+            if (obj != null)
+                Debug.Log("obj " + screenName + " instantiated from resources");
+            else
+                Debug.LogError("obj " + screenName + " Failed to load from resources");
+
+            return obj;
+        }
+        public GameObject LoadScreenFromAssetBundleOrResources(ref GameObject obj, string screenName)
+        {
+            return LoadScreenFromAssetBundleOrResources(ref obj, screenName, string.Empty);
+        }
+
+    }
+}

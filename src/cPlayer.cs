@@ -1,0 +1,837 @@
+namespace cyberio {
+  using System.Collections.Generic;
+  using UnityEngine;
+  using Enums;
+
+  public partial class cPlayer {
+    public cPlayResult shoot(Dictionary<string, object> options) {
+      var result = new cPlayResult();
+      var match = soccerEngine.match;
+      int goalDirection = team.goalDirection;
+      if (options.ContainsKey("goalDirection")) {
+        goalDirection = (int)options["goalDirection"];
+      }
+      var forceMiss = false;
+      if (options.ContainsKey("forceMiss")) forceMiss = (bool)options["forceMiss"];
+      var ball = match.ball;
+      var ballPos = ball.getPosition(0);
+      var ballVel = ball.getVelocity(0);
+      var shotInfo = new Dictionary<string, object> { { "type", "shot" } };
+      var engineInfo = new Dictionary<string, object> { { "type", "shot" } };
+      var places = soccerEngine.places;
+      var stadDim = soccerEngine.matchSetup.dimensions;
+      var shotOnTarget = false;
+      var countAsShot = true;
+      string otherTeam = soccerEngine.otherTeam(team.homeAway);
+      cTeam oTeam = soccerEngine.match.teams[otherTeam];
+      cPlayer opKeeper = oTeam.teamPos[1];
+      SeFixtureInfo.SePlayerInfo oPAttr = opKeeper.getCurrentAttributes();
+      int action = 6;
+      int engineState = 0;
+      Dictionary<string, object> deadBallEngineStateInfo = null;
+      float timeOffset = 0f;
+      int specialType = 1;
+      if(options.ContainsKey("specialType")) {
+        specialType = (int)options["specialType"];
+      }
+      bool goalTarget = options.ContainsKey("specialType") && (int)options["specialType"] == 3;
+      const float scale = 52f;
+      const float timeStep = 0.0333333f;
+      var goal = new v3d(scale * goalDirection, 0, 0f);
+      var ball_to_goal = v3d.sub(goal, ballPos, true);
+      float ballToGoalLen = v3d.length(ball_to_goal);
+      var ignorePlayers = new List<int>();
+      if(options.ContainsKey("ignorePlayers")) {
+        ignorePlayers = (List<int>)options["ignorePlayers"];
+      }
+      bool shootout = false;
+      if(options.ContainsKey("shootout")) {
+        shootout = (bool)options["shootout"];
+      }
+      int shotType = selectShotType();
+      float finishing = attributes.finishing;
+      cShotAimRes shotAimInfo = null;
+      v3d shotDestination = null;
+      if(specialType == 2) { // freekick
+        shotAimInfo = selectFreekickAim(ballPos, goalDirection);
+        shotDestination = shotAimInfo.pos;
+      }
+      else {
+        shotAimInfo = selectShotAim(goalDirection, ball_to_goal, ballToGoalLen, shotType, specialType, shootout);
+        // aim_dir runs from the intended aim point to the error-laden point; scaling it below
+        // shrinks the shot error, so the destination lies between aimPos and pos.
+        v3d aim_dir = v3d.sub(shotAimInfo.pos, shotAimInfo.aimPos, true);
+        var playersToPoint = oTeam.firstToPoint(ballPos, new List<int> { oTeam.teamPos[1].playerNum });
+        // The keeper's intercept time is tripled so that he weighs less than outfield players when
+        // judging how much time the shooter has.
+        float time2 = oTeam.teamPos[1].getInterceptPointTime(ballPos) * 3;
+        float minTime = System.Math.Min(playersToPoint.time, time2);
+        // Pressure time is clamped to 0.2..0.8 s and mapped to x in 0..1; scaleAdj then runs from
+        // 1 (under pressure, full error) down to 0.2. Example: t=0.5 gives x=0.5 and scaleAdj=0.6.
+        float t = System.Math.Min(0.8f, System.Math.Max(0.2f, minTime));
+        float x = (t - 0.2f) / 0.6f;
+        float scaleAdj = 1f - (x * 0.8f);
+        // A shot straight after a control, header, clearance or goalie throw-out keeps only 30% of
+        // the aim error, whatever the pressure.
+        if(match.prevAction == (int)Enums.actionTypes.CONTROL || match.prevAction == (int)Enums.actionTypes.HEADER ||
+            match.prevAction == (int)Enums.actionTypes.CLEARANCE || match.prevAction == (int)Enums.actionTypes.GOALIE_THROWOUT) {
+          scaleAdj = 0.3f;
+        }
+        v3d.scale(aim_dir, scaleAdj, false);
+        shotDestination = v3d.add(shotAimInfo.aimPos, aim_dir, true);
+        // A sideways error past 15 is replaced with a random 7..15 on the same side, so a wild
+        // shot still lands near the goal area.
+        if(System.Math.Abs(shotDestination.vy) > 15f) {
+          shotDestination.vy = (7f + (soccerEngine.rand.Float() * 8f)) * System.Math.Sign(shotDestination.vy);
+        }
+        // A destination higher than 8 is pulled down to a random height between 4 and 8.
+        if(shotDestination.vz > 8) {
+          shotDestination.vz = 4f + (soccerEngine.rand.Float() * 4f);
+        }
+      }
+      if(match.seController.debugNoShotError) {
+        shotDestination = shotAimInfo.aimPos;
+      }
+      // A forced miss goes either just over the bar (height 2.52..3.02) or wide of a post
+      // (3.8..4.3 sideways), on a random side.
+      if(forceMiss) {
+        if(soccerEngine.rand.Float() > 0.5f) {
+          shotDestination = new v3d(52 * goalDirection, shotDestination.vy, 2.52f + (soccerEngine.rand.Float() * 0.5f));
+        }
+        else {
+          shotDestination = new v3d(52 * goalDirection, 3.8f + (soccerEngine.rand.Float() * 0.5f), soccerEngine.rand.Float() * 3);
+        }
+        if(soccerEngine.rand.Float() > 0.5f) {
+          shotDestination.vy *= -1f;
+        }
+      }
+      // The aim routine may change the shot type, so the value chosen earlier is replaced before
+      // it is used.
+      float ballSpeed = shotAimInfo.speed;
+      shotType = shotAimInfo.shotType;
+      engineInfo["aimPos"] = shotAimInfo.aimPos;
+      engineInfo["shotType"] = shotType;
+      // The aim point and shot type are published to the match before the kick, so later steps can
+      // read them.
+      match.engineStateInfo = engineInfo;
+      var dest_dir = v3d.sub(shotDestination, ballPos, true);
+      float shotAngle = getShotAngle(ballToGoalLen, dest_dir);
+      v3d shotCurl = new v3d(0, 0, 0);
+      // Curl is only added for non-volleys from more than 18 out.
+      if(shotType != (int)Enums.shotType.VOLLEY && ballToGoalLen > 18f && !match.seController.debugNoShotCurl) {
+        if(specialType == 2) { // freekick
+          shotCurl = new v3d((System.Math.Sign(ballPos.vy * goalDirection) * -0.6f + 0.6f * finishing * soccerEngine.rand.Float()) * 15, 0, 0);
+        }
+        else {
+          float curlSign = 0;
+          // dstAngle is the shooter's angle off the goal line axis in degrees. Below 70 the curl
+          // follows the side of the destination; from wider angles it bends by the shooter's side
+          // of the pitch.
+          float dstAngle = (float)System.Math.Atan2(System.Math.Abs(ball_to_goal.vy), System.Math.Abs(ball_to_goal.vx)) / 3.1415927f * 180f;
+          if(dstAngle < 70f) {
+            curlSign = System.Math.Sign(shotDestination.vy);
+          }
+          else {
+            curlSign = (System.Math.Sign(ballPos.vy) * team.goalDirection);
+          }
+          shotCurl = new v3d((0.2f + 0.6f * finishing * soccerEngine.rand.Float()) * curlSign * 5, 0, 0);
+        }
+      }
+      string interceptBy = "team";
+      var shotKick = calcKick(shotDestination, new cRange(ballSpeed, ballSpeed), shotAngle, shotCurl, 0.1f, 0.1f, false);
+      match.ball.kick(shotKick, false, false);
+      v3d[] shotPts = shotKick.genPoints(ball, 6, timeStep, false);
+      cCollisionInfo collInfo = p3d.collidePoints(shotPts, ball, ball.posListLength, true, timeStep, 0);
+      // The shot counts as on target when it reaches the goal boundary, when it hits the bar
+      // moving down, or when it hits a post moving back toward the centre, all only while
+      // travelling toward goal.
+      if(collInfo != null) {
+        if(collInfo.hitBoundary && collInfo.boundaryInfo[0] == 2) {
+          shotOnTarget = true;
+        }
+        if(collInfo.postIndex > -1 && collInfo.pVel.vx * goalDirection > 0) {
+          if(collInfo.postIndex == 2) {
+            if(collInfo.pVel.vz < 0) {
+              shotOnTarget = true;
+            }
+          }
+          else {
+            if(collInfo.pVel.vy * collInfo.pPos.vy < 0) {
+              shotOnTarget = true;
+            }
+          }
+        }
+      }
+      engineState = 1;
+      int teamInPlay = playerNum;
+      string playerOnBallTeam = team.homeAway;
+      updateForm((int)Enums.actionTypes.SHOOT, shotOnTarget, 0.5f, 1.5f, 1.5f);
+      var ptsIndex = p3d.prunePoints(shotPts, ball.posListLength);
+      cInterception icept = null;
+      // interceptBy is fixed to "team" here, so the keeper-only branch is never taken.
+      if(interceptBy == "team") {
+        icept = oTeam.checkInterception(shotPts, ptsIndex, timeStep, ptsIndex.Count - 1, 0, ignorePlayers);
+      }
+      else if(interceptBy == "keeper") {
+        float tt = opKeeper.interceptPointList(ptsIndex, shotPts, ptsIndex.Count - 1, timeStep, 0.1f, opKeeper.maxSpeed());
+        if(tt >= 0) {
+          icept = new cInterception(opKeeper, (int)tt);
+        }
+      }
+      // A boundary hit other than the goal means the ball went out, and an interception is then
+      // ignored.
+      var invalidShot = collInfo != null && collInfo.hitBoundary && !(collInfo.boundaryInfo[0] == 2);
+      var anim = new cPlayerAnimation(this, PlayerAnimation.SHOOT, match.time);
+      anim.power = 1f;
+      anim.targetPos = v3d.clone(shotDestination);
+      match.AddPlayerAnimation(anim);
+      // icept is dereferenced without a null check, so checkInterception must always return an
+      // object; an index of 0 or less means no interception.
+      if(icept.index > 0 && interceptBy != string.Empty && !invalidShot) {
+        if(team.homeAway == "home") {
+          match.debugCepts[0]++;
+        }
+        else {
+          match.debugCepts[1]++;
+        }
+        cPlayer sPlayer = icept.player;
+        int iceptPtsIndex = ptsIndex[icept.index];
+        // A block within 7 points (about 0.23 s), or within 11 points from more than 23 out, is
+        // not counted as a shot.
+        if(iceptPtsIndex < 7 ||
+            ((scale - ball.getPosition(0).vx * goalDirection) > 23f && iceptPtsIndex < 11)) {
+          countAsShot = false;
+        }
+        // Point indices are 1/30 s apart, so index 15 gives a time offset of 0.5 s.
+        timeOffset = iceptPtsIndex * timeStep;
+        sPlayer.removeRun();
+        sPlayer.move(shotPts[iceptPtsIndex], run_type.POSITIONED, sPlayer.maxSpeed(), timeOffset, 0, 1);
+        teamInPlay = sPlayer.playerNum;
+        playerOnBallTeam = oTeam.homeAway;
+        // A keeper interception becomes a save state; any other player's interception is treated
+        // as a tackle.
+        if(sPlayer == opKeeper) {
+          engineState = 62;
+          var players = new cPlayerID[] { new cPlayerID(match.playerOnBall, match.teamInPlay),
+          new cPlayerID(match.prevPlayerOnBall, match.prevTeamInPlay) };
+          shotInfo.Add("players", players);
+          if(ball.getPosition(timeOffset).vy > 0.5f) {
+            CalculateKeeperDiveAnimation(opKeeper, shotPts[iceptPtsIndex], match.time, match.time + timeOffset, false);
+          }
+          else {
+            CalculateKeeperDiveAnimation(opKeeper, shotPts[iceptPtsIndex], match.time, match.time + timeOffset, false);
+          }
+        }
+        else {
+          engineState = 13;
+          shotInfo["type"] = "tackle";
+          shotInfo["interceptVel"] = new v3d(0, 0, 0);
+        }
+      }
+      else {
+        // When the keeper dive produces a save, checkDive has already filled result, so it is
+        // returned straight away.
+        if(collInfo != null && opKeeper.checkDive(collInfo, result, goalDirection, ptsIndex, timeStep, goalTarget, shotOnTarget)) {
+          if(specialType == 3) {
+            result.engineStateInfo["shotInfo"] = 2;
+          }
+          result.engineStateInfo.Add("shotOnTarget", shotOnTarget);
+          result.engineStateInfo.Add("countAsShot", true);
+          result.action = action;
+          return result;
+        }
+        else if(collInfo != null) {
+          timeOffset = collInfo.t;
+          deadBallEngineStateInfo = createDeadBallEngineStateInfo(collInfo);
+          engineState = (int)deadBallEngineStateInfo["engineState"];
+          // A shot from more than 22 out that ends more than 8 wide of centre is not counted as a
+          // shot.
+          if((scale - ball.getPosition(0).vx * goalDirection) > 22f && System.Math.Abs(collInfo.pPos.vy) > 8)
+            countAsShot = false;
+          shotInfo = (Dictionary<string, object>)deadBallEngineStateInfo["engineStateInfo"];
+          if(engineState == (int)Enums.engineTypes.CROSSBAR) {
+            match.AddPlayerAnimation(this, PlayerAnimation.GET_UPSET, match.time + timeOffset);
+          }
+        }
+        else {
+          // When there is no collision and no interception, the ball runs free and the first
+          // player to reach it takes over.
+          result = interceptFreeBallNew(shotKick, timeStep, string.Empty);
+          if(specialType == 3) {
+            result.engineStateInfo["shotInfo"] = 2;
+          }
+          result.engineStateInfo.Add("shotOnTarget", shotOnTarget);
+          result.engineStateInfo.Add("countAsShot", countAsShot);
+          result.action = action;
+          return result;
+        }
+      }
+      if(specialType == 3) {
+        shotInfo["shotInfo"] = 2;
+      }
+      shotInfo.Add("shotOnTarget", shotOnTarget);
+      shotInfo.Add("countAsShot", countAsShot);
+      result.t = timeOffset;
+      result.engineState = engineState;
+      result.engineStateInfo = shotInfo;
+      result.teamInPlay = playerOnBallTeam;
+      result.action = action;
+      result.playerOnBall = teamInPlay;
+      return result;
+    }
+
+    /// <summary>
+    /// Returns true only when the keeper gets within save range of the ball; result is filled in
+    /// only in that case. idxList is dereferenced only on penalties, so it may be null otherwise.
+    /// </summary>
+    public bool checkDive(cCollisionInfo collInfo, cPlayResult result, int goalDirection, List<int> idxList = null, float timeStep = 0.0333333f, bool penalty = false, bool shotOnTarget = true) {
+      var minInPen = 0.1f;
+      var maxInPen = 0.7f;
+      var minSpot = 1f;
+      var maxSpot = 4f;
+      var stadDim = soccerEngine.matchSetup.dimensions;
+      var places = soccerEngine.places;
+      var match = soccerEngine.match;
+      float scale = 52f;
+      if(result.engineStateInfo == null) {
+        result.engineStateInfo = new Dictionary<string, object>();
+      }
+      bool asSave = false;
+      SeFixtureInfo.SePlayerInfo pinfo = getCurrentAttributes();
+      var ptsBP = match.ball.posList;
+      float postHeight = stadDim.goal.vz;
+      var posInPit = collInfo.pPos;
+      int side = 0;
+      // The side index picks the posts for the goal at positive or negative x.
+      if(posInPit.vx > 0) side = 1;
+      var frontPost = places.frontPost[side];
+      var backPost = places.backPost[side];
+      float bound = 0.5f;
+      // A target is in the goal when it lies between the posts, widened by 0.5, and below the bar
+      // height plus 0.5.
+      bool inGoal = cGameutil.inVerticalRectX(new v3d(posInPit.vy, 0, posInPit.vz),
+        new cRect(new v3d(backPost.vy + bound, 0, 0), new v3d(frontPost.vy - bound, 0, postHeight + bound)));
+      if(inGoal) {
+        float bestTime = 10000;
+        int bestPtsIndex = -1;
+        var endIdx = idxList.Count;
+        // On a penalty the keeper goes for the last pruned point; otherwise he dives for the
+        // earliest reachable ball point below height 3.
+        if(penalty) {
+          bestPtsIndex = endIdx - 1;
+        }
+        else {
+          endIdx = match.ball.posListLength - 1;
+          for(var i = 1; i < endIdx; ++i) {
+            var t = i * 0.0333333f;
+            if(ptsBP[i].vz < 3) {
+              var _time = interceptPointDive(ptsBP[i], t, 6f);
+              if(_time >= 0 && _time < bestTime) {
+                bestTime = _time;
+                bestPtsIndex = i;
+              }
+            }
+          }
+        }
+        if(bestPtsIndex >= 0) {
+          v3d keeperPos = v3d.clone(ptsBP[bestPtsIndex]);
+          // The dive point on an off-target shot is kept within 3.7 of centre, so the keeper does
+          // not fly past the post.
+          if(!shotOnTarget && System.Math.Abs(keeperPos.vy) > 3.7f) {
+            keeperPos.vy = 3.7f * System.Math.Sign(keeperPos.vy);
+          }
+          if(penalty) {
+            keeperPos.vx = scale * goalDirection;
+            float w2p = pinfo.savingPenalties;
+            // Dive chance rises as the taker's penalties beat the keeper's penalty saving and is
+            // mapped into 0.1..0.7; for example an equal rating gives 0.5 then 0.4. A successful
+            // roll sends the keeper the wrong way.
+            var chanceOfDive = (attributes.penalties - w2p + 1) * 0.5f;
+            chanceOfDive = (chanceOfDive * (maxInPen - minInPen)) + minInPen;
+            if(chanceOfDive > soccerEngine.rand.Float()) {
+              keeperPos.vy *= -1f;
+              result.engineStateInfo["wrongWay"] = true;
+            }
+            // A weaker penalty saver dives further from the centre, from 1 (best) to 4 (worst).
+            keeperPos.vy += minSpot + (maxSpot - minSpot) * (1 - w2p);
+          }
+          float reactTime = bestPtsIndex * 0.0333333f;
+          float kDiveTime = keeperDive(match.ball.getPosition(0), keeperPos, reactTime, team.goalDirection, penalty);
+          CalculateKeeperDiveAnimation(this, ptsBP[bestPtsIndex], match.time, match.time + kDiveTime, false);
+          match.AddPlayerAnimation(this, PlayerAnimation.GET_UP_KEEPER, match.time + run.stop);
+          setIndependent(indyTypes.DIVING);
+          float minSave = 0.1f;
+          float maxSave = 1.1f;
+          v3d kDivePos = getPosition(reactTime);
+          v3d vec = v3d.sub(kDivePos, ptsBP[bestPtsIndex], false);
+          vec.vz = 0;
+          float len = v3d.length(vec);
+          // Save reach goes from 0.1 to 1.1 with positioning, and only horizontal distance counts.
+          var saveRange = minSave + (maxSave - minSave) * attributes.positioning;
+
+          if(len <= saveRange) {
+            result.playerOnBall = playerNum;
+            result.teamInPlay = team.homeAway;
+            result.t = reactTime;
+            result.engineState = (int)Enums.engineTypes.FREEBALL;
+            var plVal = new cPlayerID[] { new cPlayerID(match.playerOnBall, match.teamInPlay),
+            new cPlayerID(match.prevPlayerOnBall, match.prevTeamInPlay) };
+            result.engineStateInfo["type"] = "tackle";
+            result.engineStateInfo.Add("players", plVal);
+            result.engineStateInfo.Add("saveMethod", 3);
+            asSave = true;
+          }
+        }
+      }
+      else { // miss target, just kick the ball out and stun the keeper
+        // With the ball going wide the keeper still dives toward the middle ball point, then gets
+        // up one second after result.t.
+        int diveIdx = UnityEngine.Mathf.RoundToInt((ptsBP.Length - 1f) / 2f);
+        if(diveIdx < 0) diveIdx = 0;
+        CalculateKeeperDiveAnimation(this, ptsBP[diveIdx], match.time, match.time + result.t, true);
+        match.AddPlayerAnimation(this, PlayerAnimation.GET_UP_KEEPER, match.time + result.t + 1f);
+      }
+      return asSave;
+    }
+
+    public cPlayResult dribble(Dictionary<string, object> info) {
+      float runSpeed = 0.0f;
+      var result = new cPlayResult();
+      bool standOff = false;
+      bool retry = false;
+      Dictionary<string, object> engineInfo = new Dictionary<string, object>();
+      if(info.ContainsKey("retry")) {
+        retry = true;
+        runSpeed = 4f;
+      }
+      if(info.ContainsKey("standoff")) {
+        // Both the player field and the local flag are set; the local one drives this call.
+        this.standOff = true;
+        standOff = true;
+        runSpeed = 4f;
+      }
+      var action = (int)info["action"];
+      v3d pushDirection = (v3d)info["direction"];
+      var match = soccerEngine.match;
+      var otherTeam = team.getOtherTeam();
+      float goalScale = 52f;
+      var ball = match.ball;
+      int goalDir = team.goalDirection;
+      float minPush = 0f;
+      float maxPush = 0.0666666f;
+      var curPos = getPosition(0);
+      v3d opGoal = new v3d(goalScale * goalDir, 0, 0f);
+      if(pushDirection == null) {
+        pushDirection = new v3d(goalDir, 0, 0);
+        if(curPos.vx * goalDir > 24f) {
+          pushDirection = v3d.normalize(v3d.sub(opGoal, curPos, false), false);
+        }
+      }
+      int engineState = 1;
+      var dPath = cRun.vel(run, 0);
+      float dDotP = v3d.dot(dPath, pushDirection);
+      v3d dPushVel = null;
+      float turnError = 0f;
+      // A push against the current run is bent halfway toward the run and kept short (0.5), with a
+      // turn error of 0.5.
+      if(dDotP < 0f) { // turn first
+        v3d.normalize(dPath, false);
+        var pMorphed = v3d.add(dPath, pushDirection, false);
+        pushDirection = v3d.normalize(pMorphed, true);
+        dPushVel = v3d.scale(pushDirection, 0.5f, true);
+        turnError = 0.5f;
+      }
+      else if(standOff) {
+        var slowdown = 1 + (soccerEngine.rand.Float() * 1);
+        dPushVel = v3d.scale(pushDirection, slowdown, true);
+        turnError = 0;
+      }
+      else {
+        // A retry scales the run-alignment bonus down to a quarter, so the second push is shorter.
+        if(retry) dDotP *= 0.25f;
+        float slowdown = dDotP + this.dribbleKickLength();
+        if(v3d.dist(opGoal, curPos) < 20f) { // into the box
+          slowdown *= 0.6f;
+        }
+        dPushVel = v3d.scale(pushDirection, slowdown, true); // kick the ball ahead
+        // Aim error is capped by the push length, so short touches stay accurate.
+        turnError = System.Math.Min(slowdown, dribbleError()); // aim error is greater the faster the ball goes
+      }
+      var inPitch = true;
+      // dPushVel becomes an absolute target from here on; clamping within 1 of the pitch edge
+      // records that the ball was going out.
+      v3d.add(dPushVel, getPosition(0), false);
+      if(!soccerEngine.isOnPitch(dPushVel, 1f)) {
+        inPitch = false;
+        match.clampToPitch(dPushVel, 1f);
+      }
+      var turnErrVecXY = soccerEngine.rand.randXY(soccerEngine.rand.Float() * turnError);
+      v3d.add(dPushVel, turnErrVecXY, false);
+      // Standoff and retry keep the fixed speed of 4; minPush is 0, so the debug adjustment
+      // changes nothing.
+      if(!standOff && !retry) {
+        runSpeed = getSlowDribbleSpeed();
+        if(soccerEngine.seController.debugDribbleVelocity) {
+          runSpeed += (this.maxSpeed() - runSpeed) * minPush;
+        }
+      }
+      move(dPushVel, 1, runSpeed);
+      var ballPos = ball.getPosition(0);
+      float zOffset = 0.2f;
+      float pushSpin = 0f;
+      if(ballPos.vz > 0.05f) {
+        zOffset = 0.1f;
+      }
+      var acceleration = zOffset / match.ball.movement.mass;
+      // _ad is the distance covered per unit of starting speed under exponential decay over
+      // run.stop seconds, so dist/_ad gives the push speed that stops the ball at the target.
+      float _ad = (1f - (float)System.Math.Pow(System.Math.Exp(1), -acceleration * this.run.stop)) / acceleration;
+      var chgV = v3d.sub(dPushVel, ballPos, true);
+      chgV.vz = 0;
+      var dist = v3d.length(chgV);
+      var pushVelocity = dist / _ad;
+      if(pushVelocity < 0.1f) {
+        pushVelocity = 0.1f;
+      }
+      var dribblePush = calcKick(dPushVel, new cRange(pushVelocity, pushVelocity), pushSpin, null, zOffset, zOffset, true);
+      var runStop = this.run.stop;
+      // runStop is at least 0.01, so the point generation always gets a positive duration.
+      if(runStop < 0.01f) {
+        runStop = 0.01f;
+      }
+      int playerWithBall = playerNum;
+      string playerWithBallTeam = team.homeAway;
+      ball.kick(dribblePush, false, false);
+      bool badBots = otherTeam.homeAway == "away" && (match.seController.debugNoBotTackle || match.seController.debugKnobbleBots);
+      // During a standoff, tackles are only attempted 30% of the time.
+      if(!standOff || soccerEngine.rand.Float() < 0.3f) {
+        v3d[] dPts = dribblePush.genPoints(ball, runStop, maxPush);
+        List<int> ptsIndex = p3d.prunePoints(dPts, ball.posListLength);
+        var slideRes = otherTeam.sliderCheckInterception(dPts, ptsIndex, maxPush, ptsIndex.Count - 1, 1f);
+        // Players already on independent actions or slowed (paceScale < 1) are excluded from the
+        // standing interception.
+        List<int> independent = otherTeam.getIndependent();
+        foreach(var _player in otherTeam.teamPos) {
+          cPlayer _playerObj = _player.Value;
+          if(_playerObj.paceScale < 1) {
+            independent.Add(_playerObj.playerNum);
+          }
+        }
+        var icept = otherTeam.checkInterception(dPts, ptsIndex, maxPush, ptsIndex.Count - 1, 0.05f, independent);
+        if(slideRes != null && !badBots) {
+          // A slide wins when there is no standing interception or the slide arrives no later than
+          // it.
+          if(icept.index == -1 || slideRes.t <= ptsIndex[icept.index] * maxPush) {
+            // tackleType holds the dribbler here and is overwritten with SLIDE by createFoulCheck.
+            engineInfo.Add("tackleLoser", this);
+            engineInfo.Add("tackleType", this);
+            engineInfo["type"] = "tackle";
+            createFoulCheck(this, match.teams[slideRes.teamInPlay].players[slideRes.playerOnBall], 
+              cPlayer.tackleTypes.SLIDE, engineInfo);
+            slideRes.engineStateInfo = engineInfo;
+            return slideRes;
+          }
+        }
+        cPlayer interceptPlayer = null;
+        if(icept.index >= 0 && !badBots) {
+          int iceptPtsIndex = ptsIndex[icept.index];
+          v3d iceptTarget = dPts[iceptPtsIndex];
+          interceptPlayer = icept.player;
+          runStop = iceptPtsIndex * maxPush;
+          interceptPlayer.move(iceptTarget, run_type.POSITIONED,
+            interceptPlayer.maxSpeed(),
+            runStop);
+          var ballDribPos = getPosition(runStop);
+          float dist2 = v3d.dist(iceptTarget, ballDribPos);
+          bool tackle = true;
+          // Only a close challenge (under 2) is contested; further away the tackle always
+          // succeeds.
+          if(dist2 < 2) {
+            // Tactic style indexes this table; an index below 1 would give 0, and a booked
+            // tackler's style is lowered by 2 but never below 1.
+            float[] inst = new float[] { 0, -0.13f, -0.07f, 0, 0.07f, 0.13f };
+            cTactics tac = soccerEngine.match.getTeamTactics(team.homeAway, true);
+            cInstructions inst2 = tac.inst;
+            int intVersion = inst2.tacklingstyle;
+            var dribblingSkill = inst[intVersion];
+            tac = soccerEngine.match.getTeamTactics(interceptPlayer.team.homeAway, true);
+            inst2 = tac.inst;
+            intVersion = inst2.tacklingstyle;
+            var tacklingInst = interceptPlayer.team.squad.getYCs(interceptPlayer.playerNum - 1);
+            if(tacklingInst.Count > 0) { // got a yellow, so tackle a bit less
+              intVersion = System.Math.Max(1, intVersion - 2);
+            }
+            var tacklingSkill = inst[intVersion];
+            dribblingSkill += attributes.dribbling;
+            // teamPos 1 is the keeper, who tackles with one-on-ones while the dribbler's skill is
+            // cut to a fifth.
+            if(interceptPlayer.teamPos != 1) {
+              tacklingSkill += interceptPlayer.attributes.tackling;
+            }
+            else { // outlier case where we intercept with a keeper
+              tacklingSkill = 0.2f + interceptPlayer.attributes.oneOnOnes;
+              dribblingSkill *= 0.2f;
+            }
+            // The skill difference -1..1 is mapped to 0..1 and a fourth root leans it toward
+            // tackling. For example a difference of -0.5 gives 0.25, then about 0.71.
+            float decTackle = tacklingSkill - dribblingSkill;
+            decTackle = (decTackle + 1) * 0.5f; // set negative range to 0..1
+            decTackle = (float)System.Math.Pow(decTackle, 0.25f);
+            if(soccerEngine.rand.Float() > decTackle) {
+              tackle = false;
+            }
+          }
+          if(tackle) {
+            // A dribble pushed off the pitch under challenge becomes a long ball instead of a
+            // tackle.
+            if(!inPitch) { // ball went outside pitch, execute a long ball
+              v3d thisPos = getPosition(0f),
+              passPos = null;
+              if(thisPos.vx * goalDir < -goalScale + 1.5f) {
+                passPos = new v3d((goalScale - 1) * -goalDir, thisPos.vy + (20 * System.Math.Sign(thisPos.vy)), 0);
+              }
+              else if(thisPos.vx * goalDir > goalScale - 1.5f) {
+                passPos = new v3d((goalScale - 3) * goalDir, thisPos.vy - (20 * System.Math.Sign(thisPos.vy)), 0);
+              }
+              else {
+                passPos = new v3d(thisPos.vx + 15, 37 * System.Math.Sign(thisPos.vy), 0);
+              }
+              var opt = new Dictionary<string, object> { { "action", (int)Enums.actionTypes.LONGBALL }, { "passPos", passPos }, { "angle", -1f }, { "radius", 5f } };
+              result = longBall(opt);
+              return result;
+            }
+            else { // tackle
+              // A challenge after a backward turn triggers one retry along the current velocity;
+              // the retry flag stops a second one.
+              if(dDotP < 0 && !retry) { // backwards from turning run, try a new dribble direction
+                removeRun();
+                if(interceptPlayer != null) {
+                  interceptPlayer.removeRun();
+                }
+                info["direction"] = v3d.normalize(getVelocity(0), false);
+                info["retry"] = true;
+                return dribble(info);
+              }
+              playerWithBall = interceptPlayer.playerNum;
+              playerWithBallTeam = otherTeam.homeAway;
+              engineState = 13;
+              action = (int)Enums.actionTypes.DRIBBLE;
+              engineInfo = new Dictionary<string, object>();
+              engineInfo.Add("type", "tackle");
+              engineInfo.Add("interceptVel", new v3d(0, 0, 0));
+              createFoulCheck(this, interceptPlayer, cPlayer.tackleTypes.TACKLE, engineInfo);
+              match.AddPlayerAnimation(interceptPlayer, PlayerAnimation.TACKLE, match.time + runStop);
+            }
+          }
+        }
+        else {
+          cTeam _blockTeam = team.getOtherTeam();
+          var _blockers = _blockTeam.getPlayersInCircle(dPushVel, 3f);
+          if(_blockers.Count > 0) {
+            interceptPlayer = _blockTeam.players[_blockers[0]];
+          }
+          otherTeam.block(this);
+          // A push ending off the pitch turns into the dead-ball state found from the collision.
+          if(!soccerEngine.isOnPitch(dPushVel, 0f)) {
+            var _ptCollInfo = p3d.collidePoints(dPts, ball, ball.posListLength, true, maxPush);
+            if(_ptCollInfo != null) {
+              Dictionary<string, object> res = createDeadBallEngineStateInfo(_ptCollInfo);
+              engineState = (int)res["engineState"];
+              engineInfo = (Dictionary<string, object>)res["engineStateInfo"];
+              runStop = _ptCollInfo.t;
+            }
+          }
+        }
+        if(interceptPlayer != null) {
+          interceptPlayer.updateForm((int)Enums.actionTypes.TACKLE,
+            engineState == (int)Enums.engineTypes.TACKLED, 0.5f, 0.8f, 0.8f);
+        }
+      }
+      result.t = runStop;
+      result.engineState = engineState;
+      result.engineStateInfo = engineInfo;
+      result.teamInPlay = playerWithBallTeam;
+      result.action = action;
+      result.playerOnBall = playerWithBall;
+      return result;
+    }
+
+    public void createFoulCheck(cPlayer player, cPlayer interceptPlayer, cPlayer.tackleTypes type,  
+      Dictionary<string, object> engineStateInfo) {
+      // Add throws if the keys already exist, so this must be called once per info dictionary.
+      engineStateInfo.Add("checkFoul", true);
+      engineStateInfo.Add("foulTackled", player.playerNum);
+      engineStateInfo.Add("fouledTeam", player.team.homeAway);
+      engineStateInfo.Add("foulTackler", interceptPlayer.playerNum);
+      engineStateInfo["tackleType"] = type;
+    }
+
+    public Dictionary<string, object> checkBallControl() {
+      const float maxPct = 0.5f;
+      var match = soccerEngine.match;
+      cBall ball = match.ball;
+      v3d vel = null;
+      int goalDir = team.goalDirection;
+      const float goalScale = 52f;
+      const float yMax = 39f;
+      var opGoalPos = new v3d(goalScale * -goalDir, 0, 0);
+      var dPos = ball.getPosition(0);
+      Dictionary<string, object> result = null;
+      if(match.prevAction == (int)Enums.actionTypes.PASS || match.prevAction == (int)Enums.actionTypes.LONGBALL
+          || match.prevAction == (int)Enums.actionTypes.DRIBBLE || match.prevAction == (int)Enums.actionTypes.THROWIN) {
+        var engineStateInfo = match.engineStateInfo;
+        if(engineStateInfo != null && engineStateInfo.ContainsKey("checkFoul")) { // player was tackled so ball is free
+          // The variable names are swapped: this is the fouled team and player number, used to
+          // find the fouled player.
+          string foulTackler = (string)engineStateInfo["fouledTeam"];
+          int foulTackled = (int)engineStateInfo["foulTackled"];
+          var myTeamPlayers = match.teams[foulTackler].players;
+          var tackler = myTeamPlayers[foulTackled];
+          if(tackler != null) {
+            float distFromTackler = v3d.dist(getPosition(0), tackler.getPosition(0));
+            // Near the fouled player the ball is loose and bounces away randomly, but never on
+            // toward goal when within 10 of the end line.
+            if(distFromTackler < 2) {
+              vel = soccerEngine.rand.randXY(8 + soccerEngine.rand.Float() * 15);
+              vel.vz = soccerEngine.rand.Float() * 8;
+              if((goalScale - dPos.vx * -goalDir) < 10 && vel.vx * -goalDir > 0) {
+                vel.vx *= -1;
+              }
+              result = new Dictionary<string, object> { { "action", (int)Enums.actionTypes.CONTROL },
+              { "velocity", vel } };
+              return result;
+            }
+          }
+          return null;
+        }
+        else {
+          // After the ball went out, a control further than 7 from the attacking end line is
+          // skipped.
+          if(match.prevEngineState == (int)Enums.engineTypes.OUT) {
+            if(dPos.vx * goalDir < (goalScale - 7)) {
+              return null;
+            }
+          }
+          const float penAreaDist = 16f;
+          float opGoalDist = v3d.dist(dPos, opGoalPos);
+          if(opGoalDist < penAreaDist) {
+            return null;
+          }
+          var centreSpotDist = v3d.dist(dPos, new v3d(goalScale * goalDir, 0f, 0f));
+          // Inside 14 of this point, a composed player often skips the heavy touch; composure 0.8
+          // gives about 0.57.
+          if(centreSpotDist < (penAreaDist - 2) && ((float)System.Math.Pow(attributes.composure, 2.5) > soccerEngine.rand.Float())) return null;
+          var ballVel = ball.getVelocity(0);
+          var dVel = getVelocity(0);
+          var vBtoD = v3d.sub(ballVel, dVel, true);
+          float relSp = v3d.length(vBtoD);
+          float timeWeight = relSp / 20f;
+          if(timeWeight > 1) timeWeight = 1;
+          float ctrl = 1 - attributes.control;
+          // Less time since the last state means a harder touch; the value is capped at 1, and a
+          // throw-in always counts as 1.
+          float timeOffset = match.time - match.prevStateTime;
+          if(match.prevAction == (int)Enums.actionTypes.THROWIN)
+            timeOffset = 1;
+          if(timeOffset > 1) timeOffset = 1;
+          if(dPos.vz < (0.9f)) { // keeping ball on ground is easier
+            var mult = timeWeight * (1.5f - timeOffset) * (1 + ctrl * maxPct);
+            float pct = mult - 0.2f;
+            if(pct <= 0)
+              return null;
+            // pct is capped at 0.1, so on the ground the next test is always true and the touch
+            // direction comes from findBestControl away from touchlines.
+            if(pct > 0.1f) pct = 0.1f;
+            var _pct = pct;
+            if(pct < 0.3f && yMax - System.Math.Abs(dPos.vy) > 10f) {
+              vel = findBestControl();
+              v3d.add(vel, soccerEngine.rand.randXY(soccerEngine.rand.Float() * pct), false);
+              vel = v3d.scale(vel, relSp * _pct * 3, false);
+              v3d.add(vel, dVel, false);
+            }
+            else {
+              var myDir = new v3d(-vBtoD.vx, -vBtoD.vy, 0);
+              v3d.normalize(myDir, false);
+              var power = v3d.dot(myDir, vBtoD);
+              vel = v3d.scale(myDir, -power * _pct, false);
+              v3d.add(vel, dVel, false);
+            }
+          }
+          else {
+            if(teamPos == 1) { // keeper can't control a bouncing ball if not trying to gather it
+              return null;
+            }
+            var mult = timeWeight * (2f - timeOffset) * (1 + ctrl * 0.5f);
+            float pct = mult - 0.2f;
+            pct = System.Math.Max(System.Math.Min(pct, 1), 0);
+            float dribFix = 0.2f + pct * 0.2f;
+            if(dribFix > 0.5f) dribFix = 0.5f;
+            // Only away from the touchline (more than 10 inside 39) is a chosen direction used;
+            // otherwise the ball is deadened against its own motion.
+            if(pct < 0.3f && yMax - System.Math.Abs(dPos.vy) > 10f) { // decide on direction of control instead of just matching ball
+              vel = findBestControl();
+              v3d.add(vel, soccerEngine.rand.randXY(soccerEngine.rand.Float() * pct), false);
+              vel = v3d.scale(vel, -relSp * dribFix, false);
+              v3d.add(vel, dVel, false);
+            }
+            else {
+              var myDir = new v3d(-vBtoD.vx, -vBtoD.vy, 0);
+              v3d.normalize(myDir, false);
+              v3d.add(myDir, soccerEngine.rand.randXY(soccerEngine.rand.Float() * 0.5f), false);
+              v3d.normalize(myDir, false);
+              var power = v3d.dot(myDir, vBtoD);
+              vel = v3d.scale(myDir, -power * dribFix, false);
+              v3d.add(vel, dVel, false);
+            }
+          }
+          // The cross product flips the x direction of the touch when it would send the ball past
+          // one post toward the other, keeping the ball from drifting across the goal mouth.
+          if(centreSpotDist < 25f) {
+            v3d goalPostPos = new v3d(-goalScale * goalDir, -4.5f * goalDir, 0);
+            var goalPostVec = v3d.sub(goalPostPos, dPos, true);
+            if(vel.vx * goalPostVec.vy - vel.vy * goalPostVec.vx > 0) {
+              goalPostPos.vy *= -1f;
+              goalPostVec = v3d.sub(goalPostPos, dPos, true);
+              if(vel.vx * goalPostVec.vy - vel.vy * goalPostVec.vx < 0) {
+                vel.vx *= -1;
+              }
+            }
+          }
+          result = new Dictionary<string, object> { {
+              "action",
+              (int)Enums.actionTypes.CONTROL
+            },
+            {
+              "velocity",
+              vel
+            }
+          };
+          return result;
+        }
+      }
+      return null;
+    }
+
+    public cPlayResult control(Dictionary<string, object> info) {
+      p3d kick = calcFreeBall((v3d)info["velocity"], 9.81f); // kick on ground
+      soccerEngine.match.ball.kick(kick, false, false);
+      var res = interceptFreeBallNew(kick, 0.0666666f, string.Empty);
+      res.action = (int)Enums.actionTypes.CONTROL;
+      // When the control loses the ball in the player's own half, the best pass replaces it if
+      // there is one.
+      if(res.teamInPlay != team.homeAway && startPosition.vx * team.goalDirection < 0) {
+        List<cDecisionScore> myScores = new List<cDecisionScore>();
+        getBestPassScore(myScores, new float[1]);
+        if(myScores.Count > 0) {
+          res = pass(myScores[0].options);
+        }
+      }
+      // Offside is checked for both teams, and the first result found replaces the play.
+      var offside = team.checkOffsideNew(this, res.playerOnBall, res.teamInPlay, res.t);
+      if(offside != null) return offside;
+      offside = team.getOtherTeam().checkOffsideNew(this, res.playerOnBall, res.teamInPlay, res.t);
+      if(offside != null) return offside;
+      return res;
+    }
+  } // end class cPlayer
+}

@@ -1,0 +1,220 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+
+#if !UNITY_WEBGL
+using Gif2Textures;
+#endif
+
+#pragma warning disable 0664
+
+namespace cyberio
+{
+    public partial class UI : MonoBehaviour
+    {
+        #region CORE
+
+        #region NAVIGATION
+
+        public void SetupNavBar()
+        {
+            if (!Game.isDesktop)
+            {
+                GameObject SideBar = overlayCanvas.transform.Find("SideBar").gameObject;
+                GameObject Menu = SideBar.transform.Find("Menu").gameObject;
+                GameObject TopBar = overlayCanvas.transform.Find("TopBar").gameObject;
+                Menu.transform.Find("Close").GetComponent<Button>().onClick.AddListener(delegate {
+                    if (!mainMenuMoving)
+                    {
+                        StartCoroutine(ShowHideSidebar());
+                    }
+                });
+                Button NavHome = TopBar.transform.Find("Home").GetComponent<Button>();
+                NavHome.onClick.RemoveAllListeners();
+                NavHome.onClick.AddListener(delegate { ChangeScreen(4, false); });
+                NavHome.onClick.AddListener(delegate { HideSelectedSubMenu(); });
+
+                Button ClubButton = Menu.transform.Find("Panel/Club").GetComponent<Button>();
+                ClubButton.onClick.RemoveAllListeners();
+                ClubButton.onClick.AddListener(delegate { ChangeScreen(9, false); });
+
+                Button Tactics = Menu.transform.Find("Panel/Tactics").GetComponent<Button>();
+                Tactics.onClick.RemoveAllListeners();
+                Tactics.onClick.AddListener(delegate { ChangeScreen(14, false); });
+
+                Button Facilities = Menu.transform.Find("Panel/Facilities").GetComponent<Button>();
+                Facilities.onClick.RemoveAllListeners();
+                Facilities.onClick.AddListener(delegate { ChangeScreen(45); });
+
+                Button Competitions = Menu.transform.Find("Panel/Competitions").GetComponent<Button>();
+                Competitions.onClick.RemoveAllListeners();
+                Competitions.onClick.AddListener(delegate {
+                    ChangeScreen(12);
+                    ChangeCompMenuToMatchCountry(Game.instance.g_LeagueData[Club.GetLeagueDataId(Game.GetCurrentUserClubID())].AssociationID,
+                        Club.GetLeagueDataId(Game.GetCurrentUserClubID()));
+                });
+
+                Button Transfers = Menu.transform.Find("Panel/Transfers").GetComponent<Button>();
+                Transfers.onClick.RemoveAllListeners();
+                Transfers.onClick.AddListener(delegate { ChangeScreen(47, TransferScreen.ScreenTypes.TransferList); });
+
+                Button Shop = Menu.transform.Find("Panel/Shop").GetComponent<Button>();
+                Shop.onClick.RemoveAllListeners();
+                Shop.onClick.AddListener(delegate { ChangeScreen(8, ShopScreen.ScreenTypes.Bundles); });
+
+                if (!Game.isDesktop)
+                {
+                    if (!Application.identifier.Contains("com.jallevik.cyberio"))
+                    {
+                        Button Community = Menu.transform.Find("Panel/Community").GetComponent<Button>();
+                        Community.transform.Find("Text").GetComponent<Text>().text = Translation.GetText("community-page-heading");
+                        Community.onClick.RemoveAllListeners();
+                        Community.onClick.AddListener(delegate { ChangeScreen(51); });
+                    }
+                    else
+                    {
+                        Menu.transform.Find("Panel/Community").gameObject.SetActive(false);
+                    }
+                }
+
+                Button Settings = Menu.transform.Find("Settings").GetComponent<Button>();
+                Settings.onClick.RemoveAllListeners();
+                Settings.onClick.AddListener(delegate { ModalController.Instance().ShowSettingsModal(); });
+                settingsBlob = Settings.transform.Find("Blob").gameObject;
+                UpdateSupportBlobImages(false);
+
+                Button Search = Menu.transform.Find("Panel/Search").GetComponent<Button>();
+                Search.onClick.RemoveAllListeners();
+                Search.onClick.AddListener(delegate { ChangeScreen(6); ClubSearchScreen.resetSearch(); });
+
+                // Club Page
+
+                Button ClubSquad = SideBar.transform.Find("ClubTabs/SquadTab").GetComponent<Button>();
+                ClubSquad.onClick.RemoveAllListeners();
+                ClubSquad.onClick.AddListener(delegate { ChangeScreen(9); });
+
+                Button ClubSchedule = SideBar.transform.Find("ClubTabs/ScheduleTab").GetComponent<Button>();
+                ClubSchedule.onClick.RemoveAllListeners();
+                ClubSchedule.onClick.AddListener(delegate { ChangeScreen(11); });
+
+                Button ClubFinances = SideBar.transform.Find("ClubTabs/FinanceTab").GetComponent<Button>();
+                ClubFinances.onClick.RemoveAllListeners();
+                ClubFinances.onClick.AddListener(delegate { ChangeScreen(1); });
+
+                Button ClubTransfers = SideBar.transform.Find("ClubTabs/ClubTransfersTab").GetComponent<Button>();
+                ClubTransfers.onClick.RemoveAllListeners();
+                ClubTransfers.onClick.AddListener(delegate { ChangeScreen(40); });
+
+                Button Manager = SideBar.transform.Find("ClubTabs/ManagerTab").GetComponent<Button>();
+                Manager.onClick.RemoveAllListeners();
+                Manager.onClick.AddListener(delegate { ChangeScreen(15, ManagerScreen.ScreenTypes.Profile); });
+
+                // Facilities Screen
+
+                Button FacOverview = SideBar.transform.Find("FacilitiesTabs/Overview").GetComponent<Button>();
+                FacOverview.onClick.RemoveAllListeners();
+                FacOverview.onClick.AddListener(delegate { ChangeScreen(45); });
+
+                Button FacTraining = SideBar.transform.Find("FacilitiesTabs/Training").GetComponent<Button>();
+                FacTraining.onClick.RemoveAllListeners();
+                FacTraining.onClick.AddListener(delegate { ChangeScreen(13, new FacilityScreenStackOpts { forceScreen = 2 }); });
+
+                Button FacScouting = SideBar.transform.Find("FacilitiesTabs/Scouting").GetComponent<Button>();
+                FacScouting.onClick.RemoveAllListeners();
+                FacScouting.onClick.AddListener(delegate { ChangeScreen(20, new FacilityScreenStackOpts { forceScreen = 2 }); });
+
+                Button FacMedical = SideBar.transform.Find("FacilitiesTabs/Youth").GetComponent<Button>();
+                FacMedical.onClick.RemoveAllListeners();
+                FacMedical.onClick.AddListener(delegate { ChangeScreen(41, new FacilityScreenStackOpts { forceScreen = 2 }); });
+
+                Button FacStadium = SideBar.transform.Find("FacilitiesTabs/Stadium").GetComponent<Button>();
+                FacStadium.onClick.RemoveAllListeners();
+                FacStadium.onClick.AddListener(delegate { ChangeScreen(43, new FacilityScreenStackOpts { forceScreen = 2 }); });
+
+                Button BundlesTab = SideBar.transform.Find("ShopTabs/Bundles").GetComponent<Button>();
+                BundlesTab.onClick.RemoveAllListeners();
+                BundlesTab.onClick.AddListener(delegate { ChangeScreen(8, ShopScreen.ScreenTypes.Bundles); });
+
+                Button CashTab = SideBar.transform.Find("ShopTabs/Cash").GetComponent<Button>();
+                CashTab.onClick.RemoveAllListeners();
+                CashTab.onClick.AddListener(delegate { ChangeScreen(8, ShopScreen.ScreenTypes.Cash); });
+
+                Button OverviewTab = SideBar.transform.Find("ShopTabs/Overview").GetComponent<Button>();
+                OverviewTab.onClick.RemoveAllListeners();
+                OverviewTab.onClick.AddListener(delegate { ChangeScreen(8, ShopScreen.ScreenTypes.Front); });
+
+                Button PointsTab = SideBar.transform.Find("ShopTabs/Points").GetComponent<Button>();
+                PointsTab.onClick.RemoveAllListeners();
+                PointsTab.onClick.AddListener(delegate { ChangeScreen(8, ShopScreen.ScreenTypes.Points); });
+
+                Button CreditsTab = SideBar.transform.Find("ShopTabs/Credits").GetComponent<Button>();
+                CreditsTab.onClick.RemoveAllListeners();
+                CreditsTab.onClick.AddListener(delegate { ChangeScreen(8, ShopScreen.ScreenTypes.Credits); });
+
+                Button SpotlightTab = SideBar.transform.Find("ShopTabs/Spotlight").GetComponent<Button>();
+                SpotlightTab.onClick.RemoveAllListeners();
+                SpotlightTab.onClick.AddListener(delegate { ChangeScreen(8, ShopScreen.ScreenTypes.Spotlight); });
+
+                if (Application.identifier.Contains("com.jallevik.cyberio"))
+                {
+                    CashTab.transform.Find("Image").GetComponent<Image>().sprite = Resources.Load<Sprite>("ChinaShop/greencash1");
+                    PointsTab.transform.Find("Image").GetComponent<Image>().sprite = Resources.Load<Sprite>("ChinaShop/clubpoint");
+                }
+
+                // Competition Page
+
+                DrawCompTabs(Club.GetAssociationID(Game.GetCurrentUserClubID()), Club.GetLeagueDataId(Game.GetCurrentUserClubID()));
+
+                // Search Screen
+
+                Button SearchPlayer = SideBar.transform.Find("SearchTabs/SearchPlayer").GetComponent<Button>();
+                SearchPlayer.onClick.RemoveAllListeners();
+                SearchPlayer.onClick.AddListener(delegate { ChangeScreen(6); ClubSearchScreen.resetSearch(); });
+
+
+                Button SearchWorld = SideBar.transform.Find("SearchTabs/SearchWorld").GetComponent<Button>();
+                SearchWorld.onClick.RemoveAllListeners();
+                SearchWorld.onClick.AddListener(delegate { ChangeScreen(5); });
+
+				Button SearchClub = SideBar.transform.Find("SearchTabs/SearchClub").GetComponent<Button>();
+				SideBar.transform.Find("SearchTabs/SearchClub/Text").GetComponent<Text>().text = Translation.GetText("club") + " " + Translation.GetText("search");
+				SearchClub.onClick.RemoveAllListeners();
+                SearchClub.onClick.AddListener(delegate { ChangeScreen(50); SearchClubScreen.resetSearch();  });
+
+                // Transfers Screen
+
+                Button AllTransfersTab = SideBar.transform.Find("TransfersTabs/AllTransfers").GetComponent<Button>();
+                AllTransfersTab.onClick.RemoveAllListeners();
+                AllTransfersTab.onClick.AddListener(delegate { ChangeScreen(47, TransferScreen.ScreenTypes.AllTransfers); });
+
+                Button TransfersTab = SideBar.transform.Find("TransfersTabs/TransferList").GetComponent<Button>();
+                TransfersTab.onClick.RemoveAllListeners();
+                TransfersTab.onClick.AddListener(delegate { ChangeScreen(47, TransferScreen.ScreenTypes.TransferList); });
+
+                Button LoansTab = SideBar.transform.Find("TransfersTabs/LoanList").GetComponent<Button>();
+                LoansTab.onClick.RemoveAllListeners();
+                LoansTab.onClick.AddListener(delegate { ChangeScreen(47, TransferScreen.ScreenTypes.LoanList); });
+
+                Button ShortlistTab = SideBar.transform.Find("TransfersTabs/ShortList").GetComponent<Button>();
+                ShortlistTab.onClick.RemoveAllListeners();
+                ShortlistTab.onClick.AddListener(delegate { ChangeScreen(47, TransferScreen.ScreenTypes.ShortList); });
+
+                Button FreeTransferTab = SideBar.transform.Find("TransfersTabs/FreeTransfer").GetComponent<Button>();
+                FreeTransferTab.onClick.RemoveAllListeners();
+                FreeTransferTab.onClick.AddListener(delegate { ChangeScreen(47, TransferScreen.ScreenTypes.FreeTransferList); });
+                FreeTransferTab.transform.Find("Text").GetComponent<Text>().text = Translation.GetText("free-agent");
+
+                AddButtonClickSounds(SideBar);
+            }
+            else
+            {
+                SetupNavBarDesktop();
+            }
+        }
+
+        #endregion
+
+        #endregion
+    }
+}
