@@ -65,7 +65,7 @@ namespace cyberio
 								string logoFilename = Game.instance.g_ClubData [clubID].LogoFilename;
 								// Runs on this component, so disabling or destroying it stops
 								// pending logo loads.
-								StartCoroutine (Game.instance.LoadImage (Helpers.GetClubImageUrl(logoFilename), logoFilename, newClubRow.transform.Find ("ClubImage").GetComponent<UnityEngine.UI.Image> (), Game.instance.cachedClubImages, "SM2019_club_image_cache", "https://img-host.example/images/logos/clubs/"));
+								StartCoroutine (Game.instance.LoadImage (Helpers.GetClubImageUrl(logoFilename), logoFilename, newClubRow.transform.Find ("ClubImage").GetComponent<UnityEngine.UI.Image> (), Game.instance.cachedClubImages, "SM2019_club_image_cache", "https://images.example/images/logos/clubs/"));
 
 								playerCount++;
 						}

@@ -615,6 +615,35 @@ public class FixtureData
 		new int[][] { new int[]{6,8}, new int[]{4,1}, new int[]{2,3}, new int[]{0,5}, new int[]{9,7} }
 	};
 
+	/// <summary>
+	/// The table for that many teams meeting legs times each, e.g. 10 and 2 give
+	/// g_fixturedata10_2.
+	/// </summary>
+	public static int[][][] GetFixtureTable(int numTeams, int legs)
+	{
+		switch (numTeams * 100 + legs)
+		{
+			case 202: return g_fixturedata2_2;
+			case 401: return g_fixturedata4_1;
+			case 402: return g_fixturedata4_2;
+			case 502: return g_fixturedata5_2;
+			case 802: return g_fixturedata8_2;
+			case 804: return g_fixturedata8_4;
+			case 1002: return g_fixturedata10_2;
+			case 1003: return g_fixturedata10_3;
+			case 1004: return g_fixturedata10_4;
+			case 1202: return g_fixturedata12_2;
+			case 1203: return g_fixturedata12_3;
+			case 1402: return g_fixturedata14_2;
+			case 1602: return g_fixturedata16_2;
+			case 1802: return g_fixturedata18_2;
+			case 2002: return g_fixturedata20_2;
+			case 2202: return g_fixturedata22_2;
+			case 2402: return g_fixturedata24_2;
+			default: throw new System.ArgumentException("No fixture table for " + numTeams + " teams and " + legs + " legs");
+		}
+	}
+
 }
 
 }

@@ -555,5 +555,491 @@ namespace cyberio {
             g_ClubPlayer = new Dictionary<short, ClubPlayer>();
             g_playerclub = new Dictionary<int, short>();
         }
+
+        public static Game instance;
+
+        // The game's clock. StartDate is when this save's game began.
+        public DateTime CurrentDate;
+        public DateTime StartDate;
+
+        // The user playing on this device indexes ManagedClub; the game has one.
+        public int g_currUser;
+        public ManagedClub[] ManagedClub;
+        public ManagerProfile ManagedProfile;
+        // The associations whose leagues and cups are played this game.
+        public List<int> ChosenCountries = new List<int>();
+        public Season g_season;
+
+        // The game's random stream and the seed this save began with.
+        public GameRandom Random = new GameRandom(0);
+        public int Seed;
+
+        public int NumSeasonsPlayed;
+        public int NumSeasonsPlayedThisSave;
+        public bool ClubMessagesEnabled;
+
+        public int CurrentNamePackID;
+        public string CurrentNamePackName;
+        public string NamePackPlayerImageURL;
+        public string NamePackClubImageURL;
+        public string NamePackLeagueImageURL;
+        public string NamePackCupImageURL;
+        // The store country of the player's account, and the pack last reported to the server.
+        public string CustomerCountryCode = string.Empty;
+        public int DatabaseNamePackID;
+
+        public bool forceClubImageUpdate;
+        public bool saveImages;
+
+        // Static data: filled by LoadGameData, emptied by ClearStaticData.
+        public List<ContinentalSeasonLogDictionary> g_continental_seasonlog;
+        public Dictionary<string, CupData[]> g_CupData;
+        public Dictionary<int, LeagueData> g_LeagueData;
+        public int g_ClubDataLastClubIndex;
+        public Dictionary<short, Club> g_ClubData;
+        public Dictionary<short, short> g_ClubDataIDLookup;
+        public Dictionary<int, ListInt> g_clubdata_transferlist;
+        public Dictionary<int, StadiumData> g_StadiumData;
+        public Dictionary<int, int> g_StadiumDataIDLookup;
+        public Dictionary<int, ManagerData> g_ManagerData;
+        public Dictionary<int, PlayerData> g_PlayerData;
+        public Dictionary<int, int> g_playerDataIDLookup;
+        public int g_PlayerData_NextPlayerID;
+        public Dictionary<short, ClubPlayer> g_ClubPlayer;
+        public Dictionary<int, short> g_playerclub;
+        public Dictionary<int, CountryData> g_CountryData = new Dictionary<int, CountryData>();
+        public Dictionary<int, Association> g_association = new Dictionary<int, Association>();
+        public Dictionary<int, ContinentalComp> g_continentalCompetitions = new Dictionary<int, ContinentalComp>();
+
+        // Inbox messages waiting for their date, kept in date order; the date of the first.
+        public List<ScheduledMessage> g_scheduledMessages = new List<ScheduledMessage>();
+        public DateTime g_nextScheduledMessageDate = DateTime.MinValue;
+        // Team-of-the-month picks, keyed by the year their season started.
+        public Dictionary<int, TeamOfTheMonth> g_TeamOfTheMonth = new Dictionary<int, TeamOfTheMonth>();
+        public RespawnProfile g_player_respawnprofile = new RespawnProfile();
+        // The two sides of the fixture being set up (home, away).
+        public Team[] g_tm = new Team[] { new Team(), new Team() };
+        public List<Transfer> g_transferhistory = new List<Transfer>();
+
+        /// <summary>
+        /// The association of the managed club.
+        /// </summary>
+        public int ManagedCountry {
+            get { return Club.GetAssociationID(GetCurrentUserClubID()); }
+        }
+
+        void Awake() {
+            instance = this;
+        }
+
+        /// <summary>
+        /// Loads the game's data, names it from the chosen name pack (the bundled one unless
+        /// another was selected before) and starts a new game.
+        /// </summary>
+        void Start() {
+            LoadGameData();
+            if (PlayerPrefs.HasKey("selectednamepackid")) {
+                ChangeNamePack(PlayerPrefs.GetInt("selectednamepackid"), PlayerPrefs.GetString("namepackname"));
+            }
+            else {
+                LoadNamePackFromResources();
+            }
+            StartNewGame();
+        }
+
+        public static void LogConsole(string text) {
+            Debug.Log(text);
+        }
+
+        /// <summary>
+        /// Reads Resources/GameData: one record a line, fields split by '|', '#' starts a comment
+        /// line. Records refer to earlier ones by their data ids, so the file lists countries,
+        /// leagues, cups, continental competitions, stadiums, clubs and players in that order.
+        /// Names come from the name pack; until one is applied, the generic ones of UnloadDataPack.
+        /// </summary>
+        public void LoadGameData() {
+            ClearStaticData();
+            g_CountryData = new Dictionary<int, CountryData>();
+            g_association = new Dictionary<int, Association>();
+            g_continentalCompetitions = new Dictionary<int, ContinentalComp>();
+
+            TextAsset gameData = Resources.Load("GameData") as TextAsset;
+            string[] lines = gameData.ToString().Split('\n');
+            for (int i = 0; i < lines.Length; i++) {
+                string line = lines[i].Trim();
+                if (line.Length == 0 || line[0] == '#') continue;
+                string[] f = line.Split('|');
+                switch (f[0]) {
+                    case "COUNTRY": {
+                        // COUNTRY|associd|code|name|nationality|continent|popular
+                        CountryData country = new CountryData();
+                        country.AssociationID = int.Parse(f[1]);
+                        country.Code = f[2];
+                        country.Name = f[3];
+                        country.Nationality = f[4];
+                        country.Continent = int.Parse(f[5]);
+                        country.Popular = f[6] == "1";
+                        g_CountryData.Add(country.AssociationID, country);
+                        g_association.Add(country.AssociationID, new Association(country.AssociationID));
+                        break;
+                    }
+                    case "LEAGUE": {
+                        // LEAGUE|leaguedataid|associd|division|teams|legs|startmonth|endmonth|promoted|relegated|playoffpromoted
+                        LeagueData league = new LeagueData();
+                        league.LeagueDataID = int.Parse(f[1]);
+                        league.AssociationID = int.Parse(f[2]);
+                        league.Division = byte.Parse(f[3]);
+                        league.NumTeams = byte.Parse(f[4]);
+                        league.Legs = byte.Parse(f[5]);
+                        league.SeasonOneStart = byte.Parse(f[6]);
+                        league.SeasonOneEnd = byte.Parse(f[7]);
+                        league.NumPromoted = int.Parse(f[8]);
+                        league.NumRelegated = int.Parse(f[9]);
+                        league.NumPlayoffPromoted = int.Parse(f[10]);
+                        g_LeagueData.Add(league.LeagueDataID, league);
+                        break;
+                    }
+                    case "CUP": {
+                        // CUP|countrycode|slot|startmonth|divisions (comma separated)
+                        CupData cup = new CupData();
+                        cup.CountryCode = f[1];
+                        cup.Slot = int.Parse(f[2]);
+                        cup.StartMonth = byte.Parse(f[3]);
+                        foreach (string division in f[4].Split(',')) {
+                            cup.Divisions.Add(byte.Parse(division));
+                        }
+                        if (!g_CupData.ContainsKey(cup.CountryCode)) {
+                            g_CupData.Add(cup.CountryCode, new CupData[cup.Slot + 1]);
+                        }
+                        CupData[] slots = g_CupData[cup.CountryCode];
+                        if (slots.Length <= cup.Slot) {
+                            Array.Resize(ref slots, cup.Slot + 1);
+                            g_CupData[cup.CountryCode] = slots;
+                        }
+                        slots[cup.Slot] = cup;
+                        break;
+                    }
+                    case "CONTINENTAL": {
+                        // CONTINENTAL|competitionid|continents (comma separated)|startmonth
+                        ContinentalComp comp = new ContinentalComp();
+                        comp.competitionid = int.Parse(f[1]);
+                        string[] continents = f[2].Split(',');
+                        comp.continents = new int[continents.Length];
+                        for (int c = 0; c < continents.Length; c++) {
+                            comp.continents[c] = int.Parse(continents[c]);
+                        }
+                        comp.startmonth = int.Parse(f[3]);
+                        g_continentalCompetitions.Add(comp.competitionid, comp);
+                        break;
+                    }
+                    case "STADIUM": {
+                        // STADIUM|stadiumdataid|capacity
+                        StadiumData stadium = new StadiumData();
+                        stadium.StadiumDataID = int.Parse(f[1]);
+                        stadium.Capacity = int.Parse(f[2]);
+                        int key = g_StadiumData.Count + 1;
+                        g_StadiumData.Add(key, stadium);
+                        g_StadiumDataIDLookup.Add(stadium.StadiumDataID, key);
+                        break;
+                    }
+                    case "CLUB": {
+                        // CLUB|clubdataid|leaguedataid|stadiumdataid|home1|home2|away1|away2 (hex RRGGBB)|kitid|awaykitid
+                        Club club = new Club();
+                        club.ClubDataID = short.Parse(f[1]);
+                        club.LeagueDataID = int.Parse(f[2]);
+                        club.StadiumID = g_StadiumDataIDLookup[int.Parse(f[3])];
+                        club.HomeColour1 = Helpers.HexToColour(f[4]);
+                        club.HomeColour2 = Helpers.HexToColour(f[5]);
+                        club.AwayColour1 = Helpers.HexToColour(f[6]);
+                        club.AwayColour2 = Helpers.HexToColour(f[7]);
+                        club.KitID = byte.Parse(f[8]);
+                        club.AwayKitID = byte.Parse(f[9]);
+                        g_ClubDataLastClubIndex++;
+                        short clubid = (short)g_ClubDataLastClubIndex;
+                        club.ClubID = clubid;
+                        g_ClubData.Add(clubid, club);
+                        g_ClubDataIDLookup.Add(club.ClubDataID, clubid);
+                        g_ClubPlayer.Add(clubid, new ClubPlayer(clubid));
+                        g_LeagueData[club.LeagueDataID].ClubIDs.Add(clubid);
+                        break;
+                    }
+                    case "PLAYER": {
+                        // PLAYER|playerdataid|clubdataid (0: free agent)|position|description|rating|potential|
+                        // birthdate|height|weight|foot|hairstyle|haircolour|skincolour|facialhair|pace|passing|
+                        // finishing|penalties|dribbling|tackling|control|composure|positioning|aerialability|
+                        // oneonones|savingpenalties
+                        PlayerData player = new PlayerData();
+                        player.PlayerDataID = int.Parse(f[1]);
+                        player.Position = int.Parse(f[3]);
+                        player.Description = byte.Parse(f[4]);
+                        player.Rating = byte.Parse(f[5]);
+                        player.Potential = byte.Parse(f[6]);
+                        player.DateOfBirth = DateTime.ParseExact(f[7], "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                        player.Height = float.Parse(f[8], System.Globalization.CultureInfo.InvariantCulture);
+                        player.Weight = int.Parse(f[9]);
+                        player.Foot = int.Parse(f[10]);
+                        player.HairStyle = int.Parse(f[11]);
+                        player.HairColour = int.Parse(f[12]);
+                        player.SkinColour = int.Parse(f[13]);
+                        player.FacialHair = int.Parse(f[14]);
+                        float[] attributes = new float[12];
+                        for (int a = 0; a < attributes.Length; a++) {
+                            attributes[a] = float.Parse(f[15 + a], System.Globalization.CultureInfo.InvariantCulture);
+                        }
+                        player.Pace = attributes[0];
+                        player.Passing = attributes[1];
+                        player.Finishing = attributes[2];
+                        player.Penalties = attributes[3];
+                        player.Dribbling = attributes[4];
+                        player.Tackling = attributes[5];
+                        player.Control = attributes[6];
+                        player.Composure = attributes[7];
+                        player.Positioning = attributes[8];
+                        player.AerialAbility = attributes[9];
+                        player.OneOnOnes = attributes[10];
+                        player.SavingPenalties = attributes[11];
+                        player.fitness = 100;
+
+                        // The data's players keep their data id as their id in the game; players
+                        // created later take ids from g_PlayerData_NextPlayerID.
+                        int playerid = player.PlayerDataID;
+                        g_PlayerData.Add(playerid, player);
+                        g_playerDataIDLookup.Add(player.PlayerDataID, playerid);
+                        if (playerid >= g_PlayerData_NextPlayerID) g_PlayerData_NextPlayerID = playerid + 1;
+
+                        short clubDataID = short.Parse(f[2]);
+                        short playerclub = clubDataID == 0 ? (short)0 : g_ClubDataIDLookup[clubDataID];
+                        g_playerclub.Add(playerid, playerclub);
+                        if (playerclub != 0) g_ClubPlayer[playerclub].Players.Add(playerid);
+                        break;
+                    }
+                }
+            }
+            // Until a name pack is applied, everything has its generic name.
+            UnloadDataPack();
+            LogConsole("Game data: " + g_CountryData.Count + " countries, " + g_LeagueData.Count + " leagues, " +
+                g_continentalCompetitions.Count + " continental competitions, " + g_StadiumData.Count + " stadiums, " +
+                g_ClubData.Count + " clubs, " + g_PlayerData.Count + " players");
+        }
+
+        /// <summary>
+        /// A new game: every country of the data is chosen (up to the most a game may have), the
+        /// user manages the first club of the first country's top division, and each chosen
+        /// association's first season is set up from the day before it starts.
+        /// </summary>
+        public void StartNewGame() {
+            ChosenCountries = new List<int>();
+            foreach (int associd in g_CountryData.Keys) {
+                if (ChosenCountries.Count < Constants.CONST_MAX_NUM_COUNTRIES_SELECTABLE) ChosenCountries.Add(associd);
+            }
+            short clubid = Association.GetTopDivision(ChosenCountries[0]).ClubIDs[0];
+            g_currUser = 0;
+            ManagedClub = new ManagedClub[] { new ManagedClub(clubid) };
+            ManagedProfile = new ManagerProfile();
+            Seed = new System.Random().Next(0, Int16.MaxValue + 1);
+            Random = new GameRandom(Seed);
+            NumSeasonsPlayedThisSave = 0;
+            g_scheduledMessages = new List<ScheduledMessage>();
+            g_nextScheduledMessageDate = DateTime.MinValue;
+            ClubMessagesEnabled = true;
+
+            SetStartDate(Club.GetLeagueDataId(clubid));
+            g_season = new Season();
+            foreach (int associd in ChosenCountries) {
+                Association.SeasonDetails firstSeason = Association.GetFirstSeasonDetails(associd);
+                Season.Init(firstSeason.SeasonID, g_season, associd, firstSeason.StartDate, true);
+            }
+            ManagedProfile.CareerHistory.Add(clubid, new CareerEntry(clubid, CurrentDate, g_season.SeasonID));
+            Helpers.calculateTableEntries();
+            LogConsole("New game: managing " + Club.GetName(clubid) + " from " + CurrentDate + ", season " + g_season.SeasonID +
+                ", " + g_season.Schedule.schedule.Count + " fixture sets");
+        }
+
+        /// <summary>
+        /// The managed club of that user, or null while no game is running.
+        /// </summary>
+        public static ManagedClub GetCurrentUserClub(int user) {
+            if (instance.ManagedClub == null || user >= instance.ManagedClub.Length) return null;
+            return instance.ManagedClub[user];
+        }
+
+        public static Int16 GetCurrentUserClubID() {
+            return instance.ManagedClub[instance.g_currUser].ClubID;
+        }
+
+        /// <summary>
+        /// Reports a game event with this save's and the player's total season counts.
+        /// </summary>
+        public static void TrackCustomEvent(int numSeasonsThisSave, int numSeasons, string eventName) {
+            UnityEngine.Analytics.Analytics.CustomEvent(eventName, new Dictionary<string, object> {
+                { "NumSeasonsPlayedThisSave", numSeasonsThisSave },
+                { "NumSeasonsPlayed", numSeasons },
+                { "SlotNum", Save.currentSlot }
+            });
+        }
+
+        /// <summary>
+        /// Before a fixture: injuries, suspensions and transfers of both squads are settled.
+        /// </summary>
+        public void MatchClubsSquadHealthCheck(short[] clubs, short associd, int competitiontype, int competitionid) {
+            throw new NotImplementedException();
+        }
+
+
+        public enum PackIDs {
+            FreeRetailPack,
+            RewardAdRetailPack
+        }
+
+        public enum PackState {
+            Offline,
+            PackAvailable,
+            WaitForNextPack
+        }
+
+        /// <summary>
+        /// The Facebook invites accepted for the player, and the request they came from.
+        /// </summary>
+        public class AcceptInviteData {
+            public int numOfAcceptedInvites;
+            public string requestID;
+        }
+
+        public static bool isDesktop;
+        public static string SM20Text = string.Empty;
+        public static string SM20AppLink = string.Empty;
+
+        public bool IsChinaBuild;
+        public bool DEBUG_TOOLS_PROCESSING;
+        public bool ReturningFromMatchday;
+
+        // The screen UI.ChangeScreen() opens next, -1 for none; for screen 36 (the draw) the
+        // competition or the cup to draw.
+        public int nextScreen = -1;
+        public ContinentalComp competition;
+        public Cup cup;
+        public int g_matchday_flowpos;
+
+        public Tutorial tutorial;
+        public JobApplicationManager jobApplicationManager = new JobApplicationManager();
+        public PushNotifications pushNotifications = new PushNotifications();
+        public AcceptInviteData acceptInviteData = new AcceptInviteData();
+
+        public Dictionary<string, Cache> cachedClubImages = new Dictionary<string, Cache>();
+        public Dictionary<string, Cache> cachedLeagueImages = new Dictionary<string, Cache>();
+        public Dictionary<string, Cache> cachedCupImages = new Dictionary<string, Cache>();
+        public Dictionary<string, Cache> cachedPlayerImages = new Dictionary<string, Cache>();
+
+        // The news feed's articles, each as its fields by name.
+        public List<Dictionary<string, string>> NewsFeedData = new List<Dictionary<string, string>>();
+        public int NumUnreadSupportMsgs;
+        public int GiftsWaiting;
+        public int g_boardConfidencePercentage;
+
+        // Server time in seconds since epochStart is the local UTC time since then plus
+        // serverTimeDifference. freePackDate is the server second of the last free pack, 0 when
+        // unknown; RewardVideoFreePackDate that of the last pack won by a reward video.
+        public DateTime epochStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        public int serverTimeDifference;
+        public int freePackDate;
+        public int RewardVideoFreePackDate;
+        public PackState freePackState;
+
+        public int SMCredits;
+        public int VIP;
+
+        public static bool CanHaveSpecialOffer() {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Keeps the credit balance the server reported.
+        /// </summary>
+        public void SaveSMCreditValue(int balance) {
+            SMCredits = balance;
+        }
+
+        public void AddSMCredits(int credits, GameObject source) {
+            throw new NotImplementedException();
+        }
+
+        public void AddClubPoints(int clubPoints) {
+            throw new NotImplementedException();
+        }
+
+        public void AddVIP(GameObject source) {
+            throw new NotImplementedException();
+        }
+
+        public void WanCMSPaymentInitAndroid(string productID) {
+            throw new NotImplementedException();
+        }
+
+
+        /// <summary>
+        /// The fixture the match screen plays, as the engine takes it.
+        /// </summary>
+        public SeFixtureInfo g_fixInfo;
+        /// <summary>
+        /// The fixture of the managed club being played.
+        /// </summary>
+        public Fixture g_matchday_nextfix;
+        /// <summary>
+        /// The day's other games, and those of them in the managed club's competition shown as
+        /// live scores.
+        /// </summary>
+        public List<Fixture> g_allGames;
+        public List<Fixture> g_LiveScores;
+        /// <summary>
+        /// The clubs of the live table of the managed club's competition.
+        /// </summary>
+        public List<short> g_LiveTable;
+        /// <summary>
+        /// The managed side's tactics going into the match, and the tactics action the match
+        /// screen is to take (0 for none).
+        /// </summary>
+        public cTactics g_tacticinfo;
+        public int g_tacticaction;
+        /// <summary>
+        /// International matches name 23 players a side, club matches 18.
+        /// </summary>
+        public static bool isInternational;
+        /// <summary>
+        /// Runs the match screen's engine at 250 times real speed.
+        /// </summary>
+        public static bool debugFast2DPitchEngine;
+
+        /// <summary>
+        /// The man of the match of a played fixture, as a player id: of those who played, the best
+        /// performance, then the most goals (own goals not counted); the home side first, then
+        /// squad order, on a tie.
+        /// </summary>
+        public static int FindSeMoM(Fixture fixture) {
+            int[][] playerIds = { fixture.tm1_playerid, fixture.tm2_playerid };
+            byte[][] performances = { fixture.tm1_performance, fixture.tm2_performance };
+            Int16[][] timesStarted = { fixture.tm1_timestarted, fixture.tm2_timestarted };
+            int best = 0;
+            int bestPerformance = -1;
+            int bestGoals = -1;
+            for (int t = 0; t < 2; t++) {
+                for (int i = 0; i < playerIds[t].Length; i++) {
+                    if (timesStarted[t][i] < 0) {
+                        continue; // an unused substitute
+                    }
+                    int goals = 0;
+                    foreach (Goal goal in fixture.goal) {
+                        if (goal.playerid == playerIds[t][i] && goal.type != 4) {
+                            goals++;
+                        }
+                    }
+                    if (performances[t][i] > bestPerformance || (performances[t][i] == bestPerformance && goals > bestGoals)) {
+                        best = playerIds[t][i];
+                        bestPerformance = performances[t][i];
+                        bestGoals = goals;
+                    }
+                }
+            }
+            return best;
+        }
     }
 }

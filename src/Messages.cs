@@ -94,5 +94,13 @@ namespace cyberio
 			} 
 			return newMsg;
 		}
+
+		/// <summary>
+		/// Builds the message's text for its type from the parameters, and keeps the parameters.
+		/// </summary>
+		public static void GenerateText(Message m, int type, object[] parameters)
+		{
+			throw new NotImplementedException();
+		}
 	}
 }

@@ -507,5 +507,147 @@ namespace cyberio
 		public void setFBInviteRewardClaimedCallback(WWW response) {
 			
 		}
+
+		private static ModalController instance;
+
+		// The open modals' panels, oldest first.
+		private List<GameObject> openModals = new List<GameObject>();
+
+		public bool rewardAdFailedToLoad;
+		public bool waitingForAjaxRequest;
+		public Coroutine ajaxWaitOverride;
+		public int currentMaxInfoPanels;
+		public int currentNewsArticle;
+
+		// Facebook friends by Facebook id, filled from the Graph API.
+		public Dictionary<string, string> facebookName = new Dictionary<string, string>();
+		public Dictionary<string, string> facebookImageUrl = new Dictionary<string, string>();
+		public List<string> facebookIDs = new List<string>();
+		public Dictionary<string, Sprite> facebookImageSprites = new Dictionary<string, Sprite>();
+		public string facebookImgDir;
+		public Dictionary<string, Cache> PromoImageCache = new Dictionary<string, Cache>();
+
+		void Awake()
+		{
+			instance = this;
+			facebookImgDir = Path.Combine(Application.persistentDataPath, "FacebookImages");
+		}
+
+		/// <summary>
+		/// The modal controller of the scene, the object "ModalController".
+		/// </summary>
+		public static ModalController Instance()
+		{
+			if (instance == null)
+				instance = GameObject.Find("ModalController").GetComponent<ModalController>();
+			return instance;
+		}
+
+		/// <summary>
+		/// Opens a modal from its prefab inside a new modal panel, with its title, and returns it;
+		/// null when there is no prefab.
+		/// </summary>
+		public GameObject DisplayModal(GameObject modalPrefab, string title)
+		{
+			if (modalPrefab == null)
+				return null;
+
+			GameObject panel = Instantiate(Resources.Load<GameObject>("Modals/ModalPanel"), transform, false);
+			panel.name = "ModalPanel(Clone)";
+			GameObject modal = Instantiate(modalPrefab, panel.transform, false);
+			modal.name = modalPrefab.name + "(Clone)";
+			modal.transform.Find("TopPanel/Title").GetComponent<Text>().text = title;
+			openModals.Add(panel);
+			return modal;
+		}
+
+		/// <summary>
+		/// Closes the modal opened last.
+		/// </summary>
+		public void CloseModal()
+		{
+			if (openModals.Count == 0)
+				return;
+
+			GameObject panel = openModals[openModals.Count - 1];
+			openModals.RemoveAt(openModals.Count - 1);
+			Destroy(panel);
+		}
+
+		public void CloseAllModals()
+		{
+			foreach (GameObject panel in openModals)
+				Destroy(panel);
+			openModals.Clear();
+		}
+
+		/// <summary>
+		/// Stops waiting for a server answer that has not come after ten seconds.
+		/// </summary>
+		public IEnumerator ForceAjaxFinished()
+		{
+			yield return new WaitForSeconds(10f);
+			waitingForAjaxRequest = false;
+		}
+
+		public void openPackCallback(WWW response)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void ShowConfirmModal(string title, string text, System.Action onConfirm, string confirmLabel)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void ShowPlayerProfileModal(int playerID)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void ShowMatchReportModal(MatchReportScreenStackOpts opts)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void ShowSettingsModal()
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void ShowSaveLoadModal(bool load = false)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void ExitGame()
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void showNewsFeedModal()
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void ShowFreeBonusModal(int packID)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void ConnectToFacebookModal()
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void RefreshInboxModal()
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public void updateShopOfferDateAfterPurchase()
+		{
+			throw new System.NotImplementedException();
+		}
 	}
 }

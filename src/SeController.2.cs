@@ -382,7 +382,7 @@ namespace cyberio
 			// The camera leads the ball 5 units toward the attack when your team has possession
 			// and trails 2 otherwise. The sign flips for the away side and again after ends swap.
 			float possessionOffset = YourTeamInPossession() ? 5f : (-2f);
-			if (!isHome)
+			if (!IsHome)
 			{
 				possessionOffset *= -1f;
 			}
@@ -559,6 +559,7 @@ namespace cyberio
 			ballRot.w += spin.w * halfStep;
 			ballRot = cQuat.Normalize(ballRot);
 			ball.transform.position = ballScreenPos;
+			cPlayer player = matchBall.player;
 			if (matchBall.player != null)
 			{
 				Transform palm = matchBall.player.currentVisual.playerAnimObject.transform.Find("Root/Hips/Spine/Spine1/RightShoulder/RightArm/RightForeArm/RightHand/RightPalm");
@@ -593,7 +594,7 @@ namespace cyberio
 				}
 				ballVisual.localPosition = ballLocalPos;
 			}
-			if (player.isReleasingBall)
+			if (player != null && player.isReleasingBall)
 			{
 				AnimatorStateInfo releaseCurrentState = player.currentVisual.playerAnimator.GetCurrentAnimatorStateInfo(0);
 				AnimatorStateInfo releaseNextState = player.currentVisual.playerAnimator.GetNextAnimatorStateInfo(0);

@@ -686,5 +686,420 @@ namespace cyberio
             IsHome = seFixInfo.fixtureInfo.home.clubDataID == managedClubID;
         }
         #endregion
+
+        public static SeController instance;
+
+        // the engine and its clock
+        public cSoccerEngine sm;
+        public cMatch match;
+        public int seed;
+        /// <summary>
+        /// Sim time shown; the engine runs up to it each frame.
+        /// </summary>
+        public float time;
+        public float deltaTime;
+        public float UnityDeltaTime;
+        public float timeScale;
+        public float[] matchSpeeds;
+        public int speedLevel;
+        /// <summary>
+        /// 0 plays the whole match at real speed; other modes run at matchSpeeds[speedLevel]
+        /// outside the highlights.
+        /// </summary>
+        public int highlightMode;
+        public float eventTimeScale = 1f;
+        public float debugGameSpeed = 1f;
+        public bool matchRunning;
+        public bool matchPaused;
+        public bool introDelay;
+        public float delayT;
+        public float startDelayTime;
+        public float debugFastForwardTime;
+
+        // debug switches, read by the engine too
+        public bool debugNoShotError;
+        public bool debugNoShotCurl;
+        public bool debugNoPassError;
+        public bool debugDribbleVelocity;
+        public bool debugNoBotTackle;
+        public bool debugKnobbleBots;
+        public bool debugForcePenalty;
+        public bool debugManyMatches;
+        public bool debugSpeedThrough;
+        public bool debugDeadballSpeedup;
+        public bool debugUseAheadTime;
+        public bool debugBallMover;
+        public Vector3 ballMoverPos;
+        public bool generatedSettings;
+        public bool showDebugMarkings;
+
+        // the fixture
+        public SeFixtureInfo seFixInfo;
+        public List<Fixture> seLiveScores;
+        public List<short> seLiveTable;
+        public List<Fixture> seAllGames;
+        public Fixture g_matchday_nextfix;
+        public int managedClubID;
+        public Color HomeColour1;
+        public Color HomeColour2;
+        public Color AwayHomeColour1;
+        public Color AwayHomeColour2;
+        public Color AwayColour1;
+        public Color AwayColour2;
+        public ClubKitStyle homeKitStyle;
+        public ClubKitStyle awayHomeKitStyle;
+        public ClubKitStyle awayKitStyle;
+        public string HomeLogoFilename;
+        public string AwayLogoFilename;
+        public GameRandom Random;
+        public cTactics seTacticInfo;
+        public int seTacticAction;
+        /// <summary>
+        /// The managed club plays at home; homeAway is then "home", else "away".
+        /// </summary>
+        public bool IsHome;
+        public string homeAway;
+        public string[] teamStrings = { "home", "away" };
+        public cTeam currentTeam;
+
+        // the scene
+        public Vector3 localPos;
+        public Vector3 localEuler;
+        public Vector3 localScale;
+        public int NUM_PLAYERS;
+        public PlayerVisuals[] team1Players;
+        public PlayerVisuals[] team2Players;
+        public PlayerVisuals refereeVisual;
+        public PlayerVisuals physioVisual;
+        public GameObject matchCanvas;
+        public GameObject overviewScreen;
+        public GameObject playerStatsScreen;
+        public GameObject matchOverlay;
+        public GameObject matchControls;
+        public GameObject tacticsGameObject;
+        public GameObject debugOptions;
+        public bool isUltraThinScreen;
+        public bool narrowScreen;
+        public float screenMargin;
+        public GameObject topPanel;
+        public GameObject skipButton;
+        public GameObject tacticsControls;
+        public GameObject matchControlButtons;
+        public GameObject liveTable;
+        public GameObject statistics;
+        public GameObject liveScores;
+        public GameObject allGames;
+        public GameObject statsPanel;
+        public GameObject homePlayersPanel;
+        public GameObject awayPlayersPanel;
+        public GameObject homePlayerTemplate;
+        public GameObject homePlayerSubTemplate;
+        public GameObject awayPlayerTemplate;
+        public GameObject awayPlayerSubTemplate;
+        public MatchTimeOfDay weatherController;
+        public CanvasGroup[] scoreboard;
+        public CanvasGroup commentaryBar;
+        public ExampleClass test;
+        /// <summary>
+        /// One AudioSource per clip, at the same index.
+        /// </summary>
+        public AudioClip[] clips = new AudioClip[0];
+        public AudioSource[] sounds = new AudioSource[0];
+        public bool soundOn;
+        public Transform debugScrollArea;
+        public Transform debugVarsArea;
+        public TacticsScreen tacticsScreen;
+        public bool tacticsOpen;
+        public FixtureKitHelper fixtureKitHelper;
+        public GameObject ballPrefab;
+        public GameObject medicPrefab;
+        public GameObject playerDetailsPrefab;
+        public GameObject refereeCardPrefab;
+        public GameObject ball;
+        public Transform ballVisual;
+        public Transform ballLookTarget;
+        public GameObject ballAhead;
+        public Quaternion ballRot;
+        public PlayerModelGenerator playerGen;
+        public GameObject transformHelper;
+        public GameObject transformHelper2;
+        public GameObject transformHelper3;
+        public GameObject refereeCardInstance;
+        public Material refereeCardMaterial;
+        public GameObject medic;
+        public bool nightMatch;
+        public GameObject tvTarget;
+        public Cloth homeGoalNetting;
+        public Cloth awayGoalNetting;
+        public GameObject tutorial;
+        public Tutorial tutorialObject;
+        public bool tutorialShown;
+        public Text homeScoreText;
+        public Text awayScoreText;
+        public Text homeScoreOverviewText;
+        public Text awayScoreOverviewText;
+        public MatchViewType currentMatchView;
+        public MatchViewType currentHighlightView;
+
+        // what Update keeps between frames
+        public MatchView currentView;
+        public bool matchControlsShown;
+        public bool matchStarted;
+        public bool matchFinished;
+        public bool matchIntroStarted;
+        public bool matchOutroStarted;
+        public bool shootout;
+        public float timeSinceLastStatsUpdate;
+        public bool enteringRealtime;
+        public bool enteredRealtime;
+        public bool inDeadballSpeedup;
+        public cCommentaryRes lastComRes;
+        /// <summary>
+        /// -1 until the commentary bar's own alpha has been read.
+        /// </summary>
+        public float commentaryBoxBackgroundAlpha = -1f;
+        public bool firstCommentaryShown;
+        public bool commBarFlashing;
+        public bool flashDimmed;
+        public float flashTimer;
+        public bool skipButtonPressed;
+        public int currentSkip;
+        public float liveTime;
+        public v3d ballPos;
+        public bool swappedEnds;
+        public bool refereeVisible;
+        public bool physioVisible;
+        public int lastRefereeState;
+        public int lastPhysioState;
+        public cPlayer lastPlayerHoldingBall;
+        public int lastPlayerOnBall;
+        public float[] matchViewTimes = new float[2];
+
+        // the TV camera
+        public float cameraVXCorner;
+        public float cameraVYCutOffHalfwayLine;
+        public float cameraVYCutOffCorner;
+        public float cameraCutOffPower;
+        public float cameraTargetFOV;
+        public float cameraMinFov;
+        public float cameraMinDistance;
+        public float cameraMaxDistance;
+        public float cameraDistancePower;
+        public float cameraVerticalOffsetClose;
+        public float cameraVerticalOffsetFar;
+        public float cameraMaxZoom;
+        public int currentCam;
+        public float currentCamFOV;
+        public float currentCamDistance;
+        public float currentDistanceFactor;
+        public float currentCamOffset;
+
+        void Awake()
+        {
+            instance = this;
+        }
+
+        /// <summary>
+        /// Puts the engine into its opening state for the fixture.
+        /// </summary>
+        public void initMatch(SeFixtureInfo fixInfo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void InitMatchOverlay(SeFixtureInfo fixInfo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void SetUpSideBar()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void InitMatchStatsView(SeFixtureInfo fixInfo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void InitPlayerStatsView(SeFixtureInfo fixInfo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void updateMatchStats()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void UpdatePlayerStats()
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Shows the day's other games at match minute <paramref name="minute"/>.
+        /// </summary>
+        public void UpdateLiveScore(int minute, float time)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Each side of the live table starts with a draw's point, as every game kicks off level.
+        /// </summary>
+        public void AddStartGameDrawPoints()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void DrawLeagueTablesTesting(bool continental)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void DrawAllCurrentGamesPlayed()
+        {
+            throw new NotImplementedException();
+        }
+
+        public System.Collections.IEnumerator AdjustLast5PossesionForDesktop()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void SetupMatchControls()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void SetMatchControlsVisible(bool visible)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void PauseGame()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void UnPauseGame()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void ChangeView(MatchView view)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void UpdateEvents()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void UpdateAllPlayers()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void CalculatePlayerAnimationDelays()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void ShouldShowSkipButton(SkipReason reason)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void ShouldHideSkipButton(SkipReason reason)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void SkipButtonPressed()
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Opens the tactics screen when the manager must act (a player sent off or injured).
+        /// </summary>
+        public void CheckForcedTactics()
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// True in the states that end in a penalty shoot-out.
+        /// </summary>
+        public bool CheckForShootout(int engineState)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// The world position of a pitch point, from this object's position and scale as cached in
+        /// Start; local leaves out the position.
+        /// </summary>
+        public Vector3 pitchToScreen(v3d pos, bool local = false)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// The goal the given side attacks.
+        /// </summary>
+        public Transform GetOppositionGoalTransform(string homeAway, bool swapped)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Transform GetClosestGoalToBall()
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Whether the players' heads may follow the ball in the current state.
+        /// </summary>
+        public bool IsValidPlayerLookState()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void updateSound()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void debugPrint()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void UpdateRuntimeVars()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void debugFormations(float liveTime)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// The time scale to use while a debug replay runs; otherwise the one given.
+        /// </summary>
+        public float debugReplay(float timeScale, float deltaTime)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void debugMatchEnd()
+        {
+            throw new NotImplementedException();
+        }
     }
 }

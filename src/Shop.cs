@@ -161,32 +161,32 @@ namespace cyberio
 					Game.instance.AddVIP(buttonSource);
 					break;
 				case "cyberio_bundle_1":
-					GiveBundle(error ? 0 : 250, Game.instance.GetCashAmount(220000000), 2, buttonSource, save);
+					GiveBundle(error ? 0 : 250, Shop.GetCashAmount(220000000), 2, buttonSource, save);
 					break;
                 case "cyberio_bundle_1_0":
-                    GiveBundle(error ? 0 : 250, Game.instance.GetCashAmount(220000000), 2, buttonSource, save);
+                    GiveBundle(error ? 0 : 250, Shop.GetCashAmount(220000000), 2, buttonSource, save);
                     ModalController.Instance().updateShopOfferDateAfterPurchase();
                     break;
                 case "cyberio_credits_1_0":
-					GiveBundle(error ? 0 : 2750, Game.instance.GetCashAmount(460000000), 5, buttonSource, save);
+					GiveBundle(error ? 0 : 2750, Shop.GetCashAmount(460000000), 5, buttonSource, save);
 					ModalController.Instance().updateShopOfferDateAfterPurchase();
 					break;
 				case "cyberio_bundle_2":
-					GiveBundle(error ? 0 : 2750, Game.instance.GetCashAmount(460000000), 5, buttonSource, save);
+					GiveBundle(error ? 0 : 2750, Shop.GetCashAmount(460000000), 5, buttonSource, save);
 					break;
                 case "cyberio_bundle_3_0":
-					GiveBundle(error ? 0 : 6000, Game.instance.GetCashAmount(1000000000), 50, buttonSource, save);
+					GiveBundle(error ? 0 : 6000, Shop.GetCashAmount(1000000000), 50, buttonSource, save);
 					ModalController.Instance().updateShopOfferDateAfterPurchase();
 					break;
 				case "cyberio_bundle_3":
-					GiveBundle(error ? 0 : 6000, Game.instance.GetCashAmount(1000000000), 50, buttonSource, save);
+					GiveBundle(error ? 0 : 6000, Shop.GetCashAmount(1000000000), 50, buttonSource, save);
 					break;
                 case "cyberio_bundle_4_0":
-					GiveBundle(error ? 0 : 13000, Game.instance.GetCashAmount(3000000000), 100, buttonSource, save);
+					GiveBundle(error ? 0 : 13000, Shop.GetCashAmount(3000000000), 100, buttonSource, save);
 					ModalController.Instance().updateShopOfferDateAfterPurchase();
 					break;
 				case "cyberio_bundle_4":
-					GiveBundle(error ? 0 : 13000, Game.instance.GetCashAmount(3000000000), 100, buttonSource, save);
+					GiveBundle(error ? 0 : 13000, Shop.GetCashAmount(3000000000), 100, buttonSource, save);
 					break;
 				case "cyberio_credits_1":
 					Game.instance.AddSMCredits(250, buttonSource);
@@ -240,12 +240,12 @@ namespace cyberio
 					ModalController.Instance().CloseAllModals();
 					break;
 				case "smc_fb_bundle_1":
-					GiveBundle(0, Game.instance.GetCashAmount(84000000), 2, buttonSource);
+					GiveBundle(0, Shop.GetCashAmount(84000000), 2, buttonSource);
 					break;
 			}
         }
 
-        public static float GetCashAmount(int cashAmount)
+        public static float GetCashAmount(long cashAmount)
         {
             int topcurrentform = Game.instance.ManagedClub[Game.instance.g_currUser].currentTactics.inst.formationid;
             Team clubandformation = new Team();
@@ -388,7 +388,7 @@ namespace cyberio
             ModalController.Instance().ShowConfirmModal(Translation.GetText("not-enough-credits"), Translation.GetText("not-enough-credits"),
             new Action(() =>
             {
-                UI.GetInstance().ChangeScreen((int)UI.Screens.ShopScreen, ShopScreen.ScreenTypes.Credits);
+                UI.GetInstance().ChangeScreen((int)UI.Screens.SHOP, ShopScreen.ScreenTypes.Credits);
                 ModalController.Instance().CloseAllModals();
             }), Translation.GetText("go-to-shop"));
         }

@@ -5,6 +5,59 @@ namespace cyberio
 {
     public partial class StadiumStaticData
     {
+        /// <summary>
+        /// The seats a stadium piece of one level holds, by kind of piece. Corners come first:
+        /// level 1 has none.
+        /// </summary>
+        public class StadiumCapacities
+        {
+            public int cornerAmount;
+            public int goalAmount;
+            public int standAmount;
+
+            public StadiumCapacities(int cornerAmount, int goalAmount, int standAmount)
+            {
+                this.cornerAmount = cornerAmount;
+                this.goalAmount = goalAmount;
+                this.standAmount = standAmount;
+            }
+        }
+
+        /// <summary>
+        /// The days it takes to build a stadium piece up to one level, by kind of piece, corners
+        /// first.
+        /// </summary>
+        public class StadiumBuildTimes
+        {
+            public int cornerDays;
+            public int goalDays;
+            public int standDays;
+
+            public StadiumBuildTimes(int cornerDays, int goalDays, int standDays)
+            {
+                this.cornerDays = cornerDays;
+                this.goalDays = goalDays;
+                this.standDays = standDays;
+            }
+        }
+
+        /// <summary>
+        /// A stadium layout: the level (0-8) of each of its eight pieces, position 0 to 7 (stands
+        /// at multiples of 4, goal ends at the other even positions, corners at the odd ones), and
+        /// a 0/1 flag for each piece.
+        /// </summary>
+        public class StadiumBuilding
+        {
+            public byte[] pieceLevels;
+            public byte[] pieceFlags;
+
+            public StadiumBuilding(byte[] pieceLevels, byte[] pieceFlags)
+            {
+                this.pieceLevels = pieceLevels;
+                this.pieceFlags = pieceFlags;
+            }
+        }
+
         public static int GetStadiumPieceCapacity(int level, int pos)
         {
             // Positions that are multiples of 4 are stands, other even positions are goal ends,

@@ -1,5 +1,7 @@
 using DG.Tweening;
 using FaabUtils;
+using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -469,5 +471,323 @@ namespace cyberio
             return LoadScreenFromAssetBundleOrResources(ref obj, screenName, string.Empty);
         }
 
+        /// <summary>
+        /// Loads a prefab from Resources. Under path "Modals" the prefab itself is returned, for
+        /// ModalController.DisplayModal to instantiate. Under "Overlay" it is instantiated on the
+        /// overlay canvas, and under any other path (the screens) on the game canvas.
+        /// </summary>
+        public GameObject LoadScreenFromAssetBundleOrResources(ref GameObject obj, string screenName, string path)
+        {
+            if (path != string.Empty)
+                path = path + "/";
+
+            GameObject loaded = Resources.Load<GameObject>(path + screenName);
+            if (loaded == null)
+                obj = null;
+            else if (path == "Modals/")
+                obj = loaded;
+            else
+                obj = Instantiate(loaded, path == "Overlay/" ? overlayCanvas.transform : gameCanvas.transform, false);
+
+            if (obj != null)
+                Debug.Log("obj " + screenName + " loaded from resources");
+            else
+                Debug.LogError("obj " + screenName + " Failed to load from resources");
+
+            return obj;
+        }
+
+        /// <summary>
+        /// Screen ids as the screens name them; the same numbers as Constants.Screens.
+        /// </summary>
+        public static class Screens
+        {
+            public const int CUPPREV = 3;
+            public const int OVERVIEW = 4;
+            public const int SHOP = 8;
+            public const int FIXTURES = 11;
+            public const int LEAGUE_TABLES = 12;
+            public const int PLAYOFF_TREE = 26;
+            public const int FacilitiesOverviewScreen = 45;
+        }
+
+        public static UI instance;
+
+        public GameObject overlayCanvas;
+        public GameObject gameCanvas;
+        public GameObject sideBar;
+        public GameObject topBar;
+        public GameObject bottomBar;
+        public GameObject modalController;
+        public GameObject Menu;
+        public GameObject settingsBlob;
+        public GameObject tutorial;
+
+        // Desktop side bar pop-outs and club tabs (SetupNavBarDesktop).
+        public GameObject clubTabs;
+        public GameObject oppClubTabs;
+        public GameObject facilitiesTab;
+        public GameObject competitionTabs;
+        public GameObject transfersTabs;
+        public GameObject searchTabs;
+        public GameObject communityTabs;
+        public GameObject shopTabs;
+        public GameObject settingsTabs;
+        public GameObject squadTab;
+        public GameObject tacticsTab;
+        public GameObject scheduleTab;
+        public GameObject clubTransferTab;
+        public GameObject financeTab;
+        public GameObject managerTab;
+        public bool isSecondBarHoverShowing;
+
+        public GameObject flyingManagerPrefab;
+        public GameObject flyingCashPrefab;
+        public GameObject flyingCreditsPrefab;
+        public GameObject flyingVIPPrefab;
+        public GameObject flyingTokenPrefab;
+
+        public Toast toast;
+        public Toast saveToast;
+        public Toast musicToast;
+
+        public bool loadingUI;
+        public bool menuShown;
+        public bool mainMenuMoving;
+        public bool backBtnPressed;
+        public int g_currentscreen;
+        public SecondSideBars currentSideBar;
+        // The club shown on the opposition club screens.
+        public short oppClubID;
+
+        // The screens' components, bound by CreateScreen.
+        public OverviewScreen overviewScreen;
+        public ManagerScreen managerScreen;
+        public ShopScreen shopScreen;
+        public TransferScreen transferScreen;
+        public FacilitiesOverviewScreen faciltiiesOverviewScreen;
+        public TrainingScreen trainingScreen;
+        public ScoutScreen scoutScreen;
+        public StadiumScreen stadiumScreen;
+        public YouthScreen youthScreen;
+        public MedicalScreen medicalScreen;
+        public MatchdayResultsFixturesScreen matchdayResultsFixturesScreen;
+        public ContinentalCompScreen continentalCompScreen;
+        public SquadScreen squadScreen;
+        public SquadScreen unmanagedSquadScreen;
+        public UnmanagedStadiumScreen unmanagedStadiumScreen;
+        public TacticsScreen tacticsScreen;
+        public LeagueTablesScreen leagueTablesScreen;
+        public ScheduleScreen scheduleScreen;
+        public ScheduleScreen unmanagedScheduleScreen;
+        public FinanceScreen financeScreen;
+        public ClubListScreen clubListScreen;
+        public MatchReportScreen matchReportScreen;
+        public MatchPreviewScreen matchPreviewScreen;
+        public ClubTransfersScreen clubTransfersScreen;
+        public ClubTransfersScreen unmanagedTransfersScreen;
+        public CupDrawScreen cupDrawScreen;
+        public ClubSearchScreen searchScreen;
+        public CupScreen cupScreen;
+        public PlayerCompareScreen playerCompareScreen;
+
+        // The screens visited, oldest first, each with the options it was opened with.
+        private List<KeyValuePair<int, object>> screenHistory = new List<KeyValuePair<int, object>>();
+
+        void Awake()
+        {
+            instance = this;
+            if (overlayCanvas == null) overlayCanvas = GameObject.Find("OverlayCanvas");
+            if (gameCanvas == null) gameCanvas = GameObject.Find("GameCanvas");
+        }
+
+        public static UI GetInstance()
+        {
+            if (instance == null) instance = GameObject.Find("UI").GetComponent<UI>();
+            return instance;
+        }
+
+        public void AddToStack(int screenID, object opts)
+        {
+            screenHistory.Add(new KeyValuePair<int, object>(screenID, opts));
+        }
+
+        public void ClearStack()
+        {
+            screenHistory.Clear();
+        }
+
+        public void CheckForAndCreateScreenIfNeeded(int screenID)
+        {
+            if (!screens.ContainsKey(screenID)) CreateScreen(screenID);
+        }
+
+        /// <summary>
+        /// Creates the screen's object (prefab "Screens/" + its name) on the game canvas, hidden,
+        /// registers it in screens and binds its component field.
+        /// </summary>
+        public void CreateScreen(int screenID)
+        {
+            string screenName = screenObjectNames[screenID];
+            GameObject screen = null;
+            screen = LoadScreenFromAssetBundleOrResources(ref screen, screenName, "Screens");
+            screen.name = screenName;
+            screen.SetActive(false);
+            screens[screenID] = screen;
+
+            switch (screenID)
+            {
+                case Constants.Screens.CLUB_OVERVIEW: overviewScreen = screen.GetComponent<OverviewScreen>(); break;
+                case Constants.Screens.MANAGERS: managerScreen = screen.GetComponent<ManagerScreen>(); break;
+                case Constants.Screens.SHOP: shopScreen = screen.GetComponent<ShopScreen>(); break;
+                case Constants.Screens.TRANSFER_MANAGER: transferScreen = screen.GetComponent<TransferScreen>(); break;
+                case Constants.Screens.CLUB_FACILITIES: faciltiiesOverviewScreen = screen.GetComponent<FacilitiesOverviewScreen>(); break;
+                case Constants.Screens.TRAINING: trainingScreen = screen.GetComponent<TrainingScreen>(); break;
+                case Constants.Screens.SCOUTING: scoutScreen = screen.GetComponent<ScoutScreen>(); break;
+                case Constants.Screens.STADIUM: stadiumScreen = screen.GetComponent<StadiumScreen>(); break;
+                case Constants.Screens.YOUTH: youthScreen = screen.GetComponent<YouthScreen>(); break;
+                case Constants.Screens.MEDICAL: medicalScreen = screen.GetComponent<MedicalScreen>(); break;
+                case Constants.Screens.MEDIA: matchdayResultsFixturesScreen = screen.GetComponent<MatchdayResultsFixturesScreen>(); break;
+                case Constants.Screens.CONTINENTAL_COMP: continentalCompScreen = screen.GetComponent<ContinentalCompScreen>(); break;
+                case Constants.Screens.SQUAD: squadScreen = screen.GetComponent<SquadScreen>(); break;
+                case Constants.Screens.UNMANAGED_SQUAD: unmanagedSquadScreen = screen.GetComponent<SquadScreen>(); break;
+                case Constants.Screens.UNMANAGED_STADIUM: unmanagedStadiumScreen = screen.GetComponent<UnmanagedStadiumScreen>(); break;
+                case Constants.Screens.TACTICS: tacticsScreen = screen.GetComponent<TacticsScreen>(); break;
+                case Constants.Screens.LEAGUE_TABLES: leagueTablesScreen = screen.GetComponent<LeagueTablesScreen>(); break;
+                case Constants.Screens.CLUB_FIXTURES: scheduleScreen = screen.GetComponent<ScheduleScreen>(); break;
+                case Constants.Screens.UNMANAGED_CLUB_SCHEDULE: unmanagedScheduleScreen = screen.GetComponent<ScheduleScreen>(); break;
+                case Constants.Screens.CLUB_FINANCES: financeScreen = screen.GetComponent<FinanceScreen>(); break;
+                case Constants.Screens.CLUB_LIST: clubListScreen = screen.GetComponent<ClubListScreen>(); break;
+                case Constants.Screens.MATCH_REPORT: matchReportScreen = screen.GetComponent<MatchReportScreen>(); break;
+                case Constants.Screens.MATCH_PREVIEW: matchPreviewScreen = screen.GetComponent<MatchPreviewScreen>(); break;
+                case Constants.Screens.NEWSFEED: clubTransfersScreen = screen.GetComponent<ClubTransfersScreen>(); break;
+                case Constants.Screens.UNMANAGED_CLUB_TRANSFERS: unmanagedTransfersScreen = screen.GetComponent<ClubTransfersScreen>(); break;
+                case Constants.Screens.CUP_DRAW: cupDrawScreen = screen.GetComponent<CupDrawScreen>(); break;
+                case Constants.Screens.CLUB_SEARCH: searchScreen = screen.GetComponent<ClubSearchScreen>(); break;
+                case Constants.Screens.CUP_TABLES: cupScreen = screen.GetComponent<CupScreen>(); break;
+                case Constants.Screens.PLAYER_COMPRARE: playerCompareScreen = screen.GetComponent<PlayerCompareScreen>(); break;
+            }
+        }
+
+        // The object name of each screen on the game canvas, which is also its prefab's name.
+        private static readonly Dictionary<int, string> screenObjectNames = new Dictionary<int, string>
+        {
+            {Constants.Screens.CLUB_FINANCES, "financeScreen"},
+            {Constants.Screens.CUP_TABLES, "cupScreen"},
+            {Constants.Screens.CONTINENTAL_COMP, "continentalCompScreen"},
+            {Constants.Screens.CLUB_OVERVIEW, "overviewScreen"},
+            {Constants.Screens.COMMUNITY, "worldSearchScreen"},
+            {Constants.Screens.CLUB_SEARCH, "searchScreen"},
+            {Constants.Screens.CLUB_LIST, "clubListScreen"},
+            {Constants.Screens.SHOP, "shopScreen"},
+            {Constants.Screens.SQUAD, "squadScreen"},
+            {Constants.Screens.PLAYER_COMPRARE, "playerCompareScreen"},
+            {Constants.Screens.CLUB_FIXTURES, "scheduleScreen"},
+            {Constants.Screens.LEAGUE_TABLES, "leagueTablesScreen"},
+            {Constants.Screens.TRAINING, "trainingScreen"},
+            {Constants.Screens.TACTICS, "tacticsScreen"},
+            {Constants.Screens.MANAGERS, "managerScreen"},
+            {Constants.Screens.COACH_PROFILE, "coachProfileScreen"},
+            {Constants.Screens.MEDICAL, "medicalScreen"},
+            {Constants.Screens.FACILITIES_MENU, "facilitiesMenuScreen"},
+            {Constants.Screens.MEDIA, "matchdayResultsFixturesScreen"},
+            {Constants.Screens.SCOUTING, "scoutScreen"},
+            {Constants.Screens.UNMANAGED_SQUAD, "unmanagedSquadScreen"},
+            {Constants.Screens.UNMANAGED_CLUB_OVERVIEW, "unmanagedOverviewScreen"},
+            {Constants.Screens.UNMANAGED_CLUB_SCHEDULE, "unmanagedScheduleScreen"},
+            {Constants.Screens.UNMANAGED_CLUB_TRANSFERS, "unmanagedTransfersScreen"},
+            {Constants.Screens.UNMANAGED_STADIUM, "unmanagedStadiumScreen"},
+            {Screens.PLAYOFF_TREE, "playoffTreeScreen"},
+            {(int)UIScreenConstants.xpScreen, "xpScreen"},
+            {Constants.Screens.MATCH_PREVIEW, "matchPreviewScreen"},
+            {Constants.Screens.CUP_DRAW, "cupDrawScreen"},
+            {Constants.Screens.NEWSFEED, "clubTransfersScreen"},
+            {Constants.Screens.YOUTH, "youthScreen"},
+            {Constants.Screens.STADIUM, "stadiumScreen"},
+            {Constants.Screens.CLUB_FACILITIES, "facilitiesOverviewScreen"},
+            {Constants.Screens.TRANSFER_MANAGER, "transferScreen"},
+            {Constants.Screens.MATCH_REPORT, "matchReportScreen"},
+            {Constants.Screens.PREDICTIONS_LIST, "searchClubScreen"},
+            {51, "communityScreen"}
+        };
+
+        public void ShowGenericLoading()
+        {
+            overlayCanvas.transform.Find("GenericLoading").gameObject.SetActive(true);
+        }
+
+        public void HideGenericLoading()
+        {
+            overlayCanvas.transform.Find("GenericLoading").gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// Opens or closes the mobile side menu.
+        /// </summary>
+        public IEnumerator ShowHideSidebar()
+        {
+            mainMenuMoving = true;
+            menuShown = !menuShown;
+            sideBar.transform.Find("Menu").gameObject.SetActive(menuShown);
+            mainMenuMoving = false;
+            yield break;
+        }
+
+        /// <summary>
+        /// The slide-in of a newly shown screen is visual only; the screen appears in place.
+        /// </summary>
+        public IEnumerator SlideScreenTransition(GameObject screen, int screenID)
+        {
+            yield break;
+        }
+
+        /// <summary>
+        /// Shows count on the blob, or hides the blob when there is nothing to count.
+        /// </summary>
+        public void UpdateCountBlob(GameObject blob, int count)
+        {
+            if (count > 0)
+            {
+                blob.SetActive(true);
+                blob.transform.Find("Text").GetComponent<Text>().text = count.ToString();
+            }
+            else
+            {
+                blob.SetActive(false);
+            }
+        }
+
+        /// <summary>
+        /// The facilities menu item shows the sum of the facility tabs' counts.
+        /// </summary>
+        public void UpdateFacilitiesBlobs()
+        {
+            UpdateCountBlob(sideBar.transform.Find("Menu/Panel/Facilities/Blob").gameObject,
+                Training.GetNumTraingingBlobs() + Scouting.GetNumScoutingBlobs() + YouthAcademy.GetNumUnviewedYouthPlayers());
+            UpdateFacilitiesSideBarBlobs();
+        }
+
+        public void UpdateFacilitiesSideBarBlobs()
+        {
+            Transform facilityTabs = sideBar.transform.Find("FacilitiesTabs");
+            UpdateCountBlob(facilityTabs.Find("Training/Blob").gameObject, Training.GetNumTraingingBlobs());
+            UpdateCountBlob(facilityTabs.Find("Scouting/Blob").gameObject, Scouting.GetNumScoutingBlobs());
+            UpdateCountBlob(facilityTabs.Find("Youth/Blob").gameObject, YouthAcademy.GetNumUnviewedYouthPlayers());
+        }
+
+        public void UpdateTopBar()
+        {
+            topBar.GetComponent<TopBar>().ShowManagedClub();
+        }
+
+        public void updateBottomBar()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetupUIMatch()
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

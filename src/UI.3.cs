@@ -505,7 +505,7 @@ namespace cyberio
                     {
                         // The credit check here only decides which modal opens; the server
                         // response in ClubTakeoverCallBack decides whether the takeover happens.
-                        if (Game.instance.smCredits >= cost)
+                        if (Game.instance.SMCredits >= cost)
                             ModalController.Instance().ShowConfirmModal(Translation.GetText("confirm"),
                                 Translation.GetText("takeover"), () =>
                                 {

@@ -527,7 +527,7 @@ namespace cyberio {
             engineInfo.Add("tackleType", this);
             engineInfo["type"] = "tackle";
             createFoulCheck(this, match.teams[slideRes.teamInPlay].players[slideRes.playerOnBall], 
-              cPlayer.tackleTypes.SLIDE, engineInfo);
+              tackleTypes.SLIDE, engineInfo);
             slideRes.engineStateInfo = engineInfo;
             return slideRes;
           }
@@ -619,7 +619,7 @@ namespace cyberio {
               engineInfo = new Dictionary<string, object>();
               engineInfo.Add("type", "tackle");
               engineInfo.Add("interceptVel", new v3d(0, 0, 0));
-              createFoulCheck(this, interceptPlayer, cPlayer.tackleTypes.TACKLE, engineInfo);
+              createFoulCheck(this, interceptPlayer, tackleTypes.TACKLE, engineInfo);
               match.AddPlayerAnimation(interceptPlayer, PlayerAnimation.TACKLE, match.time + runStop);
             }
           }
@@ -656,7 +656,7 @@ namespace cyberio {
       return result;
     }
 
-    public void createFoulCheck(cPlayer player, cPlayer interceptPlayer, cPlayer.tackleTypes type,  
+    public void createFoulCheck(cPlayer player, cPlayer interceptPlayer, tackleTypes type,  
       Dictionary<string, object> engineStateInfo) {
       // Add throws if the keys already exist, so this must be called once per info dictionary.
       engineStateInfo.Add("checkFoul", true);
@@ -832,6 +832,269 @@ namespace cyberio {
       offside = team.getOtherTeam().checkOffsideNew(this, res.playerOnBall, res.teamInPlay, res.t);
       if(offside != null) return offside;
       return res;
+    }
+
+    public cSoccerEngine soccerEngine;
+    public cTeam team;
+    /// <summary>
+    /// The player's fixture entry: looks, height and the 0..1 playing attributes.
+    /// </summary>
+    public SeFixtureInfo.SePlayerInfo attributes;
+    /// <summary>
+    /// The player's number in his side (the fixture's players[] index, from 1).
+    /// </summary>
+    public int playerNum;
+    /// <summary>
+    /// The position he plays, 1 the goalkeeper; starters begin at their player number.
+    /// </summary>
+    public int teamPos;
+    public cRun run;
+    public bool standOff;
+    public float paceScale = 1f;
+    /// <summary>
+    /// Where and how fast he was moving when the current engine state began.
+    /// </summary>
+    public v3d startPosition;
+    public v3d startVelocity;
+    public bool playerMoved;
+    public int preferredFoot;
+
+    public PlayerVisuals currentVisual;
+    public cPlayerAnimation lastAnimPlayed;
+    public float animAmountToSkip;
+    public float speedThisFrame;
+    public bool isHoldingBall;
+    public bool isReleasingBall;
+    public bool isDiving;
+    public bool isUpset;
+    public bool isSentOff;
+    public bool isClapping;
+    public bool isFacingAway;
+    public bool isFacingTowards;
+    public bool isCloseToBall;
+
+    public cPlayer(cSoccerEngine soccerEngine, cTeam team, int playerNum, SeFixtureInfo.SePlayerInfo attributes) {
+      this.soccerEngine = soccerEngine;
+      this.team = team;
+      this.playerNum = playerNum;
+      this.attributes = attributes;
+      teamPos = playerNum;
+    }
+
+    /// <summary>
+    /// The engine's foot code for a fixture's foot value.
+    /// </summary>
+    public static int GetPreferredFoot(int foot) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// His attributes as they stand now in the match.
+    /// </summary>
+    public SeFixtureInfo.SePlayerInfo getCurrentAttributes() {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// Position and velocity t seconds after the current engine state began.
+    /// </summary>
+    public v3d getPosition(float t) {
+      return cRun.pos(run, t);
+    }
+
+    public v3d getVelocity(float t) {
+      return cRun.vel(run, t);
+    }
+
+    /// <summary>
+    /// Starts a run to target (runType: a run_type or 1, 2) at speed, delay seconds on; returns
+    /// the arrival time.
+    /// </summary>
+    public float move(v3d target, int runType, float speed = 0f, float delay = 0f, int endSpeed = 0, int onTime = 0) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// Adds a run to target after the current one ends.
+    /// </summary>
+    public void appendRun(v3d target, int runType, float speed, float time, int endSpeed, int onTime) {
+      throw new System.NotImplementedException();
+    }
+
+    public void removeRun() {
+      throw new System.NotImplementedException();
+    }
+
+    public bool hasRun() {
+      throw new System.NotImplementedException();
+    }
+
+    public float maxSpeed() {
+      throw new System.NotImplementedException();
+    }
+
+    public float getSlowDribbleSpeed() {
+      throw new System.NotImplementedException();
+    }
+
+    public void setIndependent(indyTypes type) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// A kick from the ball's position to target with a speed inside the range, at angle
+    /// (radians) with curl; friction k1 in the air and k2 on the ground; ground keeps it on the
+    /// grass.
+    /// </summary>
+    public p3d calcKick(v3d target, cRange speed, float angle, v3d curl, float k1, float k2, bool ground) {
+      throw new System.NotImplementedException();
+    }
+
+    public p3d calcKickFromAngle(float angle, v3d from, v3d to, float gravity, v3d curl) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// The ball running free from its position with the given velocity.
+    /// </summary>
+    public p3d calcFreeBall(v3d velocity, float gravity) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// The action the player on the ball chooses: an info dictionary with "action" (an
+    /// Enums.actionTypes value or bare code) and that action's keys.
+    /// </summary>
+    public Dictionary<string, object> selectAction(int mode) {
+      throw new System.NotImplementedException();
+    }
+
+    public int selectShotType() {
+      throw new System.NotImplementedException();
+    }
+
+    public cShotAimRes selectShotAim(int goalDirection, v3d ballToGoal, float ballToGoalLen, int shotType, int specialType, bool shootout) {
+      throw new System.NotImplementedException();
+    }
+
+    public cShotAimRes selectFreekickAim(v3d ballPos, int goalDirection) {
+      throw new System.NotImplementedException();
+    }
+
+    public float getShotAngle(float ballToGoalLen, v3d direction) {
+      throw new System.NotImplementedException();
+    }
+
+    public v3d getCrossCurl(v3d target) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// Fills scores with the pass choices, best first.
+    /// </summary>
+    public void getBestPassScore(List<cDecisionScore> scores, float[] bestScore) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// The direction to take the ball in a controlled touch.
+    /// </summary>
+    public v3d findBestControl() {
+      throw new System.NotImplementedException();
+    }
+
+    public float dribbleKickLength() {
+      throw new System.NotImplementedException();
+    }
+
+    public float dribbleError() {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// Who of the players reaches the projectile first (and who challenges), from point start on,
+    /// dt apart; heightCheck[team.index] allows jumping headers.
+    /// </summary>
+    public cInterceptPointGenResult interceptPointGen(p3d projectile, List<cPlayer> players, float dt, int start, bool[] heightCheck, string pruneUp) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// The time a diving keeper takes to reach the point, or a negative value when he cannot by
+    /// time t.
+    /// </summary>
+    public float interceptPointDive(v3d point, float t, float speed) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// The first pruned point index he reaches in time, or a negative value.
+    /// </summary>
+    public float interceptPointList(List<int> idx, v3d[] pts, int endIdx, float dt, float margin, float speed) {
+      throw new System.NotImplementedException();
+    }
+
+    public float getInterceptPointTime(v3d point) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// Where he takes a pass kicked from kickerPos at a speed between minV and maxV.
+    /// </summary>
+    public v3d receiveBallPos(v3d kickerPos, float minV, float maxV) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// The keeper's dive toward keeperPos after reactTime; returns when he lands.
+    /// </summary>
+    public float keeperDive(v3d ballPos, v3d keeperPos, float reactTime, int goalDirection, bool penalty) {
+      throw new System.NotImplementedException();
+    }
+
+    public cPlayResult keeperCatchBall(int mode, bool dive) {
+      throw new System.NotImplementedException();
+    }
+
+    public void CalculateKeeperDiveAnimation(cPlayer keeper, v3d point, float startTime, float endTime, bool miss) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// The state a ball going dead leads to: {"engineState": int, "engineStateInfo": dictionary}.
+    /// </summary>
+    public Dictionary<string, object> createDeadBallEngineStateInfo(cCollisionInfo collInfo) {
+      throw new System.NotImplementedException();
+    }
+
+    public cPlayResult standoff(Dictionary<string, object> info) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// Moves his match rating after an action (an Enums.actionTypes value) by its success.
+    /// </summary>
+    public void updateForm(int action, bool success, float weight, float gain, float loss) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// Whether the challenge injures the tackled player: {"isInjured": bool, "injID": int,
+    /// "injLen": int}.
+    /// </summary>
+    public Dictionary<string, object> checkForInjury(cInjuryProps props, cPlayer tackled, cPlayer tackler) {
+      throw new System.NotImplementedException();
+    }
+
+    public void injuryFreshness(float loss) {
+      throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// Sends the players to their formation places for a restart at pos taken by side homeAway.
+    /// </summary>
+    public void formationsToPos(v3d pos, string homeAway, cFormationOptions options) {
+      throw new System.NotImplementedException();
     }
   } // end class cPlayer
 }

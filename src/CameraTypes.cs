@@ -1,0 +1,7 @@
+namespace cyberio
+{
+    public enum CameraTypes
+    {
+        TV_CAM
+    }
+}

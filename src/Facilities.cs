@@ -1,0 +1,67 @@
+using System;
+
+namespace cyberio {
+    /// <summary>
+    /// The managed club's facilities: the unlockables of Constants.CONST_FACILITY_TECH_TREES and
+    /// the level reached in each (ManagedClub.FacilityLevels, 0 for one not yet built).
+    /// </summary>
+    public static class Facilities {
+        /// <summary>
+        /// Facility effects the game applies.
+        /// </summary>
+        public enum FacilitiesType {
+            CLUB_SUPPORTERS,
+            SCOUT_REFERRAL_SCHEME,
+            INJURY_PREVENTION
+        }
+
+        /// <summary>
+        /// The tech trees, as keyed in Constants.CONST_FACILITY_TECH_TREES.
+        /// </summary>
+        public enum FaciltyTypes {
+            stadium = 0,
+            youth = 1,
+            training = 2,
+            scouting = 4
+        }
+
+        /// <summary>
+        /// The level the managed club has reached in that unlockable.
+        /// </summary>
+        public static int GetFacilityLevel(int unlockableid) {
+            ManagedClub club = Game.instance.ManagedClub[Game.instance.g_currUser];
+            int level;
+            return club.FacilityLevels.TryGetValue(unlockableid, out level) ? level : 0;
+        }
+
+        /// <summary>
+        /// The level (0 to 3) of the facility behind that effect.
+        /// </summary>
+        public static int GetFacilityLevel(FacilitiesType type) {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// The multiplier (1 for none) the club's facilities give that effect.
+        /// </summary>
+        public static float GetFacilityBoost(FacilitiesType type) {
+            throw new NotImplementedException();
+        }
+
+        public static string GetFaciityName(int facilityid) {
+            throw new NotImplementedException();
+        }
+
+        public static int GetFacilityLevelsUpgraded(int facilityid) {
+            throw new NotImplementedException();
+        }
+
+        public static int GetFacilityTotalLevels(int facilityid) {
+            throw new NotImplementedException();
+        }
+
+        public static void ResetFacilities() {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace cyberio {
+    /// <summary>
+    /// A schedule's fixture sets, in kick-off order.
+    /// </summary>
+    public class FixtureSetList : List<FixtureSet> {
+    }
+}

@@ -1,0 +1,10 @@
+namespace cyberio {
+    /// <summary>
+    /// A manager of the game, in Game.g_ManagerData by his data id.
+    /// </summary>
+    public class ManagerData {
+        public int ManagerDataID;
+        public string Forename;
+        public string Surname;
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace cyberio {
+    /// <summary>
+    /// The user's manager: the clubs managed so far and the fans' confidence (0-100) in him.
+    /// </summary>
+    public class ManagerProfile {
+        public Dictionary<short, CareerEntry> CareerHistory = new Dictionary<short, CareerEntry>();
+        public int fansConfidence = 50;
+    }
+}

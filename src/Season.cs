@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+
+namespace cyberio {
+    /// <summary>
+    /// The season being played in every chosen association: their league tables, cups and the
+    /// schedule of all their fixtures. SeasonID is the managed club's association's season.
+    /// </summary>
+    public class Season {
+        public string SeasonID = string.Empty;
+        public Schedule Schedule = new Schedule();
+        public List<League> Leagues = new List<League>();
+        public List<Cup> Cups = new List<Cup>();
+
+        /// <summary>
+        /// The association's cup in that slot, or null when it has none this season.
+        /// </summary>
+        public Cup GetCup(int countryid, int competitionid) {
+            return Cups.Find(c => c.CountryID == countryid && c.CompetitionID == competitionid);
+        }
+
+        /// <summary>
+        /// The season after this one: seasons are named by their start year.
+        /// </summary>
+        public static string GetNextSeasonID(string seasonid) {
+            return (int.Parse(seasonid) + 1).ToString();
+        }
+
+        /// <summary>
+        /// Sets up one association's season seasonid from its first matchday startdate: the
+        /// association's old league and cup fixtures and tables make way, each of its leagues
+        /// gets a new table and its fixtures from FixtureData, and each of its cups is drawn.
+        /// firstSeason marks the first season of a new game.
+        /// </summary>
+        public static void Init(string seasonid, Season season, int associd, DateTime startdate, bool firstSeason) {
+            Game game = Game.instance;
+            season.Schedule.RemoveFixtures(associd, (int)CompetitionType.NATIONAL);
+            season.Schedule.RemoveFixtures(associd, (int)CompetitionType.CUP);
+            season.Leagues.RemoveAll(l => game.g_LeagueData[l.LeagueDataID].AssociationID == associd);
+            season.Cups.RemoveAll(c => c.CountryID == associd);
+
+            DateTime enddate = Association.GetSeasonEndDate(associd, seasonid);
+            foreach (LeagueData leaguedata in game.g_LeagueData.Values) {
+                if (leaguedata.AssociationID != associd) continue;
+                season.Leagues.Add(new League(leaguedata));
+                ScheduleLeague(season.Schedule, leaguedata, startdate, enddate);
+            }
+
+            string code = game.g_CountryData[associd].Code;
+            if (game.g_CupData.ContainsKey(code)) {
+                foreach (CupData cupdata in game.g_CupData[code]) {
+                    if (cupdata == null) continue;
+                    Cup cup = new Cup(cupdata, associd);
+                    season.Cups.Add(cup);
+                    cup.DrawFirstRound(season.Schedule, startdate);
+                }
+            }
+
+            game.g_association[associd].CurrentSeason = seasonid;
+            if (associd == game.ManagedCountry) season.SeasonID = seasonid;
+            Game.LogConsole("Season::Init() - association " + associd + " season " + seasonid + " from " + startdate.ToShortDateString() +
+                " to " + enddate.ToShortDateString());
+        }
+
+        /// <summary>
+        /// The league's fixtures from FixtureData's table for its team count and legs: the clubs
+        /// are dealt to the table's team numbers in an order drawn with the game's random stream,
+        /// and the rounds are spread a whole number of weeks apart from the first matchday to the
+        /// season's end, each fixture with a kick-off hour from Constants.CONST_FIXTURE_HOURS.
+        /// </summary>
+        static void ScheduleLeague(Schedule schedule, LeagueData leaguedata, DateTime startdate, DateTime enddate) {
+            Game game = Game.instance;
+            int[][][] table = FixtureData.GetFixtureTable(leaguedata.NumTeams, leaguedata.Legs);
+
+            List<short> pot = new List<short>(leaguedata.ClubIDs);
+            short[] teams = new short[pot.Count];
+            for (int t = 0; t < teams.Length; t++) {
+                int pick = game.Random.GetRand(0, pot.Count - 1);
+                teams[t] = pot[pick];
+                pot.RemoveAt(pick);
+            }
+
+            int rounds = table.Length;
+            int weeks = (enddate - startdate).Days / 7;
+            for (int r = 0; r < rounds; r++) {
+                DateTime day = startdate.Date.AddDays(7 * (rounds > 1 ? r * weeks / (rounds - 1) : 0));
+                foreach (int[] match in table[r]) {
+                    short home = teams[match[0]];
+                    short away = teams[match[1]];
+                    DateTime kickoff = day.AddHours(Constants.CONST_FIXTURE_HOURS[game.Random.GetRand(0, Constants.CONST_FIXTURE_HOURS.Length - 1)]);
+                    schedule.AddFixture(new Fixture(kickoff, home, away, (int)CompetitionType.NATIONAL, leaguedata.LeagueDataID,
+                        leaguedata.AssociationID, Club.GetStadiumDataID(home)));
+                }
+            }
+        }
+
+        public static bool SeasonLogExists(int associd, string seasonid) {
+            throw new NotImplementedException();
+        }
+
+        public static SeasonLog CreateOrGetSeasonLog(int associd, string seasonid) {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Closes the association's finished season: final tables, promotion and relegation,
+        /// career history.
+        /// </summary>
+        public static void ProcessSeasonLog(int associd, SeasonLog seasonlog) {
+            throw new NotImplementedException();
+        }
+    }
+}

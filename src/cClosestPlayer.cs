@@ -1,0 +1,8 @@
+namespace cyberio
+{
+    public class cClosestPlayer
+    {
+        public cPlayer player;
+        public float dist;
+    }
+}

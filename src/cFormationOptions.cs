@@ -1,0 +1,7 @@
+namespace cyberio
+{
+    public class cFormationOptions
+    {
+        public float speed;
+    }
+}

@@ -1,0 +1,8 @@
+namespace cyberio
+{
+    public class cTackleRes
+    {
+        public cPlayer winner;
+        public cPlayer loser;
+    }
+}

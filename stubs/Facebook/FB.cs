@@ -1,0 +1,264 @@
+// Stand-in for the Facebook SDK for Unity (namespace Facebook.Unity): FB (Init, log-in, Graph API, app
+// requests, app events), AccessToken and the result interfaces, as the game calls them.
+// Sign-in is not rebuilt. The stand-in keeps a small in-memory graph: a local test user and a list of
+// friends, which tests or the host may set (FB.TestUser, FB.TestFriends). FB starts logged out; only the
+// stand-in-only FB.TestLogIn() logs the test user in. The game's own log-in call has no sign-in dialog
+// to show: it answers with the current state (cancelled while logged out). App requests have no dialog
+// either (cancelled); app events are only logged.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Facebook.MiniJSON;
+using UnityEngine;
+
+namespace Facebook.Unity {
+    public delegate void InitDelegate();
+
+    public delegate void FacebookDelegate<T>(T result) where T : IResult;
+
+    public enum HttpMethod {
+        GET
+    }
+
+    public interface IResult {
+        string Error { get; }
+        IDictionary<string, object> ResultDictionary { get; }
+        string RawResult { get; }
+        bool Cancelled { get; }
+    }
+
+    public interface IGraphResult : IResult {
+        Texture2D Texture { get; }
+    }
+
+    public interface ILoginResult : IResult {
+        AccessToken AccessToken { get; }
+    }
+
+    public interface IAppRequestResult : IResult {
+        string RequestID { get; }
+    }
+
+    public class AccessToken {
+        /// <summary>The token of the logged-in user, null while logged out.</summary>
+        public static AccessToken CurrentAccessToken { get; internal set; }
+
+        public string TokenString { get; }
+        public string UserId { get; }
+
+        internal AccessToken(string tokenString, string userId) {
+            TokenString = tokenString;
+            UserId = userId;
+        }
+    }
+
+    /// <summary>Stand-in only: a user of the local graph.</summary>
+    public class FBTestUser {
+        public string Id;
+        public string Name;
+        public string PictureUrl;
+
+        public FBTestUser(string id, string name) {
+            Id = id;
+            Name = name;
+            PictureUrl = "https://images.example/facebook/" + id + ".png";
+        }
+    }
+
+    internal class StandInResult : IGraphResult, ILoginResult, IAppRequestResult {
+        public string Error { get; set; }
+        public IDictionary<string, object> ResultDictionary { get; set; }
+        public string RawResult { get; set; }
+        public bool Cancelled { get; set; }
+        public Texture2D Texture { get; set; }
+        public AccessToken AccessToken { get; set; }
+        public string RequestID { get; set; }
+
+        public static StandInResult FromJson(string json) {
+            return new StandInResult {
+                RawResult = json,
+                ResultDictionary = Json.Deserialize(json) as Dictionary<string, object>
+            };
+        }
+
+        public static StandInResult Failed(string error) {
+            return new StandInResult {
+                Error = error,
+                RawResult = Json.Serialize(new Dictionary<string, object> {
+                    { "error", new Dictionary<string, object> { { "message", error } } }
+                })
+            };
+        }
+    }
+
+    public static class FB {
+        /// <summary>Stand-in only: the local test user that TestLogIn logs in.</summary>
+        public static FBTestUser TestUser = new FBTestUser("100000000000001", "Test User");
+
+        /// <summary>Stand-in only: the test user's friends, answered by "/me/friends".</summary>
+        public static List<FBTestUser> TestFriends = new List<FBTestUser>();
+
+        public static bool IsInitialized { get; private set; }
+
+        public static bool IsLoggedIn {
+            get { return AccessToken.CurrentAccessToken != null; }
+        }
+
+        /// <summary>Stand-in only: logs the test user in (what a sign-in dialog would do).</summary>
+        public static void TestLogIn() {
+            AccessToken.CurrentAccessToken = new AccessToken("standin-" + Guid.NewGuid().ToString("N"), TestUser.Id);
+            Debug.Log("[Facebook stand-in] logged in as " + TestUser.Id);
+        }
+
+        /// <summary>Stand-in only: logs out.</summary>
+        public static void TestLogOut() {
+            AccessToken.CurrentAccessToken = null;
+        }
+
+        /// <summary>Stand-in only: not initialised, logged out, the default test user and no friends.</summary>
+        public static void TestReset() {
+            IsInitialized = false;
+            AccessToken.CurrentAccessToken = null;
+            TestUser = new FBTestUser("100000000000001", "Test User");
+            TestFriends = new List<FBTestUser>();
+        }
+
+        public static void Init(InitDelegate onInitComplete = null) {
+            IsInitialized = true;
+            Debug.Log("[Facebook stand-in] initialised");
+            if (onInitComplete != null) {
+                onInitComplete();
+            }
+        }
+
+        /// <summary>There is no sign-in dialog: succeeds only when already logged in, else cancelled.</summary>
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback) {
+            StandInResult result;
+            if (!IsInitialized) {
+                result = StandInResult.Failed("FB.Init() has not been called");
+            }
+            else if (IsLoggedIn) {
+                result = StandInResult.FromJson(Json.Serialize(new Dictionary<string, object> {
+                    { "user_id", AccessToken.CurrentAccessToken.UserId },
+                    { "access_token", AccessToken.CurrentAccessToken.TokenString },
+                    { "permissions", new List<object>(permissions) }
+                }));
+                result.AccessToken = AccessToken.CurrentAccessToken;
+            }
+            else {
+                Debug.Log("[Facebook stand-in] log-in cancelled: there is no sign-in dialog");
+                result = StandInResult.FromJson(Json.Serialize(new Dictionary<string, object> { { "cancelled", true } }));
+                result.Cancelled = true;
+            }
+            if (callback != null) {
+                callback(result);
+            }
+        }
+
+        /// <summary>Graph API, answered from the local graph: "/me", "/me/friends" and "/{id}/picture".</summary>
+        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback) {
+            StandInResult result = Graph(query);
+            if (callback != null) {
+                callback(result);
+            }
+        }
+
+        /// <summary>There is no request dialog to show: the request is cancelled.</summary>
+        public static void AppRequest(string message, string title, FacebookDelegate<IAppRequestResult> callback) {
+            Debug.Log("[Facebook stand-in] app request \"" + title + "\": cancelled, there is no request dialog");
+            StandInResult result;
+            if (!IsInitialized) {
+                result = StandInResult.Failed("FB.Init() has not been called");
+            }
+            else {
+                result = StandInResult.FromJson(Json.Serialize(new Dictionary<string, object> { { "cancelled", true } }));
+                result.Cancelled = true;
+            }
+            if (callback != null) {
+                callback(result);
+            }
+        }
+
+        /// <summary>App events are only logged.</summary>
+        public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null) {
+            string text = "[Facebook stand-in] app event " + logEvent;
+            if (valueToSum.HasValue) {
+                text += " " + valueToSum.Value.ToString(CultureInfo.InvariantCulture);
+            }
+            if (parameters != null) {
+                text += " " + Json.Serialize(parameters);
+            }
+            Debug.Log(text);
+        }
+
+        private static StandInResult Graph(string query) {
+            if (!IsLoggedIn) {
+                return StandInResult.Failed("An active access token must be used to query information about the current user.");
+            }
+            string path = query;
+            Dictionary<string, string> args = new Dictionary<string, string>();
+            int q = query.IndexOf('?');
+            if (q >= 0) {
+                path = query.Substring(0, q);
+                foreach (string pair in query.Substring(q + 1).Split('&')) {
+                    int eq = pair.IndexOf('=');
+                    if (eq > 0) {
+                        args[pair.Substring(0, eq)] = Uri.UnescapeDataString(pair.Substring(eq + 1));
+                    }
+                }
+            }
+            string[] parts = path.Trim('/').Split('/');
+            List<string> fields = new List<string>(args.ContainsKey("fields") ? args["fields"].Split(',') : new[] { "id", "name" });
+
+            if (parts.Length == 1 && parts[0] == "me") {
+                return StandInResult.FromJson(Json.Serialize(UserObject(TestUser, fields)));
+            }
+            if (parts.Length == 2 && parts[0] == "me" && parts[1] == "friends") {
+                List<object> data = new List<object>();
+                foreach (FBTestUser friend in TestFriends) {
+                    data.Add(UserObject(friend, fields));
+                }
+                return StandInResult.FromJson(Json.Serialize(new Dictionary<string, object> {
+                    { "data", data },
+                    { "summary", new Dictionary<string, object> { { "total_count", TestFriends.Count } } }
+                }));
+            }
+            if (parts.Length == 2 && parts[1] == "picture" && FindUser(parts[0]) != null) {
+                int width = args.ContainsKey("width") ? int.Parse(args["width"], CultureInfo.InvariantCulture) : 50;
+                int height = args.ContainsKey("height") ? int.Parse(args["height"], CultureInfo.InvariantCulture) : 50;
+                return new StandInResult {
+                    RawResult = "",
+                    Texture = new Texture2D(width, height, TextureFormat.ARGB32, false)
+                };
+            }
+            return StandInResult.Failed("Unsupported get request: " + path);
+        }
+
+        private static FBTestUser FindUser(string id) {
+            if (id == "me" || id == TestUser.Id) {
+                return TestUser;
+            }
+            return TestFriends.Find(f => f.Id == id);
+        }
+
+        private static Dictionary<string, object> UserObject(FBTestUser user, List<string> fields) {
+            Dictionary<string, object> o = new Dictionary<string, object>();
+            foreach (string field in fields) {
+                switch (field) {
+                    case "id":
+                        o["id"] = user.Id;
+                        break;
+                    case "name":
+                        o["name"] = user.Name;
+                        break;
+                    case "picture":
+                        o["picture"] = new Dictionary<string, object> {
+                            { "data", new Dictionary<string, object> { { "url", user.PictureUrl } } }
+                        };
+                        break;
+                }
+            }
+            return o;
+        }
+    }
+}
