@@ -44,7 +44,21 @@ public static class Program {
     // The scenes' root objects, as the Unity editor would have saved them.
     public static void BuildScene(string scene) {
         if (scene == "Main") {
-            new GameObject("Game").AddComponent<Game>();
+            Transform overlay = new GameObject("OverlayCanvas").transform;
+            new GameObject("GameCanvas");
+            new GameObject("AudioController").AddComponent<AudioController>();
+            UI ui = new GameObject("UI").AddComponent<UI>();
+            ui.tutorial = overlay.Find("Tutorial").gameObject;
+            ui.toast = overlay.Find("Toast").gameObject.AddComponent<Toast>();
+            ui.saveToast = overlay.Find("SaveToast").gameObject.AddComponent<Toast>();
+            ui.musicToast = overlay.Find("MusicToast").gameObject.AddComponent<Toast>();
+            ui.flyingManagerPrefab = Resources.Load<GameObject>("Flying/FlyingManager");
+            ui.flyingCashPrefab = Resources.Load<GameObject>("Flying/FlyingCash");
+            ui.flyingCreditsPrefab = Resources.Load<GameObject>("Flying/FlyingCredits");
+            ui.flyingVIPPrefab = Resources.Load<GameObject>("Flying/FlyingVIP");
+            ui.flyingTokenPrefab = Resources.Load<GameObject>("Flying/FlyingToken");
+            Game game = new GameObject("Game").AddComponent<Game>();
+            game.tutorial = ui.tutorial.AddComponent<Tutorial>();
         }
     }
 

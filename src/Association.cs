@@ -15,6 +15,8 @@ namespace cyberio {
         public string CurrentSeason = string.Empty;
         // Matches each player is still banned for in this association's league and cups.
         public Dictionary<int, int> MatchBan = new Dictionary<int, int>();
+        // The logs of its seasons, by season id.
+        public Dictionary<string, SeasonLog> SeasonLogs = new Dictionary<string, SeasonLog>();
 
         public Association(int associd) {
             AssociationID = associd;

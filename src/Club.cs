@@ -36,10 +36,10 @@ namespace cyberio {
         }
 
         /// <summary>
-        /// The club's name as a link to its club screen.
+        /// The club's name as a link to its club screen: in bold, the text's button opens it.
         /// </summary>
         public static string GetLink(short clubid) {
-            throw new NotImplementedException();
+            return "<b>" + GetName(clubid) + "</b>";
         }
 
         public static Int16 GetAssociationID(short clubid) {
@@ -105,10 +105,10 @@ namespace cyberio {
         }
 
         /// <summary>
-        /// The credits it costs to take over the club.
+        /// The credits it costs to take over the club: 25 a point of its squad's average rating.
         /// </summary>
         public static int GetTakeoverPrice(short clubid) {
-            throw new NotImplementedException();
+            return GetAverageRating(clubid) * 25;
         }
     }
 }

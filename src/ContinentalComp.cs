@@ -17,6 +17,13 @@ namespace cyberio {
         public ContinentalCompStatus Status;
         // Matches each player is still banned for in this competition.
         public Dictionary<int, int> matchban = new Dictionary<int, int>();
+        // The season's qualified clubs; those waiting to enter at the playoffs and at the groups.
+        public List<short> Clubs = new List<short>();
+        public List<short> PlayoffClubs = new List<short>();
+        public List<short> GroupClubs = new List<short>();
+        // The groups drawn, and the legs of the two-legged ties drawn.
+        public List<List<short>> Groups = new List<List<short>>();
+        public List<Fixture> Ties = new List<Fixture>();
 
         /// <summary>
         /// Takes the name pack record: id, name, logo file name.
@@ -27,11 +34,139 @@ namespace cyberio {
         }
 
         /// <summary>
-        /// Qualifies the clubs for the season from the finished tables and draws the groups or
-        /// ties.
+        /// Qualifies the clubs for the season from the finished season's final tables (its
+        /// association logs) and draws the first stage: two-legged qualifier ties when there are
+        /// qualifiers, else playoff ties, else the groups (of four, FixtureData's tables).
+        /// Matchdays are Tuesdays from the first of startmonth, a week apart for a tie's legs,
+        /// two weeks apart for the groups' rounds. The competition's earlier fixtures make way.
         /// </summary>
         public void Init(string seasonid) {
-            throw new NotImplementedException();
+            Game game = Game.instance;
+            SeasonID = seasonid;
+            string finished = (int.Parse(seasonid) - 1).ToString();
+            Clubs = new List<short>();
+            // Clubs in another of the season's competitions don't qualify again.
+            List<short> taken = new List<short>();
+            foreach (ContinentalComp other in game.g_continentalCompetitions.Values) {
+                if (other != this && other.SeasonID == seasonid) taken.AddRange(other.Clubs);
+            }
+            List<short> qualifiers;
+            switch ((ContinentalCompetitionId)competitionid) {
+                case ContinentalCompetitionId.CHAMPIONS_LEAGUE:
+                    GroupClubs = Qualify(Constants.CONST_CL_AUTO_QUALIFY, finished, taken);
+                    PlayoffClubs = Qualify(Constants.CONST_CL_AUTO_PLAYOFF, finished, taken);
+                    qualifiers = Qualify(Constants.CONST_CL_QUALIFIER_NATIONS, finished, taken);
+                    break;
+                case ContinentalCompetitionId.EUROPA_LEAGUE:
+                    GroupClubs = Qualify(Constants.CONST_EL_AUTO_QUALIFY, finished, taken);
+                    PlayoffClubs = Qualify(Constants.CONST_EL_AUTO_PLAYOFF, finished, taken);
+                    qualifiers = Qualify(Constants.CONST_EL_QUALIFIER_NATIONS, finished, taken);
+                    break;
+                default:
+                    // Group places per nation: its clubs from the top down.
+                    Dictionary<string, byte> places = competitionid == (int)ContinentalCompetitionId.ASIAN_CHAMPIONS_LEAGUE
+                        ? Constants.CONST_ASIAN_CHAMP_GROUPS : Constants.CONST_COPA_LIB_GROUPS;
+                    Dictionary<int, List<string>> bypos = new Dictionary<int, List<string>>();
+                    foreach (KeyValuePair<string, byte> nation in places) {
+                        for (int pos = 1; pos <= nation.Value; pos++) {
+                            if (!bypos.ContainsKey(pos)) bypos.Add(pos, new List<string>());
+                            bypos[pos].Add(nation.Key);
+                        }
+                    }
+                    GroupClubs = Qualify(bypos, finished, taken);
+                    PlayoffClubs = new List<short>();
+                    qualifiers = new List<short>();
+                    break;
+            }
+
+            Schedule schedule = game.g_season.Schedule;
+            foreach (FixtureSet set in schedule.schedule) {
+                set.Fixtures.RemoveAll(f => f.competitiontype == (int)CompetitionType.CONTINENTAL && f.competitionid == competitionid);
+            }
+            schedule.schedule.RemoveAll(set => set.Fixtures.Count == 0);
+            Groups = new List<List<short>>();
+            Ties = new List<Fixture>();
+            DateTime now = game.CurrentDate;
+            DateTime day = new DateTime(now.Year + (startmonth < now.Month ? 1 : 0), startmonth, 1);
+            while (day.DayOfWeek != DayOfWeek.Tuesday) day = day.AddDays(1);
+
+            if (qualifiers.Count > 0) {
+                Status = ContinentalCompStatus.Qualifiers;
+                DrawTies(qualifiers, day, PlayoffClubs.Count > 0 ? PlayoffClubs : GroupClubs);
+            }
+            else if (PlayoffClubs.Count > 0) {
+                Status = ContinentalCompStatus.PlayOffs;
+                DrawTies(PlayoffClubs, day, GroupClubs);
+            }
+            else {
+                Status = ContinentalCompStatus.GroupStage;
+                List<short> drawn = Draw(GroupClubs);
+                int numgroups = Math.Max(1, drawn.Count / 4);
+                for (int g = 0; g < numgroups; g++) Groups.Add(new List<short>());
+                for (int i = 0; i < drawn.Count; i++) Groups[i % numgroups].Add(drawn[i]);
+                foreach (List<short> group in Groups) {
+                    int[][][] table = FixtureData.GetFixtureTable(group.Count, 2);
+                    for (int r = 0; r < table.Length; r++) {
+                        foreach (int[] match in table[r]) AddFixture(group[match[0]], group[match[1]], day.AddDays(14 * r));
+                    }
+                }
+            }
+            Game.LogConsole("ContinentalComp::Init() - " + name + " season " + seasonid + ": " + Clubs.Count + " clubs, " + Status);
+        }
+
+        /// <summary>
+        /// For each place of the table (a finishing position; a negative key is a cup winner's
+        /// place) and each listed nation with a finished season: the club in that place, or, when
+        /// it is a cup winner's place or the club has qualified already, the best-placed club left.
+        /// </summary>
+        List<short> Qualify(System.Collections.IDictionary places, string finished, List<short> taken) {
+            List<short> qualified = new List<short>();
+            foreach (System.Collections.DictionaryEntry place in places) {
+                int position = Convert.ToInt32(place.Key);
+                foreach (string code in (List<string>)place.Value) {
+                    CountryData country = CountryData.getCountryDataFromCode(code);
+                    List<short> table = null;
+                    if (country == null || !Season.SeasonLogExists(country.AssociationID, finished) ||
+                        !Season.CreateOrGetSeasonLog(country.AssociationID, finished).FinalTables.TryGetValue(Association.GetTopDivision(country.AssociationID).LeagueDataID, out table)) continue;
+                    int i = Math.Max(position, 1) - 1;
+                    while (i < table.Count && (Clubs.Contains(table[i]) || taken.Contains(table[i]))) i++;
+                    if (i == table.Count) continue;
+                    qualified.Add(table[i]);
+                    Clubs.Add(table[i]);
+                }
+            }
+            return qualified;
+        }
+
+        // Pairs the clubs in drawn order, each tie's legs from FixtureData's two-team table; an
+        // odd club out goes through to the next stage.
+        void DrawTies(List<short> clubs, DateTime day, List<short> nextstage) {
+            List<short> drawn = Draw(clubs);
+            int[][][] legs = FixtureData.GetFixtureTable(2, 2);
+            for (int i = 0; i + 1 < drawn.Count; i += 2) {
+                for (int r = 0; r < legs.Length; r++) {
+                    Ties.Add(AddFixture(drawn[i + legs[r][0][0]], drawn[i + legs[r][0][1]], day.AddDays(7 * r)));
+                }
+            }
+            if (drawn.Count % 2 == 1) nextstage.Add(drawn[drawn.Count - 1]);
+        }
+
+        static List<short> Draw(List<short> clubs) {
+            List<short> pot = new List<short>(clubs);
+            List<short> drawn = new List<short>();
+            while (pot.Count > 0) {
+                int pick = Game.instance.Random.GetRand(0, pot.Count - 1);
+                drawn.Add(pot[pick]);
+                pot.RemoveAt(pick);
+            }
+            return drawn;
+        }
+
+        Fixture AddFixture(short home, short away, DateTime day) {
+            DateTime kickoff = day.AddHours(Constants.CONST_FIXTURE_HOURS[Game.instance.Random.GetRand(0, Constants.CONST_FIXTURE_HOURS.Length - 1)]);
+            Fixture fixture = new Fixture(kickoff, home, away, (int)CompetitionType.CONTINENTAL, competitionid, Club.GetAssociationID(home), Club.GetStadiumDataID(home));
+            Game.instance.g_season.Schedule.AddFixture(fixture);
+            return fixture;
         }
 
         public static string GetName(int competitionid) {

@@ -1,13 +1,14 @@
-using System;
 using UnityEngine;
 
 namespace cyberio {
     /// <summary>
-    /// A domestic cup (screen CUP_TABLES): its rounds and ties.
+    /// A domestic cup (screen CUP_TABLES): its ties of every round so far, with their results.
     /// </summary>
     public class CupScreen : MonoBehaviour {
         public void drawCupScreen(Cup cup) {
-            throw new NotImplementedException();
+            ScreenRows.SetText(transform, "CupName", cup.Name);
+            ScreenRows.FixtureRows(ScreenRows.Clear(transform, "Ties"), f => f.competitiontype == (int)CompetitionType.CUP &&
+                f.competitionid == cup.CompetitionID && f.countryid == cup.CountryID);
         }
     }
 }

@@ -20,18 +20,37 @@ namespace Enums
     }
 
     /// <summary>
-    /// Engine states named in the player code. The states the match and its display use by
-    /// number: 1 play, 2 focus on a player, 6 kick-off, 13 tackled, 52, 62 save, 106 penalty kick,
-    /// 205 free kick, 210 full time, 211, 212 half time, 250 intro, 301 yellow card, 302 red card,
-    /// 303 focus on the carded player, 305 card pending, 307 second yellow, 401 injury, 403 physio,
-    /// 504/505 substitution. 100-600 are dead balls apart from 301-408 and 504/505.
+    /// Engine states. OUT is the restart kick being taken (a throw-in, corner, goal kick, free kick
+    /// or penalty set up in its own state); 100-600 are dead balls apart from 301-408 and 504/505.
+    /// The display also knows 2 and 303 (focus on a player), which this engine does not enter.
     /// </summary>
     public enum engineTypes
     {
+        PLAY = 1,
         FREEBALL = 3,
         CROSSBAR = 4,
         OUT = 5,
-        TACKLED = 13
+        KICKOFF = 6,
+        TACKLED = 13,
+        GOAL = 52,
+        SAVE = 62,
+        THROWIN = 102,
+        CORNER = 103,
+        GOALKICK = 104,
+        PENALTY = 106,
+        FREEKICK = 205,
+        FULLTIME = 210,
+        SHOOTOUT_WHISTLE = 211,
+        HALFTIME = 212,
+        INTRO = 250,
+        YELLOW = 301,
+        RED = 302,
+        CARD_PENDING = 305,
+        SECOND_YELLOW = 307,
+        INJURY = 401,
+        PHYSIO = 403,
+        SUBSTITUTION = 504,
+        SHOOTOUT = 701
     }
 
     public enum shotType

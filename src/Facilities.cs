@@ -48,16 +48,33 @@ namespace cyberio {
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// The facility's name, by its tech tree id (a FaciltyTypes value).
+        /// </summary>
         public static string GetFaciityName(int facilityid) {
-            throw new NotImplementedException();
+            return Translation.GetText(((FaciltyTypes)facilityid) == FaciltyTypes.youth ? "youth-academy" : ((FaciltyTypes)facilityid).ToString());
         }
 
+        /// <summary>
+        /// The levels the managed club has built, over all the tree's unlockables.
+        /// </summary>
         public static int GetFacilityLevelsUpgraded(int facilityid) {
-            throw new NotImplementedException();
+            int levels = 0;
+            foreach (FacilityBranch branch in Constants.CONST_FACILITY_TECH_TREES[facilityid].branches)
+                foreach (FacilityUnlockable unlockable in branch.unlockables)
+                    levels += Math.Min(GetFacilityLevel(unlockable.id), unlockable.maxLevel);
+            return levels;
         }
 
+        /// <summary>
+        /// The levels there are to build in the tree: its unlockables' top levels added up.
+        /// </summary>
         public static int GetFacilityTotalLevels(int facilityid) {
-            throw new NotImplementedException();
+            int levels = 0;
+            foreach (FacilityBranch branch in Constants.CONST_FACILITY_TECH_TREES[facilityid].branches)
+                foreach (FacilityUnlockable unlockable in branch.unlockables)
+                    levels += unlockable.maxLevel;
+            return levels;
         }
 
         public static void ResetFacilities() {

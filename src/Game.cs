@@ -599,6 +599,8 @@ namespace cyberio {
         public Dictionary<short, Club> g_ClubData;
         public Dictionary<short, short> g_ClubDataIDLookup;
         public Dictionary<int, ListInt> g_clubdata_transferlist;
+        // Each club's players offered on loan, as g_clubdata_transferlist holds those for sale.
+        public Dictionary<int, ListInt> g_clubdata_loanlist = new Dictionary<int, ListInt>();
         public Dictionary<int, StadiumData> g_StadiumData;
         public Dictionary<int, int> g_StadiumDataIDLookup;
         public Dictionary<int, ManagerData> g_ManagerData;
@@ -634,7 +636,7 @@ namespace cyberio {
 
         /// <summary>
         /// Loads the game's data, names it from the chosen name pack (the bundled one unless
-        /// another was selected before) and starts a new game.
+        /// another was selected before), starts a new game and hands the screen to the UI.
         /// </summary>
         void Start() {
             LoadGameData();
@@ -645,6 +647,7 @@ namespace cyberio {
                 LoadNamePackFromResources();
             }
             StartNewGame();
+            UI.GetInstance().StartUI();
         }
 
         public static void LogConsole(string text) {
@@ -947,9 +950,16 @@ namespace cyberio {
 
         public int SMCredits;
         public int VIP;
+        // The points the manager has to spend on the facilities.
+        public int ClubPoints;
 
+        /// <summary>
+        /// A special offer is made in the pre-season and the peak of the season (the managed
+        /// club's transfer windows), and not in the minor countries.
+        /// </summary>
         public static bool CanHaveSpecialOffer() {
-            throw new NotImplementedException();
+            int associd = instance.ManagedCountry;
+            return instance.g_CountryData[associd].Popular && Transfers.insideTransferWindow(associd);
         }
 
         /// <summary>
@@ -960,11 +970,12 @@ namespace cyberio {
         }
 
         public void AddSMCredits(int credits, GameObject source) {
-            throw new NotImplementedException();
+            SMCredits += credits;
+            if (source != null) UI.GetInstance().DrawCreditsFlying(source);
         }
 
         public void AddClubPoints(int clubPoints) {
-            throw new NotImplementedException();
+            ClubPoints += clubPoints;
         }
 
         public void AddVIP(GameObject source) {
@@ -1040,6 +1051,98 @@ namespace cyberio {
                 }
             }
             return best;
+        }
+
+        /// <summary>
+        /// The match engine's view of a fixture: both clubs, each with its match squad from
+        /// PlayerData (players[] from index 1: the best goalkeeper and the ten best outfield players,
+        /// defence first, then the bench, its best goalkeeper first) and its tactics (the managed
+        /// club's current tactics; the engine's defaults for the others). A continental second leg
+        /// carries the first leg's score.
+        /// </summary>
+        public static SeFixtureInfo BuildFixInfo(Fixture fixture) {
+            SeFixtureInfo info = new SeFixtureInfo();
+            info.fixtureInfo.home = BuildFixInfoTeam(fixture.clubid[0]);
+            info.fixtureInfo.away = BuildFixInfoTeam(fixture.clubid[1]);
+            if (fixture.competitiontype == (int)CompetitionType.CONTINENTAL) {
+                EngineQuick.ContinentalSecondLegDetails legs = EngineQuick.IsContinentalSecondLeg(fixture);
+                if (legs.isSecondLeg) {
+                    info.fixtureInfo.isLeg2 = true;
+                    info.fixtureInfo.leg1HomeScore = legs.firstLegFix.score[0];
+                    info.fixtureInfo.leg1AwayScore = legs.firstLegFix.score[1];
+                }
+            }
+            return info;
+        }
+
+        static SeFixtureInfo.SeFixtureInfoTeamData BuildFixInfoTeam(short clubid) {
+            var team = new SeFixtureInfo.SeFixtureInfoTeamData { clubDataID = clubid, name = Club.GetName(clubid) };
+            if (instance.ManagedClub[instance.g_currUser].ClubID == clubid) {
+                team.inst.copy(instance.ManagedClub[instance.g_currUser].currentTactics.inst);
+            }
+            var keepers = new List<int>();
+            var outfield = new List<int>();
+            foreach (int id in ClubPlayer.GetPlayers(clubid)) {
+                (instance.g_PlayerData[id].Position == 1 ? keepers : outfield).Add(id);
+            }
+            Comparison<int> byRating = (a, b) => instance.g_PlayerData[b].Rating != instance.g_PlayerData[a].Rating
+                ? instance.g_PlayerData[b].Rating.CompareTo(instance.g_PlayerData[a].Rating) : a.CompareTo(b);
+            keepers.Sort(byRating);
+            outfield.Sort(byRating);
+            if (keepers.Count == 0) {
+                keepers.Add(outfield[outfield.Count - 1]);
+                outfield.RemoveAt(outfield.Count - 1);
+            }
+            var squad = new List<int> { keepers[0] };
+            var starters = outfield.GetRange(0, Math.Min(10, outfield.Count));
+            starters.Sort((a, b) => instance.g_PlayerData[a].Position != instance.g_PlayerData[b].Position
+                ? instance.g_PlayerData[a].Position.CompareTo(instance.g_PlayerData[b].Position) : byRating(a, b));
+            squad.AddRange(starters);
+            squad.AddRange(keepers.GetRange(1, Math.Min(1, keepers.Count - 1)));
+            squad.AddRange(outfield.GetRange(starters.Count, Math.Min(outfield.Count - starters.Count, (isInternational ? 23 : 18) - squad.Count)));
+            team.players = new SeFixtureInfo.SePlayerInfo[squad.Count + 1];
+            for (int i = 0; i < squad.Count; i++) {
+                PlayerData pd = instance.g_PlayerData[squad[i]];
+                team.players[i + 1] = new SeFixtureInfo.SePlayerInfo {
+                    id = squad[i], surName = pd.Surname, height = pd.Height, weight = pd.Weight, hairStyle = pd.HairStyle,
+                    hairColour = pd.HairColour, skinColour = pd.SkinColour, facialHair = pd.FacialHair, foot = pd.Foot,
+                    position = pd.Position, fitness = pd.fitness, pace = pd.Pace, passing = pd.Passing, finishing = pd.Finishing,
+                    penalties = pd.Penalties, dribbling = pd.Dribbling, tackling = pd.Tackling, control = pd.Control,
+                    composure = pd.Composure, positioning = pd.Positioning, aerialAbility = pd.AerialAbility,
+                    oneOnOnes = pd.OneOnOnes, savingPenalties = pd.SavingPenalties
+                };
+            }
+            return team;
+        }
+
+        /// <summary>
+        /// Plays a fixture on the match engine with no screen, driven as the match screen drives it
+        /// at its fastest (the engine updated each frame with the screen's settings), and returns
+        /// the match at full time: its matchStats and soccerEngine.matchSetup are what
+        /// SaveFixtureFromSE takes (with fixInfo as g_fixInfo). The match on show, if any, stays
+        /// cMatch.instance.
+        /// </summary>
+        public static cMatch PlayFixtureOnEngine(Fixture fixture, SeFixtureInfo fixInfo, int seed) {
+            cMatch shown = cMatch.instance;
+            SeController driver = new SeController { seFixInfo = fixInfo, g_matchday_nextfix = fixture, seed = seed };
+            driver.sm = new cSoccerEngine(seed, driver);
+            driver.initMatch(fixInfo);
+            cMatch match = driver.sm.match;
+            float time = 0f;
+            float deltaTime = Time.deltaTime * 1000f;
+            while (match.engineState != 210) {
+                match.aheadTime = 0f;
+                if (match.engineState == 212) {
+                    match.halfTimeRun = true;
+                }
+                time += deltaTime * driver.debugGameSpeed;
+                time = match.update(time, deltaTime, true);
+                match.lastEvent = match.currentEvent;
+            }
+            if (shown != null) {
+                cMatch.instance = shown;
+            }
+            return match;
         }
     }
 }

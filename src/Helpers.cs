@@ -125,36 +125,47 @@ namespace cyberio {
         /// The date as the device's language writes a short date.
         /// </summary>
         public static string FormatShortDateForVersion(DateTime date) {
-            throw new NotImplementedException();
+            return date.ToString("d", CultureInfo.CreateSpecificCulture(GetLocale()));
         }
 
         /// <summary>
-        /// The culture name of the game's language.
+        /// The culture name of the game's language, the default one (Constants.DEFAULT_LANGUAGE;
+        /// its "en_EN" written "en-EN").
         /// </summary>
         public static string GetLocale() {
-            throw new NotImplementedException();
+            return Constants.DEFAULT_LANGUAGE["default"].Replace('_', '-');
         }
 
         /// <summary>
-        /// A money amount in the player's currency.
+        /// A money amount in the player's currency (PlayerPrefs "prefcurrency", a
+        /// CONST_CURRENCY_SYMBOLS id, 1 by default); the short form in thousands (K) or millions (M).
         /// </summary>
         public static string GetValueText(int amount, bool shortForm) {
-            throw new NotImplementedException();
+            short currency = (short)PlayerPrefs.GetInt("prefcurrency", 1);
+            double value = amount * Constants.CONST_CURRENCY_CONVERSION[currency];
+            string text;
+            if (!shortForm) text = value.ToString("#,0", CultureInfo.InvariantCulture);
+            else if (Math.Abs(value) >= 1000000) text = (value / 1000000).ToString("0.#", CultureInfo.InvariantCulture) + "M";
+            else if (Math.Abs(value) >= 1000) text = (value / 1000).ToString("0.#", CultureInfo.InvariantCulture) + "K";
+            else text = value.ToString("0", CultureInfo.InvariantCulture);
+            return Constants.CONST_CURRENCY_SYMBOLS[currency] + text;
         }
 
         public static bool HasInternetConnection() {
-            throw new NotImplementedException();
+            return Application.internetReachability != NetworkReachability.NotReachable;
         }
 
         public static void ShowToast(string text) {
-            throw new NotImplementedException();
+            UI.GetInstance().getToast().Show(text);
         }
 
         /// <summary>
-        /// Adds the amount to the managed club's budgets.
+        /// Adds the amount to the managed club's cash and its transfer budget.
         /// </summary>
         public static void AddToBudgets(double amount) {
-            throw new NotImplementedException();
+            ManagedClub club = Game.GetCurrentUserClub(Game.instance.g_currUser);
+            club.Balance += amount;
+            club.TransferBudget += amount;
         }
     }
 }

@@ -12,7 +12,16 @@ namespace cyberio {
         public cTactics currentTactics = new cTactics();
         public List<BalanceSheet> BalanceSheet = new List<BalanceSheet>();
         public int CurrentBalanceSheet;
+        // The club's cash, and what of it the board lets the manager spend on fees and on wages.
+        public double Balance;
+        public double TransferBudget;
+        public double WageBudget;
         public Dictionary<int, int> FacilityLevels = new Dictionary<int, int>();
+        // What waits for the user in the facilities: training and scout reports not yet read,
+        // and the youth academy's players.
+        public int UnreadTrainingReports;
+        public int UnreadScoutReports;
+        public YouthAcademy YouthAcademy = new YouthAcademy();
 
         public int AssociationID {
             get { return Club.GetAssociationID(ClubID); }

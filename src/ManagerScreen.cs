@@ -1,9 +1,9 @@
-using System;
 using UnityEngine;
 
 namespace cyberio {
     /// <summary>
-    /// The manager screen (screen MANAGERS): the manager's profile.
+    /// The manager screen (screen MANAGERS): the manager's profile, the fans' confidence in him
+    /// and a row a club he has managed.
     /// </summary>
     public class ManagerScreen : MonoBehaviour {
         public enum ScreenTypes {
@@ -11,7 +11,13 @@ namespace cyberio {
         }
 
         public void DrawManagerScreen(ScreenTypes type) {
-            throw new NotImplementedException();
+            Game game = Game.instance;
+            ScreenRows.SetText(transform, "FansConfidence", game.ManagedProfile.fansConfidence + "%");
+            Transform career = ScreenRows.Clear(transform, "Career");
+            foreach (CareerEntry entry in game.ManagedProfile.CareerHistory.Values) {
+                ScreenRows.AddRow(career, new[] { "Club", "From", "Seasons" }, Club.GetName(entry.ClubID),
+                    Helpers.FormatShortDateForVersion(entry.StartDate), entry.seasonHistory.Count.ToString());
+            }
         }
     }
 }

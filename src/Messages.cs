@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 
 namespace cyberio
 {
@@ -41,7 +43,8 @@ namespace cyberio
 					}
 				}
 
-                if (deleteItemUpTo != -1 && deleteItemUpTo != size - 1)
+                // When every message is stale, the inbox is kept as it is.
+                if (deleteItemUpTo != -1 && deleteItemUpTo != size)
                 {
                     club.messages.RemoveRange(0, deleteItemUpTo);
                 }
@@ -97,10 +100,29 @@ namespace cyberio
 
 		/// <summary>
 		/// Builds the message's text for its type from the parameters, and keeps the parameters.
+		/// PROGRESS_GENERIC: (the translated text). EVENT_TEAM_OF_THE_MONTH: (the season's
+		/// TeamOfTheMonth) lists every month's team, (month, TeamOfTheMonth) only that month's.
 		/// </summary>
 		public static void GenerateText(Message m, int type, object[] parameters)
 		{
-			throw new NotImplementedException();
+			m.Params = parameters;
+			if (type == (int)MessageId.PROGRESS_GENERIC)
+			{
+				m.Text = Translation.GetText("msg-progress-title");
+				m.FullText = (string)parameters[0];
+			}
+			else if (type == (int)MessageId.EVENT_TEAM_OF_THE_MONTH)
+			{
+				TeamOfTheMonth team = (TeamOfTheMonth)parameters[parameters.Length - 1];
+				m.Text = Translation.GetText("msg-team-of-the-month-title");
+				m.FullText = string.Empty;
+				foreach (KeyValuePair<int, List<int>> month in team.Months)
+				{
+					if (parameters.Length > 1 && Convert.ToInt32(parameters[0]) != month.Key) continue;
+					m.FullText += CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(month.Key) + ": " +
+						string.Join(", ", month.Value.ConvertAll(id => Player.GetName(id, true))) + "\n";
+				}
+			}
 		}
 	}
 }

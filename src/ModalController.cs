@@ -445,14 +445,14 @@ namespace cyberio
 			if (Helpers.HasInternetConnection()) {
 				screen = Resources.Load<GameObject> (fbScreenPath);
 				var modal = DisplayModal (screen, Translation.GetText ("friends-leaderboard"));
+				if(modal == null)
+					return;
+
 				modal.name = "FriendsLeaderboardModal(Clone)";
 
 				modal.transform.Find ("BottomPanel/LoadingPanel/Text").GetComponent<Text>().text = Translation.GetText ("loading");
 
 				GetFacebookFriends();
-
-				if(modal == null)
-					return;
 
 				modal.transform.Find ("BottomPanel/LeaderboardContainer/Invitefriends/Box/Text").GetComponent <Text> ().text = Translation.GetText ("invite-friends");
 				Button button = modal.transform.Find ("BottomPanel/LeaderboardContainer/Invitefriends/Box").GetComponent<Button>();
@@ -590,59 +590,211 @@ namespace cyberio
 			waitingForAjaxRequest = false;
 		}
 
+		/// <summary>
+		/// Fills the open bonus modal with the pack the server opened (a claimed gift or the free
+		/// pack) and gives it: cash, club points and the credit balance, then saves.
+		/// </summary>
 		public void openPackCallback(WWW response)
 		{
-			throw new System.NotImplementedException();
+			waitingForAjaxRequest = false;
+			if (ajaxWaitOverride != null)
+				StopCoroutine(ajaxWaitOverride);
+
+			var json = SimpleJSON.JSON.Parse(response.text);
+			if (json != null && json["freepackdate"] != null) {
+				Game.instance.freePackDate = json["freepackdate"].AsInt;
+				Game.instance.serverTimeDifference = json["servertime"].AsInt - (int)(System.DateTime.UtcNow - Game.instance.epochStart).TotalSeconds;
+			}
+			if (json == null || !json["success"].AsBool) {
+				CloseModal();
+				Helpers.ShowToast(Translation.GetText(json != null && json["freepackdate"] != null ? "free-bonus-wait" : "error-server"));
+				return;
+			}
+
+			var modal = GameObject.Find("BonusModal(Clone)");
+			double cash = json["cash"].AsDouble;
+			int clubPoints = json["clubpoints"].AsInt;
+			SetText(modal, "BottomPanel/Panel/Cash/Text", Helpers.GetValueText((int)cash, true));
+			SetText(modal, "BottomPanel/Panel/ClubPoints/Text", clubPoints.ToString());
+			SetText(modal, "BottomPanel/Panel/Credits/Text", json["credits"].AsInt.ToString());
+			AddButton(modal, "BottomPanel/Collect", Translation.GetText("continue"), CloseModal);
+
+			Shop.updateCashInjection(json["balance"].AsInt, cash, false);
+			Shop.updateClubPoints(json["balance"].AsInt, clubPoints, false);
+			Save.SaveData(Save.currentSlot, true);
 		}
 
+		/// <summary>
+		/// A question with a confirm button (its label, or "confirm") and a cancel button; both close it.
+		/// </summary>
 		public void ShowConfirmModal(string title, string text, System.Action onConfirm, string confirmLabel)
 		{
-			throw new System.NotImplementedException();
+			var modal = DisplayModal(Resources.Load<GameObject>("Modals/ConfirmModal"), title);
+			SetText(modal, "BottomPanel/Text", text);
+			AddButton(modal, "BottomPanel/Confirm", confirmLabel == string.Empty ? Translation.GetText("confirm") : confirmLabel, delegate {
+				CloseModal();
+				onConfirm();
+			});
+			AddButton(modal, "BottomPanel/Cancel", Translation.GetText("cancel"), CloseModal);
 		}
 
 		public void ShowPlayerProfileModal(int playerID)
 		{
-			throw new System.NotImplementedException();
+			PlayerData player = Game.instance.g_PlayerData[playerID];
+			short clubID = Player.GetClubID(playerID);
+			int age = Game.instance.CurrentDate.Year - player.DateOfBirth.Year;
+			if (player.DateOfBirth.AddYears(age) > Game.instance.CurrentDate)
+				age--;
+			var modal = DisplayModal(Resources.Load<GameObject>(Game.isDesktop ? "Modals/PlayerProfileModal_Desktop" : "Modals/PlayerProfileModal"), Player.GetName(playerID, false));
+			SetText(modal, "BottomPanel/Club", clubID == 0 ? Translation.GetText("free-agent") : Club.GetName(clubID));
+			SetText(modal, "BottomPanel/Position", Player.GetPositionText(playerID));
+			SetText(modal, "BottomPanel/Age", Translation.GetText("age") + " " + age);
+			SetText(modal, "BottomPanel/Rating", Translation.GetText("rating") + " " + player.Rating);
+			SetText(modal, "BottomPanel/Potential", Translation.GetText("potential") + " " + player.Potential);
+			AddButton(modal, "BottomPanel/Close", Translation.GetText("continue"), CloseModal);
 		}
 
 		public void ShowMatchReportModal(MatchReportScreenStackOpts opts)
 		{
-			throw new System.NotImplementedException();
+			var modal = DisplayModal(Resources.Load<GameObject>("Modals/MatchReportModal"), Translation.GetText("match-report"));
+			modal.GetComponent<MatchReportScreen>().DrawMatchReport(opts.fixture);
+			AddButton(modal, "BottomPanel/Close", Translation.GetText("continue"), CloseModal);
 		}
 
+		/// <summary>
+		/// Music and sound effects, each switched on and off by its button (PlayerPrefs "Music", "SFX"),
+		/// and the way to the save slots.
+		/// </summary>
 		public void ShowSettingsModal()
 		{
-			throw new System.NotImplementedException();
+			var modal = DisplayModal(Resources.Load<GameObject>(Game.isDesktop ? "Modals/SettingsModal_Desktop" : "Modals/SettingsModal"), Translation.GetText("settings"));
+			foreach (string setting in new[] { "Music", "SFX" }) {
+				string key = setting;
+				SetText(modal, "BottomPanel/" + key + "/Title", Translation.GetText("settings-" + key.ToLower()));
+				AddButton(modal, "BottomPanel/" + key, Translation.GetText(PlayerPrefs.GetInt(key) == 1 ? "on" : "off"), delegate {
+					PlayerPrefs.SetInt(key, 1 - PlayerPrefs.GetInt(key));
+					SetText(modal, "BottomPanel/" + key + "/Text", Translation.GetText(PlayerPrefs.GetInt(key) == 1 ? "on" : "off"));
+					if (key == "Music")
+						AudioController.Instance.changeVolume(PlayerPrefs.GetInt("Music") == 1);
+				});
+			}
+			AddButton(modal, "BottomPanel/Save", Translation.GetText("save-game"), delegate { ShowSaveLoadModal(); });
+			AddButton(modal, "BottomPanel/Load", Translation.GetText("load-game"), delegate { ShowSaveLoadModal(true); });
 		}
 
+		/// <summary>
+		/// A row a slot with the club and date saved in it; a click saves the game there or, with load,
+		/// continues the game saved there.
+		/// </summary>
 		public void ShowSaveLoadModal(bool load = false)
 		{
-			throw new System.NotImplementedException();
+			var modal = DisplayModal(Resources.Load<GameObject>("Modals/SaveLoadModal"), Translation.GetText(load ? "load-game" : "save-game"));
+			for (int i = 0; i < Save.NumSlots; i++) {
+				int slot = i;
+				string info = PlayerPrefs.GetString("saveslotinfo" + slot);
+				var row = AddButton(modal, "BottomPanel/Slots/Slot" + slot, Translation.GetText("slot") + " " + (slot + 1) + ": " + (info == string.Empty ? Translation.GetText("empty-slot") : info), delegate {
+					CloseAllModals();
+					if (load) {
+						Save.LoadData(slot);
+						UI.GetInstance().ClearStack();
+						UI.GetInstance().ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
+					} else {
+						Save.SaveData(slot, true);
+						Helpers.ShowToast(Translation.GetText("game-saved"));
+					}
+				});
+				row.interactable = !load || File.Exists(Save.GetSlotFile(slot));
+			}
+			AddButton(modal, "BottomPanel/Cancel", Translation.GetText("cancel"), CloseModal);
 		}
 
 		public void ExitGame()
 		{
-			throw new System.NotImplementedException();
+			ShowConfirmModal(Translation.GetText("exit"), Translation.GetText("exit-game-text"), Application.Quit, Translation.GetText("exit"));
 		}
 
+		/// <summary>
+		/// The news feed's articles, a title and a text each.
+		/// </summary>
 		public void showNewsFeedModal()
 		{
-			throw new System.NotImplementedException();
+			var modal = DisplayModal(Resources.Load<GameObject>("Modals/NewsFeedModal"), Translation.GetText("news-feed"));
+			var articles = modal.transform.Find("BottomPanel/Articles");
+			var article = articles.Find("Article").gameObject;
+			article.SetActive(false);
+			SetText(modal, "BottomPanel/NoArticles", Game.instance.NewsFeedData.Count == 0 ? Translation.GetText("no-news") : string.Empty);
+			for (int i = 0; i < Game.instance.NewsFeedData.Count; i++) {
+				var row = Instantiate(article, articles);
+				row.name = "Article" + i;
+				row.SetActive(true);
+				Game.instance.NewsFeedData[i].TryGetValue("title", out string title);
+				Game.instance.NewsFeedData[i].TryGetValue("text", out string text);
+				SetText(row, "Title", title);
+				SetText(row, "Text", text);
+			}
+			AddButton(modal, "BottomPanel/Close", Translation.GetText("continue"), CloseModal);
 		}
 
+		/// <summary>
+		/// Opens the free pack on the server; openPackCallback shows and gives it, or says how long
+		/// to wait for it.
+		/// </summary>
 		public void ShowFreeBonusModal(int packID)
 		{
-			throw new System.NotImplementedException();
+			GameObject screen = null;
+			screen = UI.GetInstance().LoadScreenFromAssetBundleOrResources(ref screen, "BonusModal", "Modals");
+			DisplayModal(screen, Translation.GetText("free-bonus"));
+
+			AjaxRequest ajax = UI.GetInstance().gameObject.AddComponent<AjaxRequest>();
+			Dictionary<string, string> vars = new Dictionary<string, string>();
+			vars.Add("action", "openFreePack");
+			vars.Add("packid", packID.ToString());
+			waitingForAjaxRequest = true;
+			if (ajaxWaitOverride != null)
+				StopCoroutine(ajaxWaitOverride);
+			ajaxWaitOverride = StartCoroutine(ForceAjaxFinished());
+			ajax.Post(vars, new AjaxRequestWWWCallback(openPackCallback));
 		}
 
+		/// <summary>
+		/// Logs in to Facebook; once in, the overview's Facebook slot becomes the friends leaderboard.
+		/// </summary>
 		public void ConnectToFacebookModal()
 		{
-			throw new System.NotImplementedException();
+			var modal = DisplayModal(Resources.Load<GameObject>("Modals/ConnectToFacebookModal"), Translation.TemplateReplace(Translation.GetText("connect-to-facebook"), new Dictionary<string, string> { { "Facebook", "Facebook" } }));
+			SetText(modal, "BottomPanel/Text", Translation.GetText("connect-to-facebook-text"));
+			AddButton(modal, "BottomPanel/Connect", Translation.GetText("connect"), delegate {
+				FacebookManager.FacebookLogin(delegate (bool success, object result) {
+					if (!success) {
+						Helpers.ShowToast(Translation.GetText("facebook-login-failed"));
+						return;
+					}
+					CloseModal();
+					UI.GetInstance().overviewScreen.DrawOverviewScreen();
+				});
+			});
+			AddButton(modal, "BottomPanel/Cancel", Translation.GetText("cancel"), CloseModal);
 		}
 
+		static void SetText(GameObject parent, string path, string text)
+		{
+			parent.transform.Find(path).GetComponent<Text>().text = text;
+		}
+
+		Button AddButton(GameObject parent, string path, string label, UnityEngine.Events.UnityAction onClick)
+		{
+			SetText(parent, path + "/Text", label);
+			Button button = parent.transform.Find(path).GetComponent<Button>();
+			button.onClick.AddListener(onClick);
+			return button;
+		}
+
+		/// <summary>
+		/// Before the inbox is drawn again, the messages grown stale are dropped.
+		/// </summary>
 		public void RefreshInboxModal()
 		{
-			throw new System.NotImplementedException();
+			Messages.CleanupInbox();
 		}
 
 		public void updateShopOfferDateAfterPurchase()

@@ -383,7 +383,7 @@ namespace cyberio
 
         private void InitialiseFaciltiesOnclicks()
         {
-            GameObject FacilitiesContainer = UI.screens[(int)UI.Screens.OVERVIEW].transform.Find("CentreElements/Facilities").gameObject;
+            GameObject FacilitiesContainer = overviewScreen.transform.Find("CentreElements/Facilities").gameObject;
 
             FacilitiesContainer.transform.Find("Header/LeftScroll").GetComponent<Button>().onClick.RemoveAllListeners();
             FacilitiesContainer.transform.Find("Header/RightScroll").GetComponent<Button>().onClick.RemoveAllListeners();
@@ -868,9 +868,8 @@ namespace cyberio
                 // stars and a half.
                 float starRating = 4.5f * ((float)levelsDone / (float)levelsTotal);
                 starRating += (levelsDone > 0) ? 0.5f : 0f;
-                // Reads star images 0 to 4 directly, so the Rating object must yield at least five
-                // Image components.
-                for (int i = 0; i < 5; i++)
+                // Sets star images 0 to 4, as many of them as the Rating object holds.
+                for (int i = 0; i < 5 && i < starImages.Length; i++)
                 {
                     if (starRating >= (i + 1))
                     {
@@ -912,6 +911,7 @@ namespace cyberio
             Text noFixtures = NextFixtureContainer.transform.Find("NoFixtures").GetComponent<Text>();
 
             Button NextFixtureButton = CentreElements.transform.Find("NextFixture").GetComponent<Button>();
+            NextFixtureButton.onClick.RemoveAllListeners();
             NextFixtureButton.onClick.AddListener(delegate { UI.GetInstance().ChangeScreen(UI.Screens.FIXTURES); });
 
             if (nextFix != null)
@@ -926,13 +926,16 @@ namespace cyberio
 
                 noFixtures.gameObject.SetActive(false);
 
-                short currentClubID = Game.GetCurrentUserClubID();
+                short currentClubID = clubID;
                 short opponentID = 0;
                 string opponentBadgeId = string.Empty;
                 string clubBadgeId = string.Empty;
 
-                // clubid[0] is the home side. The user's club goes on the home or away side
-                // accordingly, and only the opponent's name links to a club screen.
+                // clubid[0] is the home side. The club shown goes on the home or away side
+                // accordingly, and only the opponent's name links to a club screen; both names
+                // lose the links of an earlier draw first.
+                homeTeamName.GetComponent<Button>().onClick.RemoveAllListeners();
+                awayTeamName.GetComponent<Button>().onClick.RemoveAllListeners();
                 if (nextFix.fixture.clubid[0] == currentClubID)
                 {
                     opponentID = nextFix.fixture.clubid[1];
@@ -1017,7 +1020,7 @@ namespace cyberio
             // LeagueTable when no row ends up drawn.
             this.currentStatView = StatsView.Transfers;
             List<int> tempCheck;
-            GameObject OverviewScreen = UI.screens[(int)UI.Screens.OVERVIEW];
+            GameObject OverviewScreen = overviewScreen;
             GameObject Stats = OverviewScreen.transform.Find("LeftElements/Stats/Container").gameObject;
             GameObject transfersContainer = Stats.transform.Find("Transfers/TransfersContainer").gameObject;
 
@@ -1152,7 +1155,7 @@ namespace cyberio
         private void DrawLeagueTable()
         {
             Game Game = Game.instance;
-            GameObject OverviewScreen = UI.screens[(int)UI.Screens.OVERVIEW];
+            GameObject OverviewScreen = overviewScreen;
 
             string containerName = Game.isDesktop == true ? "LeagueContainer_Desktop" : "LeagueContainer";
 
@@ -1626,7 +1629,7 @@ namespace cyberio
         // Just a switch to return the correct dictionary and load the correct header.
         Dictionary<int, List<float>> getData(StatsView stats)
         {
-            GameObject OverviewScreen = UI.screens[(int)UI.Screens.OVERVIEW];
+            GameObject OverviewScreen = overviewScreen;
             GameObject Stats = OverviewScreen.transform.Find("LeftElements/Stats").gameObject;
             GameObject headerHolder = Stats.transform.Find("Header").gameObject;
             string headerTextObjectName = "Text";
@@ -1658,7 +1661,7 @@ namespace cyberio
         // Sorts the data in descending order and draws the rows.
         private void DrawStatsData(StatsView stats)
         {
-            GameObject OverviewScreen = UI.screens[(int)UI.Screens.OVERVIEW];
+            GameObject OverviewScreen = overviewScreen;
 
             GameObject Stats = OverviewScreen.transform.Find("LeftElements/Stats").gameObject;
             GameObject headerHolder = Stats.transform.Find("Header").gameObject;
@@ -1794,7 +1797,7 @@ namespace cyberio
         // Cycle left and right ontop og gl transfer info
         private void InitialiseOnClicks()
         {
-            GameObject OverviewScreen = UI.screens[(int)UI.Screens.OVERVIEW];
+            GameObject OverviewScreen = overviewScreen;
             GameObject Stats = OverviewScreen.transform.Find("LeftElements/Stats").gameObject;
 
             // Cycle between the different stats

@@ -24,8 +24,22 @@ namespace cyberio {
             return Game.instance.g_PlayerData[playerid].Rating;
         }
 
+        /// <summary>
+        /// The player's line: defence, midfield or attack by Constants.outfieldPos, else goalkeeper.
+        /// </summary>
+        public static string GetPositionText(int playerid) {
+            string[] keys = { "pos-d", "pos-m", "pos-a" };
+            for (int i = 0; i < keys.Length; i++) {
+                if ((Game.instance.g_PlayerData[playerid].Position & Constants.outfieldPos[i]) != 0) return Translation.GetText(keys[i]);
+            }
+            return Translation.GetText("pos-gk");
+        }
+
+        /// <summary>
+        /// The rating as stored, without working out how it stands on that date.
+        /// </summary>
         public static int GetRatingQuick(int playerid, DateTime date) {
-            throw new NotImplementedException();
+            return GetRating(playerid);
         }
 
         /// <summary>
@@ -39,15 +53,42 @@ namespace cyberio {
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// "Forename Surname", or "F. Surname" for the short name.
+        /// </summary>
         public static string GetName(int playerid, bool shortName) {
-            throw new NotImplementedException();
+            PlayerData player = Game.instance.g_PlayerData[playerid];
+            if (player.Forename.Length == 0) return player.Surname;
+            return (shortName ? player.Forename.Substring(0, 1) + "." : player.Forename) + " " + player.Surname;
         }
 
         /// <summary>
         /// The player's figures this season in the league, for the listed clubs, keyed 0, 1, ...
+        /// (one entry a club, from its played league fixtures).
         /// </summary>
         public static Dictionary<float, PlayerStats> GetCurrentLeagueStats(int playerid, short[] fromClubs) {
-            throw new NotImplementedException();
+            Dictionary<float, PlayerStats> stats = new Dictionary<float, PlayerStats>();
+            foreach (short clubid in fromClubs) {
+                PlayerStats s = new PlayerStats();
+                foreach (FixtureSet set in Game.instance.g_season.Schedule.schedule) {
+                    foreach (Fixture f in set.Fixtures) {
+                        if (f.competitiontype != (int)CompetitionType.NATIONAL || f.possession[0] == 0) continue;
+                        int side = Array.IndexOf(f.clubid, clubid);
+                        if (side < 0) continue;
+                        int[] squad = side == 0 ? f.tm1_playerid : f.tm2_playerid;
+                        int slot = Array.IndexOf(squad, playerid);
+                        if (slot < 0 || (side == 0 ? f.tm1_timestarted : f.tm2_timestarted)[slot] < 0) continue;
+                        if (slot < 11) s.App++; else s.SubApp++;
+                        s.GS += f.goal.FindAll(g => g.playerid == playerid).Count;
+                        s.Ass += f.assist.FindAll(a => a.playerid == playerid).Count;
+                        s.YC += f.yellow.FindAll(e => e.playerid == playerid).Count;
+                        s.RC += f.red.FindAll(e => e.playerid == playerid).Count;
+                        if (f.manofmatch == playerid) s.MoM++;
+                    }
+                }
+                stats.Add(stats.Count, s);
+            }
+            return stats;
         }
 
         public static bool IsInjured(int playerid, DateTime date) {
@@ -64,16 +105,61 @@ namespace cyberio {
 
         /// <summary>
         /// Retires the association's players past their decline age and adds their ids to retired.
+        /// The row of CONST_PLAYER_DECLINE_AGE_DATA for the player's description (a code with no
+        /// entry takes the nearest code below) and rating band (CONST_RATING_BANDING_NAMES) gives
+        /// {age, percent chance to retire at that age}; a player older than the row's last age
+        /// retires.
         /// </summary>
         public static void RetireAssoc(int associd, List<int> retired) {
-            throw new NotImplementedException();
+            Game game = Game.instance;
+            DateTime today = game.CurrentDate;
+            foreach (KeyValuePair<int, short> playerclub in game.g_playerclub) {
+                if ((playerclub.Value == 0 ? (int)AssocId.FREE_AGENTS : Club.GetAssociationID(playerclub.Value)) != associd) continue;
+                PlayerData player = game.g_PlayerData[playerclub.Key];
+                byte code = player.Description;
+                while (!Constants.CONST_PLAYER_DECLINE_AGE_DATA.ContainsKey(code)) code--;
+                int band = 0;
+                for (int b = 1; b < Constants.CONST_RATING_BANDING_NAMES.Length; b++) {
+                    if (player.Rating >= int.Parse(Constants.CONST_RATING_BANDING_NAMES[b].Split('-')[0])) band = b;
+                }
+                byte[][] row = Constants.CONST_PLAYER_DECLINE_AGE_DATA[code][band];
+                int age = today.Year - player.DateOfBirth.Year - (player.DateOfBirth.AddYears(today.Year - player.DateOfBirth.Year) > today ? 1 : 0);
+                int chance = age > row[row.Length - 1][0] ? 100 : 0;
+                foreach (byte[] step in row) {
+                    if (step[0] == age) chance = step[1];
+                }
+                if (game.Random.GetRand(1, 100) <= chance) retired.Add(playerclub.Key);
+            }
         }
 
         /// <summary>
-        /// Brings in new young players in the places of the retired ones.
+        /// Brings in new young players in the places of the retired ones: each retired player's
+        /// id, club, position and description go to a 17-year-old with a new data id (so the
+        /// generic name), a potential from the respawn profile, a rating up to 10 below it and the
+        /// retired player's attributes scaled to that rating.
         /// </summary>
         public static void Respawn(List<int> retired) {
-            throw new NotImplementedException();
+            Game game = Game.instance;
+            foreach (int playerid in retired) {
+                PlayerData player = game.g_PlayerData[playerid];
+                byte potential = game.g_player_respawnprofile.TakePotential(player.Potential);
+                byte rating = (byte)(potential - game.Random.GetRand(0, 10));
+                float scale = (float)rating / player.Rating;
+                Func<float, float> scaled = v => Math.Min(1f, v * scale);
+                game.g_playerDataIDLookup.Remove(player.PlayerDataID);
+                player.PlayerDataID = game.g_PlayerData_NextPlayerID++;
+                player.Forename = "Player";
+                player.Surname = player.PlayerDataID.ToString();
+                player.PhotoFileName = string.Empty;
+                player.DateOfBirth = game.CurrentDate.Date.AddYears(-17).AddDays(-game.Random.GetRand(0, 364));
+                player.Rating = rating;
+                player.Potential = potential;
+                player.fitness = 100;
+                player.Pace = scaled(player.Pace); player.Passing = scaled(player.Passing); player.Finishing = scaled(player.Finishing);
+                player.Penalties = scaled(player.Penalties); player.Dribbling = scaled(player.Dribbling); player.Tackling = scaled(player.Tackling);
+                player.Control = scaled(player.Control); player.Composure = scaled(player.Composure); player.Positioning = scaled(player.Positioning);
+                player.AerialAbility = scaled(player.AerialAbility); player.OneOnOnes = scaled(player.OneOnOnes); player.SavingPenalties = scaled(player.SavingPenalties);
+            }
         }
     }
 }

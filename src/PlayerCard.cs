@@ -6,8 +6,17 @@ namespace cyberio {
     /// A player's card: photo, details and mini attributes.
     /// </summary>
     public class PlayerCard : MonoBehaviour {
+        /// <summary>
+        /// The player's photo in the card's PlayerImage (the default image where he has none).
+        /// </summary>
         public void GetPlayerImage(int playerID) {
-            throw new NotImplementedException();
+            string photo = Game.instance.g_PlayerData[playerID].PhotoFileName;
+            UnityEngine.UI.Image image = transform.Find("PlayerImage").GetComponent<UnityEngine.UI.Image>();
+            if (photo.Length == 0)
+                Game.instance.LoadDefaultImage(photo, image);
+            else
+                Game.instance.StartCoroutine(Game.instance.LoadImage(Helpers.GetPlayerImageUrl(photo), photo, image,
+                    Game.instance.cachedPlayerImages, "SM2019_player_image_cache", "https://players.example/images/player/"));
         }
 
         public void FillPlayerDetails(int playerID, short? clubID) {

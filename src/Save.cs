@@ -1,15 +1,78 @@
 using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using System.Text.Json.Serialization.Metadata;
+using UnityEngine;
 
 namespace cyberio {
     /// <summary>
-    /// The save slots.
+    /// The save slots: the game's state (every field of Game and of all it holds, engine objects
+    /// aside) as JSON in a file per slot under the persistent data path.
     /// </summary>
     public static class Save {
         // The slot this game is saved in.
         public static int currentSlot;
+        public const int NumSlots = 3;
 
+        static JsonSerializerOptions options;
+
+        public static string GetSlotFile(int slot) {
+            return Path.Combine(Application.persistentDataPath, "save" + slot + ".json");
+        }
+
+        /// <summary>
+        /// Writes the game to the slot, which becomes the current one, and notes the club and date
+        /// saved there (PlayerPrefs "saveslotinfo" + slot). The server keeps no saves, so upload
+        /// asks nothing more.
+        /// </summary>
         public static void SaveData(int slot, bool upload) {
-            throw new NotImplementedException();
+            currentSlot = slot;
+            File.WriteAllText(GetSlotFile(slot), JsonSerializer.Serialize(Game.instance, Options()));
+            PlayerPrefs.SetString("saveslotinfo" + slot, Club.GetName(Game.GetCurrentUserClubID()) + ", " + Helpers.FormatShortDateForVersion(Game.instance.CurrentDate));
+        }
+
+        /// <summary>
+        /// Reads the slot back into the running game, which continues from it.
+        /// </summary>
+        public static void LoadData(int slot) {
+            JsonSerializer.Deserialize<Game>(File.ReadAllText(GetSlotFile(slot)), Options());
+            currentSlot = slot;
+        }
+
+        static JsonSerializerOptions Options() {
+            if (options == null) {
+                DefaultJsonTypeInfoResolver resolver = new DefaultJsonTypeInfoResolver();
+                resolver.Modifiers.Add(FieldsOnly);
+                options = new JsonSerializerOptions {
+                    IncludeFields = true,
+                    ReferenceHandler = ReferenceHandler.Preserve,
+                    NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
+                    TypeInfoResolver = resolver
+                };
+            }
+            return options;
+        }
+
+        // The game's and the engine's types are kept as all their fields (private ones too), without
+        // engine objects, delegates and coroutines, and are made without running their constructors;
+        // Game is read back into the running one.
+        static void FieldsOnly(JsonTypeInfo info) {
+            Type type = info.Type;
+            if (info.Kind != JsonTypeInfoKind.Object || type.Namespace == null || type.Namespace.StartsWith("System")) return;
+            info.Properties.Clear();
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object) && t != typeof(ValueType); t = t.BaseType) {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+                    if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(Coroutine)) continue;
+                    JsonPropertyInfo p = info.CreateJsonPropertyInfo(f.FieldType, t == type ? f.Name : t.Name + "." + f.Name);
+                    p.Get = f.GetValue;
+                    p.Set = f.SetValue;
+                    info.Properties.Add(p);
+                }
+            }
+            info.CreateObject = type == typeof(Game) ? (Func<object>)(() => Game.instance) : () => RuntimeHelpers.GetUninitializedObject(type);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace cyberio {
@@ -8,7 +7,17 @@ namespace cyberio {
     /// </summary>
     public class ScheduleScreen : MonoBehaviour {
         public void drawScheduleScreen(short clubID) {
-            throw new NotImplementedException();
+            short club = clubID == 0 ? Game.GetCurrentUserClubID() : clubID;
+            Transform fixtures = ScreenRows.Clear(transform, "Fixtures");
+            foreach (FixtureSet set in Game.instance.g_season.Schedule.schedule) {
+                foreach (Fixture fixture in set.Fixtures) {
+                    int side = System.Array.IndexOf(fixture.clubid, club);
+                    if (side < 0) continue;
+                    ScreenRows.AddRow(fixtures, new[] { "Date", "Opponent", "Venue", "Competition", "Result" },
+                        Helpers.FormatShortDateForVersion(fixture.Time), Club.GetName(fixture.clubid[1 - side]), Translation.GetText(side == 0 ? "venue-home" : "venue-away"),
+                        Helpers.getCompetitionName(fixture.competitiontype, fixture.competitionid, fixture.countryid), ScreenRows.Result(fixture));
+                }
+            }
         }
     }
 }

@@ -1,13 +1,10 @@
-using System;
-using UnityEngine;
-
 namespace cyberio {
     /// <summary>
-    /// The scouting screen (screen SCOUTING): the scouting tech tree and the scouts' reports.
+    /// The scouting screen (screen SCOUTING): the scouting tech tree.
     /// </summary>
     public class ScoutScreen : FacilitiesTechTree {
         public void switchScreens(int forceScreen) {
-            throw new NotImplementedException();
+            ShowView((int)Facilities.FaciltyTypes.scouting, "ScoutContainer", forceScreen);
         }
     }
 }

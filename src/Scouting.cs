@@ -6,10 +6,10 @@ namespace cyberio {
     /// </summary>
     public static class Scouting {
         /// <summary>
-        /// The number of scouting items waiting for the user's attention.
+        /// The scout reports the user has not read yet.
         /// </summary>
         public static int GetNumScoutingBlobs() {
-            throw new NotImplementedException();
+            return Game.instance.ManagedClub[Game.instance.g_currUser].UnreadScoutReports;
         }
 
         public static void ResetScouts(bool refund) {

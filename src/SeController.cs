@@ -900,11 +900,13 @@ namespace cyberio
         }
 
         /// <summary>
-        /// Puts the engine into its opening state for the fixture.
+        /// Puts the engine into its opening state for the fixture (the intro, both sides lined up)
+        /// and sets the match running.
         /// </summary>
         public void initMatch(SeFixtureInfo fixInfo)
         {
-            throw new NotImplementedException();
+            sm.match.start();
+            matchRunning = true;
         }
 
         public void InitMatchOverlay(SeFixtureInfo fixInfo)
@@ -1032,11 +1034,28 @@ namespace cyberio
         }
 
         /// <summary>
-        /// True in the states that end in a penalty shoot-out.
+        /// True in the shoot-out's states: its kicks (701), and the final whistle (211) of a match
+        /// that must be settled by one: a cup tie level after 90 minutes, or a second leg level on
+        /// aggregate and on away goals.
         /// </summary>
         public bool CheckForShootout(int engineState)
         {
-            throw new NotImplementedException();
+            if (engineState == 701)
+            {
+                return true;
+            }
+            if (engineState != 211)
+            {
+                return false;
+            }
+            int home = sm.match.matchStats.teams["home"].score;
+            int away = sm.match.matchStats.teams["away"].score;
+            SeFixtureInfo.SeFixtureInfoData fix = seFixInfo.fixtureInfo;
+            if (fix.isLeg2)
+            {
+                return fix.leg1AwayScore + home == fix.leg1HomeScore + away && fix.leg1AwayScore == away;
+            }
+            return g_matchday_nextfix != null && g_matchday_nextfix.competitiontype == (int)CompetitionType.CUP && home == away;
         }
 
         /// <summary>

@@ -48,6 +48,10 @@ namespace cyberio
             public int skinColour;
             public int facialHair;
             public int foot;
+            /// <summary>
+            /// The game's position bit (PlayerData.Position; 1 the goalkeeper).
+            /// </summary>
+            public int position;
             public float fitness;
 
             public float pace;

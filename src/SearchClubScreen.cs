@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace cyberio {
@@ -6,8 +5,11 @@ namespace cyberio {
     /// The club search (screen PREDICTIONS_LIST, the "club search" tab).
     /// </summary>
     public class SearchClubScreen : MonoBehaviour {
+        /// <summary>
+        /// Empties the results of the last search.
+        /// </summary>
         public static void resetSearch() {
-            throw new NotImplementedException();
+            ScreenRows.Clear(UI.screens[Constants.Screens.PREDICTIONS_LIST].transform, "Results");
         }
     }
 }

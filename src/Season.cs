@@ -57,6 +57,7 @@ namespace cyberio {
             }
 
             game.g_association[associd].CurrentSeason = seasonid;
+            CreateOrGetSeasonLog(associd, seasonid);
             if (associd == game.ManagedCountry) season.SeasonID = seasonid;
             Game.LogConsole("Season::Init() - association " + associd + " season " + seasonid + " from " + startdate.ToShortDateString() +
                 " to " + enddate.ToShortDateString());
@@ -95,19 +96,57 @@ namespace cyberio {
         }
 
         public static bool SeasonLogExists(int associd, string seasonid) {
-            throw new NotImplementedException();
+            return Game.instance.g_association[associd].SeasonLogs.ContainsKey(seasonid);
         }
 
         public static SeasonLog CreateOrGetSeasonLog(int associd, string seasonid) {
-            throw new NotImplementedException();
+            Dictionary<string, SeasonLog> logs = Game.instance.g_association[associd].SeasonLogs;
+            if (!logs.ContainsKey(seasonid)) {
+                logs.Add(seasonid, new SeasonLog { AssociationID = associd, SeasonID = seasonid });
+            }
+            return logs[seasonid];
         }
 
         /// <summary>
-        /// Closes the association's finished season: final tables, promotion and relegation,
-        /// career history.
+        /// Closes the association's finished season: the final tables go into the log, the
+        /// managed club's history entry gets its league and place, and between each division and
+        /// the one below the bottom NumRelegated clubs go down and the top NumPromoted come up.
         /// </summary>
         public static void ProcessSeasonLog(int associd, SeasonLog seasonlog) {
-            throw new NotImplementedException();
+            Game game = Game.instance;
+            Helpers.calculateTableEntries();
+            List<LeagueData> leagues = new List<LeagueData>();
+            foreach (League league in game.g_season.Leagues) {
+                LeagueData leaguedata = game.g_LeagueData[league.LeagueDataID];
+                if (leaguedata.AssociationID != associd) continue;
+                List<short> table = new List<short>();
+                foreach (byte slot in league.ClubIX) table.Add(league.ClubID[slot]);
+                seasonlog.FinalTables[league.LeagueDataID] = table;
+                leagues.Add(leaguedata);
+            }
+
+            short managed = Game.GetCurrentUserClubID();
+            if (Club.GetAssociationID(managed) == associd) {
+                Dictionary<string, SeasonHistory> history = game.ManagedProfile.CareerHistory[managed].seasonHistory;
+                if (!history.ContainsKey(seasonlog.SeasonID)) history.Add(seasonlog.SeasonID, new SeasonHistory());
+                history[seasonlog.SeasonID].LeagueDataID = Club.GetLeagueDataId(managed);
+                history[seasonlog.SeasonID].LeaguePosition = Club.GetLeaguePosition(managed);
+            }
+
+            foreach (LeagueData upper in leagues) {
+                LeagueData lower = leagues.Find(l => l.Division == upper.Division + 1);
+                if (lower == null) continue;
+                List<short> uppertable = seasonlog.FinalTables[upper.LeagueDataID];
+                foreach (short clubid in uppertable.GetRange(uppertable.Count - upper.NumRelegated, upper.NumRelegated)) MoveClub(clubid, upper, lower);
+                foreach (short clubid in seasonlog.FinalTables[lower.LeagueDataID].GetRange(0, lower.NumPromoted)) MoveClub(clubid, lower, upper);
+            }
+        }
+
+        static void MoveClub(short clubid, LeagueData from, LeagueData to) {
+            from.ClubIDs.Remove(clubid);
+            to.ClubIDs.Add(clubid);
+            Game.instance.g_ClubData[clubid].LeagueDataID = to.LeagueDataID;
+            Game.LogConsole("Season::ProcessSeasonLog() - " + Club.GetName(clubid) + " moves from " + from.Name + " to " + to.Name);
         }
     }
 }

@@ -19,8 +19,12 @@ namespace cyberio {
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Shows the spotlight's cards in that screen's spotlight slot (visual; the offers behind
+        /// them are the shop's).
+        /// </summary>
         public void ShowSpotlight(int slot, GameObject screen) {
-            throw new NotImplementedException();
+            screen.transform.Find("Rewards/Slots/Spotlight/cards").gameObject.SetActive(true);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace cyberio {
@@ -7,7 +6,8 @@ namespace cyberio {
     /// </summary>
     public class SquadScreen : MonoBehaviour {
         public void DrawSquad(short clubID) {
-            throw new NotImplementedException();
+            Transform players = ScreenRows.Clear(transform, "Players");
+            foreach (int playerid in Club.GetPlayers(clubID)) ScreenRows.PlayerRow(players, playerid);
         }
     }
 }

@@ -21,8 +21,17 @@ namespace cyberio {
             isDraggingPlayer = false;
         }
 
+        /// <summary>
+        /// When asked to redraw: the instructions in use, the match's during a match, else the
+        /// managed club's.
+        /// </summary>
         public void DrawTacticsScreen() {
-            throw new NotImplementedException();
+            if (!redraw) return;
+            redraw = false;
+            cInstructions inst = isMatch ? tacticsMatch.inst : Game.instance.ManagedClub[Game.instance.g_currUser].currentTactics.inst;
+            ScreenRows.SetText(transform, "Formation", inst.formationid.ToString());
+            ScreenRows.SetText(transform, "PassingStyle", inst.passingstyleid.ToString());
+            ScreenRows.SetText(transform, "TacklingStyle", inst.tacklingstyle.ToString());
         }
 
         public void InitTacticsScreen() {

@@ -1,17 +1,32 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace cyberio {
     /// <summary>
-    /// The top bar: the club's name, logo, cash and credits.
+    /// The top bar: the club's name and logo, the managed club's cash and the player's credits.
     /// </summary>
     public class TopBar : MonoBehaviour {
         public void ShowManagedClub() {
-            throw new NotImplementedException();
+            ShowClub(Game.GetCurrentUserClubID());
+            ManagedClub club = Game.instance.ManagedClub[Game.instance.g_currUser];
+            transform.Find("Cash").gameObject.SetActive(true);
+            transform.Find("Cash/Text").GetComponent<Text>().text = Helpers.GetValueText((int)club.Balance, true);
         }
 
+        /// <summary>
+        /// Another club's name and logo; its cash is not the player's to see.
+        /// </summary>
         public void ShowUnmanagedClub(short clubID) {
-            throw new NotImplementedException();
+            ShowClub(clubID);
+            transform.Find("Cash").gameObject.SetActive(false);
+        }
+
+        void ShowClub(short clubID) {
+            transform.Find("TeamName").GetComponent<Text>().text = Club.GetName(clubID);
+            string logo = Game.instance.g_ClubData[clubID].LogoFilename;
+            Game.instance.StartCoroutine(Game.instance.LoadImage(Helpers.GetClubImageUrl(logo), logo, transform.Find("ClubLogo").GetComponent<Image>(),
+                Game.instance.cachedClubImages, "SM2019_club_image_cache", "https://images.example/images/logos/clubs/"));
+            transform.Find("Credits/Text").GetComponent<Text>().text = Game.instance.SMCredits.ToString();
         }
     }
 }

@@ -6,10 +6,10 @@ namespace cyberio {
     /// </summary>
     public static class Training {
         /// <summary>
-        /// The number of training items waiting for the user's attention.
+        /// The training reports the user has not read yet.
         /// </summary>
         public static int GetNumTraingingBlobs() {
-            throw new NotImplementedException();
+            return Game.instance.ManagedClub[Game.instance.g_currUser].UnreadTrainingReports;
         }
 
         public static void ResetTraining() {

@@ -1,13 +1,10 @@
-using System;
-using UnityEngine;
-
 namespace cyberio {
     /// <summary>
-    /// The training screen (screen TRAINING): the training ground's tech tree and its drills.
+    /// The training screen (screen TRAINING): the training ground's tech tree.
     /// </summary>
     public class TrainingScreen : FacilitiesTechTree {
         public void switchScreens(int forceScreen) {
-            throw new NotImplementedException();
+            ShowView((int)Facilities.FaciltyTypes.training, "TrainingContainer", forceScreen);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace cyberio {
     /// <summary>
@@ -16,16 +17,38 @@ namespace cyberio {
             LOAN_RECALL_REJECTED = -5
         }
 
+        /// <summary>
+        /// Whether clubs of the association may sign players now: in the summer window, from the
+        /// end of the season to the end of the next one's first month, or in the winter window, the
+        /// season's sixth month (January for a season from August to May).
+        /// </summary>
         public static bool insideTransferWindow(int associd) {
-            throw new NotImplementedException();
+            LeagueData topDivision = Association.GetTopDivision(associd);
+            int month = Game.instance.CurrentDate.Month;
+            for (int m = topDivision.SeasonOneEnd % 12 + 1; ; m = m % 12 + 1) {
+                if (m == month) return true;
+                if (m == topDivision.SeasonOneStart) break;
+            }
+            return month == (topDivision.SeasonOneStart + 4) % 12 + 1;
         }
 
+        /// <summary>
+        /// Whether the player's club has him on its transfer list (Game.g_clubdata_transferlist).
+        /// </summary>
         public static bool IsOnTransferList(int playerid) {
-            throw new NotImplementedException();
+            return IsOnList(Game.instance.g_clubdata_transferlist, playerid);
         }
 
+        /// <summary>
+        /// Whether the player's club offers him on loan (Game.g_clubdata_loanlist).
+        /// </summary>
         public static bool IsOnLoanList(int playerid) {
-            throw new NotImplementedException();
+            return IsOnList(Game.instance.g_clubdata_loanlist, playerid);
+        }
+
+        static bool IsOnList(Dictionary<int, ListInt> lists, int playerid) {
+            ListInt list;
+            return lists.TryGetValue(Player.GetClubID(playerid), out list) && list.Contains(playerid);
         }
 
         /// <summary>

@@ -42,11 +42,36 @@ namespace cyberio {
         /// Translates the title of a screen; false when the screen has none.
         /// </summary>
         public static bool TranslateScreenName(GameObject screen, int screenId) {
-            throw new NotImplementedException();
+            string key;
+            if (!Constants.ScreenNames.TryGetValue(screenId, out key)) return false;
+            screen.GetComponent<UnityEngine.UI.Text>().text = GetText(key);
+            return true;
         }
 
+        // The side bar's fixed labels, as "path under the side bar=text key".
+        static readonly string[] sideBarLabels = {
+            "Menu/Panel/Club=club", "Menu/Panel/Tactics=tactics", "Menu/Panel/Facilities=facilities",
+            "Menu/Panel/Competitions=competitions", "Menu/Panel/Transfers=transfers", "Menu/Panel/Shop=shop",
+            "Menu/Panel/Search=search", "Menu/Settings=settings",
+            "ClubTabs/SquadTab=squad", "ClubTabs/TacticsTab=tactics", "ClubTabs/ScheduleTab=schedule",
+            "ClubTabs/ClubTransfersTab=club-transfers", "ClubTabs/FinanceTab=finances", "ClubTabs/ManagerTab=manager",
+            "FacilitiesTabs/Overview=facilities", "FacilitiesTabs/Training=training", "FacilitiesTabs/Scouting=scouting",
+            "FacilitiesTabs/Youth=youth-players", "FacilitiesTabs/Stadium=stadium",
+            "TransfersTabs/AllTransfers=all-transfers", "TransfersTabs/TransferList=transfer-list",
+            "TransfersTabs/LoanList=loan-list", "TransfersTabs/ShortList=shortlist",
+            "SearchTabs/SearchPlayer=player-search", "SearchTabs/SearchWorld=world-search",
+            "ShopTabs/Bundles=bundles", "ShopTabs/Cash=cash", "ShopTabs/Overview=shop", "ShopTabs/Points=club-points",
+            "ShopTabs/Credits=credits", "ShopTabs/Spotlight=spotlight",
+            "OppClubTabs/SquadTab=squad", "OppClubTabs/ScheduleTab=schedule", "OppClubTabs/ClubTransfersTab=transfers",
+            "OppClubTabs/StadiumTab=stadium", "OppClubTabs/TakeoverTab=takeover",
+            "SettingsTabs/Settings=settings", "SettingsTabs/SaveTab=save", "SettingsTabs/LoadTab=load", "SettingsTabs/Exit=exit"
+        };
+
         public static void TranslateSideBar(GameObject sideBar) {
-            throw new NotImplementedException();
+            foreach (string label in sideBarLabels) {
+                string[] pathAndKey = label.Split('=');
+                sideBar.transform.Find(pathAndKey[0] + "/Text").GetComponent<UnityEngine.UI.Text>().text = GetText(pathAndKey[1]);
+            }
         }
 
         public static void TranslateYouthScreen(GameObject youthScreen) {

@@ -10,16 +10,20 @@ namespace cyberio {
         public static bool waitForScreen;
         public static int screenIDForNextStage;
 
+        // Off unless the game turns the tutorial on; skipMatch when its match-day part is skipped.
+        public bool enableTutorial;
+        public bool skipMatch;
+
         public void InitTutorial() {
             throw new NotImplementedException();
         }
 
         public bool getEnableTutorial() {
-            throw new NotImplementedException();
+            return enableTutorial;
         }
 
         public bool getSkipMatch() {
-            throw new NotImplementedException();
+            return skipMatch;
         }
 
         public bool isMatchDayTutorial() {

@@ -617,6 +617,43 @@ namespace cyberio
             screenHistory.Clear();
         }
 
+        /// <summary>
+        /// The game hands the screen over once its data is loaded: the overlay elements, the
+        /// back button and bottom bar, the navigation, the home screen, then the modals preloaded.
+        /// </summary>
+        public void StartUI()
+        {
+            resetDictionaries();
+            CheckForOverlayElement(Constants.OverlayElement.MODAL_CONTROLLER);
+            CheckForOverlayElement(Constants.OverlayElement.SIDE_BAR);
+            CheckForOverlayElement(Constants.OverlayElement.TOP_BAR);
+            CheckForOverlayElement(Constants.OverlayElement.BOTTOM_BAR);
+            Button back = sideBar.transform.Find(Game.isDesktop ? "Menu/Panel/BackBtn" : "BackBtn").GetComponent<Button>();
+            back.onClick.RemoveAllListeners();
+            back.onClick.AddListener(GoBack);
+            if (!Game.isDesktop)
+            {
+                bottomBars[Constants.ScreenBottomBars.UNMANAGED_CLUB_BOTTOM_BAR] = bottomBar.transform.Find("UnmanagedClubBar").gameObject;
+                setUnmanagedClubBottomBarOnclicks();
+                updateBottomBar();
+            }
+            SetupNavBar();
+            ChangeScreen(4);
+            StartCoroutine(LoadAllScreensIntoMemory());
+        }
+
+        /// <summary>
+        /// The back button: the previous screen of the history, with the options it was opened with.
+        /// </summary>
+        public void GoBack()
+        {
+            if (screenHistory.Count < 2) return;
+            screenHistory.RemoveAt(screenHistory.Count - 1);
+            KeyValuePair<int, object> previous = screenHistory[screenHistory.Count - 1];
+            backBtnPressed = true;
+            ChangeScreen(previous.Key, previous.Value);
+        }
+
         public void CheckForAndCreateScreenIfNeeded(int screenID)
         {
             if (!screens.ContainsKey(screenID)) CreateScreen(screenID);
@@ -637,7 +674,10 @@ namespace cyberio
 
             switch (screenID)
             {
-                case Constants.Screens.CLUB_OVERVIEW: overviewScreen = screen.GetComponent<OverviewScreen>(); break;
+                case Constants.Screens.CLUB_OVERVIEW:
+                    overviewScreen = screen.GetComponent<OverviewScreen>();
+                    overviewScreen.InitOverviewScreen();
+                    break;
                 case Constants.Screens.MANAGERS: managerScreen = screen.GetComponent<ManagerScreen>(); break;
                 case Constants.Screens.SHOP: shopScreen = screen.GetComponent<ShopScreen>(); break;
                 case Constants.Screens.TRANSFER_MANAGER: transferScreen = screen.GetComponent<TransferScreen>(); break;
@@ -780,9 +820,13 @@ namespace cyberio
             topBar.GetComponent<TopBar>().ShowManagedClub();
         }
 
+        /// <summary>
+        /// The mobile bottom bar shows the club points there are to spend on the facilities.
+        /// </summary>
         public void updateBottomBar()
         {
-            throw new System.NotImplementedException();
+            if (bottomBar != null)
+                bottomBar.transform.Find("ClubPoints/Text").GetComponent<Text>().text = Game.instance.ClubPoints.ToString();
         }
 
         public void SetupUIMatch()

@@ -618,6 +618,8 @@ namespace cyberio {
 				bottomBar.SetActive(true);
 			}
 			sideBar.SetActive(true);
+			// The opposition club's bottom bar shows on its screens only.
+			ChangeBottomBar(IsOppositionClubScreen(screenID) || screenID == Constants.Screens.UNMANAGED_CLUB_OVERVIEW ? Constants.ScreenBottomBars.UNMANAGED_CLUB_BOTTOM_BAR : (Constants.ScreenBottomBars?)null);
 			switch (screenID) {
 				case Constants.Screens.TACTICS:
 					HideSelectedSubMenu();

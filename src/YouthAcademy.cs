@@ -3,23 +3,27 @@ using System.Collections.Generic;
 
 namespace cyberio {
     /// <summary>
-    /// The managed club's youth academy and the young players it has brought up.
+    /// The managed club's youth academy (ManagedClub.YouthAcademy) and the young players it has
+    /// brought up: PromotedPlayers, and of them those the user has not looked at yet.
     /// </summary>
     public class YouthAcademy {
+        public List<int> PromotedPlayers = new List<int>();
+        public List<int> UnviewedPlayers = new List<int>();
+
         public static YouthAcademy GetInstance() {
-            throw new NotImplementedException();
+            return Game.instance.ManagedClub[Game.instance.g_currUser].YouthAcademy;
         }
 
         public static int GetNumUnviewedYouthPlayers() {
-            throw new NotImplementedException();
+            return GetInstance().UnviewedPlayers.Count;
         }
 
         public static List<int> GetPromotedYouthPlayers() {
-            throw new NotImplementedException();
+            return GetInstance().PromotedPlayers;
         }
 
         public static void SetAllYouthPlayersViewed() {
-            throw new NotImplementedException();
+            GetInstance().UnviewedPlayers.Clear();
         }
 
         public int GetYouthAcademyCapacity() {

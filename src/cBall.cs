@@ -1,5 +1,3 @@
-using System;
-
 namespace cyberio
 {
     /// <summary>
@@ -25,9 +23,16 @@ namespace cyberio
             return movement.velocity(t);
         }
 
+        /// <summary>
+        /// The ball takes the new flight from the current state start; unless held, no one holds it.
+        /// </summary>
         public void kick(p3d movement, bool held, bool deflection)
         {
-            throw new NotImplementedException();
+            this.movement = movement;
+            if (!held)
+            {
+                player = null;
+            }
         }
     }
 }

@@ -1,9 +1,10 @@
 namespace cyberio
 {
     /// <summary>
-    /// Where and when a ball path first hits something. boundaryInfo[0] is KEY.bLow, bHigh or
-    /// bGoal when a boundary was hit; postIndex is -1 for no post, else KEY.postsNear, postsFar,
-    /// postsBar, postsNearCorner or postsFarCorner.
+    /// Where and when a ball path first hits something. boundaryInfo[0] is KEY.bLow (a touchline),
+    /// bHigh (a goal line off the goal) or bGoal (into the goal) when a boundary was hit, and
+    /// boundaryInfo[1] the sign of the line crossed; postIndex is -1 for no post, else
+    /// KEY.postsNear, postsFar, postsBar, postsNearCorner or postsFarCorner.
     /// </summary>
     public class cCollisionInfo
     {

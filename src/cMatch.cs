@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using Enums;
 
 namespace cyberio
 {
     /// <summary>
     /// One match: its sides, ball, officials and figures, and the engine state machine that update
     /// runs. Engine states are numbered as Enums.engineTypes lists; "time" is the sim time at which
-    /// the current state began, and each state lasts timeTaken.
+    /// the current state began, and each state lasts timeTaken. At the start of a state the player
+    /// on the ball acts (or the restart, goal, card ... is dealt with); what that leads to is the
+    /// next state. Sim time runs in match seconds: a half is 45 minutes and its added time.
     /// </summary>
     public class cMatch
     {
@@ -42,9 +46,14 @@ namespace cyberio
         public string teamInPlay;
         public int prevPlayerOnBall;
         public string prevTeamInPlay;
+        /// <summary>
+        /// The ball came to the player on it in a back pass (his keeper may not pick it up).
+        /// </summary>
+        public bool backpass;
 
         /// <summary>
-        /// How far (sim seconds) the engine runs ahead of the display to find highlights.
+        /// How far (sim seconds) the display may look ahead for highlights; this engine finds them
+        /// as they start (minorityReport).
         /// </summary>
         public float aheadTime;
         /// <summary>
@@ -61,17 +70,44 @@ namespace cyberio
         public string debugAction;
         public int[] debugCepts = new int[2];
 
+        cPlayResult pending;
+        // per side: the tactics in force and the tactics as last set
+        Dictionary<string, cTactics[]> tactics = new Dictionary<string, cTactics[]>();
+        int half;
+        float halfStart;
+        float halfEnd;
+        float frozenClock;
+        float lastTime;
+        // the last shot: its taker, the pass that made it, and how it counted
+        cPlayer lastShooter;
+        int lastAssister;
+        bool lastShotCounted;
+        bool lastShotOnTarget;
+        bool lastShotPenalty;
+        int[] shootoutKicks = new int[2];
+        // the kind of restart an OUT state takes (its set-up state), else 0
+        int restart;
+
         public cMatch(cSoccerEngine soccerEngine, SeFixtureInfo fixInfo)
         {
             instance = this;
             this.soccerEngine = soccerEngine;
+            seController = soccerEngine.seController;
             fixtureInfo = fixInfo.fixtureInfo;
+            foreach (string side in new[] { KEY.home, KEY.away })
+            {
+                cTactics[] t = { new cTactics(), new cTactics() };
+                t[0].inst.copy((side == KEY.home ? fixtureInfo.home : fixtureInfo.away).inst);
+                t[1].inst.copy(t[0].inst);
+                tactics[side] = t;
+            }
             teams = new Dictionary<string, cTeam>
             {
                 { KEY.home, new cTeam(soccerEngine, KEY.home, 0, fixtureInfo.home) },
                 { KEY.away, new cTeam(soccerEngine, KEY.away, 1, fixtureInfo.away) }
             };
             ball = new cBall();
+            ball.kick(new p3d(new v3d(0f, 0f, 0f), new v3d(0f, 0f, 0f)), false, false);
             referee = new cReferee(soccerEngine);
             physio = new cPhysio(soccerEngine);
             matchStats = new cMatchStats(fixtureInfo);
@@ -89,20 +125,48 @@ namespace cyberio
         }
 
         /// <summary>
+        /// The intro (250): both sides lined up for the home side's kick-off.
+        /// </summary>
+        public void start()
+        {
+            engineState = (int)engineTypes.INTRO;
+            time = 0f;
+            timeTaken = 10f;
+            currentEvent = MatchEvent.KICK_OFF;
+            pending = lineUp(KEY.home, true);
+            nextEngineState = pending.engineState;
+        }
+
+        /// <summary>
         /// Runs the engine up to sim time <paramref name="time"/> (dt is the frame's sim step) and
         /// returns the time reached.
         /// </summary>
         public float update(float time, float dt, bool live)
         {
-            throw new NotImplementedException();
+            while (engineState != (int)engineTypes.FULLTIME && this.time + timeTaken <= time)
+            {
+                advance();
+            }
+            lastTime = time;
+            return time;
         }
 
         /// <summary>
-        /// The match clock, in match seconds, at sim time <paramref name="time"/>.
+        /// The match clock, in match seconds, at sim time <paramref name="time"/>: still at 0 in the
+        /// intro and standing at the end of the half at the whistle.
         /// </summary>
         public float simTimeToMatchTime(float time)
         {
-            throw new NotImplementedException();
+            if (engineState == (int)engineTypes.INTRO)
+            {
+                return 0f;
+            }
+            if (engineState == (int)engineTypes.HALFTIME || engineState == (int)engineTypes.FULLTIME
+                || engineState == (int)engineTypes.SHOOTOUT_WHISTLE || engineState == (int)engineTypes.SHOOTOUT)
+            {
+                return frozenClock;
+            }
+            return half * 2700f + Math.Max(0f, time - halfStart);
         }
 
         /// <summary>
@@ -111,31 +175,50 @@ namespace cyberio
         /// </summary>
         public int GetFutureLiveStateIndex(int ahead)
         {
-            throw new NotImplementedException();
+            int i = stateHistory.Count - 1;
+            while (i > 0 && stateHistory[i].time > lastTime)
+            {
+                i--;
+            }
+            return Math.Min(stateHistory.Count - 1, i + ahead);
         }
 
         /// <summary>
         /// latest gives the tactics as last set (changes still pending included); otherwise the
-        /// tactics in force on the pitch.
+        /// tactics in force on the pitch, which take the changes at the next stoppage.
         /// </summary>
         public cTactics getTeamTactics(string homeAway, bool latest = false)
         {
-            throw new NotImplementedException();
+            return tactics[homeAway][latest ? 1 : 0];
         }
 
         public bool isSubState(int state)
         {
-            throw new NotImplementedException();
+            return state == 504 || state == 505;
         }
 
         public bool IsCorner()
         {
-            throw new NotImplementedException();
+            return engineState == (int)engineTypes.CORNER
+                || (engineState == (int)engineTypes.OUT && restart == (int)engineTypes.CORNER);
         }
 
+        /// <summary>
+        /// At full time: whether every player has walked off, by the time last shown.
+        /// </summary>
         public bool allPlayersOffPitch()
         {
-            throw new NotImplementedException();
+            foreach (cTeam t in teams.Values)
+            {
+                foreach (cPlayer p in t.teamPos.Values)
+                {
+                    if (soccerEngine.isOnPitch(p.getPosition(lastTime - time), 0f))
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
         }
 
         /// <summary>
@@ -156,6 +239,681 @@ namespace cyberio
         public void AddPlayerAnimation(cPlayer player, PlayerAnimation animation, float time)
         {
             playerAnimations.Add(new cPlayerAnimation(player, animation, time));
+        }
+
+        float clock
+        {
+            get { return simTimeToMatchTime(time); }
+        }
+
+        cPlayer onBall
+        {
+            get { return teams[teamInPlay].players[playerOnBall]; }
+        }
+
+        static bool inPlay(int state)
+        {
+            return state == 1 || state == 3 || state == 4 || state == 5 || state == 6 || state == 13 || state == 62;
+        }
+
+        // the current state ends: everything moves on to its end, which starts the pending state
+        void advance()
+        {
+            cPlayResult r = pending;
+            float t = timeTaken;
+            if (inPlay(engineState))
+            {
+                matchStats.teams[teamInPlay].poss += t;
+            }
+            foreach (cTeam team in teams.Values)
+            {
+                foreach (cPlayer p in team.playerCache.Values)
+                {
+                    p.run = cRun.rebase(p.run, t);
+                    p.startPosition = p.getPosition(0f);
+                    p.startVelocity = p.getVelocity(0f);
+                    if (p.run.stop <= 0f)
+                    {
+                        p.playerMoved = false;
+                    }
+                    if (team.teamPos.ContainsValue(p))
+                    {
+                        cPlayerStats s = matchStats.teams[team.homeAway].playerStats[p.playerNum];
+                        s.fitness = Math.Max(0f, s.fitness - t * 0.0025f);
+                    }
+                }
+            }
+            referee.run = cRun.rebase(referee.run, t);
+            physio.run = cRun.rebase(physio.run, t);
+            ball.movement = ball.movement.rebase(t);
+            prevStateTime = time;
+            time += t;
+            foreach (cTeam team in teams.Values)
+            {
+                foreach (cPlayer p in team.teamPos.Values)
+                {
+                    p.isDiving = p.isDiving && p.indyUntil > time;
+                }
+            }
+            prevEngineState = engineState;
+            prevEngineStateInfo = engineStateInfo;
+            prevTeamInPlay = teamInPlay;
+            prevPlayerOnBall = playerOnBall;
+            int next = r.engineState;
+            if ((next == 1 || next == 3 || next == 13 || next == 102 || next == 103 || next == 104 || next == 205) && clock >= halfEnd)
+            {
+                r = whistle();
+            }
+            engineState = r.engineState;
+            engineStateInfo = r.engineStateInfo;
+            teamInPlay = r.teamInPlay;
+            playerOnBall = r.playerOnBall;
+            prevAction = r.action;
+            backpass = r.backpass;
+            restart = engineState == (int)engineTypes.OUT ? (int)engineStateInfo["restart"] : 0;
+            if (engineState < 301 || engineState > 307)
+            {
+                referee.refState = RefState.None;
+            }
+            if (engineState != 401 && engineState != 403)
+            {
+                physio.physioState = PhysioState.None;
+            }
+            D("state " + engineState);
+            begin();
+            nextEngineState = pending == null ? 0 : pending.engineState;
+            stateHistory.Add(new cStateSnapshot { time = time, engineState = engineState, ball = { movement = ball.movement.serialize() } });
+        }
+
+        // the end of a half: half time, or the end of the match (with a shoot-out when the fixture needs one)
+        cPlayResult whistle()
+        {
+            frozenClock = half == 0 ? 2700f : 5400f;
+            engineTypes s = half == 0 ? engineTypes.HALFTIME
+                : seController.CheckForShootout((int)engineTypes.SHOOTOUT_WHISTLE) ? engineTypes.SHOOTOUT_WHISTLE : engineTypes.FULLTIME;
+            return new cPlayResult { engineState = (int)s, teamInPlay = teamInPlay, playerOnBall = playerOnBall };
+        }
+
+        // the state that just began does its work and sets what follows
+        void begin()
+        {
+            cRandom r = soccerEngine.rand;
+            switch ((engineTypes)engineState)
+            {
+                case engineTypes.PLAY:
+                case engineTypes.TACKLED:
+                    shapeAll();
+                    if (engineState == (int)engineTypes.TACKLED && prevAction == (int)actionTypes.SHOOT)
+                    {
+                        cPlayer b = onBall;
+                        act(b.checkDelayedEvents() ?? loose(b, v3d.add(v3d.scale(ball.getVelocity(0f), -0.3f), r.randXY(2f + r.Float() * 4f))));
+                    }
+                    else
+                    {
+                        act(onBall.orchestrate());
+                    }
+                    currentEvent = MatchEvent.FREE_PLAY;
+                    break;
+                case engineTypes.FREEBALL:
+                    {
+                        // the keeper parries the ball away from his goal
+                        cPlayer k = onBall;
+                        k.updateForm((int)actionTypes.TACKLE, true, 1f, 1f, 0f);
+                        v3d v = new v3d(k.team.goalDirection * (2f + r.Float() * 6f), (ball.getPosition(0f).vy < 0f ? -1f : 1f) * (3f + r.Float() * 6f), r.Float() * 3f);
+                        act(k.checkDelayedEvents() ?? loose(k, v));
+                        break;
+                    }
+                case engineTypes.CROSSBAR:
+                    {
+                        cPlayer s = onBall;
+                        ball.kick(new p3d((v3d)engineStateInfo["pPos"], (v3d)engineStateInfo["pVel"]), false, true);
+                        act(s.checkDelayedEvents() ?? s.interceptFreeBallNew(ball.movement, 1 / 15f, "", true, true, new List<cPlayer> { s }));
+                        break;
+                    }
+                case engineTypes.OUT:
+                    restartKick();
+                    break;
+                case engineTypes.KICKOFF:
+                    kickOff();
+                    break;
+                case engineTypes.GOAL:
+                    goal();
+                    break;
+                case engineTypes.SAVE:
+                    {
+                        // the keeper holds the ball while the sides take up their shape
+                        cPlayer k = onBall;
+                        v3d kp = k.getPosition(0f);
+                        ball.kick(new p3d(kp, new v3d(0f, 0f, 0f)), true, false);
+                        ball.player = k;
+                        shapeAll();
+                        currentEvent = MatchEvent.KEEPER_HOLDING;
+                        act(k.checkDelayedEvents() ?? new cPlayResult { t = 2f + r.Float() * 4f, engineState = 1, teamInPlay = k.team.homeAway, playerOnBall = k.playerNum, action = 14 });
+                        break;
+                    }
+                case engineTypes.THROWIN:
+                case engineTypes.CORNER:
+                case engineTypes.GOALKICK:
+                case engineTypes.PENALTY:
+                case engineTypes.FREEKICK:
+                    setUp();
+                    break;
+                case engineTypes.FULLTIME:
+                    foreach (cTeam t in teams.Values)
+                    {
+                        foreach (cPlayer p in t.teamPos.Values)
+                        {
+                            p.runTo(new v3d(0f, -44f, 0f), 3f);
+                        }
+                    }
+                    ball.kick(new p3d(ball.getPosition(0f), new v3d(0f, 0f, 0f)), false, false);
+                    pending = null;
+                    timeTaken = float.MaxValue;
+                    break;
+                case engineTypes.SHOOTOUT_WHISTLE:
+                    after(8f, new cPlayResult { engineState = (int)engineTypes.SHOOTOUT, teamInPlay = KEY.home });
+                    break;
+                case engineTypes.HALFTIME:
+                    foreach (cTeam t in teams.Values)
+                    {
+                        t.goalDirection = -t.goalDirection;
+                    }
+                    seController.ChangeEnds();
+                    half = 1;
+                    after(20f, lineUp(KEY.away, true));
+                    break;
+                case engineTypes.YELLOW:
+                case engineTypes.RED:
+                case engineTypes.SECOND_YELLOW:
+                    card();
+                    break;
+                case engineTypes.CARD_PENDING:
+                    after(2f, new cPlayResult { engineState = (int)engineStateInfo["cardState"], engineStateInfo = engineStateInfo, teamInPlay = teamInPlay, playerOnBall = playerOnBall });
+                    break;
+                case engineTypes.INJURY:
+                    injury();
+                    break;
+                case engineTypes.PHYSIO:
+                    treatment();
+                    break;
+                case engineTypes.SUBSTITUTION:
+                    substitute();
+                    break;
+                case engineTypes.SHOOTOUT:
+                    shootoutKick();
+                    break;
+            }
+        }
+
+        void after(float t, cPlayResult next)
+        {
+            pending = next;
+            timeTaken = t;
+        }
+
+        // the action's outcome is the next state; a shot goes into the figures as it is struck
+        public static Dictionary<string, int> dbg = new Dictionary<string, int>();
+        public static void D(string k) { dbg[k] = dbg.TryGetValue(k, out int v) ? v + 1 : 1; }
+        void act(cPlayResult r)
+        {
+            D("act " + debugAction + " -> " + r.engineState);
+            if (r.action == 6) D("shot -> " + r.engineState + " ot " + (r.engineStateInfo != null && r.engineStateInfo.ContainsKey("shotOnTarget") ? r.engineStateInfo["shotOnTarget"] : "?"));
+            if (r.action == (int)actionTypes.SHOOT && r.engineStateInfo != null && r.engineStateInfo.ContainsKey("countAsShot"))
+            {
+                cPlayer s = onBall;
+                cTeamStats ts = matchStats.teams[s.team.homeAway];
+                lastShooter = s;
+                lastShotCounted = (bool)r.engineStateInfo["countAsShot"];
+                lastShotOnTarget = lastShotCounted && (bool)r.engineStateInfo["shotOnTarget"] && r.engineState != (int)engineTypes.TACKLED;
+                lastShotPenalty = restart == (int)engineTypes.PENALTY;
+                lastAssister = prevTeamInPlay == teamInPlay && prevPlayerOnBall != s.playerNum && prevAction == 1 ? prevPlayerOnBall : 0;
+                ts.shot += lastShotCounted ? 1 : 0;
+                ts.shotot += lastShotOnTarget ? 1 : 0;
+                currentEvent = MatchEvent.SHOT;
+                highlight(r.t + 4f);
+            }
+            after(Math.Max(r.t, 0.01f), r);
+        }
+
+        void highlight(float length)
+        {
+            minorityReport.startTime = time;
+            minorityReport.endTime = time + length;
+            minorityReport.hasChanges = true;
+        }
+
+        // the ball knocked loose off player b with velocity v
+        cPlayResult loose(cPlayer b, v3d v)
+        {
+            p3d free = b.calcFreeBall(v, 9.81f);
+            ball.kick(free, false, true);
+            return b.interceptFreeBallNew(free, 1 / 15f, "", true, true, new List<cPlayer> { b });
+        }
+
+        void shapeAll()
+        {
+            v3d b = ball.getPosition(0f);
+            foreach (cTeam t in teams.Values)
+            {
+                t.shape(b, t.homeAway == teamInPlay, playerOnBall);
+            }
+        }
+
+        /// <summary>
+        /// Both sides line up in their halves for a kick-off by side kicking, placed there at once or
+        /// running there; the kick-off state that follows, with its taker.
+        /// </summary>
+        cPlayResult lineUp(string kicking, bool place)
+        {
+            cPlayer taker = null;
+            var spot = new Dictionary<cPlayer, v3d>();
+            foreach (cTeam t in teams.Values)
+            {
+                int dir = t.goalDirection;
+                foreach (cPlayer p in t.teamPos.Values)
+                {
+                    v3d s = t.shapeTarget(p, new v3d(0f, 0f, 0f), false);
+                    v3d rel = new v3d(Math.Min(s.vx * dir, -1f), s.vy * dir, 0f);
+                    if (t.homeAway != kicking && v3d.length(rel) < 9.5f)
+                    {
+                        rel = v3d.scale(v3d.normalize(rel), 9.5f);
+                    }
+                    spot[p] = v3d.pitchPos(dir, rel);
+                    if (t.homeAway == kicking && p.teamPos != 1 && (taker == null || v3d.length(rel) < v3d.length(spot[taker])))
+                    {
+                        taker = p;
+                    }
+                }
+            }
+            spot[taker] = new v3d(-0.3f * taker.team.goalDirection, 0f, 0f);
+            foreach (var s in spot)
+            {
+                if (place)
+                {
+                    s.Key.run = new cRun(s.Value, new v3d(0f, 0f, 0f));
+                }
+                else
+                {
+                    s.Key.move(s.Value, 1, 5f);
+                }
+            }
+            return new cPlayResult { engineState = (int)engineTypes.KICKOFF, teamInPlay = kicking, playerOnBall = taker.playerNum };
+        }
+
+        void kickOff()
+        {
+            if (prevEngineState != (int)engineTypes.GOAL)
+            {
+                halfStart = time;
+                halfEnd = (half + 1) * 2700f + 60f + soccerEngine.rand.Float() * 180f;
+            }
+            cPlayer taker = onBall;
+            taker.run = new cRun(new v3d(-0.3f * taker.team.goalDirection, 0f, 0f), new v3d(0f, 0f, 0f));
+            ball.kick(new p3d(new v3d(0f, 0f, 0f), new v3d(0f, 0f, 0f)), false, false);
+            cPlayer mate = taker.team.getClosePlayer2(new v3d(0f, 0f, 0f), 0f, new List<int> { taker.playerNum }).player;
+            currentEvent = MatchEvent.KICK_OFF;
+            act(taker.pass(new Dictionary<string, object> { { "action", 1 }, { "kickReceiver", mate }, { "kickType", new cRange(5f, 9f) }, { "alongGround", true } }));
+        }
+
+        void goal()
+        {
+            string scoring = (string)engineStateInfo["team"];
+            string scorerTeam = (string)engineStateInfo["scorerTeam"];
+            cPlayer scorer = teams[scorerTeam].players[(int)engineStateInfo["scorer"]];
+            bool own = scorerTeam != scoring;
+            bool fromShot = scorer == lastShooter;
+            cTeamStats ts = matchStats.teams[scorerTeam];
+            matchStats.teams[scoring].score++;
+            if (!ts.scorerInfo.ContainsKey(scorer.playerNum))
+            {
+                ts.scorerIDs.Add(scorer.playerNum);
+                ts.scorerInfo[scorer.playerNum] = new List<cScorerInfo>();
+            }
+            ts.scorerInfo[scorer.playerNum].Add(new cScorerInfo
+            {
+                time = clock, goalType = own ? 300 : fromShot && lastShotPenalty ? 2 : 1, assister = !own && fromShot ? lastAssister : 0
+            });
+            if (!own)
+            {
+                ts.shot += fromShot && lastShotCounted ? 0 : 1;
+                ts.shotot += fromShot && lastShotOnTarget ? 0 : 1;
+                if (fromShot && lastAssister != 0)
+                {
+                    teams[scorerTeam].players[lastAssister].updateForm((int)actionTypes.PASS, true, 1f, 5f, 0f);
+                }
+            }
+            scorer.updateForm((int)actionTypes.SHOOT, !own, 1f, 10f, 6f);
+            teams[scoring].getOtherTeam().teamPos[1].updateForm((int)actionTypes.TACKLE, false, 1f, 0f, 2f);
+            lastShooter = null;
+            currentEvent = MatchEvent.GOAL_SCORED;
+            highlight(8f);
+            v3d p = (v3d)engineStateInfo["pos"];
+            ball.kick(new p3d(new v3d(p.vx + Math.Sign(p.vx), p.vy, 0f), new v3d(0f, 0f, 0f)), false, false);
+            after(20f, lineUp(soccerEngine.otherTeam(scoring), false));
+        }
+
+        // a throw-in, corner, goal kick, penalty or free kick is set up: the ball placed, the sides
+        // in their places, the taker at the ball; substitutions and tactics changes are made first
+        void setUp()
+        {
+            engineTypes kind = (engineTypes)engineState;
+            bool foul = kind == engineTypes.PENALTY || kind == engineTypes.FREEKICK;
+            string taking = foul ? teamInPlay : (string)engineStateInfo["team"];
+            cTeam tt = teams[taking];
+            v3d pos = v3d.clone((v3d)engineStateInfo[foul ? "foulPos" : "pos"]);
+            pos.vz = 0f;
+            if (kind == engineTypes.PENALTY)
+            {
+                pos = new v3d(41f * tt.goalDirection, 0f, 0f);
+            }
+            clampToPitch(pos, 0.1f);
+            int stay = foul && tt.teamPos.ContainsValue(onBall) ? playerOnBall : 0;
+            if (kind != engineTypes.PENALTY && aiSubstitution(stay))
+            {
+                return;
+            }
+            foreach (cTactics[] t in tactics.Values)
+            {
+                if (t[1].pending)
+                {
+                    t[0].inst.copy(t[1].inst);
+                }
+                t[0].pending = t[1].pending = false;
+            }
+            cPlayer taker = kind == engineTypes.GOALKICK ? tt.teamPos[1]
+                : kind == engineTypes.PENALTY ? tt.teamPos.Values.Where(p => p.teamPos != 1).OrderByDescending(p => p.attributes.penalties).First()
+                : kind == engineTypes.CORNER ? tt.teamPos.Values.Where(p => p.teamPos != 1).OrderByDescending(p => p.attributes.passing).First()
+                : stay != 0 ? onBall
+                : tt.getClosePlayer2(pos, 0f, new List<int> { tt.teamPos[1].playerNum }).player;
+            ball.kick(new p3d(pos, new v3d(0f, 0f, 0f)), false, false);
+            taker.formationsToPos(pos, taking, new cFormationOptions { speed = 6f });
+            if (kind == engineTypes.PENALTY)
+            {
+                foreach (cTeam t in teams.Values)
+                {
+                    foreach (cPlayer p in t.teamPos.Values)
+                    {
+                        v3d at = cRun.pos(p.run, p.run.stop);
+                        if (p.teamPos != 1 && soccerEngine.inPenaltyArea(at, tt.goalDirection))
+                        {
+                            p.runTo(new v3d(33f * tt.goalDirection, at.vy, 0f), 6f);
+                        }
+                    }
+                }
+                tt.getOtherTeam().teamPos[1].runTo(new v3d(51.5f * tt.goalDirection, 0f, 0f), 6f);
+            }
+            float arrive = taker.move(v3d.sub(pos, new v3d(0.5f * tt.goalDirection, 0f, 0f)), 1, 6f);
+            if (kind == engineTypes.CORNER)
+            {
+                matchStats.teams[taking].corner++;
+            }
+            currentEvent = kind == engineTypes.THROWIN ? MatchEvent.THROW_IN : kind == engineTypes.CORNER ? MatchEvent.CORNER
+                : kind == engineTypes.GOALKICK ? MatchEvent.GOAL_KICK : kind == engineTypes.PENALTY ? MatchEvent.PENALTY : MatchEvent.FREE_KICK;
+            float least = kind == engineTypes.THROWIN ? 4f : kind == engineTypes.PENALTY ? 10f : kind == engineTypes.GOALKICK ? 6f : 7f;
+            after(Math.Max(least, arrive + 0.5f), new cPlayResult
+            {
+                engineState = (int)engineTypes.OUT, teamInPlay = taking, playerOnBall = taker.playerNum,
+                engineStateInfo = new Dictionary<string, object> { { "type", "restart" }, { "restart", engineState }, { "pos", pos } }
+            });
+        }
+
+        // the restart kick, by its kind
+        void restartKick()
+        {
+            cRandom r = soccerEngine.rand;
+            engineTypes kind = (engineTypes)restart;
+            v3d pos = (v3d)engineStateInfo["pos"];
+            cPlayer taker = onBall;
+            cTeam tt = taker.team;
+            int dir = tt.goalDirection;
+            taker.run = new cRun(v3d.sub(pos, new v3d(0.5f * dir, 0f, 0f)), new v3d(0f, 0f, 0f));
+            ball.kick(new p3d(pos, new v3d(0f, 0f, 0f)), false, false);
+            float goalDist = v3d.dist(pos, new v3d(52f * dir, 0f, 0f));
+            cPlayResult res;
+            if (kind == engineTypes.THROWIN)
+            {
+                v3d look = new v3d(pos.vx + 8f * dir, pos.vy * 0.6f, 0f);
+                cPlayer mate = tt.getClosePlayer2(look, 0f, new List<int> { taker.playerNum, tt.teamPos[1].playerNum }).player;
+                AddPlayerAnimation(taker, PlayerAnimation.THROW_IN, time);
+                res = taker.longKick(mate.getPosition(0f), 0.6f, 2f, "", null, null, true, 30f, true);
+                res.action = (int)actionTypes.THROWIN;
+                currentEvent = MatchEvent.THROW_IN_TAKEN;
+            }
+            else if (kind == engineTypes.CORNER || (kind == engineTypes.FREEKICK && pos.vx * dir > 25f && (goalDist > 28f || Math.Abs(pos.vy) > 20f)))
+            {
+                v3d target = v3d.pitchPos(dir, new v3d(41f + r.Float() * 8f, (r.Float() * 2f - 1f) * 8f, 0f));
+                res = taker.longBall(new Dictionary<string, object> { { "passPos", target }, { "radius", 3f }, { "curl", taker.getCrossCurl(target) },
+                    { "angle", 0.45f }, { "pruneUp", tt.homeAway } });
+                currentEvent = kind == engineTypes.CORNER ? MatchEvent.CORNER_KICKED : MatchEvent.FREE_KICK_KICKED;
+            }
+            else if (kind == engineTypes.PENALTY)
+            {
+                res = taker.shoot(new Dictionary<string, object> { { "specialType", 3 }, { "ignorePlayers", outfield(tt.getOtherTeam()) } });
+                currentEvent = MatchEvent.PENALTY_KICKED;
+            }
+            else if (kind == engineTypes.FREEKICK && goalDist < 28f && r.Float() < 0.7f)
+            {
+                res = taker.shoot(new Dictionary<string, object> { { "specialType", 2 } });
+                currentEvent = MatchEvent.FREE_KICK_KICKED;
+            }
+            else if (taker.teamPos == 1)
+            {
+                var passes = new List<cDecisionScore>();
+                taker.getBestPassScore(passes, new float[1]);
+                res = passes.Count > 0 && passes[0].score > 0.5f && r.Float() < 0.4f ? taker.pass(passes[0].options)
+                    : taker.longBall(new Dictionary<string, object> { { "passPos", v3d.pitchPos(dir, new v3d(r.Float() * 20f, (r.Float() * 2f - 1f) * 25f, 0f)) },
+                        { "radius", 8f }, { "angle", -1f }, { "pruneUp", tt.homeAway } });
+                currentEvent = kind == engineTypes.GOALKICK ? MatchEvent.GOAL_KICK_KICKED : MatchEvent.FREE_KICK_KICKED;
+            }
+            else
+            {
+                res = taker.orchestrate();
+                currentEvent = MatchEvent.FREE_KICK_KICKED;
+            }
+            if (kind == engineTypes.PENALTY || kind == engineTypes.CORNER || goalDist < 30f)
+            {
+                highlight(res.t + 4f);
+            }
+            act(res);
+        }
+
+        static List<int> outfield(cTeam t)
+        {
+            return t.teamPos.Values.Where(p => p.teamPos != 1).Select(p => p.playerNum).ToList();
+        }
+
+        void card()
+        {
+            cTeam ct = teams[(string)engineStateInfo["team"]];
+            cPlayer p = ct.players[(int)engineStateInfo["playerNum"]];
+            cTeamStats ts = matchStats.teams[ct.homeAway];
+            referee.refState = RefState.Booking;
+            if (engineState != (int)engineTypes.RED)
+            {
+                ct.squad.yellowCards[p.playerNum - 1].Add(clock);
+                if (!ts.ycInfo.ContainsKey(p.playerNum))
+                {
+                    ts.ycIDs.Add(p.playerNum);
+                    ts.ycInfo[p.playerNum] = new List<float>();
+                }
+                ts.ycInfo[p.playerNum].Add(clock);
+                p.updateForm((int)actionTypes.TACKLE, false, 1f, 0f, 3f);
+            }
+            if (engineState != (int)engineTypes.YELLOW)
+            {
+                ts.rcIDs.Add(p.playerNum);
+                ts.rcInfo[p.playerNum] = clock;
+                p.updateForm((int)actionTypes.TACKLE, false, 1f, 0f, 8f);
+                sendOff(p);
+            }
+            after(4f, new cPlayResult
+            {
+                engineState = (int)engineStateInfo["kickState"], teamInPlay = teamInPlay, playerOnBall = playerOnBall,
+                engineStateInfo = new Dictionary<string, object> { { "type", "foul" }, { "foulPos", engineStateInfo["foulPos"] } }
+            });
+        }
+
+        // off he goes; a keeper sent off leaves his place to the outfield player furthest forward
+        void sendOff(cPlayer p)
+        {
+            cTeam t = p.team;
+            p.isSentOff = true;
+            t.teamPos.Remove(p.teamPos);
+            p.move(new v3d(0f, -44f, 0f), 1, 3f);
+            if (p.teamPos == 1 && t.teamPos.Count > 0)
+            {
+                cPlayer k = t.teamPos.Values.OrderByDescending(q => q.teamPos).First();
+                t.teamPos.Remove(k.teamPos);
+                k.teamPos = 1;
+                t.teamPos[1] = k;
+            }
+        }
+
+        void injury()
+        {
+            cTeam it = teams[(string)engineStateInfo["team"]];
+            cPlayer p = it.players[(int)engineStateInfo["playerNum"]];
+            cTeamStats ts = matchStats.teams[it.homeAway];
+            if (!ts.injInfo.ContainsKey(p.playerNum))
+            {
+                ts.injIDs.Add(p.playerNum);
+                ts.injInfo[p.playerNum] = new List<cInjInfo>();
+            }
+            ts.injInfo[p.playerNum].Add(new cInjInfo { injLen = (int)engineStateInfo["injLen"], injType = (int)engineStateInfo["injID"], time = clock });
+            physio.physioState = PhysioState.RunningOn;
+            v3d at = p.getPosition(0f);
+            physio.run = cRun.line(cRun.pos(physio.run, 0f), new v3d(at.vx + 1f, at.vy, 0f), 5f, 0f);
+            after(Math.Max(5f, physio.run.stop), new cPlayResult { engineState = (int)engineTypes.PHYSIO, engineStateInfo = engineStateInfo, teamInPlay = teamInPlay, playerOnBall = playerOnBall });
+        }
+
+        // after treatment a player out for more than three days goes off when there is a substitute
+        // to bring on; otherwise he plays on, slowed
+        void treatment()
+        {
+            physio.physioState = PhysioState.Treating;
+            cTeam it = teams[(string)engineStateInfo["team"]];
+            cPlayer p = it.players[(int)engineStateInfo["playerNum"]];
+            var next = new cPlayResult
+            {
+                engineState = (int)engineStateInfo["foulEs"], engineStateInfo = (Dictionary<string, object>)engineStateInfo["foulEsi"],
+                teamInPlay = teamInPlay, playerOnBall = playerOnBall
+            };
+            cPlayer on = (int)engineStateInfo["injLen"] > 3 && it.teamPos.ContainsValue(p) && playerOnBall != p.playerNum ? substitute(it, p) : null;
+            if (on == null)
+            {
+                p.paceScale = 0.8f;
+                after(10f, next);
+                return;
+            }
+            after(10f, subState(it, p, on, next));
+        }
+
+        // the bench player to come on for off: a keeper for a keeper, else the nearest in position
+        cPlayer substitute(cTeam t, cPlayer off)
+        {
+            if (t.subsUsed >= 3)
+            {
+                return null;
+            }
+            int line = off.attributes.position == 1 ? -1 : System.Numerics.BitOperations.Log2((uint)Math.Max(1, off.attributes.position));
+            return t.playerCache.Values.Where(p => !t.played.Contains(p.playerNum) && (p.attributes.position == 1) == (line < 0))
+                .OrderBy(p => Math.Abs(System.Numerics.BitOperations.Log2((uint)Math.Max(1, p.attributes.position)) - line)).ThenBy(p => p.playerNum).FirstOrDefault();
+        }
+
+        static cPlayResult subState(cTeam t, cPlayer off, cPlayer on, cPlayResult resume)
+        {
+            return new cPlayResult
+            {
+                engineState = (int)engineTypes.SUBSTITUTION, teamInPlay = resume.teamInPlay, playerOnBall = resume.playerOnBall,
+                engineStateInfo = new Dictionary<string, object>
+                {
+                    { "team", t.homeAway }, { "playersOff", new List<int> { off.playerNum } }, { "playersOn", new List<int> { on.playerNum } }, { "resume", resume }
+                }
+            };
+        }
+
+        // from the hour on, at a stoppage, a side may take off its most tired outfield player
+        // (not the restart's taker)
+        bool aiSubstitution(int taker)
+        {
+            if (clock < 3300f)
+            {
+                return false;
+            }
+            foreach (cTeam t in teams.Values)
+            {
+                cPlayer off = t.teamPos.Values.Where(p => p.teamPos != 1 && p.playerNum != taker)
+                    .OrderBy(p => matchStats.teams[t.homeAway].playerStats[p.playerNum].fitness).ThenBy(p => p.playerNum).FirstOrDefault();
+                if (off == null || soccerEngine.rand.Float() > 0.12f)
+                {
+                    continue;
+                }
+                cPlayer on = substitute(t, off);
+                if (on != null)
+                {
+                    var resume = new cPlayResult { engineState = engineState, engineStateInfo = engineStateInfo, teamInPlay = teamInPlay, playerOnBall = playerOnBall };
+                    cPlayResult sub = subState(t, off, on, resume);
+                    engineState = sub.engineState;
+                    engineStateInfo = sub.engineStateInfo;
+                    substitute();
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        void substitute()
+        {
+            cTeam t = teams[(string)engineStateInfo["team"]];
+            List<int> off = (List<int>)engineStateInfo["playersOff"], on = (List<int>)engineStateInfo["playersOn"];
+            for (int i = 0; i < off.Count; i++)
+            {
+                cPlayer po = t.playerCache[off[i]], pi = t.playerCache[on[i]];
+                pi.teamPos = po.teamPos;
+                t.teamPos[pi.teamPos] = pi;
+                t.played.Add(pi.playerNum);
+                t.subsUsed++;
+                pi.run = new cRun(new v3d(0f, -39.5f, 0f), new v3d(0f, 0f, 0f));
+                pi.runTo(t.shapeTarget(pi, ball.getPosition(0f), t.homeAway == teamInPlay), 5f);
+                po.move(new v3d(0f, -44f, 0f), 1, 3f);
+                matchStats.teams[t.homeAway].sub.Add(new cSubInfo { playerOn = pi.playerNum, playerOff = po.playerNum, time = clock });
+            }
+            after(8f, (cPlayResult)engineStateInfo["resume"]);
+        }
+
+        // a kick of the shoot-out: the sides take turns, home first, their best penalty takers
+        // first; five each, then one each until a round is decided
+        void shootoutKick()
+        {
+            int side = (shootoutKicks[0] + shootoutKicks[1]) % 2;
+            cTeam kt = teams[side == 0 ? KEY.home : KEY.away];
+            cTeam kp = kt.getOtherTeam();
+            int dir = kt.goalDirection;
+            List<cPlayer> order = kt.teamPos.Values.OrderByDescending(p => p.teamPos == 1 ? -1f : p.attributes.penalties).ThenBy(p => p.playerNum).ToList();
+            cPlayer taker = order[shootoutKicks[side] % order.Count];
+            foreach (cTeam t in teams.Values)
+            {
+                foreach (cPlayer p in t.teamPos.Values)
+                {
+                    p.run = new cRun(new v3d(p.playerNum - 6f, 4f * t.goalDirection * dir, 0f), new v3d(0f, 0f, 0f));
+                }
+            }
+            taker.run = new cRun(new v3d(40.5f * dir, 0f, 0f), new v3d(0f, 0f, 0f));
+            kp.teamPos[1].run = new cRun(new v3d(51.5f * dir, 0f, 0f), new v3d(0f, 0f, 0f));
+            ball.kick(new p3d(new v3d(41f * dir, 0f, 0f), new v3d(0f, 0f, 0f)), false, false);
+            teamInPlay = kt.homeAway;
+            playerOnBall = taker.playerNum;
+            cPlayResult res = taker.shoot(new Dictionary<string, object> { { "specialType", 3 }, { "shootout", true }, { "ignorePlayers", outfield(kp) } });
+            if (res.engineState == (int)engineTypes.GOAL)
+            {
+                matchStats.teams[kt.homeAway].shootout++;
+            }
+            shootoutKicks[side]++;
+            int a = matchStats.teams[KEY.home].shootout, b = matchStats.teams[KEY.away].shootout;
+            int ka = shootoutKicks[0], kb = shootoutKicks[1];
+            bool done = ka == kb && ka >= 5 ? a != b : ka <= 5 && kb <= 5 && (a + 5 - ka < b || b + 5 - kb < a);
+            highlight(res.t + 4f);
+            after(res.t + 4f, new cPlayResult { engineState = (int)(done ? engineTypes.FULLTIME : engineTypes.SHOOTOUT), teamInPlay = kp.homeAway });
         }
     }
 }

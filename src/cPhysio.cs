@@ -11,6 +11,8 @@ namespace cyberio
         public PhysioState physioState;
         public PlayerVisuals currentVisual;
 
+        public cRun run = new cRun(new v3d(0f, -42f, 0f), new v3d(0f, 0f, 0f));
+
         public cPhysio(cSoccerEngine soccerEngine)
         {
             this.soccerEngine = soccerEngine;

@@ -264,7 +264,7 @@ namespace cyberio
 		
 		cMatch match = this.soccerEngine.match;
 		
-		cTactics tac = match.getTeamTactics(this.team.homeAway);
+		cTactics tac = match.getTeamTactics(opposingPlayer.team.homeAway);
 		cInstructions inst = tac.inst;
 		int tackleFormIndex = inst.tacklingstyle;
 		List<float> ycs =  opposingPlayer.team.squad.getYCs(opposingPlayer.playerNum - 1);

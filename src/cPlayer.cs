@@ -424,7 +424,7 @@ namespace cyberio {
       if(pushDirection == null) {
         pushDirection = new v3d(goalDir, 0, 0);
         if(curPos.vx * goalDir > 24f) {
-          pushDirection = v3d.normalize(v3d.sub(opGoal, curPos, false), false);
+          pushDirection = v3d.normalize(v3d.sub(opGoal, curPos, true), false);
         }
       }
       int engineState = 1;
@@ -873,26 +873,51 @@ namespace cyberio {
     public bool isFacingTowards;
     public bool isCloseToBall;
 
+    /// <summary>
+    /// The kind of action he is busy with on his own, and the sim time until which he is.
+    /// </summary>
+    public indyTypes indyType;
+    public float indyUntil = -1f;
+
+    /// <summary>
+    /// He starts on the bench, beside the pitch, with a figure of his own height until the match
+    /// screen gives him his model.
+    /// </summary>
     public cPlayer(cSoccerEngine soccerEngine, cTeam team, int playerNum, SeFixtureInfo.SePlayerInfo attributes) {
       this.soccerEngine = soccerEngine;
       this.team = team;
       this.playerNum = playerNum;
       this.attributes = attributes;
       teamPos = playerNum;
+      run = new cRun(new v3d((team.index == 0 ? -1f : 1f) * (4f + playerNum), -42f, 0f), new v3d(0f, 0f, 0f));
+      startPosition = getPosition(0);
+      startVelocity = getVelocity(0);
+      currentVisual = new PlayerVisuals { playerHeight = attributes.height };
+      preferredFoot = GetPreferredFoot(attributes.foot);
     }
 
     /// <summary>
-    /// The engine's foot code for a fixture's foot value.
+    /// The engine's foot code for a fixture's foot value (0 right, 1 left, 2 both): 1 right, -1
+    /// left, 0 both.
     /// </summary>
     public static int GetPreferredFoot(int foot) {
-      throw new System.NotImplementedException();
+      return foot == 0 ? 1 : foot == 1 ? -1 : 0;
     }
 
     /// <summary>
     /// His attributes as they stand now in the match.
     /// </summary>
     public SeFixtureInfo.SePlayerInfo getCurrentAttributes() {
-      throw new System.NotImplementedException();
+      return attributes;
+    }
+
+    cPlayerStats stats {
+      get { return soccerEngine.match.matchStats.teams[team.homeAway].playerStats[playerNum]; }
+    }
+
+    // tiredness takes up to a fifth off his speed
+    float freshness {
+      get { return 0.8f + 0.2f * stats.fitness / 100f; }
     }
 
     /// <summary>
@@ -907,194 +932,556 @@ namespace cyberio {
     }
 
     /// <summary>
-    /// Starts a run to target (runType: a run_type or 1, 2) at speed, delay seconds on; returns
-    /// the arrival time.
+    /// Heads for target at speed from now, leaving the run to the match (playerMoved is kept);
+    /// returns the arrival time.
     /// </summary>
-    public float move(v3d target, int runType, float speed = 0f, float delay = 0f, int endSpeed = 0, int onTime = 0) {
-      throw new System.NotImplementedException();
+    public float runTo(v3d target, float speed) {
+      run = cRun.line(getPosition(0), target, speed, 0f);
+      return run.stop;
     }
 
     /// <summary>
-    /// Adds a run to target after the current one ends.
+    /// Starts a run to target (runType: a run_type or 1, 2) at speed (the jog when 0) and returns
+    /// the arrival time; with onTime he goes no faster than it takes to arrive at delay.
+    /// </summary>
+    public float move(v3d target, int runType, float speed = 0f, float delay = 0f, int endSpeed = 0, int onTime = 0) {
+      if (speed <= 0f) speed = soccerEngine.movement.jogSpeed;
+      v3d from = getPosition(0);
+      float dist = (float)System.Math.Sqrt((target.vx - from.vx) * (target.vx - from.vx) + (target.vy - from.vy) * (target.vy - from.vy));
+      if (onTime != 0 && delay > 0f && dist / delay < speed) speed = System.Math.Max(0.5f, dist / delay);
+      playerMoved = true;
+      return runTo(target, speed);
+    }
+
+    /// <summary>
+    /// Adds a run to target after the current one ends, or from now when that would arrive after
+    /// time.
     /// </summary>
     public void appendRun(v3d target, int runType, float speed, float time, int endSpeed, int onTime) {
-      throw new System.NotImplementedException();
+      float t0 = System.Math.Min(run.stop, time);
+      v3d from = getPosition(t0);
+      if (t0 <= 0f || v3d.dist(new v3d(from.vx, from.vy, 0f), new v3d(target.vx, target.vy, 0f)) / speed > time - t0) {
+        move(target, runType, speed, time, endSpeed, onTime);
+        return;
+      }
+      float wait = time - t0 - v3d.dist(new v3d(from.vx, from.vy, 0f), new v3d(target.vx, target.vy, 0f)) / speed;
+      cRun leg = cRun.line(from, target, speed, 0f);
+      cRun.addSection(run, t0 + wait, from, cRun.vel(leg, 0.01f));
+      cRun.addSection(run, time, new v3d(target.vx, target.vy, 0f), new v3d(0f, 0f, 0f));
+      run.stop = time;
+      playerMoved = true;
     }
 
     public void removeRun() {
-      throw new System.NotImplementedException();
+      run = new cRun(getPosition(0), new v3d(0f, 0f, 0f));
+      playerMoved = false;
     }
 
     public bool hasRun() {
-      throw new System.NotImplementedException();
+      return run.stop > 0f;
     }
 
     public float maxSpeed() {
-      throw new System.NotImplementedException();
+      return (5.5f + 2.5f * attributes.pace) * paceScale * freshness;
     }
 
     public float getSlowDribbleSpeed() {
-      throw new System.NotImplementedException();
-    }
-
-    public void setIndependent(indyTypes type) {
-      throw new System.NotImplementedException();
+      return (3f + 2f * attributes.dribbling) * paceScale * freshness;
     }
 
     /// <summary>
-    /// A kick from the ball's position to target with a speed inside the range, at angle
-    /// (radians) with curl; friction k1 in the air and k2 on the ground; ground keeps it on the
-    /// grass.
+    /// He acts on his own (the shape of the side leaves him be) until his run is over, at least a
+    /// second.
+    /// </summary>
+    public void setIndependent(indyTypes type) {
+      indyType = type;
+      indyUntil = soccerEngine.match.time + System.Math.Max(run.stop, 1f);
+    }
+
+    /// <summary>
+    /// A kick from the ball's position to target with a speed inside the range (a loft angle in
+    /// radians, when not 0, picks the speed within a range), with curl (vx: bend to the left of its
+    /// line); friction k1 in the air and k2 on the ground (0: the grass's 0.2); ground keeps it on
+    /// the grass.
     /// </summary>
     public p3d calcKick(v3d target, cRange speed, float angle, v3d curl, float k1, float k2, bool ground) {
-      throw new System.NotImplementedException();
+      v3d from = soccerEngine.match.ball.getPosition(0);
+      float kg = k2 > 0f ? k2 : 0.2f;
+      v3d d = new v3d(target.vx - from.vx, target.vy - from.vy, 0f);
+      float dist = v3d.length(d);
+      if (ground) {
+        // fast enough to arrive still rolling at a few metres a second
+        float v0 = System.Math.Max(speed.min, System.Math.Min(speed.max, dist * kg / 0.4f + 3f + dist * 0.1f));
+        return new p3d(from, v3d.scale(v3d.normalize(d), v0)) { kAir = k1, kGround = kg };
+      }
+      float c = curl == null ? 0f : curl.vx;
+      float pref = angle > 0f ? v3d.length(p3d.aimAt(from, target, 0f, angle, c, k1, kg).vInitVelocity) : (float)System.Math.Sqrt(9.81f * dist) * 1.1f;
+      float s = speed.max > speed.min ? System.Math.Max(speed.min, System.Math.Min(speed.max, pref)) : speed.min > 0f ? speed.min : pref;
+      return p3d.aimAt(from, target, s, angle, c, k1, kg);
     }
 
     public p3d calcKickFromAngle(float angle, v3d from, v3d to, float gravity, v3d curl) {
-      throw new System.NotImplementedException();
+      return p3d.aimAt(from, to, 0f, angle, curl == null ? 0f : curl.vx, 0.1f, 0.2f, gravity);
     }
 
     /// <summary>
     /// The ball running free from its position with the given velocity.
     /// </summary>
     public p3d calcFreeBall(v3d velocity, float gravity) {
-      throw new System.NotImplementedException();
+      return new p3d(soccerEngine.match.ball.getPosition(0), v3d.clone(velocity)) { gravity = gravity };
     }
 
     /// <summary>
     /// The action the player on the ball chooses: an info dictionary with "action" (an
-    /// Enums.actionTypes value or bare code) and that action's keys.
+    /// Enums.actionTypes value or bare code) and that action's keys. Each choice open to him is
+    /// scored from his attributes, the tactics and the play around him, with a little chance, and
+    /// the best taken.
     /// </summary>
     public Dictionary<string, object> selectAction(int mode) {
-      throw new System.NotImplementedException();
+      cMatch match = soccerEngine.match;
+      cRandom r = soccerEngine.rand;
+      v3d bp = match.ball.getPosition(0);
+      int dir = team.goalDirection;
+      cTeam opp = team.getOtherTeam();
+      var passes = new List<cDecisionScore>();
+      getBestPassScore(passes, new float[1]);
+      if (match.ball.player == this) { // a keeper with the ball in his hands
+        if (passes.Count > 0 && passes[0].score > 0.3f && r.Float() < 0.6f) return passes[0].options;
+        return new Dictionary<string, object> { { "action", 11 }, { "passPos", v3d.pitchPos(dir, new v3d(r.Float() * 25f, (r.Float() * 2f - 1f) * 25f, 0f)) },
+          { "radius", 8f }, { "angle", -1f } };
+      }
+      if (teamPos == 1 && !match.backpass && match.prevTeamInPlay != team.homeAway && bp.vz < 2.5f && soccerEngine.inPenaltyArea(bp, -dir)) {
+        return new Dictionary<string, object> { { "action", 14 } };
+      }
+      var control = checkBallControl();
+      if (control != null) return control;
+      v3d goal = new v3d(52f * dir, 0f, 0f);
+      float goalDist = v3d.dist(bp, goal);
+      float rx = bp.vx * dir, ry = bp.vy * dir;
+      cClosestPlayer press = opp.getClosePlayer2(bp, 0f, null);
+      cDecisionScore best = new cDecisionScore { score = float.MinValue };
+      System.Action<float, Dictionary<string, object>> consider = (s, o) => {
+        s += r.Float() * 0.25f;
+        if (s > best.score) best = new cDecisionScore { score = s, options = o };
+      };
+      if (passes.Count > 0) consider(passes[0].score, passes[0].options);
+      if (goalDist < 30f) {
+        float facing = System.Math.Abs(goal.vx - bp.vx) / goalDist;
+        consider((1.1f - goalDist / 25f) * facing * (0.6f + attributes.finishing) + (goalDist < 12f ? 0.3f : 0f),
+          new Dictionary<string, object> { { "action", 6 } });
+      }
+      consider(0.2f + 0.35f * attributes.dribbling + (press.dist > 6f ? 0.2f : press.dist < 2.5f ? -0.15f : 0f) - (rx < -30f ? 0.3f : 0f),
+        new Dictionary<string, object> { { "action", 2 }, { "direction", null } });
+      if (rx > 28f && System.Math.Abs(ry) > 15f) { // cross
+        v3d target = v3d.pitchPos(dir, new v3d(41f + r.Float() * 7f, (r.Float() * 2f - 1f) * 7f, 0f));
+        consider(0.35f + 0.3f * attributes.passing, new Dictionary<string, object> { { "action", 11 }, { "passPos", target }, { "radius", 3f },
+          { "angle", 0.35f }, { "curl", getCrossCurl(target) } });
+      }
+      if (rx < -30f && press.dist < 5f) { // clearance
+        consider(0.75f - 0.4f * attributes.composure, new Dictionary<string, object> { { "action", 11 },
+          { "passPos", v3d.pitchPos(dir, new v3d(5f + r.Float() * 25f, ry * 0.3f + (r.Float() * 2f - 1f) * 15f, 0f)) }, { "radius", 10f }, { "angle", -1f } });
+      }
+      cPlayer runner = null;
+      foreach (cPlayer mate in team.teamPos.Values) {
+        float mx = mate.getPosition(0).vx * dir;
+        if (mate != this && mate.teamPos != 1 && mx > rx + 5f && (runner == null || mx > runner.getPosition(0).vx * dir)) runner = mate;
+      }
+      if (runner != null) { // through ball into the space ahead of the furthest man forward
+        v3d space = v3d.add(runner.getPosition(0), new v3d(8f * dir, 0f, 0f));
+        match.clampToPitch(space, 3f);
+        int style = match.getTeamTactics(team.homeAway).inst.passingstyleid;
+        consider(0.15f + 0.35f * attributes.passing + (style == 3 || style == 4 ? 0.1f : 0f), new Dictionary<string, object> { { "action", 15 },
+          { "passPos", space }, { "radius", 3f }, { "alongGround", v3d.dist(bp, space) < 30f } });
+      }
+      v3d away = v3d.sub(bp, press.player.getPosition(0));
+      away.vz = 0f;
+      consider(press.dist > 5f ? 0.3f : 0.05f, new Dictionary<string, object> { { "action", 12 },
+        { "pos", v3d.add(v3d.scale(v3d.normalize(away), 1.5f), bp) }, { "time", 0.5f + r.Float() }, { "block", press } });
+      if (press.dist < 2f) consider(0.1f + 0.3f * attributes.dribbling, new Dictionary<string, object> { { "action", 16 } });
+      return best.options;
     }
 
     public int selectShotType() {
-      throw new System.NotImplementedException();
-    }
-
-    public cShotAimRes selectShotAim(int goalDirection, v3d ballToGoal, float ballToGoalLen, int shotType, int specialType, bool shootout) {
-      throw new System.NotImplementedException();
-    }
-
-    public cShotAimRes selectFreekickAim(v3d ballPos, int goalDirection) {
-      throw new System.NotImplementedException();
-    }
-
-    public float getShotAngle(float ballToGoalLen, v3d direction) {
-      throw new System.NotImplementedException();
-    }
-
-    public v3d getCrossCurl(v3d target) {
-      throw new System.NotImplementedException();
+      return (int)(soccerEngine.match.ball.getPosition(0).vz > 0.4f ? Enums.shotType.VOLLEY : Enums.shotType.NORMAL);
     }
 
     /// <summary>
-    /// Fills scores with the pass choices, best first.
+    /// Aims inside a post, low or high; the error grows with the distance and falls with finishing
+    /// (penalties: the penalty attribute), and is larger on a volley and in a shoot-out.
+    /// </summary>
+    public cShotAimRes selectShotAim(int goalDirection, v3d ballToGoal, float ballToGoalLen, int shotType, int specialType, bool shootout) {
+      cRandom r = soccerEngine.rand;
+      bool pen = specialType == 3;
+      float skill = pen ? attributes.penalties : attributes.finishing;
+      float side = r.Float() < 0.5f ? -1f : 1f;
+      var aim = new v3d(52f * goalDirection, side * (pen ? 1.8f + r.Float() * 1.4f : 2.2f + r.Float() * 1.1f), r.Float() * (pen ? 1.4f : 2f));
+      float err = (0.4f + 2.2f * (1f - skill)) * (pen ? 0.6f : System.Math.Max(0.6f, ballToGoalLen / 12f))
+        * (shotType == (int)Enums.shotType.VOLLEY ? 1.5f : 1f) * (shootout ? 1.2f : 1f);
+      v3d e = r.randXY(r.Float() * err);
+      var pos = new v3d(aim.vx, aim.vy + e.vy, System.Math.Max(0f, aim.vz + e.vx * 0.6f));
+      float speed = pen ? 18f + 6f * skill : 16f + 10f * finishing(shotType);
+      return new cShotAimRes { pos = pos, aimPos = aim, speed = speed, shotType = shotType };
+    }
+
+    float finishing(int shotType) {
+      return shotType == (int)Enums.shotType.VOLLEY ? attributes.finishing * 0.8f : attributes.finishing;
+    }
+
+    /// <summary>
+    /// Over the wall into a top corner.
+    /// </summary>
+    public cShotAimRes selectFreekickAim(v3d ballPos, int goalDirection) {
+      cRandom r = soccerEngine.rand;
+      var aim = new v3d(52f * goalDirection, (r.Float() < 0.5f ? -1f : 1f) * (2.4f + r.Float()), 1.4f + r.Float() * 0.8f);
+      float err = (0.6f + 2f * (1f - attributes.finishing)) * v3d.dist(ballPos, aim) / 20f;
+      v3d e = r.randXY(r.Float() * err);
+      return new cShotAimRes { pos = new v3d(aim.vx, aim.vy + e.vy, System.Math.Max(0f, aim.vz + e.vx * 0.6f)), aimPos = aim,
+        speed = 19f + 5f * attributes.finishing, shotType = (int)Enums.shotType.NORMAL };
+    }
+
+    /// <summary>
+    /// The rise of the line from the ball to the shot's destination (radians).
+    /// </summary>
+    public float getShotAngle(float ballToGoalLen, v3d direction) {
+      return (float)System.Math.Atan2(direction.vz, System.Math.Sqrt(direction.vx * direction.vx + direction.vy * direction.vy));
+    }
+
+    /// <summary>
+    /// Curl for a cross: mostly bending toward the goal, sometimes away.
+    /// </summary>
+    public v3d getCrossCurl(v3d target) {
+      v3d from = soccerEngine.match.ball.getPosition(0);
+      float dx = target.vx - from.vx, dy = target.vy - from.vy;
+      float toGoal = System.Math.Sign(-dy * (52f * team.goalDirection - from.vx) + dx * -from.vy);
+      if (soccerEngine.rand.Float() < 0.35f) toGoal = -toGoal;
+      return new v3d(toGoal * (1.5f + 2f * soccerEngine.rand.Float()), 0f, 0f);
+    }
+
+    /// <summary>
+    /// Fills scores with the pass choices, best first: each team-mate 4 to 45 away, scored by how
+    /// free he and the line to him are, how far forward it takes the ball (more so in the riskier
+    /// passing styles) and its length. Short passes on a free line go along the ground.
     /// </summary>
     public void getBestPassScore(List<cDecisionScore> scores, float[] bestScore) {
-      throw new System.NotImplementedException();
+      cMatch match = soccerEngine.match;
+      v3d bp = match.ball.getPosition(0);
+      int dir = team.goalDirection;
+      int style = match.getTeamTactics(team.homeAway).inst.passingstyleid;
+      float forward = style == 3 || style == 4 ? 0.6f : 0.4f;
+      foreach (cPlayer mate in team.teamPos.Values) {
+        if (mate == this) continue;
+        v3d mp = mate.getPosition(0.5f);
+        float d = (float)System.Math.Sqrt((mp.vx - bp.vx) * (mp.vx - bp.vx) + (mp.vy - bp.vy) * (mp.vy - bp.vy));
+        if (d < 4f || d > 45f) continue;
+        float open = 10f;
+        foreach (cPlayer o in team.getOtherTeam().teamPos.Values) {
+          open = System.Math.Min(open, lineDist(bp, mp, o.getPosition(0)));
+        }
+        float s = System.Math.Min(1f, (open - 1f) / 6f) * 0.7f + System.Math.Max(-0.4f, System.Math.Min(1f, (mp.vx - bp.vx) * dir / 30f)) * forward - d / 150f;
+        var opts = new Dictionary<string, object> { { "action", 1 }, { "kickReceiver", mate } };
+        if (mate.teamPos == 1) {
+          s -= 0.2f + 0.1f * team.backpassCount;
+          opts["backpass"] = true;
+        }
+        if (mp.vx * dir > 36f && System.Math.Abs(mp.vy) < 18f) s += 0.15f;
+        if (d < 28f && open > 2.5f) {
+          opts["kickType"] = new cRange(6f, 20f);
+          opts["alongGround"] = true;
+        }
+        scores.Add(new cDecisionScore { score = s, options = opts });
+      }
+      scores.Sort((a, b) => b.score.CompareTo(a.score));
+      if (scores.Count > 0) bestScore[0] = scores[0].score;
+    }
+
+    // flat distance from p to the segment a-b
+    static float lineDist(v3d a, v3d b, v3d p) {
+      float dx = b.vx - a.vx, dy = b.vy - a.vy;
+      float l = dx * dx + dy * dy;
+      float u = l > 0f ? System.Math.Max(0f, System.Math.Min(1f, ((p.vx - a.vx) * dx + (p.vy - a.vy) * dy) / l)) : 0f;
+      float ex = a.vx + u * dx - p.vx, ey = a.vy + u * dy - p.vy;
+      return (float)System.Math.Sqrt(ex * ex + ey * ey);
     }
 
     /// <summary>
-    /// The direction to take the ball in a controlled touch.
+    /// The direction to take the ball in a controlled touch: toward goal and away from the nearest
+    /// opponent.
     /// </summary>
     public v3d findBestControl() {
-      throw new System.NotImplementedException();
+      v3d me = getPosition(0);
+      v3d dir = v3d.normalize(v3d.sub(new v3d(52f * team.goalDirection, 0f, 0f), me));
+      v3d away = v3d.sub(me, team.getOtherTeam().getClosePlayer2(me, 0f, null).player.getPosition(0));
+      away.vz = 0f;
+      v3d res = v3d.add(dir, v3d.normalize(away));
+      res.vz = 0f;
+      return v3d.normalize(res);
     }
 
+    /// <summary>
+    /// How far ahead he knocks the ball when dribbling.
+    /// </summary>
     public float dribbleKickLength() {
-      throw new System.NotImplementedException();
+      return 2f + 3f * attributes.dribbling;
     }
 
     public float dribbleError() {
-      throw new System.NotImplementedException();
+      return 0.3f + 2f * (1f - attributes.dribbling);
     }
 
     /// <summary>
-    /// Who of the players reaches the projectile first (and who challenges), from point start on,
-    /// dt apart; heightCheck[team.index] allows jumping headers.
+    /// Who of the players reaches the projectile first, from point start on, dt apart, before it
+    /// goes dead: player0 at index0; player1 is the first of the other side to reach it (index1),
+    /// a challenger when within a quarter second of him. The kicker (this) cannot take his own
+    /// kick in its first half second; heightCheck[team.index] lets that side jump for headers;
+    /// players of side pruneUp only take the ball on its way down.
     /// </summary>
     public cInterceptPointGenResult interceptPointGen(p3d projectile, List<cPlayer> players, float dt, int start, bool[] heightCheck, string pruneUp) {
-      throw new System.NotImplementedException();
+      cBall ball = soccerEngine.match.ball;
+      var res = new cInterceptPointGenResult();
+      v3d[] pts = projectile.genPoints(ball, 12f, dt);
+      int count = ball.posListLength;
+      res.ballPoints = pts;
+      res.collInfo = p3d.collidePoints(pts, ball, count, true, dt, start);
+      int end = res.collInfo == null ? count : System.Math.Min(count, (int)(res.collInfo.t / dt) + 1);
+      int[] first = new int[players.Count];
+      for (int j = 0; j < players.Count; j++) {
+        cPlayer p = players[j];
+        first[j] = -1;
+        float reach = heightCheck[p.team.index] ? 0f : -0.5f;
+        for (int i = start; i < end; i++) {
+          v3d pt = pts[i];
+          if ((p == this && i * dt < 0.5f) || (p.team.homeAway == pruneUp && i > 0 && pt.vz > pts[i - 1].vz) || pt.vz > 3f) continue;
+          if (p.getInterceptPointTime(new v3d(pt.vx, pt.vy, pt.vz - reach)) <= i * dt) {
+            first[j] = i;
+            break;
+          }
+        }
+        if (first[j] >= 0 && (res.player0 == null || first[j] < res.index0)) {
+          res.player0 = p;
+          res.index0 = first[j];
+        }
+      }
+      if (res.player0 == null && res.collInfo == null) { // at rest out of everyone's way: the nearest goes to it
+        float bestT = float.MaxValue;
+        foreach (cPlayer p in players) {
+          float t = p.getInterceptPointTime(new v3d(pts[count - 1].vx, pts[count - 1].vy, 0f));
+          if (t < bestT) {
+            bestT = t;
+            res.player0 = p;
+          }
+        }
+        res.index0 = count - 1;
+        return res;
+      }
+      res.index1 = end - 1;
+      for (int j = 0; res.player0 != null && j < players.Count; j++) {
+        if (players[j].team != res.player0.team && first[j] >= 0 && first[j] <= res.index1 && (res.player1 == null || first[j] < res.index1)) {
+          res.player1 = players[j];
+          res.index1 = first[j];
+        }
+      }
+      if (res.player1 != null && (res.index1 - res.index0) * dt > 0.25f) res.player1 = null;
+      return res;
+    }
+
+    /// <summary>
+    /// Time he needs from the state start to get a foot (a keeper in his area: his hands) on the
+    /// point; MaxValue when it is above his reach.
+    /// </summary>
+    public float getInterceptPointTime(v3d point) {
+      bool hands = teamPos == 1 && soccerEngine.inPenaltyArea(point, -team.goalDirection);
+      if (point.vz > (hands ? 2.6f : attributes.height + 0.5f)) return float.MaxValue;
+      v3d p = getPosition(0);
+      float d = (float)System.Math.Sqrt((point.vx - p.vx) * (point.vx - p.vx) + (point.vy - p.vy) * (point.vy - p.vy)) - (hands ? 0.8f : 0.6f);
+      return 0.2f + System.Math.Max(0f, d) / (hands ? maxSpeed() * 0.6f : maxSpeed());
     }
 
     /// <summary>
     /// The time a diving keeper takes to reach the point, or a negative value when he cannot by
-    /// time t.
+    /// time t or it is over the line.
     /// </summary>
     public float interceptPointDive(v3d point, float t, float speed) {
-      throw new System.NotImplementedException();
+      if (System.Math.Abs(point.vx) > 52f) return -1f;
+      v3d p = getPosition(0);
+      float d = (float)System.Math.Sqrt((point.vx - p.vx) * (point.vx - p.vx) + (point.vy - p.vy) * (point.vy - p.vy));
+      float time = 0.2f + System.Math.Max(0f, d - 1f) / speed;
+      return time <= t ? time : -1f;
     }
 
     /// <summary>
     /// The first pruned point index he reaches in time, or a negative value.
     /// </summary>
     public float interceptPointList(List<int> idx, v3d[] pts, int endIdx, float dt, float margin, float speed) {
-      throw new System.NotImplementedException();
-    }
-
-    public float getInterceptPointTime(v3d point) {
-      throw new System.NotImplementedException();
+      v3d p = getPosition(0);
+      for (int k = 0; k <= endIdx; k++) {
+        v3d pt = pts[idx[k]];
+        float d = (float)System.Math.Sqrt((pt.vx - p.vx) * (pt.vx - p.vx) + (pt.vy - p.vy) * (pt.vy - p.vy));
+        if (0.2f + System.Math.Max(0f, d - 0.6f) / speed <= idx[k] * dt + margin) return k;
+      }
+      return -1f;
     }
 
     /// <summary>
-    /// Where he takes a pass kicked from kickerPos at a speed between minV and maxV.
+    /// Where he takes a pass kicked from kickerPos at a speed between minV and maxV: where his run
+    /// has him by the time it gets there.
     /// </summary>
     public v3d receiveBallPos(v3d kickerPos, float minV, float maxV) {
-      throw new System.NotImplementedException();
+      float flight = v3d.dist(kickerPos, getPosition(0)) / System.Math.Max(1f, (minV + maxV) * 0.5f);
+      v3d p = getPosition(System.Math.Min(flight, run.stop));
+      p.vz = 0f;
+      return p;
     }
 
     /// <summary>
-    /// The keeper's dive toward keeperPos after reactTime; returns when he lands.
+    /// The keeper's dive toward keeperPos: he reacts (quicker for a better positioned keeper, at
+    /// once on a penalty) and flies at a speed his positioning gives; returns when he lands. He is
+    /// down a second after.
     /// </summary>
     public float keeperDive(v3d ballPos, v3d keeperPos, float reactTime, int goalDirection, bool penalty) {
-      throw new System.NotImplementedException();
-    }
-
-    public cPlayResult keeperCatchBall(int mode, bool dive) {
-      throw new System.NotImplementedException();
-    }
-
-    public void CalculateKeeperDiveAnimation(cPlayer keeper, v3d point, float startTime, float endTime, bool miss) {
-      throw new System.NotImplementedException();
+      float reaction = penalty ? 0.05f : 0.3f - 0.15f * attributes.positioning;
+      run = cRun.line(getPosition(0), keeperPos, 3f + 2.5f * attributes.positioning, reaction);
+      float land = run.stop;
+      run.stop = land + 1f;
+      isDiving = true;
+      playerMoved = true;
+      return land;
     }
 
     /// <summary>
-    /// The state a ball going dead leads to: {"engineState": int, "engineStateInfo": dictionary}.
+    /// The keeper takes the ball coming to him in his area: a catch (he then holds it, state 62)
+    /// or, failing that, a spill that runs loose.
+    /// </summary>
+    public cPlayResult keeperCatchBall(int mode, bool dive) {
+      cMatch match = soccerEngine.match;
+      cBall ball = match.ball;
+      v3d bp = ball.getPosition(0);
+      float chance = 0.7f + 0.25f * attributes.positioning - v3d.length(ball.getVelocity(0)) * 0.01f
+        - (bp.vz > 1.8f ? (1f - attributes.aerialAbility) * 0.3f : 0f) - (dive ? 0.2f : 0f);
+      var res = new cPlayResult { teamInPlay = team.homeAway, playerOnBall = playerNum, action = 14 };
+      if (soccerEngine.rand.Float() < chance) {
+        ball.kick(new p3d(new v3d(bp.vx, bp.vy, 0f), new v3d(0f, 0f, 0f)), true, false);
+        ball.player = this;
+        match.AddPlayerAnimation(this, bp.vz > 1.6f ? PlayerAnimation.CATCH_HIGH : bp.vz > 0.6f ? PlayerAnimation.CATCH_MID : PlayerAnimation.CATCH_LOW, match.time);
+        updateForm(14, true, 0.5f, 0.5f, 0f);
+        res.t = 0.5f;
+        res.engineState = (int)Enums.engineTypes.SAVE;
+        res.engineStateInfo = new Dictionary<string, object> { { "type", "catch" }, { "players", new cPlayerID[] { new cPlayerID(playerNum, team.homeAway) } } };
+        return res;
+      }
+      updateForm(14, false, 0.5f, 0f, 0.5f);
+      p3d spill = calcFreeBall(soccerEngine.rand.randXY(3f + soccerEngine.rand.Float() * 4f), 9.81f);
+      ball.kick(spill, false, true);
+      res = interceptFreeBallNew(spill, 1 / 15f, "", true, true, new List<cPlayer> { this });
+      res.action = 14;
+      return res;
+    }
+
+    /// <summary>
+    /// The keeper's save animation: a dive for a ball wide of him, else a catch (a standing save
+    /// when he misses), by its height.
+    /// </summary>
+    public void CalculateKeeperDiveAnimation(cPlayer keeper, v3d point, float startTime, float endTime, bool miss) {
+      bool wide = System.Math.Abs(point.vy - keeper.getPosition(0).vy) > 1.2f;
+      PlayerAnimation anim = wide ? (point.vz > 1.6f ? PlayerAnimation.DIVE_HIGH : point.vz > 0.6f ? PlayerAnimation.DIVE_MID : PlayerAnimation.DIVE_LOW)
+        : miss ? PlayerAnimation.STANDING_SAVE : point.vz > 1.6f ? PlayerAnimation.CATCH_HIGH : point.vz > 0.6f ? PlayerAnimation.CATCH_MID : PlayerAnimation.CATCH_LOW;
+      soccerEngine.match.AddPlayerAnimation(new cPlayerAnimation(keeper, anim, startTime) { targetPos = v3d.clone(point), power = endTime - startTime });
+    }
+
+    /// <summary>
+    /// The state a ball going dead off this player leads to: {"engineState": int,
+    /// "engineStateInfo": dictionary}. Off the woodwork: CROSSBAR with the rebound (pPos, pVel);
+    /// into a goal: GOAL with the scoring side and the scorer (this player, an own goal when it is
+    /// his side's goal); over a line: the throw-in, corner or goal kick, with the side to take it
+    /// and the restart point (pos).
     /// </summary>
     public Dictionary<string, object> createDeadBallEngineStateInfo(cCollisionInfo collInfo) {
-      throw new System.NotImplementedException();
-    }
-
-    public cPlayResult standoff(Dictionary<string, object> info) {
-      throw new System.NotImplementedException();
+      var info = new Dictionary<string, object>();
+      var res = new Dictionary<string, object> { { "engineStateInfo", info } };
+      v3d p = collInfo.pPos;
+      if (collInfo.postIndex >= 0) {
+        info["type"] = "post";
+        info["pPos"] = v3d.clone(p);
+        info["pVel"] = v3d.clone(collInfo.pVel);
+        res["engineState"] = (int)Enums.engineTypes.CROSSBAR;
+        return res;
+      }
+      int side = collInfo.boundaryInfo[1];
+      float ySide = p.vy < 0f ? -1f : 1f;
+      cTeam defending = team.goalDirection == -side ? team : team.getOtherTeam();
+      Enums.engineTypes state;
+      if (collInfo.boundaryInfo[0] == KEY.bGoal) {
+        state = Enums.engineTypes.GOAL;
+        info["type"] = "goal";
+        info["team"] = defending.getOtherTeam().homeAway;
+        info["scorer"] = playerNum;
+        info["scorerTeam"] = team.homeAway;
+        info["pos"] = v3d.clone(p);
+      }
+      else if (collInfo.boundaryInfo[0] == KEY.bHigh) {
+        bool corner = defending == team;
+        state = corner ? Enums.engineTypes.CORNER : Enums.engineTypes.GOALKICK;
+        info["type"] = "out";
+        info["team"] = corner ? team.getOtherTeam().homeAway : defending.homeAway;
+        info["pos"] = corner ? new v3d(side * 51.9f, ySide * 38.9f, 0f) : new v3d(side * 46.5f, ySide * 5f, 0f);
+      }
+      else {
+        state = Enums.engineTypes.THROWIN;
+        info["type"] = "out";
+        info["team"] = team.getOtherTeam().homeAway;
+        info["pos"] = new v3d(System.Math.Max(-51f, System.Math.Min(51f, p.vx)), side * 38.9f, 0f);
+      }
+      res["engineState"] = (int)state;
+      return res;
     }
 
     /// <summary>
-    /// Moves his match rating after an action (an Enums.actionTypes value) by its success.
+    /// Faced up close, he knocks the ball round his man (a dribble in standoff).
+    /// </summary>
+    public cPlayResult standoff(Dictionary<string, object> info) {
+      v3d me = getPosition(0);
+      v3d away = v3d.sub(me, team.getOtherTeam().getClosePlayer2(me, 0f, null).player.getPosition(0));
+      away.vz = 0f;
+      v3d.normalize(away);
+      v3d side = new v3d(-away.vy, away.vx, 0f);
+      if (soccerEngine.rand.Float() < 0.5f) v3d.scale(side, -1f);
+      info["standoff"] = true;
+      info["direction"] = v3d.normalize(v3d.add(side, away));
+      return dribble(info);
+    }
+
+    /// <summary>
+    /// Moves his match rating (out of 10, from 6) after an action by its success.
     /// </summary>
     public void updateForm(int action, bool success, float weight, float gain, float loss) {
-      throw new System.NotImplementedException();
+      cPlayerStats s = stats;
+      s.perf = System.Math.Max(1f, System.Math.Min(10f, s.perf + (success ? gain : -loss) * weight * 0.15f));
     }
 
     /// <summary>
-    /// Whether the challenge injures the tackled player: {"isInjured": bool, "injID": int,
-    /// "injLen": int}.
+    /// Whether the challenge injures the tackled player, more likely the more dangerous it was:
+    /// {"isInjured": bool, "injID": int (the kind, 1-8), "injLen": int (days)}.
     /// </summary>
     public Dictionary<string, object> checkForInjury(cInjuryProps props, cPlayer tackled, cPlayer tackler) {
-      throw new System.NotImplementedException();
+      cRandom r = soccerEngine.rand;
+      bool injured = r.Float() < 0.01f + 0.08f * props.danger;
+      return new Dictionary<string, object> { { "isInjured", injured }, { "injID", injured ? 1 + (int)(r.Float() * 8f) : 0 },
+        { "injLen", injured ? 1 + (int)(r.Float() * r.Float() * 40f) : 0 } };
     }
 
+    /// <summary>
+    /// Takes loss (0-1) off his match fitness.
+    /// </summary>
     public void injuryFreshness(float loss) {
-      throw new System.NotImplementedException();
+      stats.fitness = System.Math.Max(0f, stats.fitness - loss * 100f);
     }
 
     /// <summary>
     /// Sends the players to their formation places for a restart at pos taken by side homeAway.
     /// </summary>
     public void formationsToPos(v3d pos, string homeAway, cFormationOptions options) {
-      throw new System.NotImplementedException();
+      foreach (cTeam t in soccerEngine.match.teams.Values) {
+        t.setPieceShape(pos, t.homeAway == homeAway, options.speed);
+      }
     }
   } // end class cPlayer
 }

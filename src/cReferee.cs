@@ -12,6 +12,8 @@ namespace cyberio
         public RefState refState;
         public PlayerVisuals currentVisual;
 
+        public cRun run = new cRun(new v3d(0f, 10f, 0f), new v3d(0f, 0f, 0f));
+
         public cReferee(cSoccerEngine soccerEngine)
         {
             this.soccerEngine = soccerEngine;
@@ -19,16 +21,49 @@ namespace cyberio
 
         /// <summary>
         /// Judges a challenge of tackler on tackled at time t, taking the tackler's yellow cards
-        /// (match seconds) into account.
+        /// (match seconds) into account: a slide is the likeliest foul and a fifty-fifty the least,
+        /// a poor tackler and a hard tackling style foul more, and a booked player is careful. A
+        /// foul may bring a card: a yellow (a second one: 307), rarely a straight red, likelier the
+        /// more dangerous the challenge.
         /// </summary>
         public static cFoulResult checkForFoul(cSoccerEngine soccerEngine, tackleTypes tackleType, cPlayer tackled, cPlayer tackler, float t, List<float> yellowCards)
         {
-            throw new NotImplementedException();
+            cRandom r = soccerEngine.rand;
+            int style = soccerEngine.match.getTeamTactics(tackler.team.homeAway).inst.tacklingstyle;
+            float chance = (tackleType == tackleTypes.SLIDE ? 0.3f : tackleType == tackleTypes.TACKLE ? 0.14f : 0.05f)
+                * (1.5f - tackler.attributes.tackling) * (0.8f + 0.08f * style) * (yellowCards.Count > 0 ? 0.6f : 1f);
+            cFoulResult res = new cFoulResult();
+            if (r.Float() >= chance)
+            {
+                return res;
+            }
+            res.isFoul = 1;
+            res.dangerLevel = r.Float() * (tackleType == tackleTypes.SLIDE ? 1f : 0.6f);
+            float card = r.Float();
+            if (card < 0.02f + 0.05f * res.dangerLevel)
+            {
+                res.cardState = (int)Enums.engineTypes.RED;
+            }
+            else if (card < 0.15f + 0.35f * res.dangerLevel)
+            {
+                res.cardState = yellowCards.Count > 0 ? (int)Enums.engineTypes.SECOND_YELLOW : (int)Enums.engineTypes.YELLOW;
+            }
+            if (res.cardState != 0)
+            {
+                res.refState = RefState.Booking;
+            }
+            return res;
         }
 
+        /// <summary>
+        /// Runs to the foul, arriving by arriveTime.
+        /// </summary>
         public void runToFoulPos(v3d foulPos, float arriveTime)
         {
-            throw new NotImplementedException();
+            v3d from = cRun.pos(run, 0f);
+            v3d to = new v3d(foulPos.vx + 1.5f, foulPos.vy + 1.5f, 0f);
+            run = cRun.line(from, to, Math.Max(2f, v3d.dist(from, to) / arriveTime), 0f);
+            refState = RefState.RunningToFoul;
         }
 
         /// <summary>

@@ -29,14 +29,14 @@ namespace cyberio
 
         /// <summary>
         /// playerStats gets an entry for every squad member (index 0 stays null, as in the
-        /// fixture's players[]), each starting at his fixture fitness.
+        /// fixture's players[]), each starting at his fixture fitness and a rating of 6.
         /// </summary>
         public cTeamStats(SeFixtureInfo.SeFixtureInfoTeamData team)
         {
             playerStats = new cPlayerStats[team.players.Length];
             for (int i = 1; i < team.players.Length; i++)
             {
-                playerStats[i] = new cPlayerStats { fitness = team.players[i].fitness };
+                playerStats[i] = new cPlayerStats { fitness = team.players[i].fitness, perf = 6f };
             }
         }
     }

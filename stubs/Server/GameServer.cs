@@ -35,6 +35,11 @@
 //                                                       "clubpoints":1,"credits":5,"balance":B} (the credits are
 //                                                       already on the balance B), else an error
 //   setFBInviteRewardClaimed requestid, inviterid       {"success":true} once per request id, else an error
+//   openFreePack       packid                           one free pack every 4 hours (FreePackInterval) a customer:
+//                                                       {"success":true,"packid":"free","cash":250000,"clubpoints":1,
+//                                                       "credits":0,"balance":B,"freepackdate":T,"servertime":T}, else
+//                                                       {"success":false,"error":..,"freepackdate":T0,"servertime":T}
+//                                                       (T0: when the last pack was opened; times in Unix seconds)
 //   anything else                                       status 400 {"success":false,"error":"unknown action: X"}
 // Errors are {"success":false,"error":"..."}.
 //
@@ -58,6 +63,8 @@ namespace StandIn {
         public int Credits;
         /// <summary>The name pack the customer last chose, -1 before any.</summary>
         public int DataPackId = -1;
+        /// <summary>When the customer last opened a free pack, in Unix seconds; 0 before any.</summary>
+        public long LastFreePack;
     }
 
     public static class GameServer {
@@ -71,6 +78,11 @@ namespace StandIn {
         public const int GiftPackCash = 500000;
         public const int GiftPackClubPoints = 1;
         public const int GiftPackCredits = 5;
+
+        /// <summary>What a free pack gives, and the wait between two.</summary>
+        public const int FreePackCash = 250000;
+        public const int FreePackClubPoints = 1;
+        public const int FreePackInterval = 14400;
 
         /// <summary>Credits a sync product costs (clubtakeover is priced by the game: the posted credits).</summary>
         private static readonly Dictionary<string, int> SyncPrices = new Dictionary<string, int> {
@@ -219,6 +231,8 @@ namespace StandIn {
                     return ClaimGift(caller, form);
                 case "setFBInviteRewardClaimed":
                     return SetFBInviteRewardClaimed(form);
+                case "openFreePack":
+                    return OpenFreePack(caller);
                 default:
                     status = 400;
                     return Error("unknown action: " + action);
@@ -417,6 +431,24 @@ namespace StandIn {
                 { "clubpoints", GiftPackClubPoints },
                 { "credits", GiftPackCredits },
                 { "balance", caller.Credits }
+            });
+        }
+
+        private static string OpenFreePack(Customer caller) {
+            if (caller == null) {
+                return Error("unknown customer");
+            }
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            if (caller.LastFreePack + FreePackInterval > now) {
+                return Json(new Dictionary<string, object> {
+                    { "success", false }, { "error", "the next free pack opens at " + (caller.LastFreePack + FreePackInterval) },
+                    { "freepackdate", caller.LastFreePack }, { "servertime", now }
+                });
+            }
+            caller.LastFreePack = now;
+            return Json(new Dictionary<string, object> {
+                { "success", true }, { "packid", "free" }, { "cash", FreePackCash }, { "clubpoints", FreePackClubPoints },
+                { "credits", 0 }, { "balance", caller.Credits }, { "freepackdate", now }, { "servertime", now }
             });
         }
 

@@ -58,6 +58,9 @@ namespace UnityEngine {
 
         public static int targetFrameRate { get; set; } = -1;
 
+        /// <summary>Settable in the stand-in (a test may take the device offline); reachable by default.</summary>
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
         /// <summary>A folder of this process under the temp folder, emptied by EngineHost.Reset.</summary>
         public static string persistentDataPath {
             get {
@@ -82,11 +85,18 @@ namespace UnityEngine {
         internal static void Reset() {
             identifier = DefaultIdentifier;
             targetFrameRate = -1;
+            internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             if (s_persistentDataPath != null && Directory.Exists(s_persistentDataPath)) {
                 Directory.Delete(s_persistentDataPath, true);
                 Directory.CreateDirectory(s_persistentDataPath);
             }
         }
+    }
+
+    public enum NetworkReachability {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork
     }
 
     public static class Screen {

@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using cyberio;
+using UnityEngine;
+using Xunit;
+
+namespace Tests {
+    // Season rollover, continental draws and the inbox, through the real classes.
+    [Collection("Engine")]
+    public class SeasonTests {
+        static IEnumerable<Fixture> Fixtures(Game game, CompetitionType type) {
+            return game.g_season.Schedule.schedule.SelectMany(s => s.Fixtures).Where(f => f.competitiontype == (int)type);
+        }
+
+        static int Age(PlayerData player, DateTime day) {
+            int age = day.Year - player.DateOfBirth.Year;
+            return player.DateOfBirth.AddYears(age) > day ? age - 1 : age;
+        }
+
+        // A new game whose first season's league fixtures are all played, moved into the next
+        // season's start month and brought up to date; finals are the tables it ended with.
+        static Game RollOver(out Dictionary<int, List<short>> finals) {
+            Game game = TestGame.Start(1);
+            foreach (Fixture f in Fixtures(game, CompetitionType.NATIONAL)) {
+                f.score[0] = (f.clubid[0] * 7 + f.clubid[1]) % 4;
+                f.score[1] = (f.clubid[1] * 3 + f.clubid[0]) % 3;
+                f.possession[0] = f.possession[1] = 50;
+            }
+            Helpers.calculateTableEntries();
+            finals = game.g_season.Leagues.ToDictionary(l => l.LeagueDataID, l => l.ClubIX.Select(slot => l.ClubID[slot]).ToList());
+            game.CurrentDate = new DateTime(2019, 8, 1, 1, 0, 0);
+            return game;
+        }
+
+        [Fact]
+        public void RolloverInTheStartMonthClosesTheSeasonAndStartsTheNext() {
+            Game game = RollOver(out Dictionary<int, List<short>> finals);
+            short managed = Game.GetCurrentUserClubID();
+            game.NumSeasonsPlayedThisSave = 4;
+            game.g_TeamOfTheMonth[2018] = new TeamOfTheMonth { Months = { { 9, new List<int> { 1, 2 } } } };
+            string totm = "September: " + Player.GetName(1, true) + ", " + Player.GetName(2, true);
+            Dictionary<int, int> ages = game.g_PlayerData.ToDictionary(p => p.Key, p => Age(p.Value, game.CurrentDate));
+            Dictionary<int, int> dataIds = game.g_PlayerData.ToDictionary(p => p.Key, p => p.Value.PlayerDataID);
+            Dictionary<short, int> squads = game.g_ClubPlayer.ToDictionary(c => c.Key, c => c.Value.NumPlys);
+            Dictionary<byte, int> potentials = Constants.CONST_POTENTIAL_RATING_ALLOCATION_GUIDE.Keys.ToDictionary(p => p, p => game.g_PlayerData.Values.Count(d => d.Potential == p));
+
+            game.BringSeasonsUpToDate();
+
+            // The finished season's log, the managed club's history, promotion and relegation.
+            Assert.Equal(finals[1], Season.CreateOrGetSeasonLog(1, "2018").FinalTables[1]);
+            SeasonHistory history = game.ManagedProfile.CareerHistory[managed].seasonHistory["2018"];
+            Assert.Equal(1, history.LeagueDataID);
+            Assert.Equal(finals[1].IndexOf(managed) + 1, history.LeaguePosition);
+            Assert.True(game.ManagedProfile.CareerHistory[managed].seasonHistory.ContainsKey("2019"));
+            List<short> down = finals[1].Skip(8).ToList(), up = finals[2].Take(2).ToList();
+            Assert.All(down, c => Assert.Equal(2, Club.GetLeagueDataId(c)));
+            Assert.All(up, c => Assert.Equal(1, Club.GetLeagueDataId(c)));
+            Assert.Equal(finals[1].Except(down).Concat(up).OrderBy(c => c), game.g_LeagueData[1].ClubIDs.OrderBy(c => c));
+
+            // The new season: its log, fixtures (with the promoted clubs), empty tables.
+            Assert.Equal("2019", game.g_season.SeasonID);
+            Assert.All(game.ChosenCountries, a => Assert.True(Season.SeasonLogExists(a, "2019")));
+            DateTime start = Association.GetSeasonStartDate(1, "2019");
+            Assert.All(Fixtures(game, CompetitionType.NATIONAL), f => Assert.True(f.Time >= start));
+            Assert.Equal(18, Fixtures(game, CompetitionType.NATIONAL).Count(f => f.clubid.Contains(up[0])
+                && f.competitionid == 1));
+            Assert.Equal(0, game.g_season.Leagues.Sum(l => l.GamesPld.Sum()));
+
+            // The message, the counters and the fifth-season events.
+            Assert.Contains(game.ManagedClub[0].messages, m => m.Type == (int)MessageId.EVENT_TEAM_OF_THE_MONTH && m.FullText.StartsWith(totm));
+            Assert.Equal(5, game.NumSeasonsPlayedThisSave);
+            Assert.Contains(EngineHost.Log, l => l.StartsWith("[Analytics stand-in] FifthSeasonComplete"));
+            Assert.Contains(EngineHost.Log, l => l.StartsWith("[AppsFlyer stand-in] FifthSeasonComplete"));
+
+            // Retirements: none below the decline table's ages, all above them; young players in
+            // their places, the squads as big as before, the potentials within the guide.
+            List<int> respawned = dataIds.Keys.Where(id => game.g_PlayerData[id].PlayerDataID != dataIds[id]).ToList();
+            Assert.NotEmpty(respawned);
+            Assert.All(ages.Where(a => a.Value > 34), a => Assert.Contains(a.Key, respawned));
+            Assert.All(ages.Where(a => a.Value < 25), a => Assert.DoesNotContain(a.Key, respawned));
+            Assert.All(respawned, id => Assert.Equal(17, Age(game.g_PlayerData[id], game.CurrentDate)));
+            Assert.Equal(squads, game.g_ClubPlayer.ToDictionary(c => c.Key, c => c.Value.NumPlys));
+            Assert.Contains(respawned, id => potentials.ContainsKey(game.g_PlayerData[id].Potential));
+            foreach (KeyValuePair<byte, byte> guide in Constants.CONST_POTENTIAL_RATING_ALLOCATION_GUIDE) {
+                Assert.True(game.g_PlayerData.Values.Count(d => d.Potential == guide.Key) <= Math.Max(guide.Value, potentials[guide.Key]));
+            }
+
+            // Continental competitions: qualified from the finished tables, drawn once.
+            List<short> top4 = game.ChosenCountries.SelectMany(a => Season.CreateOrGetSeasonLog(a, "2018").FinalTables[Association.GetTopDivision(a).LeagueDataID].Take(4)).ToList();
+            ContinentalComp cl = game.g_continentalCompetitions[(int)ContinentalCompetitionId.CHAMPIONS_LEAGUE];
+            Assert.Equal("2019", cl.SeasonID);
+            Assert.Equal(ContinentalCompStatus.GroupStage, cl.Status);
+            Assert.Equal(top4.OrderBy(c => c), cl.Groups.SelectMany(g => g).OrderBy(c => c));
+            Assert.All(cl.Groups, g => Assert.Equal(4, g.Count));
+            List<Fixture> clFixtures = Fixtures(game, CompetitionType.CONTINENTAL).Where(f => f.competitionid == cl.competitionid).ToList();
+            Assert.Equal(48, clFixtures.Count);
+            Assert.All(clFixtures, f => Assert.Equal(DayOfWeek.Tuesday, f.Time.AddHours(-1).DayOfWeek));
+            Assert.Equal(cl.startmonth, clFixtures.Min(f => f.Time).Month);
+            ContinentalComp el = game.g_continentalCompetitions[(int)ContinentalCompetitionId.EUROPA_LEAGUE];
+            Assert.Equal(ContinentalCompStatus.Qualifiers, el.Status);
+            Assert.Equal(8, el.GroupClubs.Count);
+            Assert.Equal(4, el.Ties.Count);
+            Assert.Empty(el.Clubs.Intersect(cl.Clubs));
+            Game.ReInitialiseContinentalCompetitions(game.CurrentDate.AddHours(-2), 8);
+            Assert.Equal(clFixtures, Fixtures(game, CompetitionType.CONTINENTAL).Where(f => f.competitionid == cl.competitionid));
+            Assert.Equal("2019", el.SeasonID);
+        }
+
+        [Fact]
+        public void SecondLegsAreDecidedOnAggregateThenAwayGoalsThenPenalties() {
+            Game game = RollOver(out _);
+            game.BringSeasonsUpToDate();
+            ContinentalComp el = game.g_continentalCompetitions[(int)ContinentalCompetitionId.EUROPA_LEAGUE];
+            Fixture first = el.Ties[0], second = el.Ties[1];
+            Assert.Equal(first.clubid.Reverse(), second.clubid);
+            Assert.False(EngineQuick.IsContinentalSecondLeg(first).isSecondLeg);
+            first.score = new[] { 1, 0 };
+            second.score = new[] { 1, 0 };
+            EngineQuick.ContinentalSecondLegDetails details = EngineQuick.IsContinentalSecondLeg(second);
+            Assert.True(details.isSecondLeg);
+            Assert.Same(first, details.firstLegFix);
+            Assert.True(details.penaltiesRequired);
+            Assert.False(details.awayGoalWin);
+            second.score = new[] { 2, 1 };
+            details = EngineQuick.IsContinentalSecondLeg(second);
+            Assert.True(details.awayGoalWin);
+            Assert.False(details.penaltiesRequired);
+            second.score = new[] { 0, 0 };
+            details = EngineQuick.IsContinentalSecondLeg(second);
+            Assert.False(details.awayGoalWin || details.penaltiesRequired);
+            Assert.Equal(el.name, Helpers.getCompetitionName(second.competitiontype, second.competitionid, second.countryid));
+        }
+
+        [Fact]
+        public void MessagesAreDatedBuiltFromTheirParamsAndNotStoredWhileDisabled() {
+            Game game = TestGame.Start(1);
+            List<Message> inbox = game.ManagedClub[0].messages;
+            Message m = Messages.Add((Int16)MessageId.PROGRESS_GENERIC, "Well done");
+            Assert.Same(m, inbox.Last());
+            Assert.Equal(game.CurrentDate, m.Date);
+            Assert.Equal(Translation.GetText("msg-progress-title"), m.Text);
+            Assert.Equal("Well done", m.FullText);
+            m.FullText = null;
+            Messages.RefreshMessageContent();
+            Assert.Equal("Well done", m.FullText);
+            int count = inbox.Count;
+            Messages.Disable();
+            Assert.Null(Messages.Add((Int16)MessageId.PROGRESS_GENERIC, "Lost"));
+            Assert.Equal(count, inbox.Count);
+            Messages.Enable();
+        }
+
+        [Fact]
+        public void CleanupDropsTheStaleMessagesFromTheFrontButNeverEmptiesTheInbox() {
+            Game game = TestGame.Start(1);
+            List<Message> inbox = game.ManagedClub[0].messages;
+            inbox.Clear();
+            for (int i = 0; i < 3; i++) Messages.Add((Int16)MessageId.PROGRESS_GENERIC, "old");
+            game.CurrentDate = game.CurrentDate.AddDays(15);
+            Messages.Add((Int16)MessageId.PROGRESS_GENERIC, "new");
+            Messages.CleanupInbox();
+            Assert.Equal(new[] { "new" }, inbox.Select(m => m.FullText));
+            game.CurrentDate = game.CurrentDate.AddDays(15);
+            Messages.CleanupInbox();
+            Assert.Single(inbox);
+        }
+
+        [Fact]
+        public void ScheduledMessagesAreDeliveredWhenDue() {
+            Game game = TestGame.Start(1);
+            List<Message> inbox = game.ManagedClub[0].messages;
+            inbox.Clear();
+            TeamOfTheMonth team = new TeamOfTheMonth { Months = { { 9, new List<int> { 1 } }, { 10, new List<int> { 2 } } } };
+            DateTime now = game.CurrentDate;
+            game.g_scheduledMessages = new List<ScheduledMessage> {
+                new ScheduledMessage { date = now.AddDays(-1), typeAndParams = { (Int16)MessageId.EVENT_TEAM_OF_THE_MONTH, 10, team } },
+                new ScheduledMessage { date = now, typeAndParams = { (Int16)MessageId.PROGRESS_GENERIC, "due" } },
+                new ScheduledMessage { date = now.AddDays(5), typeAndParams = { (Int16)MessageId.PROGRESS_GENERIC, "later" } },
+            };
+            game.g_nextScheduledMessageDate = now.AddDays(-1);
+            game.sendScheduledMessages();
+            Assert.Equal("October: " + Player.GetName(2, true) + "\n", inbox[0].FullText);
+            Assert.Equal("due", inbox[1].FullText);
+            Assert.Equal(2, inbox.Count);
+            Assert.Equal(now.AddDays(5), game.g_nextScheduledMessageDate);
+            game.CurrentDate = now.AddDays(5);
+            game.sendScheduledMessages();
+            Assert.Equal("later", inbox[2].FullText);
+            Assert.Empty(game.g_scheduledMessages);
+            Assert.Equal(DateTime.MinValue, game.g_nextScheduledMessageDate);
+        }
+
+        [Fact]
+        public void ProgressMessageFitsTheClubsPlace() {
+            Game game = TestGame.Start(1);
+            ManagedClub club = game.ManagedClub[0];
+            // Before a match, the tables are in club order: the first club leads, the last is bottom.
+            string[] expected = {
+                "string-msg-progress-top-half-top-table-europe", "string-msg-progress-relegation-zone", "string-msg-progress-top-5-january-window"
+            };
+            short[] clubs = { game.g_LeagueData[1].ClubIDs[0], game.g_LeagueData[1].ClubIDs.Last(), game.g_LeagueData[2].ClubIDs[0] };
+            for (int i = 0; i < clubs.Length; i++) {
+                club.ClubID = clubs[i];
+                game.sendUserProgressMessage();
+                Assert.Equal(Translation.GetText(expected[i]), club.messages.Last().FullText);
+            }
+        }
+    }
+}

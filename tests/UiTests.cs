@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using cyberio;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests {
+    // Issue 4: the start handing over to the UI, navigation, bars and the home screen.
+    public class UiTests {
+        const string Home = "GameCanvas/overviewScreen/";
+        const string Fix = Home + "CentreElements/NextFixture/Container/Details1/";
+        const string SideBar = "OverlayCanvas/SideBar/";
+
+        static void Click(string path) {
+            GameObject.Find(path).GetComponent<Button>().onClick.Invoke();
+        }
+
+        static string Text(string path) {
+            return GameObject.Find(path).GetComponent<Text>().text;
+        }
+
+        [Fact]
+        public void TheStartOpensTheHomeScreenOnTheClubsData() {
+            Game game = TestGame.Start();
+            short club = Game.GetCurrentUserClubID();
+            game.ManagedClub[0].FacilityLevels[3] = 2;
+            game.sendUserProgressMessage();
+            UI.GetInstance().ChangeScreen(4);
+
+            Fixture next = game.GetNextFixture(club).fixture;
+            bool home = next.clubid[0] == club;
+            Assert.Equal("Home", Text("OverlayCanvas/TopBar/PageName"));
+            Assert.Equal(Club.GetName(club), Text("OverlayCanvas/TopBar/TeamName"));
+            Assert.Equal(Club.GetName(club), Text(Fix + (home ? "HomeTeamName" : "AwayTeamName")));
+            Assert.Equal(Club.GetLink(next.clubid[home ? 1 : 0]), Text(Fix + (home ? "AwayTeamName" : "HomeTeamName")));
+            Assert.Equal(StadiumData.GetName(next.stadiumid), Text(Home + "CentreElements/NextFixture/Container/Details2/Stadium"));
+            string facilities = Home + "CentreElements/Facilities/";
+            Assert.Equal("Training", Text(facilities + "FacilitiesContainer/TrainingContainer/TitleBox/Title"));
+            Assert.Equal("2 / 54", Text(facilities + "FacilitiesContainer/TrainingContainer/Pointstotal"));
+            League league = Helpers.GetLeagueFromSeason(Club.GetLeagueDataId(club));
+            Assert.Equal(Club.GetName(league.ClubID[league.ClubIX[0]]),
+                Text(Home + "LeftElements/Stats/Container/LeagueTable/LeagueContainer/LeagueTableRow1/ClubName"));
+            string inbox = Home + "RightElements/Inbox/InboxContainer/";
+            Assert.Equal("Inbox", Text(inbox + "Inbox/Text"));
+            Assert.Equal("1", Text(inbox + "Inbox/Blob/Text"));
+            Assert.Equal(game.ManagedClub[0].messages[0].Text, Text(inbox + "Messages/Message0/Text"));
+
+            Click(facilities + "Header/RightScroll");
+            Assert.Equal("Stadium", Text(facilities + "FacilitiesContainer/StadiumContainer/TitleBox/Title"));
+            Click(Home + "LeftElements/Stats/RightScroll");
+            Assert.Equal("Goals", Text(Home + "LeftElements/Stats/Header/Text"));
+            Assert.Empty(TestGame.Exceptions());
+        }
+
+        [Fact]
+        public void RedrawsLeaveOneLinkOnTheFixtureAndNoneOnTheOwnClub() {
+            Game game = TestGame.Start();
+            UI ui = UI.GetInstance();
+            short club = Game.GetCurrentUserClubID();
+            var fixtures = game.g_season.Schedule.schedule
+                .SelectMany(set => set.Fixtures.Where(f => f.clubid.Contains(club)).Select(f => (set.Date, f))).ToList();
+            bool firstHome = fixtures[0].f.clubid[0] == club;
+            game.CurrentDate = fixtures.First(x => (x.f.clubid[0] == club) != firstHome).Date;
+            ui.ChangeScreen(4);
+
+            Click(Fix + (firstHome ? "AwayTeamName" : "HomeTeamName"));
+            Assert.Equal(4, ui.g_currentscreen);
+            Click(Home + "CentreElements/NextFixture");
+            Assert.Equal(11, ui.g_currentscreen);
+            Click(SideBar + "BackBtn");
+            Assert.Equal(4, ui.g_currentscreen);
+        }
+
+        [Fact]
+        public void SideBarButtonsOpenTheirScreensAndBackReturnsWithTheOptions() {
+            TestGame.Start();
+            UI ui = UI.GetInstance();
+            var buttons = new (string, int, string)[] {
+                ("Menu/Panel/Club", 9, "Squad"), ("ClubTabs/ScheduleTab", 11, "Schedule"), ("ClubTabs/FinanceTab", 1, "Finances"),
+                ("ClubTabs/ClubTransfersTab", 40, "Club Transfers"), ("ClubTabs/ManagerTab", 15, "Manager"),
+                ("Menu/Panel/Facilities", 45, "Facilities"), ("FacilitiesTabs/Training", 13, "Training"),
+                ("FacilitiesTabs/Scouting", 20, "Scouting"), ("FacilitiesTabs/Stadium", 43, null),
+                ("Menu/Panel/Competitions", 12, "League Tables"), ("CompetitionTabs/CupTab", 2, "Cups"),
+                ("CompetitionTabs/ContinentalCup0", 3, "Continental"), ("Menu/Panel/Search", 6, "Player Search"),
+                ("SearchTabs/SearchWorld", 5, "World Search"), ("SearchTabs/SearchClub", 50, "Club Search"),
+                ("Menu/Panel/Tactics", 14, "Tactics"), ("Menu/Panel/Community", 51, "Community"),
+                ("Menu/Panel/Transfers", 47, "Transfers"), ("TransfersTabs/LoanList", 47, "Transfers")
+            };
+            foreach (var (button, screen, title) in buttons) {
+                Click(SideBar + button);
+                Assert.Equal(screen, ui.g_currentscreen);
+                if (title != null) Assert.Equal(title, Text("OverlayCanvas/TopBar/PageName"));
+            }
+            TabsBlue tabs = UI.secondSideBars[SecondSideBars.TransferTabs].GetComponent<TabsBlue>();
+            Assert.Equal((int)TransferScreen.ScreenTypes.LoanList, tabs.selectedIndex);
+            Click(SideBar + "BackBtn");
+            Assert.Equal(47, ui.g_currentscreen);
+            Assert.Equal((int)TransferScreen.ScreenTypes.TransferList, tabs.selectedIndex);
+            Click(SideBar + "BackBtn");
+            Assert.Equal(51, ui.g_currentscreen);
+            Assert.Empty(TestGame.Exceptions());
+        }
+
+        [Fact]
+        public void TheHomeScreenClearsTheHistory() {
+            TestGame.Start();
+            UI ui = UI.GetInstance();
+            Click(SideBar + "Menu/Panel/Club");
+            Click(SideBar + "ClubTabs/ScheduleTab");
+            Click(SideBar + "BackBtn");
+            Assert.Equal(9, ui.g_currentscreen);
+            Click(SideBar + "ClubTabs/ScheduleTab");
+            Click("OverlayCanvas/TopBar/Home");
+            Click(SideBar + "BackBtn");
+            Assert.Equal(4, ui.g_currentscreen);
+        }
+
+        [Fact]
+        public void AnOppositionClubHasItsTopBarBottomBarAndOverview() {
+            Game game = TestGame.Start();
+            UI ui = UI.GetInstance();
+            short club = Game.GetCurrentUserClubID();
+            short opp = game.g_LeagueData[Club.GetLeagueDataId(club)].ClubIDs
+                .First(c => c != club && !game.GetNextFixture(c).fixture.clubid.Contains(club));
+            ui.DrawClubScreen(opp);
+            Assert.Equal(Constants.Screens.UNMANAGED_SQUAD, ui.g_currentscreen);
+            Assert.Equal(Club.GetName(opp), Text("OverlayCanvas/TopBar/TeamName"));
+
+            Click("OverlayCanvas/BottomBar/UnmanagedClubBar/OverviewBtn");
+            Assert.Equal(Constants.Screens.UNMANAGED_CLUB_OVERVIEW, ui.g_currentscreen);
+            Fixture next = game.GetNextFixture(opp).fixture;
+            string details = "GameCanvas/unmanagedOverviewScreen/CentreElements/NextFixture/Container/Details1/";
+            Assert.Equal(Club.GetName(opp), Text(details + (next.clubid[0] == opp ? "HomeTeamName" : "AwayTeamName")));
+            Assert.Equal("League Table", Text("GameCanvas/unmanagedOverviewScreen/LeftElements/Stats/Header/Text"));
+
+            Click(SideBar + "BackBtn");
+            Assert.Equal(Constants.Screens.UNMANAGED_SQUAD, ui.g_currentscreen);
+            Assert.Equal(Club.GetName(opp), Text("OverlayCanvas/TopBar/TeamName"));
+        }
+
+        [Fact]
+        public void TheFreeBonusCountsDownOnServerTime() {
+            Game game = TestGame.Start();
+            UI ui = UI.GetInstance();
+            string slot = Home + "Rewards/Slots/";
+            int now = (int)(DateTime.UtcNow - game.epochStart).TotalSeconds + game.serverTimeDifference;
+            ui.overviewScreen.updateFreePackCountDown();
+            Assert.Equal(Game.PackState.Offline, game.freePackState);
+
+            game.freePackDate = now - 14500;
+            ui.ChangeScreen(4);
+            ui.overviewScreen.updateFreePackCountDown();
+            Assert.Equal(Game.PackState.PackAvailable, game.freePackState);
+            Assert.True(GameObject.Find(slot + "FreeBonus/OpenImage").activeSelf);
+
+            game.freePackDate = now - 100;
+            ui.ChangeScreen(4);
+            ui.overviewScreen.updateFreePackCountDown();
+            Assert.Equal(Game.PackState.WaitForNextPack, game.freePackState);
+            Assert.Equal("3:58", Text(slot + "FreeBonus/Image/hmTimer"));
+            Assert.True(GameObject.Find(slot + "FreeBonusVid").GetComponent<Button>().interactable);
+            Click(slot + "FreeBonusVid");
+            Assert.Empty(TestGame.Exceptions());
+        }
+
+        [Fact]
+        public void TheStatsPanelShowsTheTopSevenScorers() {
+            Game game = TestGame.Start();
+            short club = Game.GetCurrentUserClubID();
+            Fixture played = game.g_season.Schedule.schedule.SelectMany(set => set.Fixtures).First(f => f.clubid[0] == club);
+            List<int> squad = ClubPlayer.GetPlayers(club);
+            played.possession[0] = 50;
+            for (int i = 0; i < 8; i++) {
+                played.tm1_playerid[i] = squad[i];
+                for (int g = 0; g <= i; g++) played.goal.Add(new Goal { playerid = squad[i] });
+            }
+            UI.GetInstance().ChangeScreen(4);
+            Click(Home + "LeftElements/Stats/RightScroll");
+
+            string rows = Home + "LeftElements/Stats/Container/Stats/";
+            Assert.Equal(Player.GetName(squad[7], false), Text(rows + "Player1/Player Name"));
+            Assert.Equal("8", Text(rows + "Player1/Total"));
+            Assert.Equal(Club.GetName(club), Text(rows + "Player1/Country"));
+            Assert.Equal("2", Text(rows + "Player7/Total"));
+            Assert.DoesNotContain(Player.GetName(squad[0], false),
+                Enumerable.Range(1, 7).Select(r => Text(rows + "Player" + r + "/Player Name")));
+        }
+
+        [Fact]
+        public void TheTransfersPanelShowsTheSeasonsBigMovesInTheWindow() {
+            Game game = TestGame.Start();
+            short club = Game.GetCurrentUserClubID();
+            List<int> p = ClubPlayer.GetPlayers(club);
+            foreach (int id in p.Take(5)) game.g_PlayerData[id].Rating = 60;
+            game.g_PlayerData[p[2]].Rating = 95;
+            game.g_PlayerData[p[4]].Rating = 95;
+            Transfer Move(int player, int amount, int month, int day) =>
+                new Transfer { Date = new DateTime(2018, month, day), ClubIDOld = 0, ClubIDNew = club, PlayersIn = { player }, Amount = amount };
+            game.g_transferhistory.AddRange(new[] {
+                Move(p[0], 25000000, 8, 5), Move(p[1], 1000000, 8, 6), Move(p[2], (int)Transfers.TRANSFER_STATUS.LOAN_EXTENDED, 8, 7),
+                Move(p[3], 30000000, 7, 1), Move(p[0], 21000000, 8, 12), Move(p[4], 0, 8, 15)
+            });
+            game.CurrentDate = new DateTime(2018, 8, 20);
+            UI.GetInstance().ChangeScreen(4);
+
+            Transform container = GameObject.Find(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer").transform;
+            Assert.Equal(new[] { "TransferRow", "TransferRow0", "TransferRow1" }, container.Cast<Transform>().Select(t => t.name));
+            Assert.Equal("Free Agent", Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow0/Fee"));
+            Assert.Equal(Player.GetName(p[0], false),
+                Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow1/PlayerCard/PlayerNameBox/Text"));
+            Assert.Equal("£21M", Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow1/Fee"));
+
+            game.CurrentDate = new DateTime(2018, 10, 20);
+            UI.GetInstance().ChangeScreen(4);
+            Assert.Equal("League Table", Text(Home + "LeftElements/Stats/Header/Text"));
+            Assert.Empty(TestGame.Exceptions());
+        }
+    }
+}
