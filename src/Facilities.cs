@@ -77,8 +77,15 @@ namespace cyberio {
             return levels;
         }
 
+        /// <summary>
+        /// Every unlockable back to level 0; the club points spent on its levels (its cost a level) come back.
+        /// </summary>
         public static void ResetFacilities() {
-            throw new NotImplementedException();
+            foreach (FacilityTree tree in Constants.CONST_FACILITY_TECH_TREES.Values)
+                foreach (FacilityBranch branch in tree.branches)
+                    foreach (FacilityUnlockable unlockable in branch.unlockables)
+                        Game.instance.AddClubPoints(unlockable.cost * Math.Min(GetFacilityLevel(unlockable.id), unlockable.maxLevel));
+            Game.instance.ManagedClub[Game.instance.g_currUser].FacilityLevels.Clear();
         }
     }
 }

@@ -648,6 +648,8 @@ namespace cyberio {
             }
             StartNewGame();
             UI.GetInstance().StartUI();
+            Shop.Initialise();
+            Shop.CheckAndUpdatePaymentError(PlayerPrefs.GetString("prefservercid"), PlayerPrefs.GetString("preffacebookid"));
         }
 
         public static void LogConsole(string text) {
@@ -971,6 +973,7 @@ namespace cyberio {
 
         public void AddSMCredits(int credits, GameObject source) {
             SMCredits += credits;
+            UI.GetInstance().UpdateTopBar();
             if (source != null) UI.GetInstance().DrawCreditsFlying(source);
         }
 
@@ -979,11 +982,15 @@ namespace cyberio {
         }
 
         public void AddVIP(GameObject source) {
-            throw new NotImplementedException();
+            VIP = 1;
+            if (source != null) UI.GetInstance().DrawVIPFlying(source);
         }
 
+        /// <summary>
+        /// The China build pays through the WanCMS payment service, which is not in this build: no purchase starts.
+        /// </summary>
         public void WanCMSPaymentInitAndroid(string productID) {
-            throw new NotImplementedException();
+            Debug.Log("Purchase of " + productID + " not started: the WanCMS payment service is not in this build");
         }
 
 

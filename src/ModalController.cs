@@ -797,9 +797,13 @@ namespace cyberio
 			Messages.CleanupInbox();
 		}
 
+		/// <summary>
+		/// An offer bought: the spotlight has none until the next hour (ShopScreen).
+		/// </summary>
 		public void updateShopOfferDateAfterPurchase()
 		{
-			throw new System.NotImplementedException();
+			PlayerPrefs.SetInt("prefshopofferdate", ShopScreen.CurrentHour());
+			PlayerPrefs.Save();
 		}
 	}
 }

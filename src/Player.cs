@@ -14,10 +14,15 @@ namespace cyberio {
         }
 
         /// <summary>
-        /// The club the player played for on that date.
+        /// The club the player played for on that date: his club now, with the moves of
+        /// Game.g_transferhistory (oldest first) made after that date undone.
         /// </summary>
         public static short GetClubID(int playerid, DateTime date) {
-            throw new NotImplementedException();
+            short club = GetClubID(playerid);
+            List<Transfer> history = Game.instance.g_transferhistory;
+            for (int i = history.Count - 1; i >= 0 && history[i].Date > date; i--)
+                if (history[i].Amount >= 0 && history[i].PlayersIn.Contains(playerid)) club = history[i].ClubIDOld;
+            return club;
         }
 
         public static int GetRating(int playerid) {
@@ -99,8 +104,12 @@ namespace cyberio {
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Lets the player go from his club: he becomes a free agent.
+        /// </summary>
         public static void ReleasePlayer(int playerid) {
-            throw new NotImplementedException();
+            Game.instance.g_ClubPlayer[GetClubID(playerid)].Players.Remove(playerid);
+            Game.instance.g_playerclub[playerid] = 0;
         }
 
         /// <summary>
@@ -159,6 +168,9 @@ namespace cyberio {
                 player.Penalties = scaled(player.Penalties); player.Dribbling = scaled(player.Dribbling); player.Tackling = scaled(player.Tackling);
                 player.Control = scaled(player.Control); player.Composure = scaled(player.Composure); player.Positioning = scaled(player.Positioning);
                 player.AerialAbility = scaled(player.AerialAbility); player.OneOnOnes = scaled(player.OneOnOnes); player.SavingPenalties = scaled(player.SavingPenalties);
+                // At a managed club the new young player comes up through its youth academy.
+                foreach (ManagedClub managed in game.ManagedClub)
+                    if (managed.ClubID == game.g_playerclub[playerid]) managed.YouthAcademy.Promote(playerid);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace cyberio {
@@ -19,16 +20,52 @@ namespace cyberio {
                     Game.instance.cachedPlayerImages, "SM2019_player_image_cache", "https://players.example/images/player/"));
         }
 
+        /// <summary>
+        /// Name, club (a free agent's when he has none), position, age, rating and potential.
+        /// </summary>
         public void FillPlayerDetails(int playerID, short? clubID) {
-            throw new NotImplementedException();
+            PlayerData player = Game.instance.g_PlayerData[playerID];
+            DateTime today = Game.instance.CurrentDate;
+            int age = today.Year - player.DateOfBirth.Year - (player.DateOfBirth.AddYears(today.Year - player.DateOfBirth.Year) > today ? 1 : 0);
+            ScreenRows.SetText(transform, "PlayerNameBox/Text", Player.GetName(playerID, false));
+            ScreenRows.SetText(transform, "Club", clubID.GetValueOrDefault() == 0 ? Translation.GetText("free-agent") : Club.GetName(clubID.Value));
+            ScreenRows.SetText(transform, "Position", Player.GetPositionText(playerID));
+            ScreenRows.SetText(transform, "Age", Translation.GetText("age") + " " + age);
+            ScreenRows.SetText(transform, "Rating", Translation.GetText("rating") + " " + player.Rating);
+            ScreenRows.SetText(transform, "Potential", Translation.GetText("potential") + " " + player.Potential);
         }
 
+        /// <summary>
+        /// Empties the attributes panel of the rows drawn before.
+        /// </summary>
         public void InitAttributesPanel() {
-            throw new NotImplementedException();
+            ScreenRows.Clear(transform, "Attributes");
         }
 
+        // The playing attributes (Pace, Passing, Finishing, Penalties, Dribbling, Tackling, Control, Composure,
+        // Positioning, AerialAbility, OneOnOnes, SavingPenalties) averaged into each grouped attribute after
+        // Overall (the rating).
+        static readonly int[][] OutfieldGroups = { null, new[] { 5, 8, 9 }, new[] { 2, 4, 7 }, new[] { 5 }, new[] { 2, 3 },
+            new[] { 1 }, new[] { 4, 6 }, new[] { 9 }, new[] { 0 } };
+        static readonly int[][] GKGroups = { null, new[] { 8, 9, 10 }, new[] { 1, 6 }, new[] { 8, 11 }, new[] { 1 }, new[] { 10 }, new[] { 9 } };
+
+        /// <summary>
+        /// A row a grouped attribute (GroupedGKAttributes for a goalkeeper, else GroupedOutfieldAttributes)
+        /// with its value out of 100; compare puts the values in the drawn rows' Compare column instead.
+        /// </summary>
         public void DrawPlayerMiniAttributes(int playerID, bool compare) {
-            throw new NotImplementedException();
+            PlayerData p = Game.instance.g_PlayerData[playerID];
+            float[] attributes = { p.Pace, p.Passing, p.Finishing, p.Penalties, p.Dribbling, p.Tackling, p.Control, p.Composure,
+                p.Positioning, p.AerialAbility, p.OneOnOnes, p.SavingPenalties };
+            bool keeper = p.Position == 1;
+            string[] names = Enum.GetNames(keeper ? typeof(GroupedGKAttributes) : typeof(GroupedOutfieldAttributes));
+            int[][] groups = keeper ? GKGroups : OutfieldGroups;
+            Transform panel = transform.Find("Attributes");
+            for (int i = 0; i < names.Length; i++) {
+                string value = (i == 0 ? p.Rating : Mathf.RoundToInt(groups[i].Average(a => attributes[a]) * 100)).ToString();
+                if (compare) ScreenRows.SetText(panel.Find("Row" + i), "Compare", value);
+                else ScreenRows.AddRow(panel, new[] { "Name", "Value" }, Translation.GetText("attr-" + names[i].ToLower()), value);
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -57,15 +58,16 @@ namespace cyberio {
         }
 
         // The game's and the engine's types are kept as all their fields (private ones too), without
-        // engine objects, delegates and coroutines, and are made without running their constructors;
-        // Game is read back into the running one.
+        // engine objects, delegates, coroutines and the downloaded image caches, and are made without
+        // running their constructors; Game is read back into the running one.
         static void FieldsOnly(JsonTypeInfo info) {
             Type type = info.Type;
             if (info.Kind != JsonTypeInfoKind.Object || type.Namespace == null || type.Namespace.StartsWith("System")) return;
             info.Properties.Clear();
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object) && t != typeof(ValueType); t = t.BaseType) {
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-                    if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(Coroutine)) continue;
+                    if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType) ||
+                        f.FieldType == typeof(Coroutine) || f.FieldType == typeof(Dictionary<string, Cache>)) continue;
                     JsonPropertyInfo p = info.CreateJsonPropertyInfo(f.FieldType, t == type ? f.Name : t.Name + "." + f.Name);
                     p.Get = f.GetValue;
                     p.Set = f.SetValue;

@@ -13,9 +13,12 @@ namespace cyberio {
                 foreach (Fixture fixture in set.Fixtures) {
                     int side = System.Array.IndexOf(fixture.clubid, club);
                     if (side < 0) continue;
+                    // A click shows its matchday: the fixtures and results of its set in the schedule.
+                    MatchdayResultsFixturesScreenStackOpts day = new MatchdayResultsFixturesScreenStackOpts { scheduleIndex = Game.instance.g_season.Schedule.schedule.IndexOf(set) };
                     ScreenRows.AddRow(fixtures, new[] { "Date", "Opponent", "Venue", "Competition", "Result" },
                         Helpers.FormatShortDateForVersion(fixture.Time), Club.GetName(fixture.clubid[1 - side]), Translation.GetText(side == 0 ? "venue-home" : "venue-away"),
-                        Helpers.getCompetitionName(fixture.competitiontype, fixture.competitionid, fixture.countryid), ScreenRows.Result(fixture));
+                        Helpers.getCompetitionName(fixture.competitiontype, fixture.competitionid, fixture.countryid), ScreenRows.Result(fixture))
+                        .GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => UI.GetInstance().ChangeScreen(Constants.Screens.MEDIA, day));
                 }
             }
         }

@@ -12,8 +12,12 @@ namespace cyberio {
             return Game.instance.ManagedClub[Game.instance.g_currUser].UnreadScoutReports;
         }
 
+        /// <summary>
+        /// The scouts' work ends with the facilities reset: their reports go. Assignments carry no fee here, so
+        /// there is nothing to refund.
+        /// </summary>
         public static void ResetScouts(bool refund) {
-            throw new NotImplementedException();
+            Game.instance.ManagedClub[Game.instance.g_currUser].UnreadScoutReports = 0;
         }
     }
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -31,6 +32,8 @@ namespace cyberio
         public static GameObject giveCashInjectionSource;
         public static int buyCashInjectionCost;
         public static double buyCashInjectionAmount;
+        // The international pass's expiry as kept in PlayerPrefs "prefinterpassexpire".
+        const string PassExpiryFormat = "MM/dd/yyyy HH:mm:ss";
 
         public static void Initialise()
         {
@@ -81,10 +84,10 @@ namespace cyberio
         public static void StartReimburseCallback(WWW response)
         {
             JSONNode json = JSON.Parse(response.text);
-            if (json["item"].ToString() != string.Empty)
+            if (json["item"].Value != string.Empty)
             {
-                print("PAYMENT REMIMBURSE: Giving remimbusement for item - " + json["item"].ToString());
-                GivePurchasedProduct(json["item"].ToString(), true);
+                print("PAYMENT REMIMBURSE: Giving remimbusement for item - " + json["item"].Value);
+                GivePurchasedProduct(json["item"].Value, true);
             }
         }
 
@@ -218,23 +221,23 @@ namespace cyberio
 						ndays = 30;
 					string expstr = PlayerPrefs.GetString("prefinterpassexpire");
 					DateTime exp = DateTime.MinValue;
-					if (expstr == "0000-00-00 00:00:00")
+					if (expstr == "0000-00-00 00:00:00" || expstr == string.Empty)
 					{
 						exp = DateTime.Now.AddDays(ndays);
-						PlayerPrefs.SetString("prefinterpassexpire", exp.ToString("MM/dd/yyyy HH:mm:ss"));
+						PlayerPrefs.SetString("prefinterpassexpire", exp.ToString(PassExpiryFormat, CultureInfo.InvariantCulture));
 					}
 					else
 					{
-						exp = DateTime.Parse(expstr);
+						exp = DateTime.ParseExact(expstr, PassExpiryFormat, CultureInfo.InvariantCulture);
 						if (exp < DateTime.Now)
 						{
 							exp = DateTime.Now.AddDays(ndays);
-							PlayerPrefs.SetString("prefinterpassexpire", exp.ToString("MM/dd/yyyy HH:mm:ss"));
+							PlayerPrefs.SetString("prefinterpassexpire", exp.ToString(PassExpiryFormat, CultureInfo.InvariantCulture));
 						}
 						else
 						{
 							exp = exp.AddDays(ndays);
-							PlayerPrefs.SetString("prefinterpassexpire", exp.ToString("MM/dd/yyyy HH:mm:ss"));
+							PlayerPrefs.SetString("prefinterpassexpire", exp.ToString(PassExpiryFormat, CultureInfo.InvariantCulture));
 						}
 					}
 					ModalController.Instance().CloseAllModals();

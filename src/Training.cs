@@ -12,8 +12,11 @@ namespace cyberio {
             return Game.instance.ManagedClub[Game.instance.g_currUser].UnreadTrainingReports;
         }
 
+        /// <summary>
+        /// The training ends with the facilities reset: its reports go.
+        /// </summary>
         public static void ResetTraining() {
-            throw new NotImplementedException();
+            Game.instance.ManagedClub[Game.instance.g_currUser].UnreadTrainingReports = 0;
         }
     }
 }

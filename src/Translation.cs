@@ -74,8 +74,11 @@ namespace cyberio {
             }
         }
 
+        /// <summary>
+        /// The youth screen's fixed label: its title.
+        /// </summary>
         public static void TranslateYouthScreen(GameObject youthScreen) {
-            throw new NotImplementedException();
+            youthScreen.transform.Find("Title/Text").GetComponent<UnityEngine.UI.Text>().text = GetText("youth-academy");
         }
     }
 }

@@ -11,6 +11,11 @@ namespace cyberio
 	{
 		
 		public YouthScreen(){}
+
+		// The screen is drawn once, when it first shows: its tree, toggle button and card template.
+		void Awake() {
+			drawYouthScreen();
+		}
 		
 		public void drawYouthScreen() {
 			

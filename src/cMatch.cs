@@ -350,7 +350,10 @@ namespace cyberio
                     }
                     else
                     {
+                        D("zone " + ((int)Math.Floor(ball.getPosition(0f).vx * onBall.team.goalDirection / 13f)));
+                        float bs = v3d.length(ball.getVelocity(0f)); float bz = ball.getPosition(0f).vz; int pa = prevAction;
                         act(onBall.orchestrate());
+                        if (debugAction == "CONTROL") D("ctl pa " + pa + " spd " + (int)(bs / 3) * 3 + " z " + (bz > 0.9f));
                     }
                     currentEvent = MatchEvent.FREE_PLAY;
                     break;
@@ -457,6 +460,7 @@ namespace cyberio
         void act(cPlayResult r)
         {
             D("act " + debugAction + " -> " + r.engineState);
+            D("res " + debugAction + (r.teamInPlay == teamInPlay ? " kept" : " lost"));
             if (r.action == 6) D("shot -> " + r.engineState + " ot " + (r.engineStateInfo != null && r.engineStateInfo.ContainsKey("shotOnTarget") ? r.engineStateInfo["shotOnTarget"] : "?"));
             if (r.action == (int)actionTypes.SHOOT && r.engineStateInfo != null && r.engineStateInfo.ContainsKey("countAsShot"))
             {

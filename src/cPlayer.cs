@@ -1025,10 +1025,11 @@ namespace cyberio {
     }
 
     /// <summary>
-    /// The ball running free from its position with the given velocity.
+    /// The ball running free from its position with the given velocity (a touch, a deflection): the
+    /// grass slows it more than a kick along it.
     /// </summary>
     public p3d calcFreeBall(v3d velocity, float gravity) {
-      return new p3d(soccerEngine.match.ball.getPosition(0), v3d.clone(velocity)) { gravity = gravity };
+      return new p3d(soccerEngine.match.ball.getPosition(0), v3d.clone(velocity)) { gravity = gravity, kGround = 0.5f };
     }
 
     /// <summary>
@@ -1067,11 +1068,11 @@ namespace cyberio {
       if (passes.Count > 0) consider(passes[0].score, passes[0].options);
       if (goalDist < 30f) {
         float facing = System.Math.Abs(goal.vx - bp.vx) / goalDist;
-        consider((1.1f - goalDist / 25f) * facing * (0.6f + attributes.finishing) + (goalDist < 12f ? 0.3f : 0f),
+        consider((1.3f - goalDist / 22f) * facing * (0.7f + attributes.finishing) + (goalDist < 14f ? 0.4f : 0f),
           new Dictionary<string, object> { { "action", 6 } });
       }
-      consider(0.2f + 0.35f * attributes.dribbling + (press.dist > 6f ? 0.2f : press.dist < 2.5f ? -0.15f : 0f) - (rx < -30f ? 0.3f : 0f),
-        new Dictionary<string, object> { { "action", 2 }, { "direction", null } });
+      consider(0.1f + 0.3f * attributes.dribbling + System.Math.Max(-0.5f, System.Math.Min(0.4f, (press.dist - 3f) / 6f)) - (rx < -30f ? 0.3f : 0f),
+        new Dictionary<string, object> { { "action", 2 }, { "direction", press.dist < 6f ? findBestControl() : null } });
       if (rx > 28f && System.Math.Abs(ry) > 15f) { // cross
         v3d target = v3d.pitchPos(dir, new v3d(41f + r.Float() * 7f, (r.Float() * 2f - 1f) * 7f, 0f));
         consider(0.35f + 0.3f * attributes.passing, new Dictionary<string, object> { { "action", 11 }, { "passPos", target }, { "radius", 3f },
@@ -1084,20 +1085,21 @@ namespace cyberio {
       cPlayer runner = null;
       foreach (cPlayer mate in team.teamPos.Values) {
         float mx = mate.getPosition(0).vx * dir;
-        if (mate != this && mate.teamPos != 1 && mx > rx + 5f && (runner == null || mx > runner.getPosition(0).vx * dir)) runner = mate;
+        if (mate != this && mate.teamPos != 1 && mx > 0f && mx > rx + 5f && (runner == null || mx > runner.getPosition(0).vx * dir)) runner = mate;
       }
       if (runner != null) { // through ball into the space ahead of the furthest man forward
         v3d space = v3d.add(runner.getPosition(0), new v3d(8f * dir, 0f, 0f));
         match.clampToPitch(space, 3f);
         int style = match.getTeamTactics(team.homeAway).inst.passingstyleid;
-        consider(0.15f + 0.35f * attributes.passing + (style == 3 || style == 4 ? 0.1f : 0f), new Dictionary<string, object> { { "action", 15 },
+        float free = opp.getClosePlayer2(space, 0f, null).dist;
+        consider(0.05f + 0.3f * attributes.passing + (free > 5f ? 0.2f : -0.3f) + (style == 3 || style == 4 ? 0.1f : 0f), new Dictionary<string, object> { { "action", 15 },
           { "passPos", space }, { "radius", 3f }, { "alongGround", v3d.dist(bp, space) < 30f } });
       }
       v3d away = v3d.sub(bp, press.player.getPosition(0));
       away.vz = 0f;
       consider(press.dist > 5f ? 0.3f : 0.05f, new Dictionary<string, object> { { "action", 12 },
         { "pos", v3d.add(v3d.scale(v3d.normalize(away), 1.5f), bp) }, { "time", 0.5f + r.Float() }, { "block", press } });
-      if (press.dist < 2f) consider(0.1f + 0.3f * attributes.dribbling, new Dictionary<string, object> { { "action", 16 } });
+      if (press.dist < 2f) consider(0.05f + 0.2f * attributes.dribbling, new Dictionary<string, object> { { "action", 16 } });
       return best.options;
     }
 
@@ -1115,7 +1117,7 @@ namespace cyberio {
       float skill = pen ? attributes.penalties : attributes.finishing;
       float side = r.Float() < 0.5f ? -1f : 1f;
       var aim = new v3d(52f * goalDirection, side * (pen ? 1.8f + r.Float() * 1.4f : 2.2f + r.Float() * 1.1f), r.Float() * (pen ? 1.4f : 2f));
-      float err = (0.4f + 2.2f * (1f - skill)) * (pen ? 0.6f : System.Math.Max(0.6f, ballToGoalLen / 12f))
+      float err = (pen ? 0.5f + 2f * (1f - skill) : 2f + 6f * (1f - skill)) * (pen ? 1f : System.Math.Max(0.7f, ballToGoalLen / 10f))
         * (shotType == (int)Enums.shotType.VOLLEY ? 1.5f : 1f) * (shootout ? 1.2f : 1f);
       v3d e = r.randXY(r.Float() * err);
       var pos = new v3d(aim.vx, aim.vy + e.vy, System.Math.Max(0f, aim.vz + e.vx * 0.6f));
@@ -1159,32 +1161,43 @@ namespace cyberio {
 
     /// <summary>
     /// Fills scores with the pass choices, best first: each team-mate 4 to 45 away, scored by how
-    /// free he and the line to him are, how far forward it takes the ball (more so in the riskier
-    /// passing styles) and its length. Short passes on a free line go along the ground.
+    /// free he and the line to him are against how far the pass may stray (more the longer it is),
+    /// and how far forward it takes the ball (more so in the riskier passing styles). Shorter
+    /// passes on a free line go along the ground.
     /// </summary>
     public void getBestPassScore(List<cDecisionScore> scores, float[] bestScore) {
       cMatch match = soccerEngine.match;
       v3d bp = match.ball.getPosition(0);
       int dir = team.goalDirection;
       int style = match.getTeamTactics(team.homeAway).inst.passingstyleid;
-      float forward = style == 3 || style == 4 ? 0.6f : 0.4f;
+      float forward = style == 3 || style == 4 ? 0.9f : 0.7f;
+      var opps = new List<v3d>();
+      foreach (cPlayer o in team.getOtherTeam().teamPos.Values) opps.Add(o.getPosition(0));
       foreach (cPlayer mate in team.teamPos.Values) {
         if (mate == this) continue;
         v3d mp = mate.getPosition(0.5f);
-        float d = (float)System.Math.Sqrt((mp.vx - bp.vx) * (mp.vx - bp.vx) + (mp.vy - bp.vy) * (mp.vy - bp.vy));
+        float dx = mp.vx - bp.vx, dy = mp.vy - bp.vy;
+        float d = (float)System.Math.Sqrt(dx * dx + dy * dy);
         if (d < 4f || d > 45f) continue;
+        // the room an opponent leaves: his distance off the line (past its end, from the receiver),
+        // less what he can close while the ball travels to him; those behind the passer do not count
         float open = 10f;
-        foreach (cPlayer o in team.getOtherTeam().teamPos.Values) {
-          open = System.Math.Min(open, lineDist(bp, mp, o.getPosition(0)));
+        foreach (v3d o in opps) {
+          float u = ((o.vx - bp.vx) * dx + (o.vy - bp.vy) * dy) / (d * d);
+          if (u <= 0.05f) continue;
+          float ex = bp.vx + System.Math.Min(u, 1f) * dx - o.vx, ey = bp.vy + System.Math.Min(u, 1f) * dy - o.vy;
+          open = System.Math.Min(open, (float)System.Math.Sqrt(ex * ex + ey * ey) - 0.15f * System.Math.Min(u, 1f) * d);
         }
-        float s = System.Math.Min(1f, (open - 1f) / 6f) * 0.7f + System.Math.Max(-0.4f, System.Math.Min(1f, (mp.vx - bp.vx) * dir / 30f)) * forward - d / 150f;
+        // the pass goes astray by up to err (as pass() scatters it), so it needs room to match
+        float err = (6.5f - 5f * attributes.passing) * d * 0.1f * (style == 3 || style == 4 ? 1.5f : 1f);
+        float s = System.Math.Max(-1f, System.Math.Min(1f, (open - 0.5f * err) / 4f)) * 0.6f + System.Math.Max(-0.4f, System.Math.Min(1f, dx * dir / 25f)) * forward;
         var opts = new Dictionary<string, object> { { "action", 1 }, { "kickReceiver", mate } };
         if (mate.teamPos == 1) {
           s -= 0.2f + 0.1f * team.backpassCount;
           opts["backpass"] = true;
         }
         if (mp.vx * dir > 36f && System.Math.Abs(mp.vy) < 18f) s += 0.15f;
-        if (d < 28f && open > 2.5f) {
+        if (d < 28f && open > 1.5f) {
           opts["kickType"] = new cRange(6f, 20f);
           opts["alongGround"] = true;
         }
@@ -1192,15 +1205,6 @@ namespace cyberio {
       }
       scores.Sort((a, b) => b.score.CompareTo(a.score));
       if (scores.Count > 0) bestScore[0] = scores[0].score;
-    }
-
-    // flat distance from p to the segment a-b
-    static float lineDist(v3d a, v3d b, v3d p) {
-      float dx = b.vx - a.vx, dy = b.vy - a.vy;
-      float l = dx * dx + dy * dy;
-      float u = l > 0f ? System.Math.Max(0f, System.Math.Min(1f, ((p.vx - a.vx) * dx + (p.vy - a.vy) * dy) / l)) : 0f;
-      float ex = a.vx + u * dx - p.vx, ey = a.vy + u * dy - p.vy;
-      return (float)System.Math.Sqrt(ex * ex + ey * ey);
     }
 
     /// <summary>
@@ -1243,39 +1247,46 @@ namespace cyberio {
       res.ballPoints = pts;
       res.collInfo = p3d.collidePoints(pts, ball, count, true, dt, start);
       int end = res.collInfo == null ? count : System.Math.Min(count, (int)(res.collInfo.t / dt) + 1);
-      int[] first = new int[players.Count];
-      for (int j = 0; j < players.Count; j++) {
-        cPlayer p = players[j];
+      int n = players.Count;
+      int[] first = new int[n];
+      v3d[] from = new v3d[n];
+      float[] speed = new float[n];
+      for (int j = 0; j < n; j++) {
         first[j] = -1;
-        float reach = heightCheck[p.team.index] ? 0f : -0.5f;
-        for (int i = start; i < end; i++) {
-          v3d pt = pts[i];
-          if ((p == this && i * dt < 0.5f) || (p.team.homeAway == pruneUp && i > 0 && pt.vz > pts[i - 1].vz) || pt.vz > 3f) continue;
-          if (p.getInterceptPointTime(new v3d(pt.vx, pt.vy, pt.vz - reach)) <= i * dt) {
+        from[j] = players[j].getPosition(0);
+        speed[j] = players[j].maxSpeed();
+      }
+      int i = start;
+      for (; i < end && (res.player0 == null || (i - res.index0) * dt < 1.5f); i++) {
+        v3d pt = pts[i];
+        bool rising = i > 0 && pt.vz > pts[i - 1].vz;
+        for (int j = 0; j < n; j++) {
+          cPlayer p = players[j];
+          if (first[j] >= 0 || (p == this && i * dt < 0.3f) || (rising && p.team.homeAway == pruneUp)) continue;
+          if (p.timeTo(from[j], speed[j], pt, heightCheck[p.team.index] ? 0f : 0.5f) <= i * dt) {
             first[j] = i;
-            break;
+            if (res.player0 == null) {
+              res.player0 = p;
+              res.index0 = i;
+            }
           }
-        }
-        if (first[j] >= 0 && (res.player0 == null || first[j] < res.index0)) {
-          res.player0 = p;
-          res.index0 = first[j];
         }
       }
       if (res.player0 == null && res.collInfo == null) { // at rest out of everyone's way: the nearest goes to it
         float bestT = float.MaxValue;
-        foreach (cPlayer p in players) {
-          float t = p.getInterceptPointTime(new v3d(pts[count - 1].vx, pts[count - 1].vy, 0f));
+        for (int j = 0; j < n; j++) {
+          float t = players[j].timeTo(from[j], speed[j], new v3d(pts[count - 1].vx, pts[count - 1].vy, 0f), 0f);
           if (t < bestT) {
             bestT = t;
-            res.player0 = p;
+            res.player0 = players[j];
           }
         }
         res.index0 = count - 1;
         return res;
       }
-      res.index1 = end - 1;
-      for (int j = 0; res.player0 != null && j < players.Count; j++) {
-        if (players[j].team != res.player0.team && first[j] >= 0 && first[j] <= res.index1 && (res.player1 == null || first[j] < res.index1)) {
+      res.index1 = i - 1;
+      for (int j = 0; res.player0 != null && j < n; j++) {
+        if (players[j].team != res.player0.team && first[j] >= 0 && first[j] <= res.index1) {
           res.player1 = players[j];
           res.index1 = first[j];
         }
@@ -1289,11 +1300,17 @@ namespace cyberio {
     /// point; MaxValue when it is above his reach.
     /// </summary>
     public float getInterceptPointTime(v3d point) {
+      return timeTo(getPosition(0), maxSpeed(), point, 0f);
+    }
+
+    /// <summary>
+    /// The same from "from" at speed, his reach lowered by drop.
+    /// </summary>
+    public float timeTo(v3d from, float speed, v3d point, float drop) {
       bool hands = teamPos == 1 && soccerEngine.inPenaltyArea(point, -team.goalDirection);
-      if (point.vz > (hands ? 2.6f : attributes.height + 0.5f)) return float.MaxValue;
-      v3d p = getPosition(0);
-      float d = (float)System.Math.Sqrt((point.vx - p.vx) * (point.vx - p.vx) + (point.vy - p.vy) * (point.vy - p.vy)) - (hands ? 0.8f : 0.6f);
-      return 0.2f + System.Math.Max(0f, d) / (hands ? maxSpeed() * 0.6f : maxSpeed());
+      if (point.vz + drop > (hands ? 2.6f : attributes.height + 0.5f)) return float.MaxValue;
+      float d = (float)System.Math.Sqrt((point.vx - from.vx) * (point.vx - from.vx) + (point.vy - from.vy) * (point.vy - from.vy)) - (hands ? 0.8f : 0.6f);
+      return 0.2f + System.Math.Max(0f, d) / (hands ? speed * 0.6f : speed);
     }
 
     /// <summary>

@@ -40,11 +40,11 @@ namespace cyberio
             res.isFoul = 1;
             res.dangerLevel = r.Float() * (tackleType == tackleTypes.SLIDE ? 1f : 0.6f);
             float card = r.Float();
-            if (card < 0.02f + 0.05f * res.dangerLevel)
+            if (card < 0.012f * res.dangerLevel)
             {
                 res.cardState = (int)Enums.engineTypes.RED;
             }
-            else if (card < 0.15f + 0.35f * res.dangerLevel)
+            else if (card < 0.05f + 0.25f * res.dangerLevel)
             {
                 res.cardState = yellowCards.Count > 0 ? (int)Enums.engineTypes.SECOND_YELLOW : (int)Enums.engineTypes.YELLOW;
             }

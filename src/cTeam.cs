@@ -103,7 +103,7 @@ namespace cyberio
             }
             else
             {
-                t = new v3d(Math.Max(-47f, Math.Min(45f, b.vx * 0.6f + rx * 0.5f + (attacking ? 8f : -4f))),
+                t = new v3d(Math.Max(-47f, Math.Min(45f, b.vx * 0.6f + rx * 0.5f + (attacking ? 8f + 2f * line : -4f))),
                     Math.Max(-36f, Math.Min(36f, b.vy * 0.8f + ry * 0.3f)), 0f);
             }
             return v3d.pitchPos(goalDirection, t);
@@ -123,7 +123,7 @@ namespace cyberio
                 {
                     continue;
                 }
-                v3d target = p == presser ? v3d.add(ball, new v3d(-1.5f * goalDirection, 0f, 0f), true) : shapeTarget(p, ball, attacking);
+                v3d target = p == presser ? v3d.add(ball, new v3d(-2.5f * goalDirection, 0f, 0f), true) : shapeTarget(p, ball, attacking);
                 float dist = v3d.dist(p.getPosition(0), new v3d(target.vx, target.vy, 0f));
                 p.runTo(target, p == presser ? p.maxSpeed() * 0.8f : Math.Min(p.maxSpeed(), 2f + dist * 0.3f));
             }
@@ -182,14 +182,24 @@ namespace cyberio
         /// </summary>
         public cInterception checkInterception(v3d[] pts, List<int> idx, float dt, int endIdx, float margin, List<int> ignore)
         {
+            List<cPlayer> ps = new List<cPlayer>();
+            foreach (cPlayer p in teamPos.Values)
+            {
+                if (ignore == null || !ignore.Contains(p.playerNum))
+                {
+                    ps.Add(p);
+                }
+            }
+            v3d[] from = ps.ConvertAll(p => p.getPosition(0f)).ToArray();
+            float[] speed = ps.ConvertAll(p => p.maxSpeed()).ToArray();
             for (int k = 0; k <= endIdx; k++)
             {
                 v3d pt = pts[idx[k]];
-                foreach (cPlayer p in teamPos.Values)
+                for (int j = 0; j < ps.Count; j++)
                 {
-                    if ((ignore == null || !ignore.Contains(p.playerNum)) && p.getInterceptPointTime(pt) <= idx[k] * dt + margin)
+                    if (ps[j].timeTo(from[j], speed[j], pt, 0f) <= idx[k] * dt + margin)
                     {
-                        return new cInterception(p, k);
+                        return new cInterception(ps[j], k);
                     }
                 }
             }

@@ -170,10 +170,10 @@ namespace cyberio
             for (int i = Math.Max(start, 1); i < count; i++)
             {
                 v3d a = pts[i - 1], b = pts[i];
-                v3d vel = v3d.scale(v3d.sub(b, a), 1f / dt);
-                cCollisionInfo info = new cCollisionInfo();
                 if (Math.Abs(a.vx) < len && Math.Abs(b.vx) >= len)
                 {
+                    cCollisionInfo info = new cCollisionInfo();
+                    v3d vel = v3d.scale(v3d.sub(b, a), 1f / dt);
                     float f = (len - Math.Abs(a.vx)) / (Math.Abs(b.vx) - Math.Abs(a.vx));
                     v3d c = v3d.add(v3d.scale(v3d.sub(b, a), f), a);
                     int side = Math.Sign(b.vx);
@@ -205,12 +205,11 @@ namespace cyberio
                 if (Math.Abs(a.vy) < wid && Math.Abs(b.vy) >= wid)
                 {
                     float f = (wid - Math.Abs(a.vy)) / (Math.Abs(b.vy) - Math.Abs(a.vy));
-                    info.t = (i - 1 + f) * dt;
-                    info.pPos = v3d.add(v3d.scale(v3d.sub(b, a), f), a);
-                    info.pVel = vel;
-                    info.hitBoundary = true;
-                    info.boundaryInfo = new int[] { KEY.bLow, Math.Sign(b.vy) };
-                    return info;
+                    return new cCollisionInfo
+                    {
+                        t = (i - 1 + f) * dt, pPos = v3d.add(v3d.scale(v3d.sub(b, a), f), a), pVel = v3d.scale(v3d.sub(b, a), 1f / dt),
+                        hitBoundary = true, boundaryInfo = new int[] { KEY.bLow, Math.Sign(b.vy) }
+                    };
                 }
             }
             return null;

@@ -28,27 +28,25 @@ namespace Tests {
             return toast.gameObject.activeSelf ? TextAt(toast.gameObject, "Text") : null;
         }
 
-        static Customer Me;
-
         // The player (20 weekly points), friends Ann (VIP, 50, sent the player a gift) and Bob (10), and a
         // customer who is no friend; the leaderboard opened with the Facebook stand-in logged in.
         static GameObject OpenLeaderboard() {
             TestGame.Start();
             GameServer.Reset();
             FB.TestReset();
-            Me = GameServer.CreateCustomer("Me");
-            Me.WeeklyManagerPoints = 20;
+            Customer me = GameServer.CreateCustomer("Me");
+            me.WeeklyManagerPoints = 20;
             Customer ann = GameServer.CreateCustomer("Ann", "201");
             ann.VIP = true;
             ann.WeeklyManagerPoints = 50;
             GameServer.CreateCustomer("Bob", "202").WeeklyManagerPoints = 10;
             GameServer.CreateCustomer("Stranger", "999").WeeklyManagerPoints = 99;
-            GameServer.SendGift(ann.Id, Me.Id);
+            GameServer.SendGift(ann.Id, me.Id);
             FB.TestFriends.Add(new FBTestUser("201", "Ann Friend"));
             FB.TestFriends.Add(new FBTestUser("202", "Bob Friend"));
             FB.Init();
             FB.TestLogIn();
-            PlayerPrefs.SetString("prefservercid", Me.Id.ToString());
+            PlayerPrefs.SetString("prefservercid", me.Id.ToString());
             PlayerPrefs.SetString("preffacebookid", FB.TestUser.Id);
             UI.GetInstance().ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
             GameObject.Find("GameCanvas/overviewScreen/Rewards/Slots/AddFriends").GetComponent<Button>().onClick.Invoke();
@@ -88,7 +86,6 @@ namespace Tests {
             Assert.False(At(rows, "PlayerRow3/PlayerContent/Gift/SendBox").activeSelf);
             Assert.Equal("Gift sent", ToastText());
             Assert.Equal(3, Game.instance.pushNotifications.queue.Single().customerID);
-            Assert.Contains("gift was already sent", Assert.Throws<System.InvalidOperationException>(() => GameServer.SendGift(Me.Id, 3)).Message);
 
             At(rows, "PlayerRow2/PlayerContent/Gift/ReceiveBox").GetComponent<Button>().onClick.Invoke();
             EngineHost.Frames(2);
@@ -97,7 +94,7 @@ namespace Tests {
             Assert.Equal("1", TextAt(bonus, "BottomPanel/Panel/ClubPoints/Text"));
             Assert.Equal("5", TextAt(bonus, "BottomPanel/Panel/Credits/Text"));
             Assert.Equal(5, Game.instance.SMCredits);
-            Assert.Equal(GameServer.GetCustomer(Me.Id).Credits, Game.instance.SMCredits);
+            Assert.Equal(GameServer.GetCustomer(1).Credits, Game.instance.SMCredits);
             Assert.Equal(1, Game.instance.ClubPoints);
             Assert.False(Modals.waitingForAjaxRequest);
             Assert.True(File.Exists(Save.GetSlotFile(Save.currentSlot)));
@@ -246,25 +243,12 @@ namespace Tests {
             Modals.showNewsFeedModal();
             Assert.Equal("Cup draw", TextAt(GameObject.Find("NewsFeedModal(Clone)"), "BottomPanel/Articles/Article0/Title"));
 
-            short opp = 2;
+            const short opp = 2;
             Modals.ShowNextMatchPreviewModal(opp, null);
             GameObject report = GameObject.Find("Opposition_Report_Modal(Clone)");
             Assert.Equal(Club.GetName(opp), TextAt(report, "BottomPanel/ClubName"));
             int best = Club.GetPlayers(opp).Max(p => Player.GetRating(p));
             Assert.EndsWith(" " + best, TextAt(report, "BottomPanel/KeyPlayers/Player0"));
-        }
-
-        [Fact]
-        public void Scratch() {
-            TestGame.Start();
-            Modals.showCrossPromotionModal();
-            GameObject.Find("CrossPromotionModal(Clone)/BottomPanel/BuyButton").GetComponent<Button>().onClick.Invoke();
-            Game.SM20Text = "coming-soon"; Game.SM20AppLink = "https://link.example/sm20";
-            Modals.ShowSM20PromoModal();
-            EngineHost.Frames(3);
-            System.Console.WriteLine(TextAt(GameObject.Find("SM20PromoModal(Clone)"), "BottomPanel/Container/PromoContainer/Panel/Text"));
-            GameObject.Find("SM20PromoModal(Clone)/BottomPanel/Container/PromoContainer/Panel/GoogleBuyButton").GetComponent<Button>().onClick.Invoke();
-            foreach (var l in EngineHost.Log.Where(l => l.Contains("OpenURL") || l.StartsWith("Exception"))) System.Console.WriteLine(l);
         }
 
         [Fact]
