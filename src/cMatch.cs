@@ -276,7 +276,8 @@ namespace cyberio
                     {
                         p.playerMoved = false;
                     }
-                    if (team.teamPos.ContainsValue(p))
+                    cPlayer onPitch;
+                    if (team.teamPos.TryGetValue(p.teamPos, out onPitch) && onPitch == p)
                     {
                         cPlayerStats s = matchStats.teams[team.homeAway].playerStats[p.playerNum];
                         s.fitness = Math.Max(0f, s.fitness - t * 0.0025f);
@@ -319,7 +320,6 @@ namespace cyberio
             {
                 physio.physioState = PhysioState.None;
             }
-            D("state " + engineState);
             begin();
             nextEngineState = pending == null ? 0 : pending.engineState;
             stateHistory.Add(new cStateSnapshot { time = time, engineState = engineState, ball = { movement = ball.movement.serialize() } });
@@ -342,6 +342,7 @@ namespace cyberio
             {
                 case engineTypes.PLAY:
                 case engineTypes.TACKLED:
+                    currentEvent = MatchEvent.FREE_PLAY;
                     shapeAll();
                     if (engineState == (int)engineTypes.TACKLED && prevAction == (int)actionTypes.SHOOT)
                     {
@@ -350,19 +351,16 @@ namespace cyberio
                     }
                     else
                     {
-                        D("zone " + ((int)Math.Floor(ball.getPosition(0f).vx * onBall.team.goalDirection / 13f)));
-                        float bs = v3d.length(ball.getVelocity(0f)); float bz = ball.getPosition(0f).vz; int pa = prevAction;
                         act(onBall.orchestrate());
-                        if (debugAction == "CONTROL") D("ctl pa " + pa + " spd " + (int)(bs / 3) * 3 + " z " + (bz > 0.9f));
                     }
-                    currentEvent = MatchEvent.FREE_PLAY;
                     break;
                 case engineTypes.FREEBALL:
                     {
-                        // the keeper parries the ball away from his goal
+                        // the keeper parries the ball away from his goal, or round his post
                         cPlayer k = onBall;
                         k.updateForm((int)actionTypes.TACKLE, true, 1f, 1f, 0f);
-                        v3d v = new v3d(k.team.goalDirection * (2f + r.Float() * 6f), (ball.getPosition(0f).vy < 0f ? -1f : 1f) * (3f + r.Float() * 6f), r.Float() * 3f);
+                        float back = r.Float() < 0.4f ? -1f : 1f;
+                        v3d v = new v3d(k.team.goalDirection * back * (2f + r.Float() * 6f), (ball.getPosition(0f).vy < 0f ? -1f : 1f) * (3f + r.Float() * 6f), r.Float() * 3f);
                         act(k.checkDelayedEvents() ?? loose(k, v));
                         break;
                     }
@@ -455,13 +453,8 @@ namespace cyberio
         }
 
         // the action's outcome is the next state; a shot goes into the figures as it is struck
-        public static Dictionary<string, int> dbg = new Dictionary<string, int>();
-        public static void D(string k) { dbg[k] = dbg.TryGetValue(k, out int v) ? v + 1 : 1; }
         void act(cPlayResult r)
         {
-            D("act " + debugAction + " -> " + r.engineState);
-            D("res " + debugAction + (r.teamInPlay == teamInPlay ? " kept" : " lost"));
-            if (r.action == 6) D("shot -> " + r.engineState + " ot " + (r.engineStateInfo != null && r.engineStateInfo.ContainsKey("shotOnTarget") ? r.engineStateInfo["shotOnTarget"] : "?"));
             if (r.action == (int)actionTypes.SHOOT && r.engineStateInfo != null && r.engineStateInfo.ContainsKey("countAsShot"))
             {
                 cPlayer s = onBall;

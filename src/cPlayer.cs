@@ -911,8 +911,9 @@ namespace cyberio {
       return attributes;
     }
 
+    cPlayerStats ownStats;
     cPlayerStats stats {
-      get { return soccerEngine.match.matchStats.teams[team.homeAway].playerStats[playerNum]; }
+      get { return ownStats ?? (ownStats = soccerEngine.match.matchStats.teams[team.homeAway].playerStats[playerNum]); }
     }
 
     // tiredness takes up to a fifth off his speed
@@ -1068,7 +1069,7 @@ namespace cyberio {
       if (passes.Count > 0) consider(passes[0].score, passes[0].options);
       if (goalDist < 30f) {
         float facing = System.Math.Abs(goal.vx - bp.vx) / goalDist;
-        consider((1.3f - goalDist / 22f) * facing * (0.7f + attributes.finishing) + (goalDist < 14f ? 0.4f : 0f),
+        consider((1.5f - goalDist / 20f) * facing * (0.7f + attributes.finishing) + (goalDist < 14f ? 0.4f : 0f),
           new Dictionary<string, object> { { "action", 6 } });
       }
       consider(0.1f + 0.3f * attributes.dribbling + System.Math.Max(-0.5f, System.Math.Min(0.4f, (press.dist - 3f) / 6f)) - (rx < -30f ? 0.3f : 0f),
@@ -1241,37 +1242,31 @@ namespace cyberio {
     /// </summary>
     public cInterceptPointGenResult interceptPointGen(p3d projectile, List<cPlayer> players, float dt, int start, bool[] heightCheck, string pruneUp) {
       cBall ball = soccerEngine.match.ball;
-      var res = new cInterceptPointGenResult();
-      v3d[] pts = projectile.genPoints(ball, 12f, dt);
-      int count = ball.posListLength;
-      res.ballPoints = pts;
-      res.collInfo = p3d.collidePoints(pts, ball, count, true, dt, start);
-      int end = res.collInfo == null ? count : System.Math.Min(count, (int)(res.collInfo.t / dt) + 1);
       int n = players.Count;
       int[] first = new int[n];
       v3d[] from = new v3d[n];
       float[] speed = new float[n];
       for (int j = 0; j < n; j++) {
-        first[j] = -1;
         from[j] = players[j].getPosition(0);
         speed[j] = players[j].maxSpeed();
       }
-      int i = start;
-      for (; i < end && (res.player0 == null || (i - res.index0) * dt < 1.5f); i++) {
-        v3d pt = pts[i];
-        bool rising = i > 0 && pt.vz > pts[i - 1].vz;
-        for (int j = 0; j < n; j++) {
-          cPlayer p = players[j];
-          if (first[j] >= 0 || (p == this && i * dt < 0.3f) || (rising && p.team.homeAway == pruneUp)) continue;
-          if (p.timeTo(from[j], speed[j], pt, heightCheck[p.team.index] ? 0f : 0.5f) <= i * dt) {
-            first[j] = i;
-            if (res.player0 == null) {
-              res.player0 = p;
-              res.index0 = i;
-            }
-          }
-        }
-      }
+      // the first three seconds of the flight, the rest only when no one has it by then
+      cInterceptPointGenResult res;
+      v3d[] pts;
+      int count, end, i;
+      float span = 3f;
+      do {
+        res = new cInterceptPointGenResult();
+        pts = projectile.genPoints(ball, span, dt);
+        count = ball.posListLength;
+        res.ballPoints = pts;
+        res.collInfo = p3d.collidePoints(pts, ball, count, true, dt, start);
+        end = res.collInfo == null ? count : System.Math.Min(count, (int)(res.collInfo.t / dt) + 1);
+        for (int j = 0; j < n; j++) first[j] = -1;
+        i = start;
+        scan(res, players, pts, first, from, speed, end, dt, heightCheck, pruneUp, ref i);
+        span *= 4f;
+      } while (res.player0 == null && res.collInfo == null && span < 13f && count >= (int)(span / 4f / dt) + 1);
       if (res.player0 == null && res.collInfo == null) { // at rest out of everyone's way: the nearest goes to it
         float bestT = float.MaxValue;
         for (int j = 0; j < n; j++) {
@@ -1295,6 +1290,26 @@ namespace cyberio {
       return res;
     }
 
+    // who reaches the points from i on (first[] by player), until 0.6 seconds after the first
+    void scan(cInterceptPointGenResult res, List<cPlayer> players, v3d[] pts, int[] first, v3d[] from, float[] speed, int end, float dt,
+        bool[] heightCheck, string pruneUp, ref int i) {
+      for (; i < end && (res.player0 == null || (i - res.index0) * dt < 0.6f); i++) {
+        v3d pt = pts[i];
+        bool rising = i > 0 && pt.vz > pts[i - 1].vz;
+        for (int j = 0; j < players.Count; j++) {
+          cPlayer p = players[j];
+          if (first[j] >= 0 || (p == this && i * dt < 0.3f) || (rising && p.team.homeAway == pruneUp)) continue;
+          if (p.timeTo(from[j], speed[j], pt, heightCheck[p.team.index] ? 0f : 0.5f) <= i * dt) {
+            first[j] = i;
+            if (res.player0 == null) {
+              res.player0 = p;
+              res.index0 = i;
+            }
+          }
+        }
+      }
+    }
+
     /// <summary>
     /// Time he needs from the state start to get a foot (a keeper in his area: his hands) on the
     /// point; MaxValue when it is above his reach.
@@ -1309,8 +1324,8 @@ namespace cyberio {
     public float timeTo(v3d from, float speed, v3d point, float drop) {
       bool hands = teamPos == 1 && soccerEngine.inPenaltyArea(point, -team.goalDirection);
       if (point.vz + drop > (hands ? 2.6f : attributes.height + 0.5f)) return float.MaxValue;
-      float d = (float)System.Math.Sqrt((point.vx - from.vx) * (point.vx - from.vx) + (point.vy - from.vy) * (point.vy - from.vy)) - (hands ? 0.8f : 0.6f);
-      return 0.2f + System.Math.Max(0f, d) / (hands ? speed * 0.6f : speed);
+      float d = (float)System.Math.Sqrt((point.vx - from.vx) * (point.vx - from.vx) + (point.vy - from.vy) * (point.vy - from.vy)) - 0.6f;
+      return (hands ? 0.25f : 0.2f) + System.Math.Max(0f, d) / (hands ? speed * 0.25f : speed);
     }
 
     /// <summary>
@@ -1355,8 +1370,8 @@ namespace cyberio {
     /// down a second after.
     /// </summary>
     public float keeperDive(v3d ballPos, v3d keeperPos, float reactTime, int goalDirection, bool penalty) {
-      float reaction = penalty ? 0.05f : 0.3f - 0.15f * attributes.positioning;
-      run = cRun.line(getPosition(0), keeperPos, 3f + 2.5f * attributes.positioning, reaction);
+      float reaction = penalty ? 0.05f : 0.35f - 0.15f * attributes.positioning;
+      run = cRun.line(getPosition(0), keeperPos, 1.8f + 2.5f * attributes.positioning, reaction);
       float land = run.stop;
       run.stop = land + 1f;
       isDiving = true;

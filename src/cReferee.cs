@@ -30,7 +30,7 @@ namespace cyberio
         {
             cRandom r = soccerEngine.rand;
             int style = soccerEngine.match.getTeamTactics(tackler.team.homeAway).inst.tacklingstyle;
-            float chance = (tackleType == tackleTypes.SLIDE ? 0.3f : tackleType == tackleTypes.TACKLE ? 0.14f : 0.05f)
+            float chance = (tackleType == tackleTypes.SLIDE ? 0.3f : tackleType == tackleTypes.TACKLE ? 0.09f : 0.03f)
                 * (1.5f - tackler.attributes.tackling) * (0.8f + 0.08f * style) * (yellowCards.Count > 0 ? 0.6f : 1f);
             cFoulResult res = new cFoulResult();
             if (r.Float() >= chance)
@@ -40,7 +40,7 @@ namespace cyberio
             res.isFoul = 1;
             res.dangerLevel = r.Float() * (tackleType == tackleTypes.SLIDE ? 1f : 0.6f);
             float card = r.Float();
-            if (card < 0.012f * res.dangerLevel)
+            if (card < 0.006f * res.dangerLevel)
             {
                 res.cardState = (int)Enums.engineTypes.RED;
             }

@@ -103,17 +103,22 @@ namespace cyberio
             cRun run = new cRun(from, new v3d(0f, 0f, 0f));
             v3d d = new v3d(to.vx - from.vx, to.vy - from.vy, 0f);
             float time = Math.Max(0.05f, v3d.length(d) / speed);
-            addSection(run, wait, from, v3d.scale(d, 1f / time, true));
-            addSection(run, wait + time, new v3d(to.vx, to.vy, from.vz), new v3d(0f, 0f, 0f));
+            run.sections.Add(new Section { t = wait, p = v3d.clone(from), v = v3d.scale(d, 1f / time) });
+            run.sections.Add(new Section { t = wait + time, p = new v3d(to.vx, to.vy, from.vz), v = new v3d(0f, 0f, 0f) });
             run.stop = wait + time;
             return run;
         }
 
         /// <summary>
-        /// The same run seen from t on, as a run starting then.
+        /// The same run seen from t on, as a run starting then (a player standing still keeps his).
         /// </summary>
         public static cRun rebase(cRun run, float t)
         {
+            Section last = run.sections[run.sections.Count - 1];
+            if (last.t <= 0f && last.v.vx == 0f && last.v.vy == 0f && run.stop <= 0f)
+            {
+                return run;
+            }
             cRun r = new cRun(pos(run, t), vel(run, t));
             r.sections[0].decel = at(run, t).decel;
             foreach (Section s in run.sections)

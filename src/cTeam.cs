@@ -110,20 +110,35 @@ namespace cyberio
         }
 
         /// <summary>
-        /// At the start of a state, each player free to do so heads for his place in the shape;
-        /// without the ball, the nearest outfield player closes the ball down.
+        /// At the start of a state, each player free to do so heads for his place in the shape, the
+        /// forwards of the side with the ball up on the last defender; without the ball, the
+        /// nearest outfield player closes the ball down.
         /// </summary>
         public void shape(v3d ball, bool attacking, int onBall)
         {
             float now = soccerEngine.match.time;
             cPlayer presser = attacking ? null : getClosePlayer2(ball, 0f, new List<int> { teamPos[1].playerNum }).player;
+            // in possession the forwards play on the last defender (the second-last opponent)
+            List<float> deep = new List<float>();
+            foreach (cPlayer o in getOtherTeam().teamPos.Values)
+            {
+                deep.Add(o.getPosition(0f).vx * goalDirection);
+            }
+            deep.Sort();
+            float last = deep.Count > 1 ? deep[deep.Count - 2] : 0f;
             foreach (cPlayer p in teamPos.Values)
             {
                 if ((attacking && p.playerNum == onBall) || p.indyUntil > now || (p.playerMoved && p.run.stop > 0f))
                 {
                     continue;
                 }
+                int line;
+                formationPlace(p.teamPos, out line);
                 v3d target = p == presser ? v3d.add(ball, new v3d(-2.5f * goalDirection, 0f, 0f), true) : shapeTarget(p, ball, attacking);
+                if (attacking && line == 3 && target.vx * goalDirection < last - 1f)
+                {
+                    target.vx = (last - 1f) * goalDirection;
+                }
                 float dist = v3d.dist(p.getPosition(0), new v3d(target.vx, target.vy, 0f));
                 p.runTo(target, p == presser ? p.maxSpeed() * 0.8f : Math.Min(p.maxSpeed(), 2f + dist * 0.3f));
             }

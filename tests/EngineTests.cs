@@ -1,57 +1,168 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using cyberio;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests {
+    // Issue 8: the match engine plays a fixture from kick-off to full time; the rules its actions rest on.
     public class EngineTests {
-        readonly ITestOutputHelper output;
-        public EngineTests(ITestOutputHelper output) { this.output = output; }
-
-        static Fixture LeagueFixture(Game game) {
+        static Fixture LeagueFixture(Game game, CompetitionType type = CompetitionType.NATIONAL) {
             short home = Game.GetCurrentUserClubID();
-            short away = ClubPlayer.GetPlayers(home).Count > 0 ? game.g_ClubData.Keys.First(c => c != home && Club.GetLeagueDataId(c) == Club.GetLeagueDataId(home)) : (short)0;
-            return new Fixture(game.CurrentDate, home, away, (int)CompetitionType.NATIONAL, Club.GetLeagueDataId(home), Club.GetAssociationID(home), Club.GetStadiumDataID(home));
+            short away = game.g_ClubData.Keys.First(c => c != home && Club.GetLeagueDataId(c) == Club.GetLeagueDataId(home));
+            return new Fixture(game.CurrentDate, home, away, (int)type, Club.GetLeagueDataId(home), Club.GetAssociationID(home), Club.GetStadiumDataID(home));
+        }
+
+        static cMatch Play(Fixture fixture, int seed) {
+            return Game.PlayFixtureOnEngine(fixture, Game.BuildFixInfo(fixture), seed);
+        }
+
+        // an engine in its intro, everyone but the named players out of the way
+        static cMatch Scene(Game game, int seed) {
+            Fixture f = LeagueFixture(game);
+            SeFixtureInfo info = Game.BuildFixInfo(f);
+            SeController driver = new SeController { seFixInfo = info, g_matchday_nextfix = f };
+            driver.sm = new cSoccerEngine(seed, driver);
+            driver.initMatch(info);
+            foreach (cTeam t in driver.sm.match.teams.Values) {
+                foreach (cPlayer p in t.teamPos.Values) {
+                    Place(p, -30f * t.goalDirection, 30f - p.playerNum);
+                }
+            }
+            return driver.sm.match;
+        }
+
+        static void Place(cPlayer p, float x, float y) {
+            p.run = new cRun(new v3d(x, y, 0f), new v3d(0f, 0f, 0f));
         }
 
         [Fact]
-        public void Debug1() {
+        public void AFixturePlaysFromKickOffToFullTimeAndItsFiguresAgree() {
             Game game = TestGame.Start(1);
-            Fixture f = LeagueFixture(game);
-            var fi = Game.BuildFixInfo(f);
-            SeController driver = new SeController { seFixInfo = fi, g_matchday_nextfix = f, seed = 1 };
-            driver.sm = new cSoccerEngine(1, driver);
-            driver.initMatch(fi);
-            cMatch m = driver.sm.match;
-            float time = 0;
-            try {
-            while (m.engineState != 210) {
-                time += 1f;
-                time = m.update(time, 1f, true);
-                foreach (var t in m.teams.Values) foreach (var p in t.teamPos.Values) { var q = p.getPosition(0); if (float.IsNaN(q.vx)) throw new Exception("nan " + t.homeAway + p.playerNum); }
+            Fixture fixture = LeagueFixture(game);
+            SeFixtureInfo info = Game.BuildFixInfo(fixture);
+            Assert.Equal(19, info.fixtureInfo.home.players.Length);
+            Assert.Equal(1, info.fixtureInfo.home.players[1].position);
+            Assert.All(info.fixtureInfo.away.players.Skip(1), p => Assert.Equal(fixture.clubid[1], Player.GetClubID(p.id)));
+
+            cMatch match = Game.PlayFixtureOnEngine(fixture, info, 5);
+            Assert.Equal(210, match.engineState);
+            Assert.Equal(5400f, match.simTimeToMatchTime(match.time));
+            var stats = match.matchStats.teams;
+            int goals = 0;
+            foreach (var side in new[] { "home", "away" }) {
+                cTeamStats s = stats[side];
+                var entries = s.scorerIDs.SelectMany(id => s.scorerInfo[id].Select(g => (id, g))).ToList();
+                int own = entries.Count(e => e.g.goalType == 300);
+                goals += entries.Count;
+                Assert.All(entries, e => Assert.InRange(e.g.time, 1f, 100 * 60f));
+                Assert.All(entries, e => Assert.NotEqual(e.id, e.g.assister));
+                Assert.InRange(entries.Count - own, 0, s.shotot);
+                Assert.InRange(s.shotot, 0, s.shot);
+                Assert.True(s.poss > 0f);
+                Assert.InRange(s.sub.Count, 0, 3);
+                Assert.All(s.sub, x => Assert.True(x.playerOn > 11 && !match.teams[side].teamPos.ContainsValue(match.teams[side].players[x.playerOff])));
+                Assert.All(s.ycIDs.Where(id => s.ycInfo[id].Count == 2), id => Assert.Contains(id, s.rcIDs));
+                Assert.All(s.rcIDs, id => Assert.True(match.teams[side].players[id].isSentOff));
             }
-            } catch (Exception e) {
-                output.WriteLine(e.ToString());
-                foreach (var s in m.stateHistory.Skip(m.stateHistory.Count - 12)) output.WriteLine($"{s.time} {s.engineState} {s.ball.movement}");
-                output.WriteLine(m.debugAction + " prevAction " + m.prevAction + " " + m.teamInPlay + m.playerOnBall);
-                throw;
-            }
+            Assert.Equal(stats["home"].score + stats["away"].score, goals);
+            Assert.True(stats["home"].playerStats[2].fitness < info.fixtureInfo.home.players[2].fitness);
+            Assert.True(stats["home"].poss + stats["away"].poss < match.time);
+            Assert.True(goals > 0 && stats["home"].shot + stats["away"].shot > 10 && stats.Values.Sum(s => s.ycIDs.Count + s.sub.Count) > 0);
         }
 
         [Fact]
-        public void Scratch() {
+        public void TheSameSeedGivesTheSameMatchAndAnotherSeedAnother() {
             Game game = TestGame.Start(1);
-            Fixture f = LeagueFixture(game);
-            var sw = System.Diagnostics.Stopwatch.StartNew();
-            cMatch.dbg.Clear();
-            for (int seed = 1; seed <= 20; seed++) {
-                cMatch m = Game.PlayFixtureOnEngine(f, Game.BuildFixInfo(f), seed);
-                var h = m.matchStats.teams["home"]; var a = m.matchStats.teams["away"];
-                output.WriteLine($"{seed}: {h.score}-{a.score} shots {h.shot}/{h.shotot} {a.shot}/{a.shotot} corners {h.corner} {a.corner} poss {h.poss:F0} {a.poss:F0} yc {h.ycIDs.Count} {a.ycIDs.Count} rc {h.rcIDs.Count} {a.rcIDs.Count} inj {h.injIDs.Count} {a.injIDs.Count} subs {h.sub.Count} {a.sub.Count} states {m.stateHistory.Count} t {m.time:F0} ms {sw.ElapsedMilliseconds}");
+            Fixture fixture = LeagueFixture(game);
+            string[] runs = new[] { 3, 3, 4 }.Select(seed => string.Join("|", Play(fixture, seed).stateHistory.Select(s => s.engineState + s.ball.movement))).ToArray();
+            Assert.Equal(runs[0], runs[1]);
+            Assert.NotEqual(runs[0], runs[2]);
+        }
+
+        [Fact]
+        public void ALevelCupTieEndsInAShootoutAndALevelLeagueMatchDoesNot() {
+            Game game = TestGame.Start(1);
+            Fixture league = LeagueFixture(game), cup = LeagueFixture(game, CompetitionType.CUP);
+            int seed = Enumerable.Range(1, 10).First(s => { var t = Play(league, s).matchStats.teams; return t["home"].score == t["away"].score; });
+            Assert.Equal(0, Play(league, seed).matchStats.teams.Values.Sum(t => t.shootout));
+            cMatch match = Play(cup, seed);
+            cTeamStats home = match.matchStats.teams["home"], away = match.matchStats.teams["away"];
+            Assert.Equal(home.score, away.score);
+            Assert.NotEqual(home.shootout, away.shootout);
+            Assert.Contains(match.stateHistory, s => s.engineState == 701);
+            Assert.Equal(210, match.engineState);
+        }
+
+        [Fact]
+        public void AShotOnTargetEndsInAGoalOrASave() {
+            Game game = TestGame.Start(1);
+            var outcomes = new List<int>();
+            for (int seed = 1; seed <= 30; seed++) {
+                cMatch match = Scene(game, seed);
+                match.seController.debugNoShotError = true;
+                cPlayer shooter = match.teams["home"].teamPos[10], keeper = match.teams["away"].teamPos[1];
+                Place(shooter, 31.5f, 4f);
+                Place(keeper, 50.5f, 0f);
+                match.ball.kick(new p3d(new v3d(32f, 4f, 0f), new v3d(0f, 0f, 0f)), false, false);
+                match.teamInPlay = "home";
+                match.playerOnBall = shooter.playerNum;
+                cPlayResult res = shooter.shoot(new Dictionary<string, object>());
+                Assert.True((bool)res.engineStateInfo["shotOnTarget"]);
+                outcomes.Add(res.engineState);
             }
-            foreach (var kv in cMatch.dbg.OrderBy(k => k.Key)) output.WriteLine($"{kv.Key}: {kv.Value / 20.0:F1}");
+            Assert.All(outcomes, s => Assert.Contains(s, new[] { 52, 62, 3, 4 }));
+            Assert.Contains(52, outcomes);
+            Assert.Contains(outcomes, s => s == 62 || s == 3);
+        }
+
+        [Fact]
+        public void AFoulMayBringAFreeKickAPenaltyOrACardASecondYellowSendsOff() {
+            Game game = TestGame.Start(1);
+            cMatch match = Scene(game, 2);
+            cPlayer tackled = match.teams["home"].teamPos[9], tackler = match.teams["away"].teamPos[4];
+            tackler.attributes.tackling = 0f;
+            var states = new List<int>();
+            for (int i = 0; i < 300; i++) {
+                float x = i < 150 ? 10f : 45f;
+                Place(tackled, x, 0f);
+                Place(tackler, x + 0.5f, 0f);
+                if (i == 200) match.teams["away"].squad.yellowCards[tackler.playerNum - 1].Add(600f);
+                cPlayResult res = tackled.checkFoul(tackler, tackled, tackleTypes.SLIDE);
+                if (res == null) continue;
+                var info = res.engineState == 401 ? (Dictionary<string, object>)res.engineStateInfo["foulEsi"] : res.engineStateInfo;
+                int state = res.engineState == 401 ? (int)res.engineStateInfo["foulEs"] : res.engineState;
+                Assert.Equal(state == 305 ? (int)info["kickState"] : state, i < 150 ? 205 : 106);
+                if (state == 305) states.Add((int)info["cardState"] + (i < 200 ? 0 : 1000));
+                else states.Add(state);
+            }
+            Assert.Contains(205, states);
+            Assert.Contains(106, states);
+            Assert.Contains(301, states);
+            Assert.Contains(1307, states);
+            Assert.DoesNotContain(1301, states);
+            Assert.DoesNotContain(307, states);
+        }
+
+        [Fact]
+        public void APassCutOutOnItsLineGoesToTheOtherSide() {
+            Game game = TestGame.Start(1);
+            cMatch match = Scene(game, 3);
+            match.seController.debugNoPassError = true;
+            cPlayer passer = match.teams["home"].teamPos[6], receiver = match.teams["home"].teamPos[10], cutter = match.teams["away"].teamPos[7];
+            Place(passer, 0f, 0f);
+            Place(receiver, 20f, 0f);
+            Place(cutter, 9f, 0.5f);
+            match.ball.kick(new p3d(new v3d(0.5f, 0f, 0f), new v3d(0f, 0f, 0f)), false, false);
+            cPlayResult res = passer.pass(new Dictionary<string, object> { { "kickReceiver", receiver }, { "kickType", new cRange(6f, 20f) }, { "alongGround", true } });
+            Assert.Equal("away", res.teamInPlay);
+            Assert.Equal(cutter.playerNum, res.playerOnBall);
+            Assert.Equal(4, res.action);
+
+            Place(cutter, 9f, 12f);
+            match.ball.kick(new p3d(new v3d(0.5f, 0f, 0f), new v3d(0f, 0f, 0f)), false, false);
+            res = passer.pass(new Dictionary<string, object> { { "kickReceiver", receiver }, { "kickType", new cRange(6f, 20f) }, { "alongGround", true } });
+            Assert.Equal("home", res.teamInPlay);
+            Assert.Equal(receiver.playerNum, res.playerOnBall);
         }
     }
 }
