@@ -60,6 +60,30 @@ public static class Program {
             Game game = new GameObject("Game").AddComponent<Game>();
             game.tutorial = ui.tutorial.AddComponent<Tutorial>();
         }
+        else if (scene == "Match") {
+            new GameObject("OverlayCanvasMatch");
+            MatchCameraController cameras = new GameObject("MatchCameras").AddComponent<MatchCameraController>();
+            cameras.UICamera = cameras.transform.Find("UICamera").GetComponent<Camera>();
+            new GameObject("Billboards").AddComponent<MatchBillboardController>();
+            new GameObject("PlayerGenerator").AddComponent<PlayerModelGenerator>();
+            new GameObject("PitchExtras").transform.Find("Stadium").gameObject.AddComponent<StadiumGenerator>();
+            Transform controls = new GameObject("PitchControls").transform;
+            controls.gameObject.AddComponent<PitchInputHandler>();
+            controls.Find("PowerBar").gameObject.AddComponent<MatchPowerBar>();
+            controls.Find("Thumbstick").gameObject.AddComponent<PitchThumbstick>();
+            foreach (var (type, key) in new[] { (ButtonType.Pass, KeyCode.Space), (ButtonType.Shoot, KeyCode.S) }) {
+                PitchButton button = controls.Find(type.ToString()).gameObject.AddComponent<PitchButton>();
+                button.type = type;
+                button.key = key;
+                button.holdable = type == ButtonType.Shoot;
+            }
+            SeController match = new GameObject("SeController").AddComponent<SeController>();
+            match.ballPrefab = Resources.Load<GameObject>("Match/Ball");
+            match.medicPrefab = Resources.Load<GameObject>("Match/Medic");
+            match.playerDetailsPrefab = Resources.Load<GameObject>("Match/PlayerDetails");
+            match.refereeCardPrefab = Resources.Load<GameObject>("Match/RefereeCard");
+            match.refereeCardPrefab.GetComponent<MeshRenderer>().sharedMaterial = Resources.Load<Material>("Match/RefereeCard");
+        }
     }
 
     static void Show(Transform t, string path) {

@@ -98,10 +98,11 @@ namespace cyberio {
         }
 
         /// <summary>
-        /// The crowd the club draws at home on that date.
+        /// The crowd the club draws at home on that date: its squad's average rating less 20, as
+        /// a percentage of its stadium (a side rated 80 fills three quarters of it).
         /// </summary>
         public static Int32 GetAttendance(short clubid, DateTime date) {
-            throw new NotImplementedException();
+            return StadiumData.GetSize(GetStadiumDataID(clubid)) * Math.Min(100, GetAverageRating(clubid) - 20) / 100;
         }
 
         /// <summary>

@@ -6,10 +6,11 @@ namespace cyberio {
     /// </summary>
     public static class Economy {
         /// <summary>
-        /// The crowd for a home club's match against that opponent on that date.
+        /// The crowd for a home club's match against that opponent on that date: the home club's
+        /// own crowd and a tenth of what the visitors draw at home.
         /// </summary>
         public static Int32 CalcMatchAttendance(short homeclubid, short awayclubid, DateTime date) {
-            throw new NotImplementedException();
+            return Club.GetAttendance(homeclubid, date) + Club.GetAttendance(awayclubid, date) / 10;
         }
     }
 }

@@ -35,17 +35,19 @@ namespace cyberio {
         }
 
         /// <summary>
-        /// The level (0 to 3) of the facility behind that effect.
+        /// The level (0 to 3) of the facility behind that effect: the stadium's accessibility for
+        /// the supporters, the scouts' continental network for referrals, the medical centre for
+        /// injuries.
         /// </summary>
         public static int GetFacilityLevel(FacilitiesType type) {
-            throw new NotImplementedException();
+            return GetFacilityLevel(new[] { 63, 76, 62 }[(int)type]);
         }
 
         /// <summary>
-        /// The multiplier (1 for none) the club's facilities give that effect.
+        /// The multiplier (1 for none) the club's facilities give that effect: 5% a level.
         /// </summary>
         public static float GetFacilityBoost(FacilitiesType type) {
-            throw new NotImplementedException();
+            return 1f + 0.05f * GetFacilityLevel(type);
         }
 
         /// <summary>

@@ -398,6 +398,114 @@ namespace cyberio{
             }
         }
 
+        /// <summary>
+        /// Continue (the top bar): the game moves on a day at a time to the day of the managed
+        /// club's next fixture. Each day's games are played; each new day starts at midnight,
+        /// within the two hours BringSeasonsUpToDate takes off, and brings the seasons up to date
+        /// when it starts a month, delivers the scheduled messages and cleans the inbox. On the
+        /// fixture's day the other games of the day are played, the match is set up (PreFixture,
+        /// g_fixInfo, the live scores and table) and its scene loaded.
+        /// </summary>
+        public void ContinueToNextFixture() {
+            short clubid = GetCurrentUserClubID();
+            NextFixtureInfo next;
+            while ((next = GetNextFixture(clubid)) == null || next.date.Date > CurrentDate.Date) {
+                PlayFixtures(CurrentDate.Date.AddDays(1), null);
+                CurrentDate = CurrentDate.Date.AddDays(1);
+                if (CurrentDate.Day == 1) BringSeasonsUpToDate();
+                sendScheduledMessages();
+                Messages.CleanupInbox();
+            }
+            Fixture fixture = next.fixture;
+            CurrentDate = next.date;
+            // The live table starts from the tables before the day's games.
+            Helpers.calculateTableEntries();
+            League league = Helpers.GetLeagueFromSeason(fixture.competitionid);
+            g_LiveTable = fixture.competitiontype == (int)CompetitionType.NATIONAL ? league.ClubIX.Select(ix => league.ClubID[ix]).ToList()
+                : fixture.competitiontype == (int)CompetitionType.CONTINENTAL ? g_continentalCompetitions[fixture.competitionid].Groups.Find(g => g.Contains(clubid)) : null;
+            g_allGames = PlayFixtures(CurrentDate.Date.AddDays(1), fixture);
+            g_LiveScores = g_allGames.FindAll(f => f.competitiontype == fixture.competitiontype && f.competitionid == fixture.competitionid);
+            PreFixture(fixture, fixture.Time);
+            g_fixInfo = BuildFixInfo(fixture);
+            g_matchday_nextfix = fixture;
+            SceneManager.LoadScene("Match");
+        }
+
+        /// <summary>
+        /// Plays on the match engine, with no screen, every game not yet played that kicks off
+        /// before until, but except, set up by PreFixture and saved as the match on show is;
+        /// returns them.
+        /// </summary>
+        List<Fixture> PlayFixtures(DateTime until, Fixture except) {
+            List<Fixture> played = new List<Fixture>();
+            foreach (FixtureSet set in g_season.Schedule.schedule) {
+                if (set.Date >= until) break;
+                foreach (Fixture fixture in set.Fixtures) {
+                    if (fixture == except || fixture.possession[0] != 0) continue;
+                    PreFixture(fixture, fixture.Time);
+                    g_fixInfo = BuildFixInfo(fixture);
+                    cMatch match = PlayFixtureOnEngine(fixture, g_fixInfo, g_matchday_seed);
+                    SaveResult(fixture, match.matchStats, match.soccerEngine.matchSetup);
+                    played.Add(fixture);
+                }
+            }
+            return played;
+        }
+
+        /// <summary>
+        /// Stores a match's result in its fixture (SaveFixtureFromSE, with g_fixInfo that
+        /// match's) and gives its players what it gave them: an injury keeps a player out for its
+        /// length in days from the match day; a red card, and every fifth yellow card in the
+        /// competition, bans him for one match more.
+        /// </summary>
+        public void SaveResult(Fixture fixture, cMatchStats matchStats, cMatchSetup matchSetup) {
+            SaveFixtureFromSE(ref fixture, matchStats, matchSetup);
+            foreach (Injury injury in fixture.injury) {
+                if (injury.length > 0) g_injuries[injury.playerid] = fixture.Time.Date.AddDays(injury.length);
+            }
+            List<int> banned = fixture.red.ConvertAll(card => card.playerid);
+            foreach (GameEvent card in fixture.yellow) {
+                int yellows = g_season.Schedule.schedule.Sum(set => set.Fixtures.Sum(f => f.competitiontype == fixture.competitiontype &&
+                    f.competitionid == fixture.competitionid ? f.yellow.Count(y => y.playerid == card.playerid) : 0));
+                if (yellows % 5 == 0) banned.Add(card.playerid);
+            }
+            Dictionary<int, int> bans = GetMatchBans(fixture.countryid, fixture.competitiontype, fixture.competitionid);
+            foreach (int playerid in banned) bans[playerid] = (bans.ContainsKey(playerid) ? bans[playerid] : 0) + 1;
+        }
+
+        /// <summary>
+        /// The bans that hold in a competition: a continental competition's own, none for the
+        /// world cup (an empty table), else the association's for its league and cups.
+        /// </summary>
+        public static Dictionary<int, int> GetMatchBans(int associd, int competitiontype, int competitionid) {
+            if (competitiontype == (int)CompetitionType.CONTINENTAL) return instance.g_continentalCompetitions[competitionid].matchban;
+            return competitiontype == (int)CompetitionType.WORLDCUP ? new Dictionary<int, int>() : instance.g_association[associd].MatchBan;
+        }
+
+        /// <summary>
+        /// Full time of the match on show: its result is saved as the day's other games were, the
+        /// tables are brought up to date, the clock goes on to the end of the match day and the
+        /// main scene comes back, where the UI starts again and opens the next screen.
+        /// </summary>
+        public void FinishMatchday(cMatchStats matchStats, cMatchSetup matchSetup) {
+            SaveResult(g_matchday_nextfix, matchStats, matchSetup);
+            Helpers.calculateTableEntries();
+            CurrentDate = g_matchday_nextfix.Time.Date.AddDays(1).AddMinutes(-1);
+            ReturningFromMatchday = true;
+            StartCoroutine(ReturnFromMatchday());
+        }
+
+        System.Collections.IEnumerator ReturnFromMatchday() {
+            // The full-time scores stay on show for a while.
+            yield return new WaitForSeconds(5f);
+            yield return SceneManager.LoadSceneAsync("Main");
+            UI ui = UI.GetInstance();
+            ui.StartUI();
+            ui.ChangeScreen();
+            ReturningFromMatchday = false;
+            ui.UpdateTopBar();
+        }
+
         public static void PreFixture(Fixture fixture, DateTime fixturetime){
             PreFixture(fixture, fixturetime, false);
         }
@@ -444,6 +552,7 @@ namespace cyberio{
             // 1234) % 32768 = 144378 % 32768 = 13306.
             int newseed = (instance.Seed + fixturetime.GetEpochSeconds() + fixture.clubid[0] + fixture.clubid[1]) * SeedMultiplier % (Int16Max+1);
             instance.Random.SetSeed(newseed);
+            instance.g_matchday_seed = newseed;
 
             if (!replay)
             {

@@ -621,6 +621,8 @@ namespace cyberio {
         public RespawnProfile g_player_respawnprofile = new RespawnProfile();
         // The two sides of the fixture being set up (home, away).
         public Team[] g_tm = new Team[] { new Team(), new Team() };
+        // Injured players and the day each is fit again.
+        public Dictionary<int, DateTime> g_injuries = new Dictionary<int, DateTime>();
         public List<Transfer> g_transferhistory = new List<Transfer>();
 
         /// <summary>
@@ -631,7 +633,14 @@ namespace cyberio {
         }
 
         void Awake() {
+            // Back from a match, the main scene brings a Game of its own: the game being played
+            // carries on.
+            if (instance != null) {
+                DestroyImmediate(gameObject);
+                return;
+            }
             instance = this;
+            DontDestroyOnLoad(gameObject);
         }
 
         /// <summary>
@@ -884,10 +893,22 @@ namespace cyberio {
         }
 
         /// <summary>
-        /// Before a fixture: injuries, suspensions and transfers of both squads are settled.
+        /// Before a fixture: injuries, suspensions and transfers of both squads are settled. The
+        /// squads' injuries that are due heal; the competition's bans of players who have left
+        /// it (to a club outside it, or free) lapse.
         /// </summary>
         public void MatchClubsSquadHealthCheck(short[] clubs, short associd, int competitiontype, int competitionid) {
-            throw new NotImplementedException();
+            foreach (short clubid in clubs) {
+                foreach (int playerid in ClubPlayer.GetPlayers(clubid)) {
+                    if (g_injuries.ContainsKey(playerid) && !Player.IsInjured(playerid, CurrentDate)) g_injuries.Remove(playerid);
+                }
+            }
+            Dictionary<int, int> bans = GetMatchBans(associd, competitiontype, competitionid);
+            foreach (int playerid in new List<int>(bans.Keys)) {
+                short clubid = Player.GetClubID(playerid);
+                if (clubid == 0 || (competitiontype == (int)CompetitionType.CONTINENTAL ? !g_continentalCompetitions[competitionid].Clubs.Contains(clubid)
+                    : Club.GetAssociationID(clubid) != associd)) bans.Remove(playerid);
+            }
         }
 
 
@@ -1003,6 +1024,10 @@ namespace cyberio {
         /// </summary>
         public Fixture g_matchday_nextfix;
         /// <summary>
+        /// The match engine's seed for the fixture PreFixture set up last.
+        /// </summary>
+        public int g_matchday_seed;
+        /// <summary>
         /// The day's other games, and those of them in the managed club's competition shown as
         /// live scores.
         /// </summary>
@@ -1062,8 +1087,9 @@ namespace cyberio {
 
         /// <summary>
         /// The match engine's view of a fixture: both clubs, each with its match squad from
-        /// PlayerData (players[] from index 1: the best goalkeeper and the ten best outfield players,
-        /// defence first, then the bench, its best goalkeeper first) and its tactics (the managed
+        /// the players it can pick (Team.GetAvailablePlayers) and their PlayerData (players[] from
+        /// index 1: the best goalkeeper and the ten best outfield players, defence first, then the
+        /// bench, its best goalkeeper first) and its tactics (the managed
         /// club's current tactics; the engine's defaults for the others). A continental second leg
         /// carries the first leg's score.
         /// </summary>
@@ -1089,7 +1115,7 @@ namespace cyberio {
             }
             var keepers = new List<int>();
             var outfield = new List<int>();
-            foreach (int id in ClubPlayer.GetPlayers(clubid)) {
+            foreach (int id in Team.GetAvailablePlayers(clubid)) {
                 (instance.g_PlayerData[id].Position == 1 ? keepers : outfield).Add(id);
             }
             Comparison<int> byRating = (a, b) => instance.g_PlayerData[b].Rating != instance.g_PlayerData[a].Rating
@@ -1107,6 +1133,10 @@ namespace cyberio {
             squad.AddRange(starters);
             squad.AddRange(keepers.GetRange(1, Math.Min(1, keepers.Count - 1)));
             squad.AddRange(outfield.GetRange(starters.Count, Math.Min(outfield.Count - starters.Count, (isInternational ? 23 : 18) - squad.Count)));
+            // A side short of fit, free players fills its bench with the others.
+            foreach (int id in ClubPlayer.GetPlayers(clubid)) {
+                if (squad.Count < (isInternational ? 23 : 18) && !squad.Contains(id)) squad.Add(id);
+            }
             team.players = new SeFixtureInfo.SePlayerInfo[squad.Count + 1];
             for (int i = 0; i < squad.Count; i++) {
                 PlayerData pd = instance.g_PlayerData[squad[i]];

@@ -96,12 +96,20 @@ namespace cyberio {
             return stats;
         }
 
+        /// <summary>
+        /// Injured on that date: before the day Game.g_injuries has him fit again.
+        /// </summary>
         public static bool IsInjured(int playerid, DateTime date) {
-            throw new NotImplementedException();
+            DateTime fit;
+            return Game.instance.g_injuries.TryGetValue(playerid, out fit) && fit > date;
         }
 
+        /// <summary>
+        /// Banned for the competition: a continental one keeps its own bans, the world cup none,
+        /// the association's league and cups share the association's.
+        /// </summary>
         public static bool IsSuspended(int playerid, int associd, int competitiontype, int competitionid) {
-            throw new NotImplementedException();
+            return Game.GetMatchBans(associd, competitiontype, competitionid).ContainsKey(playerid);
         }
 
         /// <summary>

@@ -239,7 +239,7 @@ namespace cyberio
 			}
 			if (Constants.LIVE_SCORES_ENABLED)
 			{
-				UpdateLiveScore(timeSpan.Minutes, time);
+				UpdateLiveScore(timeSpan.Hours * 60 + timeSpan.Minutes, time);
 			}
 			// On the first frame back at real speed, each player's animation skips the sim time
 			// that elapsed since its last animation, so the visuals catch up instead of replaying.
@@ -649,6 +649,7 @@ namespace cyberio
 					ChangeView(MatchView.Pitch);
 					matchOutroStarted = true;
 					matchFinished = true;
+					Game.instance.FinishMatchday(match.matchStats, sm.matchSetup);
 					MatchBillboardController.instance.MatchEnded();
 				}
 			}

@@ -700,20 +700,20 @@ namespace cyberio
         public float deltaTime;
         public float UnityDeltaTime;
         public float timeScale;
-        public float[] matchSpeeds;
-        public int speedLevel;
+        public float[] matchSpeeds = { 5f, 10f, 20f, 40f };
+        public int speedLevel = 1;
         /// <summary>
         /// 0 plays the whole match at real speed; other modes run at matchSpeeds[speedLevel]
         /// outside the highlights.
         /// </summary>
-        public int highlightMode;
+        public int highlightMode = 1;
         public float eventTimeScale = 1f;
         public float debugGameSpeed = 1f;
         public bool matchRunning;
         public bool matchPaused;
         public bool introDelay;
         public float delayT;
-        public float startDelayTime;
+        public float startDelayTime = 1.5f;
         public float debugFastForwardTime;
 
         // debug switches, read by the engine too
@@ -874,6 +874,16 @@ namespace cyberio
         public cPlayer lastPlayerHoldingBall;
         public int lastPlayerOnBall;
         public float[] matchViewTimes = new float[2];
+        /// <summary>
+        /// The managed side's players sent off or injured so far (CheckForcedTactics).
+        /// </summary>
+        public int playersLost;
+        // the live table: each club's played, points, goal difference, goals with today's games
+        // drawn (AddStartGameDrawPoints); the match minute the live scores last showed
+        public Dictionary<short, int[]> liveTablePoints = new Dictionary<short, int[]>();
+        public int liveScoreMinute = -1;
+        public bool liveTableDrawn;
+        public bool liveTableContinental;
 
         // the TV camera
         public float cameraVXCorner;
@@ -897,132 +907,492 @@ namespace cyberio
         void Awake()
         {
             instance = this;
+            seed = Game.instance.g_matchday_seed;
         }
 
         /// <summary>
         /// Puts the engine into its opening state for the fixture (the intro, both sides lined up)
-        /// and sets the match running.
+        /// and sets the match running; the intro plays fast for its first startDelayTime seconds.
         /// </summary>
         public void initMatch(SeFixtureInfo fixInfo)
         {
             sm.match.start();
             matchRunning = true;
+            introDelay = true;
+            delayT = 0f;
         }
 
+        // the UI's parts: texts, buttons, rows
+        static void SetText(Transform parent, string path, string text)
+        {
+            ScreenRows.SetText(parent, path, text);
+        }
+
+        static void OnClick(Transform parent, string path, UnityEngine.Events.UnityAction action)
+        {
+            parent.Find(path).GetComponent<Button>().onClick.AddListener(action);
+        }
+
+        SeFixtureInfo.SeFixtureInfoTeamData Side(int i)
+        {
+            return i == 0 ? seFixInfo.fixtureInfo.home : seFixInfo.fixtureInfo.away;
+        }
+
+        /// <summary>
+        /// The scoreboard and the intro show the two sides; the aggregate shows on a second leg. A
+        /// screen 16:9 or wider is narrow: its commentary bar shows on the pitch view too.
+        /// </summary>
         public void InitMatchOverlay(SeFixtureInfo fixInfo)
         {
-            throw new NotImplementedException();
+            narrowScreen = Screen.height / (float)Screen.width <= 9f / 16f;
+            Transform top = topPanel.transform;
+            Transform intro = matchOverlay.transform.Find("Intro");
+            SetText(top, "HomeTeam/Name", fixInfo.fixtureInfo.home.name);
+            SetText(top, "AwayTeam/Name", fixInfo.fixtureInfo.away.name);
+            SetText(intro, "HomeTeam", fixInfo.fixtureInfo.home.name);
+            SetText(intro, "AwayTeam", fixInfo.fixtureInfo.away.name);
+            SetText(intro, "Versus", Translation.GetText("versus"));
+            SetText(top, "ScorePanel/Time", "0:00");
+            top.Find("ScorePanel/agg").gameObject.SetActive(fixInfo.fixtureInfo.isLeg2);
+            top.Find("ScorePanel/pen").gameObject.SetActive(false);
+            foreach (string label in new[] { "HalfTimeString", "FullTimeString", "ExtraTimeString", "ExtraHalfTimeString" })
+            {
+                top.Find("ScorePanel/" + label).gameObject.SetActive(false);
+            }
         }
 
+        /// <summary>
+        /// The side bar's buttons switch between the pitch, the overview and the player stats; the
+        /// choice is kept (PlayerPrefs "MatchView").
+        /// </summary>
         public void SetUpSideBar()
         {
-            throw new NotImplementedException();
+            Transform bar = matchOverlay.transform.Find("SideBar");
+            string[] keys = { "pitch", "overview", "player-stats" };
+            for (int i = 0; i < keys.Length; i++)
+            {
+                MatchView view = (MatchView)i;
+                SetText(bar, view + "/Text", Translation.GetText(keys[i]));
+                OnClick(bar, view.ToString(), () =>
+                {
+                    ChangeView(view);
+                    PlayerPrefs.SetInt("MatchView", (int)view);
+                });
+            }
         }
+
+        static readonly string[] statRows = { "Possession", "Shots", "OnTarget", "Corners", "Yellow", "Red" };
 
         public void InitMatchStatsView(SeFixtureInfo fixInfo)
         {
-            throw new NotImplementedException();
-        }
-
-        public void InitPlayerStatsView(SeFixtureInfo fixInfo)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void updateMatchStats()
-        {
-            throw new NotImplementedException();
-        }
-
-        public void UpdatePlayerStats()
-        {
-            throw new NotImplementedException();
+            string[] keys = { "possession", "shots", "shots-on-target", "corners", "stats-page-yc", "stats-page-rc" };
+            SetText(statistics.transform, "HomeTeam", fixInfo.fixtureInfo.home.name);
+            SetText(statistics.transform, "AwayTeam", fixInfo.fixtureInfo.away.name);
+            for (int i = 0; i < statRows.Length; i++)
+            {
+                SetText(statistics.transform, statRows[i] + "/Label", Translation.GetText(keys[i]));
+            }
+            updateMatchStats();
         }
 
         /// <summary>
-        /// Shows the day's other games at match minute <paramref name="minute"/>.
+        /// A row a squad member ("Player1" ...), the starters' from the player template and the
+        /// substitutes' from the sub template.
+        /// </summary>
+        public void InitPlayerStatsView(SeFixtureInfo fixInfo)
+        {
+            GameObject[] panels = { homePlayersPanel, awayPlayersPanel };
+            GameObject[][] templates = { new[] { homePlayerTemplate, homePlayerSubTemplate }, new[] { awayPlayerTemplate, awayPlayerSubTemplate } };
+            for (int s = 0; s < 2; s++)
+            {
+                SeFixtureInfo.SePlayerInfo[] players = Side(s).players;
+                for (int i = 1; i < players.Length; i++)
+                {
+                    GameObject row = Instantiate(templates[s][i <= 11 ? 0 : 1], panels[s].transform, false);
+                    row.name = "Player" + i;
+                    row.SetActive(true);
+                    SetText(row.transform, "Name", players[i].surName);
+                }
+                templates[s][0].SetActive(false);
+                templates[s][1].SetActive(false);
+            }
+            UpdatePlayerStats();
+        }
+
+        /// <summary>
+        /// The overview's figures (possession in per cent of the time either side had the ball)
+        /// and each side's goalscorers with their minutes, own goals marked.
+        /// </summary>
+        public void updateMatchStats()
+        {
+            cTeamStats[] t = { sm.match.matchStats.teams["home"], sm.match.matchStats.teams["away"] };
+            float total = t[0].poss + t[1].poss;
+            int homePoss = total > 0f ? Mathf.RoundToInt(t[0].poss / total * 100f) : 50;
+            int[][] values =
+            {
+                new[] { homePoss, 100 - homePoss }, new[] { t[0].shot, t[1].shot }, new[] { t[0].shotot, t[1].shotot },
+                new[] { t[0].corner, t[1].corner }, new[] { t[0].ycIDs.Sum(id => t[0].ycInfo[id].Count), t[1].ycIDs.Sum(id => t[1].ycInfo[id].Count) },
+                new[] { t[0].rcIDs.Count, t[1].rcIDs.Count }
+            };
+            for (int i = 0; i < statRows.Length; i++)
+            {
+                string unit = i == 0 ? "%" : "";
+                SetText(statistics.transform, statRows[i] + "/Home", values[i][0] + unit);
+                SetText(statistics.transform, statRows[i] + "/Away", values[i][1] + unit);
+            }
+            for (int s = 0; s < 2; s++)
+            {
+                // own goals count for the other side
+                var goals = new List<KeyValuePair<float, string>>();
+                for (int by = 0; by < 2; by++)
+                {
+                    foreach (int id in t[by].scorerIDs)
+                    {
+                        foreach (cScorerInfo g in t[by].scorerInfo[id].Where(g => (g.goalType == 300) == (by != s)))
+                        {
+                            goals.Add(new KeyValuePair<float, string>(g.time, Side(by).players[id].surName + " " + (int)Mathf.Ceil(g.time / 60f) + "'"
+                                + (g.goalType == 300 ? " (" + Translation.GetText("og") + ")" : "")));
+                        }
+                    }
+                }
+                SetText(overviewScreen.transform, s == 0 ? "Goalscorers/HomeScorers" : "Goalscorers/AwayScorers",
+                    string.Join("\n", goals.OrderBy(g => g.Key).Select(g => g.Value)));
+            }
+        }
+
+        /// <summary>
+        /// Each squad member's rating out of 10 and fitness.
+        /// </summary>
+        public void UpdatePlayerStats()
+        {
+            GameObject[] panels = { homePlayersPanel, awayPlayersPanel };
+            for (int s = 0; s < 2; s++)
+            {
+                cPlayerStats[] stats = sm.match.matchStats.teams[teamStrings[s]].playerStats;
+                for (int i = 1; i < stats.Length; i++)
+                {
+                    Transform row = panels[s].transform.Find("Player" + i);
+                    SetText(row, "Perf", stats[i].perf.ToString("0.0"));
+                    SetText(row, "Fitness", Mathf.RoundToInt(stats[i].fitness).ToString());
+                }
+            }
+        }
+
+        /// <summary>
+        /// A game's score at that minute: this match's as it stands (0-0 until its engine is
+        /// built), another's from its goals so far (an own goal counts for the other side).
+        /// </summary>
+        public int[] LiveScore(Fixture fixture, int minute)
+        {
+            if (fixture == g_matchday_nextfix)
+            {
+                return sm == null ? new int[2] : new[] { sm.match.matchStats.teams["home"].score, sm.match.matchStats.teams["away"].score };
+            }
+            int[] score = new int[2];
+            foreach (Goal g in fixture.goal.Where(g => g.time <= minute))
+            {
+                score[(Player.GetClubID(g.playerid) == fixture.clubid[0]) == (g.type != 4) ? 0 : 1]++;
+            }
+            return score;
+        }
+
+        List<Fixture> TodaysGames()
+        {
+            return seLiveScores.Concat(new[] { g_matchday_nextfix }).ToList();
+        }
+
+        /// <summary>
+        /// Shows the day's other games at match minute <paramref name="minute"/>, once a minute,
+        /// with the live table when it is drawn.
         /// </summary>
         public void UpdateLiveScore(int minute, float time)
         {
-            throw new NotImplementedException();
+            if (seLiveScores == null || minute == liveScoreMinute)
+            {
+                return;
+            }
+            liveScoreMinute = minute;
+            Transform games = ScreenRows.Clear(liveScores.transform, "Games");
+            foreach (Fixture f in seLiveScores)
+            {
+                int[] score = LiveScore(f, minute);
+                ScreenRows.AddRow(games, new[] { "Home", "Score", "Away" }, Club.GetName(f.clubid[0]), score[0] + " - " + score[1], Club.GetName(f.clubid[1]));
+            }
+            DrawAllCurrentGamesPlayed();
+            if (liveTableDrawn)
+            {
+                DrawLeagueTablesTesting(liveTableContinental);
+            }
         }
 
         /// <summary>
-        /// Each side of the live table starts with a draw's point, as every game kicks off level.
+        /// Each side of the live table starts with a draw's point, as every game kicks off level:
+        /// the table as it stands (the league's, or the group's games played so far) with a draw
+        /// added for every club playing today.
         /// </summary>
         public void AddStartGameDrawPoints()
         {
-            throw new NotImplementedException();
+            liveTablePoints.Clear();
+            League league = g_matchday_nextfix.competitiontype == (int)CompetitionType.NATIONAL ? Helpers.GetLeagueFromSeason(g_matchday_nextfix.competitionid) : null;
+            foreach (short club in seLiveTable)
+            {
+                int slot = league == null ? -1 : Array.IndexOf(league.ClubID, club);
+                liveTablePoints[club] = slot < 0 ? new int[4]
+                    : new[] { league.GamesPld[slot], league.GetPoints(slot), league.GoalsFor[slot] - league.GoalsAgainst[slot], league.GoalsFor[slot] };
+            }
+            if (league == null)
+            {
+                foreach (Fixture f in Game.instance.g_continentalCompetitions[g_matchday_nextfix.competitionid].Ties.Where(f => f.possession[0] != 0))
+                {
+                    AddLiveResult(liveTablePoints, f, f.score);
+                }
+            }
+            foreach (Fixture f in TodaysGames())
+            {
+                AddLiveResult(liveTablePoints, f, new int[2]);
+            }
         }
 
+        static void AddLiveResult(Dictionary<short, int[]> table, Fixture fixture, int[] score)
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                int[] row;
+                if (table.TryGetValue(fixture.clubid[i], out row))
+                {
+                    int diff = score[i] - score[1 - i];
+                    row[0]++;
+                    row[1] += diff > 0 ? 3 : diff == 0 ? 1 : 0;
+                    row[2] += diff;
+                    row[3] += score[i];
+                }
+            }
+        }
+
+        /// <summary>
+        /// The live table: today's games counted as they stand, in order of points, goal difference
+        /// and goals; its title the league's or the competition's.
+        /// </summary>
         public void DrawLeagueTablesTesting(bool continental)
         {
-            throw new NotImplementedException();
+            liveTableDrawn = true;
+            liveTableContinental = continental;
+            var table = liveTablePoints.ToDictionary(kv => kv.Key, kv => (int[])kv.Value.Clone());
+            int minute = Math.Max(0, liveScoreMinute);
+            foreach (Fixture f in TodaysGames())
+            {
+                var undo = new Dictionary<short, int[]>();
+                foreach (short club in f.clubid.Where(table.ContainsKey))
+                {
+                    undo[club] = new int[4];
+                }
+                AddLiveResult(undo, f, new int[2]);
+                AddLiveResult(table, f, LiveScore(f, minute));
+                foreach (var kv in undo)
+                {
+                    for (int i = 0; i < 4; i++)
+                    {
+                        table[kv.Key][i] -= kv.Value[i];
+                    }
+                }
+            }
+            int id = g_matchday_nextfix.competitionid;
+            SetText(liveTable.transform, "Title", continental ? ContinentalComp.GetName(id) : LeagueData.GetName(id));
+            Transform rows = ScreenRows.Clear(liveTable.transform, "Rows");
+            int pos = 1;
+            foreach (var kv in table.OrderByDescending(kv => kv.Value[1]).ThenByDescending(kv => kv.Value[2]).ThenByDescending(kv => kv.Value[3]))
+            {
+                ScreenRows.AddRow(rows, new[] { "Pos", "Club", "Played", "GD", "Points" }, (pos++).ToString(), Club.GetName(kv.Key),
+                    kv.Value[0].ToString(), kv.Value[2].ToString(), kv.Value[1].ToString());
+            }
         }
 
+        /// <summary>
+        /// All of the day's other games with their scores as they stand.
+        /// </summary>
         public void DrawAllCurrentGamesPlayed()
         {
-            throw new NotImplementedException();
+            Transform rows = ScreenRows.Clear(allGames.transform, "Games");
+            foreach (Fixture f in seAllGames)
+            {
+                int[] score = LiveScore(f, Math.Max(0, liveScoreMinute));
+                ScreenRows.AddRow(rows, new[] { "Home", "Score", "Away" }, Club.GetName(f.clubid[0]), score[0] + " - " + score[1], Club.GetName(f.clubid[1]));
+            }
         }
 
         public System.Collections.IEnumerator AdjustLast5PossesionForDesktop()
         {
-            throw new NotImplementedException();
+            yield break;
         }
 
+        /// <summary>
+        /// The top panel's buttons: pause, the speed outside highlights (kept as "MatchSpeed"),
+        /// whole match or highlights (kept as "HighlightMode_1.0.5"), and the tactics with their
+        /// confirm and cancel.
+        /// </summary>
         public void SetupMatchControls()
         {
-            throw new NotImplementedException();
+            Transform buttons = matchControlButtons.transform;
+            OnClick(buttons, "Pause", () =>
+            {
+                if (matchPaused)
+                {
+                    UnPauseGame();
+                }
+                else
+                {
+                    PauseGame();
+                }
+            });
+            OnClick(buttons, "Speed", () =>
+            {
+                speedLevel = (speedLevel + 1) % matchSpeeds.Length;
+                PlayerPrefs.SetInt("MatchSpeed", speedLevel);
+                ShowMatchSettings();
+            });
+            OnClick(buttons, "Highlights", () =>
+            {
+                highlightMode = highlightMode == 0 ? 1 : 0;
+                PlayerPrefs.SetInt("HighlightMode_1.0.5", highlightMode);
+                ShowMatchSettings();
+            });
+            OnClick(buttons, "Tactics", () =>
+            {
+                if (!sm.match.isSubState(sm.match.engineState) && matchStarted)
+                {
+                    ShowTactics(true);
+                }
+            });
+            OnClick(tacticsControls.transform, "ConfirmBtn", () =>
+            {
+                tacticsScreen.tacticsMatch.pending = true;
+                tacticsScreen.originalInst.copy(tacticsScreen.tacticsMatch.inst);
+                ShowTactics(false);
+            });
+            OnClick(tacticsControls.transform, "CancelBtn", () =>
+            {
+                tacticsScreen.tacticsMatch.inst.copy(tacticsScreen.originalInst);
+                ShowTactics(false);
+            });
+            ShowMatchSettings();
+            SetMatchControlsVisible(false);
+        }
+
+        void ShowMatchSettings()
+        {
+            Transform buttons = matchControlButtons.transform;
+            SetText(buttons, "Speed/Text", "x" + matchSpeeds[speedLevel]);
+            SetText(buttons, "Highlights/Text", Translation.GetText(highlightMode == 0 ? "match-full" : "match-highlights"));
+            SetText(buttons, "Pause/Text", Translation.GetText(matchPaused ? "play" : "pause"));
+            SetText(buttons, "Tactics/Text", Translation.GetText("tactics"));
+        }
+
+        /// <summary>
+        /// Opens the tactics screen on the match's tactics, or closes it; the match plays on.
+        /// </summary>
+        public void ShowTactics(bool open)
+        {
+            tacticsOpen = open;
+            tacticsGameObject.SetActive(open);
+            if (open)
+            {
+                tacticsScreen.InitTacticsScreen();
+            }
+            else
+            {
+                tacticsScreen.ForceReleaseDraggingPlayer();
+            }
         }
 
         public void SetMatchControlsVisible(bool visible)
         {
-            throw new NotImplementedException();
+            matchControls.SetActive(visible);
+            matchControlsShown = visible;
         }
 
         public void PauseGame()
         {
-            throw new NotImplementedException();
+            matchPaused = true;
+            SetMatchControlsVisible(true);
+            ShowMatchSettings();
         }
 
         public void UnPauseGame()
         {
-            throw new NotImplementedException();
+            matchPaused = false;
+            ShowMatchSettings();
         }
 
         public void ChangeView(MatchView view)
         {
-            throw new NotImplementedException();
+            currentView = view;
+            overviewScreen.SetActive(view == MatchView.Overview);
+            playerStatsScreen.SetActive(view == MatchView.PlayerStats);
         }
 
+        /// <summary>
+        /// A goal brings the overlay's goal animation and the scorers up to date at once.
+        /// </summary>
         public void UpdateEvents()
         {
-            throw new NotImplementedException();
+            if (match.currentEvent == MatchEvent.GOAL_SCORED)
+            {
+                matchOverlay.GetComponent<Animator>().SetTrigger("Goal");
+                updateMatchStats();
+            }
         }
 
+        /// <summary>
+        /// Every figure stands where the engine has it at the time shown.
+        /// </summary>
         public void UpdateAllPlayers()
         {
-            throw new NotImplementedException();
+            foreach (string key in teamStrings)
+            {
+                foreach (cPlayer p in match.teams[key].playerCache.Values)
+                {
+                    p.speedThisFrame = v3d.length(p.getVelocity(liveTime));
+                    p.currentVisual.playerObject.transform.position = pitchToScreen(p.getPosition(liveTime));
+                }
+            }
         }
 
         public void CalculatePlayerAnimationDelays()
         {
-            throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// The skip button shows while any reason for it holds (currentSkip has its bit), unless
+        /// skip was pressed.
+        /// </summary>
         public void ShouldShowSkipButton(SkipReason reason)
         {
-            throw new NotImplementedException();
+            currentSkip |= (int)reason;
+            skipButton.SetActive(!skipButtonPressed);
         }
 
         public void ShouldHideSkipButton(SkipReason reason)
         {
-            throw new NotImplementedException();
+            currentSkip &= ~(int)reason;
+            if (currentSkip == 0)
+            {
+                skipButton.SetActive(false);
+                skipButtonPressed = false;
+            }
         }
 
+        /// <summary>
+        /// Skips the referee's or physio's scene: the engine goes on to the end of the current
+        /// state, and no highlight is entered until the scene is over.
+        /// </summary>
         public void SkipButtonPressed()
         {
-            throw new NotImplementedException();
+            skipButtonPressed = true;
+            skipButton.SetActive(false);
+            if (sm.match.engineState != 210)
+            {
+                time = Math.Max(time, sm.match.time + sm.match.timeTaken);
+            }
         }
 
         /// <summary>
@@ -1030,7 +1400,16 @@ namespace cyberio
         /// </summary>
         public void CheckForcedTactics()
         {
-            throw new NotImplementedException();
+            cTeamStats mine = sm.match.matchStats.teams[homeAway];
+            int lost = mine.rcIDs.Count + mine.injIDs.Count;
+            if (lost > playersLost)
+            {
+                playersLost = lost;
+                if (!tacticsOpen)
+                {
+                    ShowTactics(true);
+                }
+            }
         }
 
         /// <summary>
@@ -1060,65 +1439,87 @@ namespace cyberio
 
         /// <summary>
         /// The world position of a pitch point, from this object's position and scale as cached in
-        /// Start; local leaves out the position.
+        /// Start; local leaves out the position. Pitch x runs along the pitch (x), y across (z), z up (y).
         /// </summary>
         public Vector3 pitchToScreen(v3d pos, bool local = false)
         {
-            throw new NotImplementedException();
+            Vector3 v = new Vector3(pos.vx * localScale.x, pos.vz * localScale.y, pos.vy * localScale.z);
+            return local ? v : localPos + v;
         }
 
+        const string goalPlusX = "Pitch/Goals/GoalRight", goalMinusX = "Pitch/Goals/GoalLeft";
+
         /// <summary>
-        /// The goal the given side attacks.
+        /// The goal the given side attacks: home attacks +x until the ends are swapped.
         /// </summary>
         public Transform GetOppositionGoalTransform(string homeAway, bool swapped)
         {
-            throw new NotImplementedException();
+            return GameObject.Find((homeAway == "home") != swapped ? goalPlusX : goalMinusX).transform;
         }
 
         public Transform GetClosestGoalToBall()
         {
-            throw new NotImplementedException();
+            return GameObject.Find(ballPos.vx > 0f ? goalPlusX : goalMinusX).transform;
         }
 
         /// <summary>
-        /// Whether the players' heads may follow the ball in the current state.
+        /// Whether the players' heads may follow the ball in the current state: in play, not at a
+        /// goal, stoppage or whistle.
         /// </summary>
         public bool IsValidPlayerLookState()
         {
-            throw new NotImplementedException();
+            int state = sm.match.engineState;
+            return state < 100 && state != 52;
         }
 
         public void updateSound()
         {
-            throw new NotImplementedException();
         }
 
         public void debugPrint()
         {
-            throw new NotImplementedException();
         }
 
         public void UpdateRuntimeVars()
         {
-            throw new NotImplementedException();
         }
 
         public void debugFormations(float liveTime)
         {
-            throw new NotImplementedException();
         }
 
         /// <summary>
-        /// The time scale to use while a debug replay runs; otherwise the one given.
+        /// The time scale to use while a debug replay runs; no replay is recorded here, so the one
+        /// given.
         /// </summary>
         public float debugReplay(float timeScale, float deltaTime)
         {
-            throw new NotImplementedException();
+            return timeScale;
         }
 
+        /// <summary>
+        /// The debug run of many matches: the result is logged and the next match (the next seed)
+        /// starts on the same figures.
+        /// </summary>
         public void debugMatchEnd()
         {
-            throw new NotImplementedException();
+            Debug.Log("debugMatchEnd: " + seFixInfo.fixtureInfo.home.name + " " + sm.match.matchStats.teams["home"].score + " - "
+                + sm.match.matchStats.teams["away"].score + " " + seFixInfo.fixtureInfo.away.name + " (seed " + seed + ")");
+            cMatch old = sm.match;
+            sm = new cSoccerEngine(++seed, this);
+            sm.match.setController(this);
+            foreach (string t in teamStrings)
+            {
+                foreach (KeyValuePair<int, cPlayer> kvp in sm.match.teams[t].playerCache)
+                {
+                    kvp.Value.currentVisual = old.teams[t].playerCache[kvp.Key].currentVisual;
+                    kvp.Value.preferredFoot = old.teams[t].playerCache[kvp.Key].preferredFoot;
+                }
+            }
+            sm.match.referee.currentVisual = refereeVisual;
+            sm.match.physio.currentVisual = physioVisual;
+            time = 0f;
+            initMatch(seFixInfo);
         }
     }
 }

@@ -35,7 +35,8 @@ namespace cyberio {
         }
 
         public void InitTacticsScreen() {
-            throw new NotImplementedException();
+            redraw = true;
+            DrawTacticsScreen();
         }
     }
 }

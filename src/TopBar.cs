@@ -3,7 +3,8 @@ using UnityEngine.UI;
 
 namespace cyberio {
     /// <summary>
-    /// The top bar: the club's name and logo, the managed club's cash and the player's credits.
+    /// The top bar: the club's name and logo, the managed club's cash, the player's credits and
+    /// Continue, which moves the game on to the managed club's next match.
     /// </summary>
     public class TopBar : MonoBehaviour {
         public void ShowManagedClub() {
@@ -27,6 +28,9 @@ namespace cyberio {
             Game.instance.StartCoroutine(Game.instance.LoadImage(Helpers.GetClubImageUrl(logo), logo, transform.Find("ClubLogo").GetComponent<Image>(),
                 Game.instance.cachedClubImages, "SM2019_club_image_cache", "https://images.example/images/logos/clubs/"));
             transform.Find("Credits/Text").GetComponent<Text>().text = Game.instance.SMCredits.ToString();
+            Button next = transform.Find("Continue").GetComponent<Button>();
+            next.onClick.RemoveAllListeners();
+            next.onClick.AddListener(Game.instance.ContinueToNextFixture);
         }
     }
 }

@@ -14,8 +14,13 @@ namespace cyberio {
         public bool enableTutorial;
         public bool skipMatch;
 
+        /// <summary>
+        /// A copy of the tutorial (the match screen's) takes the game's tutorial settings.
+        /// </summary>
         public void InitTutorial() {
-            throw new NotImplementedException();
+            Tutorial game = Game.instance.tutorial;
+            enableTutorial = game.enableTutorial;
+            skipMatch = game.skipMatch;
         }
 
         public bool getEnableTutorial() {

@@ -829,9 +829,12 @@ namespace cyberio
                 bottomBar.transform.Find("ClubPoints/Text").GetComponent<Text>().text = Game.instance.ClubPoints.ToString();
         }
 
+        /// <summary>
+        /// In the match scene the tactics screen is the match's.
+        /// </summary>
         public void SetupUIMatch()
         {
-            throw new System.NotImplementedException();
+            tacticsScreen = SeController.instance.tacticsGameObject.GetComponent<TacticsScreen>();
         }
     }
 }

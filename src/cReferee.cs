@@ -71,7 +71,7 @@ namespace cyberio
         /// </summary>
         public void UpdateSpeedAndRotation(float t)
         {
-            throw new NotImplementedException();
+            currentVisual.playerObject.transform.position = soccerEngine.seController.pitchToScreen(cRun.pos(run, t));
         }
     }
 }

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using cyberio;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests {
+    // Issue 9: the live match screen, its commentary and the pitch controls.
+    public class MatchScreenTests {
+        const string Top = "OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/";
+
+        static string Text(string path) {
+            return GameObject.Find(path).GetComponent<Text>().text;
+        }
+
+        static void Click(string path) {
+            GameObject.Find(path).GetComponent<Button>().onClick.Invoke();
+        }
+
+        [Fact]
+        public void TheMatchScreenShowsTheMatchAsTheEnginePlaysItToFullTime() {
+            // the managed club's league fixture prepared as the game prepares it, another game of the
+            // league that day (1-0 at 10', an own goal at 30'), then the match scene
+            Game game = TestGame.Start(1);
+            UnityEngine.Object.DontDestroyOnLoad(game.gameObject);
+            short home = Game.GetCurrentUserClubID();
+            int league = Club.GetLeagueDataId(home);
+            short[] others = game.g_ClubData.Keys.Where(c => c != home && Club.GetLeagueDataId(c) == league).Take(3).ToArray();
+            Fixture f = new Fixture(game.CurrentDate, home, others[0], (int)CompetitionType.NATIONAL, league, Club.GetAssociationID(home), Club.GetStadiumDataID(home));
+            Fixture other = new Fixture(game.CurrentDate, others[1], others[2], (int)CompetitionType.NATIONAL, league, f.countryid, 0);
+            int scorer = ClubPlayer.GetPlayers(others[1])[5];
+            other.goal.Add(new Goal { time = 10, playerid = scorer });
+            other.goal.Add(new Goal { time = 30, playerid = scorer, type = 4 });
+            game.g_matchday_nextfix = f;
+            game.g_fixInfo = Game.BuildFixInfo(f);
+            game.g_LiveScores = new List<Fixture> { other };
+            game.g_allGames = new List<Fixture> { other };
+            game.g_LiveTable = new List<short>(Helpers.GetLeagueFromSeason(league).ClubID);
+            SceneManager.LoadScene("Match");
+            EngineHost.Frames(2);
+            SeController se = SeController.instance;
+            cMatch m = se.sm.match;
+            Assert.Equal(game.g_fixInfo.fixtureInfo.home.name, Text(Top + "HomeTeam/Name"));
+            Assert.Equal("0:00", Text(Top + "ScorePanel/Time"));
+
+            // each frame the texts show the engine as it stood when the frame began
+            Click(Top + "MatchControls/Speed");
+            Click(Top + "MatchControls/Speed");
+            Assert.Equal("x40", Text(Top + "MatchControls/Speed/Text"));
+            var lines = new List<string>();
+            string liveAt20 = null;
+            bool skipped = false;
+            for (int i = 0; i < 40000 && !se.matchFinished; i++) {
+                string score = m.matchStats.teams["home"].score + "-" + m.matchStats.teams["away"].score;
+                TimeSpan clock = TimeSpan.FromSeconds(m.simTimeToMatchTime(se.time));
+                bool running = se.matchStarted && m.engineState != 210 && m.engineState != 211;
+                EngineHost.Frame();
+                Assert.Equal(score, Text(Top + "ScorePanel/HomeScore") + "-" + Text(Top + "ScorePanel/AwayScore"));
+                if (running) {
+                    Assert.Equal((clock.Hours * 60 + clock.Minutes) + ":" + clock.Seconds.ToString("D2"), Text(Top + "ScorePanel/Time"));
+                }
+                string line = Text("OverlayCanvasMatch/MatchOverlay/CommentryBox/CommentryText");
+                if (line != lines.LastOrDefault()) lines.Add(line);
+                if (se.liveScoreMinute == 20) liveAt20 = Text("OverlayCanvasMatch/OverviewMode/statsPanel/LatestScores/Games/Row0/Score");
+
+                if (!skipped && GameObject.Find(Top + "SkipButton").activeSelf) {
+                    // the referee's or physio's scene is skipped to the end of the engine's state
+                    skipped = true;
+                    Click(Top + "SkipButton");
+                    Assert.Equal(m.time + m.timeTaken, se.time);
+                    Assert.False(GameObject.Find(Top + "SkipButton").activeSelf);
+                }
+                if (i == 100) {
+                    // pause holds the match and its clock; play resumes it
+                    Click(Top + "MatchControls/Pause");
+                    float at = se.time;
+                    EngineHost.Frames(20);
+                    Assert.Equal(at, se.time);
+                    Click(Top + "MatchControls/Pause");
+                }
+            }
+            Assert.True(se.matchFinished && skipped);
+            Assert.Equal(210, m.engineState);
+            EngineHost.Frame();
+            Assert.Empty(TestGame.Exceptions());
+
+            // full time: the final score on the outro, the clock gives way to "FT"
+            Transform outro = GameObject.Find("OverlayCanvasMatch/MatchOverlay/OutroScores").transform;
+            Assert.Equal(m.matchStats.teams["home"].score.ToString(), outro.Find("HomeScore").GetComponent<Text>().text);
+            Assert.Equal(m.matchStats.teams["away"].score.ToString(), outro.Find("AwayScore").GetComponent<Text>().text);
+            Assert.False(GameObject.Find(Top + "ScorePanel/Time").activeSelf);
+            Assert.True(GameObject.Find(Top + "ScorePanel/FullTimeString").activeSelf);
+
+            // commentary: a line for every goal, passes and shots, the final whistle
+            int goals = m.matchStats.teams["home"].score + m.matchStats.teams["away"].score;
+            Assert.Equal(goals, lines.Count(l => l.StartsWith("GOAL!") || l.StartsWith("Own goal!")));
+            Assert.DoesNotContain(lines, l => l.Contains("{") || l.Contains("c-"));
+            Assert.Contains(lines, l => l.Contains(" finds "));
+            Assert.Contains(lines, l => l.Contains(" shoots"));
+            Assert.Contains(lines, l => l.StartsWith("Full time: " + game.g_fixInfo.fixtureInfo.home.name));
+
+            // the other game as it stood at 20' and at the end; the live table counts both games
+            Assert.Equal("1 - 0", liveAt20);
+            Assert.Equal("1 - 1", Text("OverlayCanvasMatch/OverviewMode/statsPanel/LatestScores/Games/Row0/Score"));
+            League table = Helpers.GetLeagueFromSeason(league);
+            Transform rows = GameObject.Find("OverlayCanvasMatch/OverviewMode/statsPanel/Table/Rows").transform;
+            Assert.Equal(table.NumClubs, rows.childCount);
+            foreach (short club in new[] { home, others[1] }) {
+                Transform row = Enumerable.Range(0, rows.childCount).Select(rows.GetChild).Single(r => r.Find("Club").GetComponent<Text>().text == Club.GetName(club));
+                int slot = Array.IndexOf(table.ClubID, club);
+                int us = club == home ? m.matchStats.teams["home"].score : 1, them = club == home ? m.matchStats.teams["away"].score : 1;
+                Assert.Equal((table.GamesPld[slot] + 1).ToString(), row.Find("Played").GetComponent<Text>().text);
+                Assert.Equal((table.GetPoints(slot) + (us > them ? 3 : us == them ? 1 : 0)).ToString(), row.Find("Points").GetComponent<Text>().text);
+            }
+        }
+
+        [Fact]
+        public void ACommentaryLineComesFromTheRowsItsConditionsFitFirst() {
+            cNewComm[] table = {
+                new cNewComm(0, 0, new List<string> { "foulc-18-0" }),
+                new cNewComm(4, 6, new List<string> { "foulc-18-1", "foulc-20-1" }),
+                new cNewComm(2, 2, new List<string> { "foulc-20-0" })
+            };
+            Assert.Equal(new[] { "foulc-18-1" }, cCommentary.FittingKeys(table, 4, "18"));
+            Assert.Equal(new[] { "foulc-18-1" }, cCommentary.FittingKeys(table, 6, "18"));
+            // no row of the kind fits: the highest bits are dropped in turn
+            Assert.Equal(new[] { "foulc-18-1" }, cCommentary.FittingKeys(table, 8 | 4, "18"));
+            Assert.Equal(new[] { "foulc-18-0" }, cCommentary.FittingKeys(table, 2, "18"));
+            Assert.Equal(new[] { "foulc-20-0" }, cCommentary.FittingKeys(table, 2, "20"));
+            Assert.Empty(cCommentary.FittingKeys(table, 0, "20"));
+            // a shot's key has its kind by its stem; passes by the players' roles
+            Assert.Equal("PEN", cCommentary.KindOf("goalc-PENSH-3-1"));
+            Assert.Equal("", cCommentary.KindOf("savec-HSW-1"));
+            Assert.Equal("OG", cCommentary.KindOf("goalc-OG_BACKPASS-0"));
+            Assert.Equal("DEF_WMID", cCommentary.KindOf("comm-3-DEF_WMID-2-0"));
+            Assert.All(cActionCommentary.Goal.SelectMany(r => r.keys).Where(k => cCommentary.KindOf(k) == "PEN"), k => Assert.StartsWith("goalc-PEN", k));
+        }
+
+        [Fact]
+        public void TheHeldButtonFillsThePowerBarPastItsDeadZone() {
+            EngineHost.Reset();
+            MatchPowerBar bar = new GameObject("PowerBar").AddComponent<MatchPowerBar>();
+            PitchButton shoot = new GameObject("Shoot").AddComponent<PitchButton>();
+            shoot.type = ButtonType.Shoot;
+            shoot.key = KeyCode.S;
+            shoot.holdable = true;
+            EngineHost.Frame();
+            CanvasGroup shown = bar.GetComponent<CanvasGroup>();
+
+            // held 4 frames (0.133 s): inside the 0.15 s dead zone, the bar shows empty
+            Input.SetKey(KeyCode.S, true);
+            EngineHost.Frames(4);
+            Assert.Equal(0f, bar.fillAmount);
+            Assert.Equal(1f, shown.alpha);
+            // 12 frames (0.4 s) of 0.6: ((0.4 - 0.15) / 0.45) ^ 1.5
+            EngineHost.Frames(8);
+            Assert.Equal(Math.Pow(0.25 / 0.45, 1.5), bar.fillAmount, 3);
+            Assert.Equal(0f, bar.Increase(ButtonType.Pass, 0.1f));
+            // held past the longest hold the power stays at 1
+            EngineHost.Frames(30);
+            Assert.Equal(1f, bar.fillAmount, 3);
+
+            // let go: the bar hides and gives no power until the next press
+            Input.SetKey(KeyCode.S, false);
+            EngineHost.Frame();
+            Assert.Equal(0f, shown.alpha);
+            Assert.Equal(0f, bar.Increase(ButtonType.Shoot, 0.5f));
+        }
+    }
+}
