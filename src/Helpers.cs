@@ -50,7 +50,7 @@ namespace cyberio {
                 case (int)CompetitionType.CONTINENTAL:
                     return ContinentalComp.GetName(competitionid);
                 default:
-                    throw new NotImplementedException();
+                    throw new ArgumentOutOfRangeException("competitiontype");
             }
         }
 

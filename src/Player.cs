@@ -55,7 +55,7 @@ namespace cyberio {
         }
 
         public static int GetFitness(int playerid, DateTime date) {
-            throw new NotImplementedException();
+            return GetStatus(playerid).fitness;
         }
 
         /// <summary>

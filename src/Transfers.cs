@@ -52,10 +52,12 @@ namespace cyberio {
         }
 
         /// <summary>
-        /// The index of an unanswered bid for the player from that club (-1 any club), or -1.
+        /// The index in Game.g_transferhistory of an offer for the player from that club (-1 any club)
+        /// that has not been answered yet, or -1.
         /// </summary>
         public static int getUnprocessedBidIndex(int playerid, int clubid) {
-            throw new NotImplementedException();
+            return Game.instance.g_transferhistory.FindIndex(t => t.Amount == (int)TRANSFER_STATUS.TOP_UP_OFFER
+                && t.PlayersIn.Contains(playerid) && (clubid == -1 || t.ClubIDNew == clubid));
         }
     }
 }

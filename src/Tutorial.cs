@@ -31,12 +31,19 @@ namespace cyberio {
             return skipMatch;
         }
 
+        // The stage reached; a stage that waited for its screen is done once it is left.
+        public int stage;
+
+        /// <summary>
+        /// The tutorial has a match-day part unless that part is skipped.
+        /// </summary>
         public bool isMatchDayTutorial() {
-            throw new NotImplementedException();
+            return !skipMatch;
         }
 
         public void GotoNextStage() {
-            throw new NotImplementedException();
+            stage++;
+            waitForScreen = false;
         }
     }
 }
