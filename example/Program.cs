@@ -3,7 +3,6 @@
 //   click PATH   invokes that button's onClick        show PATH   prints every Text under that object
 //   frames N     runs N frames                          quit
 using System;
-using System.Collections.Generic;
 using cyberio;
 using UnityEngine;
 using UnityEngine.UI;

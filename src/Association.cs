@@ -25,7 +25,6 @@ namespace cyberio {
         public class SeasonDetails {
             public string SeasonID;
             public DateTime StartDate;
-            public DateTime EndDate;
         }
 
         /// <summary>
@@ -43,7 +42,6 @@ namespace cyberio {
             SeasonDetails details = new SeasonDetails();
             details.SeasonID = seasonid;
             details.StartDate = GetSeasonStartDate(associd, seasonid);
-            details.EndDate = GetSeasonEndDate(associd, seasonid);
             return details;
         }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace cyberio {
     /// <summary>
     /// The game's music, on the scene object "AudioController". No sound is played here: it
-    /// keeps which music is chosen and whether it is on.
+    /// keeps whether the music is on.
     /// </summary>
     public class AudioController : MonoBehaviour {
         public enum SoundToPlay {
@@ -12,7 +12,6 @@ namespace cyberio {
 
         private static AudioController instance;
 
-        public SoundToPlay backgroundMusic;
         public bool musicOn = true;
 
         public static AudioController Instance {
@@ -28,7 +27,6 @@ namespace cyberio {
         }
 
         public void LoadBackgroundMusic(SoundToPlay sound) {
-            backgroundMusic = sound;
         }
     }
 }

@@ -79,11 +79,7 @@ namespace cyberio {
                     break;
             }
 
-            Schedule schedule = game.g_season.Schedule;
-            foreach (FixtureSet set in schedule.schedule) {
-                set.Fixtures.RemoveAll(f => f.competitiontype == (int)CompetitionType.CONTINENTAL && f.competitionid == competitionid);
-            }
-            schedule.schedule.RemoveAll(set => set.Fixtures.Count == 0);
+            game.g_season.Schedule.RemoveFixtures(f => f.competitiontype == (int)CompetitionType.CONTINENTAL && f.competitionid == competitionid);
             Groups = new List<List<short>>();
             Ties = new List<Fixture>();
             DateTime now = game.CurrentDate;
@@ -100,7 +96,7 @@ namespace cyberio {
             }
             else {
                 Status = ContinentalCompStatus.GroupStage;
-                List<short> drawn = Draw(GroupClubs);
+                List<short> drawn = Helpers.Draw(GroupClubs);
                 int numgroups = Math.Max(1, drawn.Count / 4);
                 for (int g = 0; g < numgroups; g++) Groups.Add(new List<short>());
                 for (int i = 0; i < drawn.Count; i++) Groups[i % numgroups].Add(drawn[i]);
@@ -141,7 +137,7 @@ namespace cyberio {
         // Pairs the clubs in drawn order, each tie's legs from FixtureData's two-team table; an
         // odd club out goes through to the next stage.
         void DrawTies(List<short> clubs, DateTime day, List<short> nextstage) {
-            List<short> drawn = Draw(clubs);
+            List<short> drawn = Helpers.Draw(clubs);
             int[][][] legs = FixtureData.GetFixtureTable(2, 2);
             for (int i = 0; i + 1 < drawn.Count; i += 2) {
                 for (int r = 0; r < legs.Length; r++) {
@@ -151,22 +147,8 @@ namespace cyberio {
             if (drawn.Count % 2 == 1) nextstage.Add(drawn[drawn.Count - 1]);
         }
 
-        static List<short> Draw(List<short> clubs) {
-            List<short> pot = new List<short>(clubs);
-            List<short> drawn = new List<short>();
-            while (pot.Count > 0) {
-                int pick = Game.instance.Random.GetRand(0, pot.Count - 1);
-                drawn.Add(pot[pick]);
-                pot.RemoveAt(pick);
-            }
-            return drawn;
-        }
-
         Fixture AddFixture(short home, short away, DateTime day) {
-            DateTime kickoff = day.AddHours(Constants.CONST_FIXTURE_HOURS[Game.instance.Random.GetRand(0, Constants.CONST_FIXTURE_HOURS.Length - 1)]);
-            Fixture fixture = new Fixture(kickoff, home, away, (int)CompetitionType.CONTINENTAL, competitionid, Club.GetAssociationID(home), Club.GetStadiumDataID(home));
-            Game.instance.g_season.Schedule.AddFixture(fixture);
-            return fixture;
+            return Game.instance.g_season.Schedule.AddFixture(day, home, away, (int)CompetitionType.CONTINENTAL, competitionid, Club.GetAssociationID(home));
         }
 
         public static string GetName(int competitionid) {

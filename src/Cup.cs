@@ -47,14 +47,7 @@ namespace cyberio {
         /// hours from Constants.CONST_FIXTURE_HOURS.
         /// </summary>
         public void DrawFirstRound(Schedule schedule, DateTime seasonstart) {
-            Game game = Game.instance;
-            List<short> pot = new List<short>(Clubs);
-            List<short> drawn = new List<short>();
-            while (pot.Count > 0) {
-                int pick = game.Random.GetRand(0, pot.Count - 1);
-                drawn.Add(pot[pick]);
-                pot.RemoveAt(pick);
-            }
+            List<short> drawn = Helpers.Draw(Clubs);
 
             int roundsize = 1;
             while (roundsize < drawn.Count) roundsize *= 2;
@@ -67,18 +60,10 @@ namespace cyberio {
 
             Round = 1;
             Ties = new List<Fixture>();
-            ClubsThrough = new List<short>();
             for (int i = 0; i < numties; i++) {
-                short home = drawn[2 * i];
-                short away = drawn[2 * i + 1];
-                DateTime kickoff = day.AddHours(Constants.CONST_FIXTURE_HOURS[game.Random.GetRand(0, Constants.CONST_FIXTURE_HOURS.Length - 1)]);
-                Fixture tie = new Fixture(kickoff, home, away, (int)CompetitionType.CUP, CompetitionID, CountryID, Club.GetStadiumDataID(home));
-                Ties.Add(tie);
-                schedule.AddFixture(tie);
+                Ties.Add(schedule.AddFixture(day, drawn[2 * i], drawn[2 * i + 1], (int)CompetitionType.CUP, CompetitionID, CountryID));
             }
-            for (int i = 2 * numties; i < drawn.Count; i++) {
-                ClubsThrough.Add(drawn[i]);
-            }
+            ClubsThrough = drawn.GetRange(2 * numties, drawn.Count - 2 * numties);
             DrawIsDue = false;
         }
     }

@@ -17,26 +17,21 @@ namespace cyberio
         public Color homeColour2;
         public Color awayColour1;
         public Color awayColour2;
-        public ClubKitStyle homeKitStyle;
-        public ClubKitStyle awayKitStyle;
-        public bool awayWearsAwayKit;
 
         public void SetFixtureKits(Color homeColour1, Color homeColour2, Color awayHomeColour1, Color awayHomeColour2, Color awayColour1, Color awayColour2)
         {
             this.homeColour1 = homeColour1;
             this.homeColour2 = homeColour2;
-            awayWearsAwayKit = ColourDistance(homeColour1, awayHomeColour1) < clashDistance;
+            bool awayWearsAwayKit = ColourDistance(homeColour1, awayHomeColour1) < clashDistance;
             this.awayColour1 = awayWearsAwayKit ? awayColour1 : awayHomeColour1;
             this.awayColour2 = awayWearsAwayKit ? awayColour2 : awayHomeColour2;
         }
 
         /// <summary>
-        /// Call after SetFixtureKits, which decides which of the away side's kits is worn.
+        /// The kits' cut: drawing only, nothing to draw here.
         /// </summary>
         public void SetKitStyle(ClubKitStyle homeKitStyle, ClubKitStyle awayHomeKitStyle, ClubKitStyle awayKitStyle)
         {
-            this.homeKitStyle = homeKitStyle;
-            this.awayKitStyle = awayWearsAwayKit ? awayKitStyle : awayHomeKitStyle;
         }
 
         /// <summary>

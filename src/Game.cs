@@ -719,29 +719,20 @@ namespace cyberio {
                         cup.CountryCode = f[1];
                         cup.Slot = int.Parse(f[2]);
                         cup.StartMonth = byte.Parse(f[3]);
-                        foreach (string division in f[4].Split(',')) {
-                            cup.Divisions.Add(byte.Parse(division));
-                        }
-                        if (!g_CupData.ContainsKey(cup.CountryCode)) {
-                            g_CupData.Add(cup.CountryCode, new CupData[cup.Slot + 1]);
-                        }
-                        CupData[] slots = g_CupData[cup.CountryCode];
-                        if (slots.Length <= cup.Slot) {
-                            Array.Resize(ref slots, cup.Slot + 1);
-                            g_CupData[cup.CountryCode] = slots;
-                        }
+                        cup.Divisions.AddRange(Array.ConvertAll(f[4].Split(','), byte.Parse));
+                        // A country's cups by slot: the array grows to the highest slot read.
+                        CupData[] slots;
+                        g_CupData.TryGetValue(cup.CountryCode, out slots);
+                        if (slots == null || slots.Length <= cup.Slot) Array.Resize(ref slots, cup.Slot + 1);
                         slots[cup.Slot] = cup;
+                        g_CupData[cup.CountryCode] = slots;
                         break;
                     }
                     case "CONTINENTAL": {
                         // CONTINENTAL|competitionid|continents (comma separated)|startmonth
                         ContinentalComp comp = new ContinentalComp();
                         comp.competitionid = int.Parse(f[1]);
-                        string[] continents = f[2].Split(',');
-                        comp.continents = new int[continents.Length];
-                        for (int c = 0; c < continents.Length; c++) {
-                            comp.continents[c] = int.Parse(continents[c]);
-                        }
+                        comp.continents = Array.ConvertAll(f[2].Split(','), int.Parse);
                         comp.startmonth = int.Parse(f[3]);
                         g_continentalCompetitions.Add(comp.competitionid, comp);
                         break;
@@ -782,6 +773,7 @@ namespace cyberio {
                         // birthdate|height|weight|foot|hairstyle|haircolour|skincolour|facialhair|pace|passing|
                         // finishing|penalties|dribbling|tackling|control|composure|positioning|aerialability|
                         // oneonones|savingpenalties
+                        float Float(int n) => float.Parse(f[n], System.Globalization.CultureInfo.InvariantCulture);
                         PlayerData player = new PlayerData();
                         player.PlayerDataID = int.Parse(f[1]);
                         player.Position = int.Parse(f[3]);
@@ -789,29 +781,25 @@ namespace cyberio {
                         player.Rating = byte.Parse(f[5]);
                         player.Potential = byte.Parse(f[6]);
                         player.DateOfBirth = DateTime.ParseExact(f[7], "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
-                        player.Height = float.Parse(f[8], System.Globalization.CultureInfo.InvariantCulture);
+                        player.Height = Float(8);
                         player.Weight = int.Parse(f[9]);
                         player.Foot = int.Parse(f[10]);
                         player.HairStyle = int.Parse(f[11]);
                         player.HairColour = int.Parse(f[12]);
                         player.SkinColour = int.Parse(f[13]);
                         player.FacialHair = int.Parse(f[14]);
-                        float[] attributes = new float[12];
-                        for (int a = 0; a < attributes.Length; a++) {
-                            attributes[a] = float.Parse(f[15 + a], System.Globalization.CultureInfo.InvariantCulture);
-                        }
-                        player.Pace = attributes[0];
-                        player.Passing = attributes[1];
-                        player.Finishing = attributes[2];
-                        player.Penalties = attributes[3];
-                        player.Dribbling = attributes[4];
-                        player.Tackling = attributes[5];
-                        player.Control = attributes[6];
-                        player.Composure = attributes[7];
-                        player.Positioning = attributes[8];
-                        player.AerialAbility = attributes[9];
-                        player.OneOnOnes = attributes[10];
-                        player.SavingPenalties = attributes[11];
+                        player.Pace = Float(15);
+                        player.Passing = Float(16);
+                        player.Finishing = Float(17);
+                        player.Penalties = Float(18);
+                        player.Dribbling = Float(19);
+                        player.Tackling = Float(20);
+                        player.Control = Float(21);
+                        player.Composure = Float(22);
+                        player.Positioning = Float(23);
+                        player.AerialAbility = Float(24);
+                        player.OneOnOnes = Float(25);
+                        player.SavingPenalties = Float(26);
                         player.fitness = 100;
 
                         // The data's players keep their data id as their id in the game; players

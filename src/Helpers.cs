@@ -38,6 +38,20 @@ namespace cyberio {
         }
 
         /// <summary>
+        /// The clubs in an order drawn with the game's random stream.
+        /// </summary>
+        public static List<short> Draw(List<short> clubs) {
+            List<short> pot = new List<short>(clubs);
+            List<short> drawn = new List<short>();
+            while (pot.Count > 0) {
+                int pick = Game.instance.Random.GetRand(0, pot.Count - 1);
+                drawn.Add(pot[pick]);
+                pot.RemoveAt(pick);
+            }
+            return drawn;
+        }
+
+        /// <summary>
         /// The name of a league (type 2), a cup of the country (3) or a continental competition
         /// (4).
         /// </summary>

@@ -3,8 +3,5 @@ namespace cyberio {
     /// A manager of the game, in Game.g_ManagerData by his data id.
     /// </summary>
     public class ManagerData {
-        public int ManagerDataID;
-        public string Forename;
-        public string Surname;
     }
 }

@@ -22,9 +22,8 @@ namespace cyberio {
             string[] sides = { "Home", "Away" };
             for (int i = 0; i < 2; i++) {
                 short club = fixture.clubid[i];
-                League league = LeagueTablesScreen.FindCurrentLeague(Game.instance.g_season.Leagues, club);
                 ScreenRows.SetText(details, sides[i] + "/Name", Club.GetName(club));
-                ScreenRows.SetText(details, sides[i] + "/LeaguePosition", league == null ? "" : Helpers.GetOrdinalString(league.GetPosition(club)));
+                ScreenRows.SetText(details, sides[i] + "/LeaguePosition", Helpers.GetOrdinalString(Club.GetLeaguePosition(club)));
                 ScreenRows.SetText(details, sides[i] + "/AverageRating", Club.GetAverageRating(club).ToString());
             }
         }

@@ -640,17 +640,8 @@ namespace cyberio
 
 		public void ShowPlayerProfileModal(int playerID)
 		{
-			PlayerData player = Game.instance.g_PlayerData[playerID];
-			short clubID = Player.GetClubID(playerID);
-			int age = Game.instance.CurrentDate.Year - player.DateOfBirth.Year;
-			if (player.DateOfBirth.AddYears(age) > Game.instance.CurrentDate)
-				age--;
 			var modal = DisplayModal(Resources.Load<GameObject>(Game.isDesktop ? "Modals/PlayerProfileModal_Desktop" : "Modals/PlayerProfileModal"), Player.GetName(playerID, false));
-			SetText(modal, "BottomPanel/Club", clubID == 0 ? Translation.GetText("free-agent") : Club.GetName(clubID));
-			SetText(modal, "BottomPanel/Position", Player.GetPositionText(playerID));
-			SetText(modal, "BottomPanel/Age", Translation.GetText("age") + " " + age);
-			SetText(modal, "BottomPanel/Rating", Translation.GetText("rating") + " " + player.Rating);
-			SetText(modal, "BottomPanel/Potential", Translation.GetText("potential") + " " + player.Potential);
+			modal.transform.Find("BottomPanel").GetComponent<PlayerCard>().FillPlayerDetails(playerID, Player.GetClubID(playerID));
 			AddButton(modal, "BottomPanel/Close", Translation.GetText("continue"), CloseModal);
 		}
 

@@ -25,6 +25,14 @@ namespace cyberio {
             return club;
         }
 
+        /// <summary>
+        /// The player's age in whole years on that date.
+        /// </summary>
+        public static int GetAge(int playerid, DateTime date) {
+            DateTime born = Game.instance.g_PlayerData[playerid].DateOfBirth;
+            return date.Year - born.Year - (born.AddYears(date.Year - born.Year) > date ? 1 : 0);
+        }
+
         public static int GetRating(int playerid) {
             return Game.instance.g_PlayerData[playerid].Rating;
         }
@@ -140,7 +148,7 @@ namespace cyberio {
                     if (player.Rating >= int.Parse(Constants.CONST_RATING_BANDING_NAMES[b].Split('-')[0])) band = b;
                 }
                 byte[][] row = Constants.CONST_PLAYER_DECLINE_AGE_DATA[code][band];
-                int age = today.Year - player.DateOfBirth.Year - (player.DateOfBirth.AddYears(today.Year - player.DateOfBirth.Year) > today ? 1 : 0);
+                int age = GetAge(playerclub.Key, today);
                 int chance = age > row[row.Length - 1][0] ? 100 : 0;
                 foreach (byte[] step in row) {
                     if (step[0] == age) chance = step[1];

@@ -25,12 +25,10 @@ namespace cyberio {
         /// </summary>
         public void FillPlayerDetails(int playerID, short? clubID) {
             PlayerData player = Game.instance.g_PlayerData[playerID];
-            DateTime today = Game.instance.CurrentDate;
-            int age = today.Year - player.DateOfBirth.Year - (player.DateOfBirth.AddYears(today.Year - player.DateOfBirth.Year) > today ? 1 : 0);
             ScreenRows.SetText(transform, "PlayerNameBox/Text", Player.GetName(playerID, false));
-            ScreenRows.SetText(transform, "Club", clubID.GetValueOrDefault() == 0 ? Translation.GetText("free-agent") : Club.GetName(clubID.Value));
+            ScreenRows.SetText(transform, "Club", ScreenRows.ClubName(clubID.GetValueOrDefault()));
             ScreenRows.SetText(transform, "Position", Player.GetPositionText(playerID));
-            ScreenRows.SetText(transform, "Age", Translation.GetText("age") + " " + age);
+            ScreenRows.SetText(transform, "Age", Translation.GetText("age") + " " + Player.GetAge(playerID, Game.instance.CurrentDate));
             ScreenRows.SetText(transform, "Rating", Translation.GetText("rating") + " " + player.Rating);
             ScreenRows.SetText(transform, "Potential", Translation.GetText("potential") + " " + player.Potential);
         }
@@ -42,9 +40,17 @@ namespace cyberio {
             ScreenRows.Clear(transform, "Attributes");
         }
 
-        // The playing attributes (Pace, Passing, Finishing, Penalties, Dribbling, Tackling, Control, Composure,
-        // Positioning, AerialAbility, OneOnOnes, SavingPenalties) averaged into each grouped attribute after
-        // Overall (the rating).
+        /// <summary>
+        /// The playing attributes: Pace, Passing, Finishing, Penalties, Dribbling, Tackling, Control, Composure,
+        /// Positioning, AerialAbility, OneOnOnes, SavingPenalties.
+        /// </summary>
+        public static float[] Attributes(PlayerData p) {
+            return new[] { p.Pace, p.Passing, p.Finishing, p.Penalties, p.Dribbling, p.Tackling, p.Control, p.Composure,
+                p.Positioning, p.AerialAbility, p.OneOnOnes, p.SavingPenalties };
+        }
+
+        // The playing attributes (indexes into Attributes) averaged into each grouped attribute after Overall
+        // (the rating).
         static readonly int[][] OutfieldGroups = { null, new[] { 5, 8, 9 }, new[] { 2, 4, 7 }, new[] { 5 }, new[] { 2, 3 },
             new[] { 1 }, new[] { 4, 6 }, new[] { 9 }, new[] { 0 } };
         static readonly int[][] GKGroups = { null, new[] { 8, 9, 10 }, new[] { 1, 6 }, new[] { 8, 11 }, new[] { 1 }, new[] { 10 }, new[] { 9 } };
@@ -55,8 +61,7 @@ namespace cyberio {
         /// </summary>
         public void DrawPlayerMiniAttributes(int playerID, bool compare) {
             PlayerData p = Game.instance.g_PlayerData[playerID];
-            float[] attributes = { p.Pace, p.Passing, p.Finishing, p.Penalties, p.Dribbling, p.Tackling, p.Control, p.Composure,
-                p.Positioning, p.AerialAbility, p.OneOnOnes, p.SavingPenalties };
+            float[] attributes = Attributes(p);
             bool keeper = p.Position == 1;
             string[] names = Enum.GetNames(keeper ? typeof(GroupedGKAttributes) : typeof(GroupedOutfieldAttributes));
             int[][] groups = keeper ? GKGroups : OutfieldGroups;

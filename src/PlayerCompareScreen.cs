@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace cyberio {
@@ -15,12 +14,11 @@ namespace cyberio {
             AddRow(attributes, "Squad-Position", Player.GetPositionText(playerID1), Player.GetPositionText(playerID2));
             AddRow(attributes, "rating", players[0].Rating.ToString(), players[1].Rating.ToString());
             AddRow(attributes, "potential", players[0].Potential.ToString(), players[1].Potential.ToString());
-            Func<PlayerData, float>[] values = { p => p.Pace, p => p.Passing, p => p.Finishing, p => p.Penalties, p => p.Dribbling,
-                p => p.Tackling, p => p.Control, p => p.Composure, p => p.Positioning, p => p.AerialAbility, p => p.OneOnOnes, p => p.SavingPenalties };
+            float[][] values = { PlayerCard.Attributes(players[0]), PlayerCard.Attributes(players[1]) };
             string[] keys = { "attr-pace", "attr-passing", "attr-finishing", "attr-penalties", "attr-dribbling", "attr-tackling",
                 "attr-control", "attr-composure", "attr-positioning", "attr-aerialability", "attr-oneonones", "attr-savingpenalties" };
             for (int i = 0; i < keys.Length; i++) {
-                AddRow(attributes, keys[i], Mathf.RoundToInt(values[i](players[0]) * 100).ToString(), Mathf.RoundToInt(values[i](players[1]) * 100).ToString());
+                AddRow(attributes, keys[i], Mathf.RoundToInt(values[0][i] * 100).ToString(), Mathf.RoundToInt(values[1][i] * 100).ToString());
             }
         }
 

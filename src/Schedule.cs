@@ -10,24 +10,28 @@ namespace cyberio {
         public FixtureSetList schedule = new FixtureSetList();
 
         /// <summary>
-        /// Files the fixture under the set of its kick-off time, making that set where there is
-        /// none yet.
+        /// A fixture on that day at the home club's stadium, its kick-off hour drawn from
+        /// Constants.CONST_FIXTURE_HOURS with the game's random stream: filed under the set of its
+        /// kick-off time (made where there is none yet) and returned.
         /// </summary>
-        public void AddFixture(Fixture fixture) {
+        public Fixture AddFixture(DateTime day, short home, short away, int competitiontype, int competitionid, int countryid) {
+            DateTime kickoff = day.AddHours(Constants.CONST_FIXTURE_HOURS[Game.instance.Random.GetRand(0, Constants.CONST_FIXTURE_HOURS.Length - 1)]);
+            Fixture fixture = new Fixture(kickoff, home, away, competitiontype, competitionid, countryid, Club.GetStadiumDataID(home));
             int i = 0;
             while (i < schedule.Count && schedule[i].Date < fixture.Time) i++;
             if (i == schedule.Count || schedule[i].Date != fixture.Time) {
                 schedule.Insert(i, new FixtureSet(fixture.Time));
             }
             schedule[i].Fixtures.Add(fixture);
+            return fixture;
         }
 
         /// <summary>
-        /// Takes out an association's fixtures of one competition type, and the sets left empty.
+        /// Takes out the fixtures that match, and the sets left empty.
         /// </summary>
-        public void RemoveFixtures(int countryid, int competitiontype) {
+        public void RemoveFixtures(Predicate<Fixture> match) {
             for (int i = schedule.Count - 1; i >= 0; i--) {
-                schedule[i].Fixtures.RemoveAll(f => f.countryid == countryid && f.competitiontype == competitiontype);
+                schedule[i].Fixtures.RemoveAll(match);
                 if (schedule[i].Fixtures.Count == 0) schedule.RemoveAt(i);
             }
         }

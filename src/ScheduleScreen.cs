@@ -9,12 +9,13 @@ namespace cyberio {
         public void drawScheduleScreen(short clubID) {
             short club = clubID == 0 ? Game.GetCurrentUserClubID() : clubID;
             Transform fixtures = ScreenRows.Clear(transform, "Fixtures");
-            foreach (FixtureSet set in Game.instance.g_season.Schedule.schedule) {
-                foreach (Fixture fixture in set.Fixtures) {
+            FixtureSetList schedule = Game.instance.g_season.Schedule.schedule;
+            for (int d = 0; d < schedule.Count; d++) {
+                foreach (Fixture fixture in schedule[d].Fixtures) {
                     int side = System.Array.IndexOf(fixture.clubid, club);
                     if (side < 0) continue;
                     // A click shows its matchday: the fixtures and results of its set in the schedule.
-                    MatchdayResultsFixturesScreenStackOpts day = new MatchdayResultsFixturesScreenStackOpts { scheduleIndex = Game.instance.g_season.Schedule.schedule.IndexOf(set) };
+                    MatchdayResultsFixturesScreenStackOpts day = new MatchdayResultsFixturesScreenStackOpts { scheduleIndex = d };
                     ScreenRows.AddRow(fixtures, new[] { "Date", "Opponent", "Venue", "Competition", "Result" },
                         Helpers.FormatShortDateForVersion(fixture.Time), Club.GetName(fixture.clubid[1 - side]), Translation.GetText(side == 0 ? "venue-home" : "venue-away"),
                         Helpers.getCompetitionName(fixture.competitiontype, fixture.competitionid, fixture.countryid), ScreenRows.Result(fixture))

@@ -75,7 +75,7 @@ namespace cyberio {
                 transfer.Amount == 0 ? Translation.GetText("free-agent") : Helpers.GetValueText(transfer.Amount, true));
         }
 
-        static string ClubName(short clubid) {
+        public static string ClubName(short clubid) {
             return clubid == 0 ? Translation.GetText("free-agent") : Club.GetName(clubid);
         }
     }

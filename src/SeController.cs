@@ -878,8 +878,8 @@ namespace cyberio
         /// The managed side's players sent off or injured so far (CheckForcedTactics).
         /// </summary>
         public int playersLost;
-        // the live table: each club's played, points, goal difference, goals with today's games
-        // drawn (AddStartGameDrawPoints); the match minute the live scores last showed
+        // the live table: each club's played, points, goal difference, goals before today's games
+        // (AddStartGameDrawPoints); the match minute the live scores last showed
         public Dictionary<short, int[]> liveTablePoints = new Dictionary<short, int[]>();
         public int liveScoreMinute = -1;
         public bool liveTableDrawn;
@@ -922,12 +922,7 @@ namespace cyberio
             delayT = 0f;
         }
 
-        // the UI's parts: texts, buttons, rows
-        static void SetText(Transform parent, string path, string text)
-        {
-            ScreenRows.SetText(parent, path, text);
-        }
-
+        // the UI's parts: a button's action, a side of the fixture
         static void OnClick(Transform parent, string path, UnityEngine.Events.UnityAction action)
         {
             parent.Find(path).GetComponent<Button>().onClick.AddListener(action);
@@ -947,12 +942,12 @@ namespace cyberio
             narrowScreen = Screen.height / (float)Screen.width <= 9f / 16f;
             Transform top = topPanel.transform;
             Transform intro = matchOverlay.transform.Find("Intro");
-            SetText(top, "HomeTeam/Name", fixInfo.fixtureInfo.home.name);
-            SetText(top, "AwayTeam/Name", fixInfo.fixtureInfo.away.name);
-            SetText(intro, "HomeTeam", fixInfo.fixtureInfo.home.name);
-            SetText(intro, "AwayTeam", fixInfo.fixtureInfo.away.name);
-            SetText(intro, "Versus", Translation.GetText("versus"));
-            SetText(top, "ScorePanel/Time", "0:00");
+            ScreenRows.SetText(top, "HomeTeam/Name", fixInfo.fixtureInfo.home.name);
+            ScreenRows.SetText(top, "AwayTeam/Name", fixInfo.fixtureInfo.away.name);
+            ScreenRows.SetText(intro, "HomeTeam", fixInfo.fixtureInfo.home.name);
+            ScreenRows.SetText(intro, "AwayTeam", fixInfo.fixtureInfo.away.name);
+            ScreenRows.SetText(intro, "Versus", Translation.GetText("versus"));
+            ScreenRows.SetText(top, "ScorePanel/Time", "0:00");
             top.Find("ScorePanel/agg").gameObject.SetActive(fixInfo.fixtureInfo.isLeg2);
             top.Find("ScorePanel/pen").gameObject.SetActive(false);
             foreach (string label in new[] { "HalfTimeString", "FullTimeString", "ExtraTimeString", "ExtraHalfTimeString" })
@@ -972,7 +967,7 @@ namespace cyberio
             for (int i = 0; i < keys.Length; i++)
             {
                 MatchView view = (MatchView)i;
-                SetText(bar, view + "/Text", Translation.GetText(keys[i]));
+                ScreenRows.SetText(bar, view + "/Text", Translation.GetText(keys[i]));
                 OnClick(bar, view.ToString(), () =>
                 {
                     ChangeView(view);
@@ -986,11 +981,11 @@ namespace cyberio
         public void InitMatchStatsView(SeFixtureInfo fixInfo)
         {
             string[] keys = { "possession", "shots", "shots-on-target", "corners", "stats-page-yc", "stats-page-rc" };
-            SetText(statistics.transform, "HomeTeam", fixInfo.fixtureInfo.home.name);
-            SetText(statistics.transform, "AwayTeam", fixInfo.fixtureInfo.away.name);
+            ScreenRows.SetText(statistics.transform, "HomeTeam", fixInfo.fixtureInfo.home.name);
+            ScreenRows.SetText(statistics.transform, "AwayTeam", fixInfo.fixtureInfo.away.name);
             for (int i = 0; i < statRows.Length; i++)
             {
-                SetText(statistics.transform, statRows[i] + "/Label", Translation.GetText(keys[i]));
+                ScreenRows.SetText(statistics.transform, statRows[i] + "/Label", Translation.GetText(keys[i]));
             }
             updateMatchStats();
         }
@@ -1011,7 +1006,7 @@ namespace cyberio
                     GameObject row = Instantiate(templates[s][i <= 11 ? 0 : 1], panels[s].transform, false);
                     row.name = "Player" + i;
                     row.SetActive(true);
-                    SetText(row.transform, "Name", players[i].surName);
+                    ScreenRows.SetText(row.transform, "Name", players[i].surName);
                 }
                 templates[s][0].SetActive(false);
                 templates[s][1].SetActive(false);
@@ -1037,8 +1032,8 @@ namespace cyberio
             for (int i = 0; i < statRows.Length; i++)
             {
                 string unit = i == 0 ? "%" : "";
-                SetText(statistics.transform, statRows[i] + "/Home", values[i][0] + unit);
-                SetText(statistics.transform, statRows[i] + "/Away", values[i][1] + unit);
+                ScreenRows.SetText(statistics.transform, statRows[i] + "/Home", values[i][0] + unit);
+                ScreenRows.SetText(statistics.transform, statRows[i] + "/Away", values[i][1] + unit);
             }
             for (int s = 0; s < 2; s++)
             {
@@ -1055,7 +1050,7 @@ namespace cyberio
                         }
                     }
                 }
-                SetText(overviewScreen.transform, s == 0 ? "Goalscorers/HomeScorers" : "Goalscorers/AwayScorers",
+                ScreenRows.SetText(overviewScreen.transform, s == 0 ? "Goalscorers/HomeScorers" : "Goalscorers/AwayScorers",
                     string.Join("\n", goals.OrderBy(g => g.Key).Select(g => g.Value)));
             }
         }
@@ -1072,8 +1067,8 @@ namespace cyberio
                 for (int i = 1; i < stats.Length; i++)
                 {
                     Transform row = panels[s].transform.Find("Player" + i);
-                    SetText(row, "Perf", stats[i].perf.ToString("0.0"));
-                    SetText(row, "Fitness", Mathf.RoundToInt(stats[i].fitness).ToString());
+                    ScreenRows.SetText(row, "Perf", stats[i].perf.ToString("0.0"));
+                    ScreenRows.SetText(row, "Fitness", Mathf.RoundToInt(stats[i].fitness).ToString());
                 }
             }
         }
@@ -1096,11 +1091,6 @@ namespace cyberio
             return score;
         }
 
-        List<Fixture> TodaysGames()
-        {
-            return seLiveScores.Concat(new[] { g_matchday_nextfix }).ToList();
-        }
-
         /// <summary>
         /// Shows the day's other games at match minute <paramref name="minute"/>, once a minute,
         /// with the live table when it is drawn.
@@ -1112,12 +1102,7 @@ namespace cyberio
                 return;
             }
             liveScoreMinute = minute;
-            Transform games = ScreenRows.Clear(liveScores.transform, "Games");
-            foreach (Fixture f in seLiveScores)
-            {
-                int[] score = LiveScore(f, minute);
-                ScreenRows.AddRow(games, new[] { "Home", "Score", "Away" }, Club.GetName(f.clubid[0]), score[0] + " - " + score[1], Club.GetName(f.clubid[1]));
-            }
+            ShowGames(liveScores, seLiveScores);
             DrawAllCurrentGamesPlayed();
             if (liveTableDrawn)
             {
@@ -1126,9 +1111,8 @@ namespace cyberio
         }
 
         /// <summary>
-        /// Each side of the live table starts with a draw's point, as every game kicks off level:
-        /// the table as it stands (the league's, or the group's games played so far) with a draw
-        /// added for every club playing today.
+        /// The live table before today's games: the league's, or the group's games played so far.
+        /// DrawLeagueTablesTesting adds today's games as they stand, each starting level (a draw).
         /// </summary>
         public void AddStartGameDrawPoints()
         {
@@ -1146,10 +1130,6 @@ namespace cyberio
                 {
                     AddLiveResult(liveTablePoints, f, f.score);
                 }
-            }
-            foreach (Fixture f in TodaysGames())
-            {
-                AddLiveResult(liveTablePoints, f, new int[2]);
             }
         }
 
@@ -1179,25 +1159,12 @@ namespace cyberio
             liveTableContinental = continental;
             var table = liveTablePoints.ToDictionary(kv => kv.Key, kv => (int[])kv.Value.Clone());
             int minute = Math.Max(0, liveScoreMinute);
-            foreach (Fixture f in TodaysGames())
+            foreach (Fixture f in seLiveScores.Concat(new[] { g_matchday_nextfix }))
             {
-                var undo = new Dictionary<short, int[]>();
-                foreach (short club in f.clubid.Where(table.ContainsKey))
-                {
-                    undo[club] = new int[4];
-                }
-                AddLiveResult(undo, f, new int[2]);
                 AddLiveResult(table, f, LiveScore(f, minute));
-                foreach (var kv in undo)
-                {
-                    for (int i = 0; i < 4; i++)
-                    {
-                        table[kv.Key][i] -= kv.Value[i];
-                    }
-                }
             }
             int id = g_matchday_nextfix.competitionid;
-            SetText(liveTable.transform, "Title", continental ? ContinentalComp.GetName(id) : LeagueData.GetName(id));
+            ScreenRows.SetText(liveTable.transform, "Title", continental ? ContinentalComp.GetName(id) : LeagueData.GetName(id));
             Transform rows = ScreenRows.Clear(liveTable.transform, "Rows");
             int pos = 1;
             foreach (var kv in table.OrderByDescending(kv => kv.Value[1]).ThenByDescending(kv => kv.Value[2]).ThenByDescending(kv => kv.Value[3]))
@@ -1212,8 +1179,13 @@ namespace cyberio
         /// </summary>
         public void DrawAllCurrentGamesPlayed()
         {
-            Transform rows = ScreenRows.Clear(allGames.transform, "Games");
-            foreach (Fixture f in seAllGames)
+            ShowGames(allGames, seAllGames);
+        }
+
+        void ShowGames(GameObject panel, List<Fixture> fixtures)
+        {
+            Transform rows = ScreenRows.Clear(panel.transform, "Games");
+            foreach (Fixture f in fixtures)
             {
                 int[] score = LiveScore(f, Math.Max(0, liveScoreMinute));
                 ScreenRows.AddRow(rows, new[] { "Home", "Score", "Away" }, Club.GetName(f.clubid[0]), score[0] + " - " + score[1], Club.GetName(f.clubid[1]));
@@ -1281,10 +1253,10 @@ namespace cyberio
         void ShowMatchSettings()
         {
             Transform buttons = matchControlButtons.transform;
-            SetText(buttons, "Speed/Text", "x" + matchSpeeds[speedLevel]);
-            SetText(buttons, "Highlights/Text", Translation.GetText(highlightMode == 0 ? "match-full" : "match-highlights"));
-            SetText(buttons, "Pause/Text", Translation.GetText(matchPaused ? "play" : "pause"));
-            SetText(buttons, "Tactics/Text", Translation.GetText("tactics"));
+            ScreenRows.SetText(buttons, "Speed/Text", "x" + matchSpeeds[speedLevel]);
+            ScreenRows.SetText(buttons, "Highlights/Text", Translation.GetText(highlightMode == 0 ? "match-full" : "match-highlights"));
+            ScreenRows.SetText(buttons, "Pause/Text", Translation.GetText(matchPaused ? "play" : "pause"));
+            ScreenRows.SetText(buttons, "Tactics/Text", Translation.GetText("tactics"));
         }
 
         /// <summary>

@@ -34,8 +34,8 @@ namespace cyberio {
         /// </summary>
         public static void Init(string seasonid, Season season, int associd, DateTime startdate, bool firstSeason) {
             Game game = Game.instance;
-            season.Schedule.RemoveFixtures(associd, (int)CompetitionType.NATIONAL);
-            season.Schedule.RemoveFixtures(associd, (int)CompetitionType.CUP);
+            season.Schedule.RemoveFixtures(f => f.countryid == associd &&
+                (f.competitiontype == (int)CompetitionType.NATIONAL || f.competitiontype == (int)CompetitionType.CUP));
             season.Leagues.RemoveAll(l => game.g_LeagueData[l.LeagueDataID].AssociationID == associd);
             season.Cups.RemoveAll(c => c.CountryID == associd);
 
@@ -70,27 +70,15 @@ namespace cyberio {
         /// season's end, each fixture with a kick-off hour from Constants.CONST_FIXTURE_HOURS.
         /// </summary>
         static void ScheduleLeague(Schedule schedule, LeagueData leaguedata, DateTime startdate, DateTime enddate) {
-            Game game = Game.instance;
             int[][][] table = FixtureData.GetFixtureTable(leaguedata.NumTeams, leaguedata.Legs);
-
-            List<short> pot = new List<short>(leaguedata.ClubIDs);
-            short[] teams = new short[pot.Count];
-            for (int t = 0; t < teams.Length; t++) {
-                int pick = game.Random.GetRand(0, pot.Count - 1);
-                teams[t] = pot[pick];
-                pot.RemoveAt(pick);
-            }
+            List<short> teams = Helpers.Draw(leaguedata.ClubIDs);
 
             int rounds = table.Length;
             int weeks = (enddate - startdate).Days / 7;
             for (int r = 0; r < rounds; r++) {
                 DateTime day = startdate.Date.AddDays(7 * (rounds > 1 ? r * weeks / (rounds - 1) : 0));
                 foreach (int[] match in table[r]) {
-                    short home = teams[match[0]];
-                    short away = teams[match[1]];
-                    DateTime kickoff = day.AddHours(Constants.CONST_FIXTURE_HOURS[game.Random.GetRand(0, Constants.CONST_FIXTURE_HOURS.Length - 1)]);
-                    schedule.AddFixture(new Fixture(kickoff, home, away, (int)CompetitionType.NATIONAL, leaguedata.LeagueDataID,
-                        leaguedata.AssociationID, Club.GetStadiumDataID(home)));
+                    schedule.AddFixture(day, teams[match[0]], teams[match[1]], (int)CompetitionType.NATIONAL, leaguedata.LeagueDataID, leaguedata.AssociationID);
                 }
             }
         }

@@ -96,7 +96,7 @@ namespace cyberio {
         /// Whole hours since 1970 (UTC), the spotlight's clock.
         /// </summary>
         public static int CurrentHour() {
-            return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalHours;
+            return (int)(DateTime.UtcNow - Game.instance.epochStart).TotalHours;
         }
 
         // The hour's offer, null when one was bought this hour (PlayerPrefs "prefshopofferdate").

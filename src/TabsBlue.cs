@@ -2,14 +2,12 @@ using UnityEngine;
 
 namespace cyberio {
     /// <summary>
-    /// A bar of tabs with one selected tab.
+    /// A bar of tabs with one selected tab. Marking a tab by its object is only its look.
     /// </summary>
     public class TabsBlue : MonoBehaviour {
-        public GameObject selectedTab;
         public int selectedIndex;
 
         public void TabSelected(GameObject tab) {
-            selectedTab = tab;
         }
 
         public void TabSelectedIndex(int index) {

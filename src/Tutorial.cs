@@ -31,9 +31,6 @@ namespace cyberio {
             return skipMatch;
         }
 
-        // The stage reached; a stage that waited for its screen is done once it is left.
-        public int stage;
-
         /// <summary>
         /// The tutorial has a match-day part unless that part is skipped.
         /// </summary>
@@ -42,7 +39,6 @@ namespace cyberio {
         }
 
         public void GotoNextStage() {
-            stage++;
             waitForScreen = false;
         }
     }

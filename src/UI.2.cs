@@ -498,17 +498,17 @@ namespace cyberio
         }
 
         /// <summary>
-        /// Screen ids as the screens name them; the same numbers as Constants.Screens.
+        /// Screen ids as the screens name them, taken from Constants.Screens.
         /// </summary>
         public static class Screens
         {
-            public const int CUPPREV = 3;
-            public const int OVERVIEW = 4;
-            public const int SHOP = 8;
-            public const int FIXTURES = 11;
-            public const int LEAGUE_TABLES = 12;
+            public const int CUPPREV = Constants.Screens.CONTINENTAL_COMP;
+            public const int OVERVIEW = Constants.Screens.CLUB_OVERVIEW;
+            public const int SHOP = Constants.Screens.SHOP;
+            public const int FIXTURES = Constants.Screens.CLUB_FIXTURES;
+            public const int LEAGUE_TABLES = Constants.Screens.LEAGUE_TABLES;
             public const int PLAYOFF_TREE = 26;
-            public const int FacilitiesOverviewScreen = 45;
+            public const int FacilitiesOverviewScreen = Constants.Screens.CLUB_FACILITIES;
         }
 
         public static UI instance;
@@ -766,10 +766,8 @@ namespace cyberio
         /// </summary>
         public IEnumerator ShowHideSidebar()
         {
-            mainMenuMoving = true;
             menuShown = !menuShown;
             sideBar.transform.Find("Menu").gameObject.SetActive(menuShown);
-            mainMenuMoving = false;
             yield break;
         }
 

@@ -65,7 +65,6 @@ namespace cyberio
         public MatchEvent currentEvent;
         public MatchEvent lastEvent;
         public List<cStateSnapshot> stateHistory = new List<cStateSnapshot>();
-        public List<cPlayerAnimation> playerAnimations = new List<cPlayerAnimation>();
 
         public string debugAction;
         public int[] debugCepts = new int[2];
@@ -231,14 +230,15 @@ namespace cyberio
             pos.vy = Math.Max(-(pitch.vy - margin), Math.Min(pitch.vy - margin, pos.vy));
         }
 
+        /// <summary>
+        /// An animation the engine asks for: drawing only, the match screen plays none.
+        /// </summary>
         public void AddPlayerAnimation(cPlayerAnimation animation)
         {
-            playerAnimations.Add(animation);
         }
 
         public void AddPlayerAnimation(cPlayer player, PlayerAnimation animation, float time)
         {
-            playerAnimations.Add(new cPlayerAnimation(player, animation, time));
         }
 
         float clock
@@ -480,7 +480,7 @@ namespace cyberio
         }
 
         // the ball knocked loose off player b with velocity v
-        cPlayResult loose(cPlayer b, v3d v)
+        public cPlayResult loose(cPlayer b, v3d v)
         {
             p3d free = b.calcFreeBall(v, 9.81f);
             ball.kick(free, false, true);
@@ -561,12 +561,7 @@ namespace cyberio
             bool fromShot = scorer == lastShooter;
             cTeamStats ts = matchStats.teams[scorerTeam];
             matchStats.teams[scoring].score++;
-            if (!ts.scorerInfo.ContainsKey(scorer.playerNum))
-            {
-                ts.scorerIDs.Add(scorer.playerNum);
-                ts.scorerInfo[scorer.playerNum] = new List<cScorerInfo>();
-            }
-            ts.scorerInfo[scorer.playerNum].Add(new cScorerInfo
+            record(ts.scorerIDs, ts.scorerInfo, scorer.playerNum, new cScorerInfo
             {
                 time = clock, goalType = own ? 300 : fromShot && lastShotPenalty ? 2 : 1, assister = !own && fromShot ? lastAssister : 0
             });
@@ -587,6 +582,17 @@ namespace cyberio
             v3d p = (v3d)engineStateInfo["pos"];
             ball.kick(new p3d(new v3d(p.vx + Math.Sign(p.vx), p.vy, 0f), new v3d(0f, 0f, 0f)), false, false);
             after(20f, lineUp(soccerEngine.otherTeam(scoring), false));
+        }
+
+        // the player's entry in the figures; his first puts him on the list of ids
+        static void record<T>(List<int> ids, Dictionary<int, List<T>> info, int playerNum, T entry)
+        {
+            if (!info.ContainsKey(playerNum))
+            {
+                ids.Add(playerNum);
+                info[playerNum] = new List<T>();
+            }
+            info[playerNum].Add(entry);
         }
 
         // a throw-in, corner, goal kick, penalty or free kick is set up: the ball placed, the sides
@@ -671,7 +677,6 @@ namespace cyberio
             {
                 v3d look = new v3d(pos.vx + 8f * dir, pos.vy * 0.6f, 0f);
                 cPlayer mate = tt.getClosePlayer2(look, 0f, new List<int> { taker.playerNum, tt.teamPos[1].playerNum }).player;
-                AddPlayerAnimation(taker, PlayerAnimation.THROW_IN, time);
                 res = taker.longKick(mate.getPosition(0f), 0.6f, 2f, "", null, null, true, 30f, true);
                 res.action = (int)actionTypes.THROWIN;
                 currentEvent = MatchEvent.THROW_IN_TAKEN;
@@ -728,12 +733,7 @@ namespace cyberio
             if (engineState != (int)engineTypes.RED)
             {
                 ct.squad.yellowCards[p.playerNum - 1].Add(clock);
-                if (!ts.ycInfo.ContainsKey(p.playerNum))
-                {
-                    ts.ycIDs.Add(p.playerNum);
-                    ts.ycInfo[p.playerNum] = new List<float>();
-                }
-                ts.ycInfo[p.playerNum].Add(clock);
+                record(ts.ycIDs, ts.ycInfo, p.playerNum, clock);
                 p.updateForm((int)actionTypes.TACKLE, false, 1f, 0f, 3f);
             }
             if (engineState != (int)engineTypes.YELLOW)
@@ -771,12 +771,7 @@ namespace cyberio
             cTeam it = teams[(string)engineStateInfo["team"]];
             cPlayer p = it.players[(int)engineStateInfo["playerNum"]];
             cTeamStats ts = matchStats.teams[it.homeAway];
-            if (!ts.injInfo.ContainsKey(p.playerNum))
-            {
-                ts.injIDs.Add(p.playerNum);
-                ts.injInfo[p.playerNum] = new List<cInjInfo>();
-            }
-            ts.injInfo[p.playerNum].Add(new cInjInfo { injLen = (int)engineStateInfo["injLen"], injType = (int)engineStateInfo["injID"], time = clock });
+            record(ts.injIDs, ts.injInfo, p.playerNum, new cInjInfo { injLen = (int)engineStateInfo["injLen"], injType = (int)engineStateInfo["injID"], time = clock });
             physio.physioState = PhysioState.RunningOn;
             v3d at = p.getPosition(0f);
             physio.run = cRun.line(cRun.pos(physio.run, 0f), new v3d(at.vx + 1f, at.vy, 0f), 5f, 0f);

@@ -874,9 +874,8 @@ namespace cyberio {
     public bool isCloseToBall;
 
     /// <summary>
-    /// The kind of action he is busy with on his own, and the sim time until which he is.
+    /// The sim time until which he is busy with an action of his own.
     /// </summary>
-    public indyTypes indyType;
     public float indyUntil = -1f;
 
     /// <summary>
@@ -948,7 +947,7 @@ namespace cyberio {
     public float move(v3d target, int runType, float speed = 0f, float delay = 0f, int endSpeed = 0, int onTime = 0) {
       if (speed <= 0f) speed = soccerEngine.movement.jogSpeed;
       v3d from = getPosition(0);
-      float dist = (float)System.Math.Sqrt((target.vx - from.vx) * (target.vx - from.vx) + (target.vy - from.vy) * (target.vy - from.vy));
+      float dist = v3d.distXY(target, from);
       if (onTime != 0 && delay > 0f && dist / delay < speed) speed = System.Math.Max(0.5f, dist / delay);
       playerMoved = true;
       return runTo(target, speed);
@@ -961,11 +960,12 @@ namespace cyberio {
     public void appendRun(v3d target, int runType, float speed, float time, int endSpeed, int onTime) {
       float t0 = System.Math.Min(run.stop, time);
       v3d from = getPosition(t0);
-      if (t0 <= 0f || v3d.dist(new v3d(from.vx, from.vy, 0f), new v3d(target.vx, target.vy, 0f)) / speed > time - t0) {
+      float legTime = v3d.distXY(from, target) / speed;
+      if (t0 <= 0f || legTime > time - t0) {
         move(target, runType, speed, time, endSpeed, onTime);
         return;
       }
-      float wait = time - t0 - v3d.dist(new v3d(from.vx, from.vy, 0f), new v3d(target.vx, target.vy, 0f)) / speed;
+      float wait = time - t0 - legTime;
       cRun leg = cRun.line(from, target, speed, 0f);
       cRun.addSection(run, t0 + wait, from, cRun.vel(leg, 0.01f));
       cRun.addSection(run, time, new v3d(target.vx, target.vy, 0f), new v3d(0f, 0f, 0f));
@@ -995,7 +995,6 @@ namespace cyberio {
     /// second.
     /// </summary>
     public void setIndependent(indyTypes type) {
-      indyType = type;
       indyUntil = soccerEngine.match.time + System.Math.Max(run.stop, 1f);
     }
 
@@ -1213,13 +1212,18 @@ namespace cyberio {
     /// opponent.
     /// </summary>
     public v3d findBestControl() {
-      v3d me = getPosition(0);
-      v3d dir = v3d.normalize(v3d.sub(new v3d(52f * team.goalDirection, 0f, 0f), me));
-      v3d away = v3d.sub(me, team.getOtherTeam().getClosePlayer2(me, 0f, null).player.getPosition(0));
-      away.vz = 0f;
-      v3d res = v3d.add(dir, v3d.normalize(away));
+      v3d dir = v3d.normalize(v3d.sub(new v3d(52f * team.goalDirection, 0f, 0f), getPosition(0)));
+      v3d res = v3d.add(dir, awayFromNearest());
       res.vz = 0f;
       return v3d.normalize(res);
+    }
+
+    // along the ground, away from the nearest opponent
+    v3d awayFromNearest() {
+      v3d me = getPosition(0);
+      v3d away = v3d.sub(me, team.getOtherTeam().getClosePlayer2(me, 0f, null).player.getPosition(0));
+      away.vz = 0f;
+      return v3d.normalize(away);
     }
 
     /// <summary>
@@ -1324,7 +1328,7 @@ namespace cyberio {
     public float timeTo(v3d from, float speed, v3d point, float drop) {
       bool hands = teamPos == 1 && soccerEngine.inPenaltyArea(point, -team.goalDirection);
       if (point.vz + drop > (hands ? 2.6f : attributes.height + 0.5f)) return float.MaxValue;
-      float d = (float)System.Math.Sqrt((point.vx - from.vx) * (point.vx - from.vx) + (point.vy - from.vy) * (point.vy - from.vy)) - 0.6f;
+      float d = v3d.distXY(point, from) - 0.6f;
       return (hands ? 0.25f : 0.2f) + System.Math.Max(0f, d) / (hands ? speed * 0.25f : speed);
     }
 
@@ -1334,8 +1338,7 @@ namespace cyberio {
     /// </summary>
     public float interceptPointDive(v3d point, float t, float speed) {
       if (System.Math.Abs(point.vx) > 52f) return -1f;
-      v3d p = getPosition(0);
-      float d = (float)System.Math.Sqrt((point.vx - p.vx) * (point.vx - p.vx) + (point.vy - p.vy) * (point.vy - p.vy));
+      float d = v3d.distXY(point, getPosition(0));
       float time = 0.2f + System.Math.Max(0f, d - 1f) / speed;
       return time <= t ? time : -1f;
     }
@@ -1347,7 +1350,7 @@ namespace cyberio {
       v3d p = getPosition(0);
       for (int k = 0; k <= endIdx; k++) {
         v3d pt = pts[idx[k]];
-        float d = (float)System.Math.Sqrt((pt.vx - p.vx) * (pt.vx - p.vx) + (pt.vy - p.vy) * (pt.vy - p.vy));
+        float d = v3d.distXY(pt, p);
         if (0.2f + System.Math.Max(0f, d - 0.6f) / speed <= idx[k] * dt + margin) return k;
       }
       return -1f;
@@ -1393,7 +1396,6 @@ namespace cyberio {
       if (soccerEngine.rand.Float() < chance) {
         ball.kick(new p3d(new v3d(bp.vx, bp.vy, 0f), new v3d(0f, 0f, 0f)), true, false);
         ball.player = this;
-        match.AddPlayerAnimation(this, bp.vz > 1.6f ? PlayerAnimation.CATCH_HIGH : bp.vz > 0.6f ? PlayerAnimation.CATCH_MID : PlayerAnimation.CATCH_LOW, match.time);
         updateForm(14, true, 0.5f, 0.5f, 0f);
         res.t = 0.5f;
         res.engineState = (int)Enums.engineTypes.SAVE;
@@ -1401,22 +1403,15 @@ namespace cyberio {
         return res;
       }
       updateForm(14, false, 0.5f, 0f, 0.5f);
-      p3d spill = calcFreeBall(soccerEngine.rand.randXY(3f + soccerEngine.rand.Float() * 4f), 9.81f);
-      ball.kick(spill, false, true);
-      res = interceptFreeBallNew(spill, 1 / 15f, "", true, true, new List<cPlayer> { this });
+      res = match.loose(this, soccerEngine.rand.randXY(3f + soccerEngine.rand.Float() * 4f));
       res.action = 14;
       return res;
     }
 
     /// <summary>
-    /// The keeper's save animation: a dive for a ball wide of him, else a catch (a standing save
-    /// when he misses), by its height.
+    /// The keeper's save animation: drawing only (see cMatch.AddPlayerAnimation).
     /// </summary>
     public void CalculateKeeperDiveAnimation(cPlayer keeper, v3d point, float startTime, float endTime, bool miss) {
-      bool wide = System.Math.Abs(point.vy - keeper.getPosition(0).vy) > 1.2f;
-      PlayerAnimation anim = wide ? (point.vz > 1.6f ? PlayerAnimation.DIVE_HIGH : point.vz > 0.6f ? PlayerAnimation.DIVE_MID : PlayerAnimation.DIVE_LOW)
-        : miss ? PlayerAnimation.STANDING_SAVE : point.vz > 1.6f ? PlayerAnimation.CATCH_HIGH : point.vz > 0.6f ? PlayerAnimation.CATCH_MID : PlayerAnimation.CATCH_LOW;
-      soccerEngine.match.AddPlayerAnimation(new cPlayerAnimation(keeper, anim, startTime) { targetPos = v3d.clone(point), power = endTime - startTime });
     }
 
     /// <summary>
@@ -1470,10 +1465,7 @@ namespace cyberio {
     /// Faced up close, he knocks the ball round his man (a dribble in standoff).
     /// </summary>
     public cPlayResult standoff(Dictionary<string, object> info) {
-      v3d me = getPosition(0);
-      v3d away = v3d.sub(me, team.getOtherTeam().getClosePlayer2(me, 0f, null).player.getPosition(0));
-      away.vz = 0f;
-      v3d.normalize(away);
+      v3d away = awayFromNearest();
       v3d side = new v3d(-away.vy, away.vx, 0f);
       if (soccerEngine.rand.Float() < 0.5f) v3d.scale(side, -1f);
       info["standoff"] = true;

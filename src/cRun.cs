@@ -10,8 +10,6 @@ namespace cyberio
     /// </summary>
     public class cRun
     {
-        public v3d startPos;
-        public v3d startVel;
         public float stop;
 
         class Section
@@ -26,8 +24,6 @@ namespace cyberio
 
         public cRun(v3d pos, v3d vel)
         {
-            startPos = pos;
-            startVel = vel;
             sections.Add(new Section { p = v3d.clone(pos), v = v3d.clone(vel) });
         }
 

@@ -237,13 +237,12 @@ namespace cyberio
             {
                 v3d pt = pts[idx[k]];
                 float t = idx[k] * dt;
-                float d = (float)Math.Sqrt((pt.vx - from.vx) * (pt.vx - from.vx) + (pt.vy - from.vy) * (pt.vy - from.vy)) - 2.5f;
+                float d = v3d.distXY(pt, from) - 2.5f;
                 if (pt.vz < 0.5f && 0.3f + Math.Max(0f, d) / s.maxSpeed() <= t + margin)
                 {
                     slideTackler = null;
                     s.move(pt, run_type.POSITIONED, s.maxSpeed(), t, 0, 1);
                     s.setIndependent(indyTypes.SLIDING);
-                    soccerEngine.match.AddPlayerAnimation(s, PlayerAnimation.SLIDE_TACKLE, soccerEngine.match.time + t);
                     return new cPlayResult { t = t, engineState = (int)Enums.engineTypes.TACKLED, teamInPlay = homeAway, playerOnBall = s.playerNum, action = 3 };
                 }
             }
@@ -355,7 +354,7 @@ namespace cyberio
                     continue;
                 }
                 v3d pos = p.getPosition(t);
-                float d = (float)Math.Sqrt((pos.vx - point.vx) * (pos.vx - point.vx) + (pos.vy - point.vy) * (pos.vy - point.vy));
+                float d = v3d.distXY(pos, point);
                 if (d < closest.dist)
                 {
                     closest.player = p;

@@ -1,15 +1,15 @@
 namespace cyberio {
     /// <summary>
-    /// Screen ids used by the desktop side bar; the same numbers as Constants.Screens.
+    /// Screen ids used by the desktop side bar, taken from Constants.Screens.
     /// </summary>
     public enum enScreens {
-        scrCups = 2,
-        scrStartSeasonGroup = 3,
-        scrStart = 4,
-        scrWorldWide = 5,
-        scrPlayerSearch = 6,
-        scrCompetitions = 12,
-        scrTransfer = 47,
-        scrClubSearchNew = 50
+        scrCups = Constants.Screens.CUP_TABLES,
+        scrStartSeasonGroup = Constants.Screens.CONTINENTAL_COMP,
+        scrStart = Constants.Screens.CLUB_OVERVIEW,
+        scrWorldWide = Constants.Screens.COMMUNITY,
+        scrPlayerSearch = Constants.Screens.CLUB_SEARCH,
+        scrCompetitions = Constants.Screens.LEAGUE_TABLES,
+        scrTransfer = Constants.Screens.TRANSFER_MANAGER,
+        scrClubSearchNew = Constants.Screens.PREDICTIONS_LIST
     }
 }

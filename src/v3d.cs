@@ -99,6 +99,16 @@ namespace cyberio
             return (float)Math.Sqrt(dx * dx + dy * dy + dz * dz);
         }
 
+        /// <summary>
+        /// The distance along the ground, heights left out.
+        /// </summary>
+        public static float distXY(v3d a, v3d b)
+        {
+            float dx = a.vx - b.vx;
+            float dy = a.vy - b.vy;
+            return (float)Math.Sqrt(dx * dx + dy * dy);
+        }
+
         public static float degToRad(float degrees)
         {
             return degrees * (float)Math.PI / 180f;

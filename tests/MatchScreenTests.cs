@@ -12,14 +12,6 @@ namespace Tests {
     public class MatchScreenTests {
         const string Top = "OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/";
 
-        static string Text(string path) {
-            return GameObject.Find(path).GetComponent<Text>().text;
-        }
-
-        static void Click(string path) {
-            GameObject.Find(path).GetComponent<Button>().onClick.Invoke();
-        }
-
         [Fact]
         public void TheMatchScreenShowsTheMatchAsTheEnginePlaysItToFullTime() {
             // the managed club's league fixture prepared as the game prepares it, another game of the
@@ -43,13 +35,13 @@ namespace Tests {
             EngineHost.Frames(2);
             SeController se = SeController.instance;
             cMatch m = se.sm.match;
-            Assert.Equal(game.g_fixInfo.fixtureInfo.home.name, Text(Top + "HomeTeam/Name"));
-            Assert.Equal("0:00", Text(Top + "ScorePanel/Time"));
+            Assert.Equal(game.g_fixInfo.fixtureInfo.home.name, TestGame.Text(Top + "HomeTeam/Name"));
+            Assert.Equal("0:00", TestGame.Text(Top + "ScorePanel/Time"));
 
             // each frame the texts show the engine as it stood when the frame began
-            Click(Top + "MatchControls/Speed");
-            Click(Top + "MatchControls/Speed");
-            Assert.Equal("x40", Text(Top + "MatchControls/Speed/Text"));
+            TestGame.Click(Top + "MatchControls/Speed");
+            TestGame.Click(Top + "MatchControls/Speed");
+            Assert.Equal("x40", TestGame.Text(Top + "MatchControls/Speed/Text"));
             var lines = new List<string>();
             string liveAt20 = null;
             bool skipped = false;
@@ -58,28 +50,28 @@ namespace Tests {
                 TimeSpan clock = TimeSpan.FromSeconds(m.simTimeToMatchTime(se.time));
                 bool running = se.matchStarted && m.engineState != 210 && m.engineState != 211;
                 EngineHost.Frame();
-                Assert.Equal(score, Text(Top + "ScorePanel/HomeScore") + "-" + Text(Top + "ScorePanel/AwayScore"));
+                Assert.Equal(score, TestGame.Text(Top + "ScorePanel/HomeScore") + "-" + TestGame.Text(Top + "ScorePanel/AwayScore"));
                 if (running) {
-                    Assert.Equal((clock.Hours * 60 + clock.Minutes) + ":" + clock.Seconds.ToString("D2"), Text(Top + "ScorePanel/Time"));
+                    Assert.Equal((clock.Hours * 60 + clock.Minutes) + ":" + clock.Seconds.ToString("D2"), TestGame.Text(Top + "ScorePanel/Time"));
                 }
-                string line = Text("OverlayCanvasMatch/MatchOverlay/CommentryBox/CommentryText");
+                string line = TestGame.Text("OverlayCanvasMatch/MatchOverlay/CommentryBox/CommentryText");
                 if (line != lines.LastOrDefault()) lines.Add(line);
-                if (se.liveScoreMinute == 20) liveAt20 = Text("OverlayCanvasMatch/OverviewMode/statsPanel/LatestScores/Games/Row0/Score");
+                if (se.liveScoreMinute == 20) liveAt20 = TestGame.Text("OverlayCanvasMatch/OverviewMode/statsPanel/LatestScores/Games/Row0/Score");
 
                 if (!skipped && GameObject.Find(Top + "SkipButton").activeSelf) {
                     // the referee's or physio's scene is skipped to the end of the engine's state
                     skipped = true;
-                    Click(Top + "SkipButton");
+                    TestGame.Click(Top + "SkipButton");
                     Assert.Equal(m.time + m.timeTaken, se.time);
                     Assert.False(GameObject.Find(Top + "SkipButton").activeSelf);
                 }
                 if (i == 100) {
                     // pause holds the match and its clock; play resumes it
-                    Click(Top + "MatchControls/Pause");
+                    TestGame.Click(Top + "MatchControls/Pause");
                     float at = se.time;
                     EngineHost.Frames(20);
                     Assert.Equal(at, se.time);
-                    Click(Top + "MatchControls/Pause");
+                    TestGame.Click(Top + "MatchControls/Pause");
                 }
             }
             Assert.True(se.matchFinished && skipped);
@@ -104,7 +96,7 @@ namespace Tests {
 
             // the other game as it stood at 20' and at the end; the live table counts both games
             Assert.Equal("1 - 0", liveAt20);
-            Assert.Equal("1 - 1", Text("OverlayCanvasMatch/OverviewMode/statsPanel/LatestScores/Games/Row0/Score"));
+            Assert.Equal("1 - 1", TestGame.Text("OverlayCanvasMatch/OverviewMode/statsPanel/LatestScores/Games/Row0/Score"));
             League table = Helpers.GetLeagueFromSeason(league);
             Transform rows = GameObject.Find("OverlayCanvasMatch/OverviewMode/statsPanel/Table/Rows").transform;
             Assert.Equal(table.NumClubs, rows.childCount);

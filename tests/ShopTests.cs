@@ -14,7 +14,7 @@ namespace Tests {
         const string Shop = "GameCanvas/shopScreen/";
 
         static void Click(string path) {
-            GameObject.Find(path).GetComponent<Button>().onClick.Invoke();
+            TestGame.Click(path);
             EngineHost.Frames(2);
         }
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using cyberio;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The tests share the engine stand-in's one scene, so they run one at a time.
@@ -18,6 +19,14 @@ namespace Tests {
             Program.BuildScene("Main");
             EngineHost.Frames(frames);
             return Game.instance;
+        }
+
+        public static string Text(string path) {
+            return GameObject.Find(path).GetComponent<Text>().text;
+        }
+
+        public static void Click(string path) {
+            GameObject.Find(path).GetComponent<Button>().onClick.Invoke();
         }
 
         /// <summary>Exceptions the frame loop caught and logged.</summary>

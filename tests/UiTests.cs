@@ -13,14 +13,6 @@ namespace Tests {
         const string Fix = Home + "CentreElements/NextFixture/Container/Details1/";
         const string SideBar = "OverlayCanvas/SideBar/";
 
-        static void Click(string path) {
-            GameObject.Find(path).GetComponent<Button>().onClick.Invoke();
-        }
-
-        static string Text(string path) {
-            return GameObject.Find(path).GetComponent<Text>().text;
-        }
-
         [Fact]
         public void TheStartOpensTheHomeScreenOnTheClubsData() {
             Game game = TestGame.Start();
@@ -31,26 +23,26 @@ namespace Tests {
 
             Fixture next = game.GetNextFixture(club).fixture;
             bool home = next.clubid[0] == club;
-            Assert.Equal("Home", Text("OverlayCanvas/TopBar/PageName"));
-            Assert.Equal(Club.GetName(club), Text("OverlayCanvas/TopBar/TeamName"));
-            Assert.Equal(Club.GetName(club), Text(Fix + (home ? "HomeTeamName" : "AwayTeamName")));
-            Assert.Equal(Club.GetLink(next.clubid[home ? 1 : 0]), Text(Fix + (home ? "AwayTeamName" : "HomeTeamName")));
-            Assert.Equal(StadiumData.GetName(next.stadiumid), Text(Home + "CentreElements/NextFixture/Container/Details2/Stadium"));
+            Assert.Equal("Home", TestGame.Text("OverlayCanvas/TopBar/PageName"));
+            Assert.Equal(Club.GetName(club), TestGame.Text("OverlayCanvas/TopBar/TeamName"));
+            Assert.Equal(Club.GetName(club), TestGame.Text(Fix + (home ? "HomeTeamName" : "AwayTeamName")));
+            Assert.Equal(Club.GetLink(next.clubid[home ? 1 : 0]), TestGame.Text(Fix + (home ? "AwayTeamName" : "HomeTeamName")));
+            Assert.Equal(StadiumData.GetName(next.stadiumid), TestGame.Text(Home + "CentreElements/NextFixture/Container/Details2/Stadium"));
             string facilities = Home + "CentreElements/Facilities/";
-            Assert.Equal("Training", Text(facilities + "FacilitiesContainer/TrainingContainer/TitleBox/Title"));
-            Assert.Equal("2 / 54", Text(facilities + "FacilitiesContainer/TrainingContainer/Pointstotal"));
+            Assert.Equal("Training", TestGame.Text(facilities + "FacilitiesContainer/TrainingContainer/TitleBox/Title"));
+            Assert.Equal("2 / 54", TestGame.Text(facilities + "FacilitiesContainer/TrainingContainer/Pointstotal"));
             League league = Helpers.GetLeagueFromSeason(Club.GetLeagueDataId(club));
             Assert.Equal(Club.GetName(league.ClubID[league.ClubIX[0]]),
-                Text(Home + "LeftElements/Stats/Container/LeagueTable/LeagueContainer/LeagueTableRow1/ClubName"));
+                TestGame.Text(Home + "LeftElements/Stats/Container/LeagueTable/LeagueContainer/LeagueTableRow1/ClubName"));
             string inbox = Home + "RightElements/Inbox/InboxContainer/";
-            Assert.Equal("Inbox", Text(inbox + "Inbox/Text"));
-            Assert.Equal("1", Text(inbox + "Inbox/Blob/Text"));
-            Assert.Equal(game.ManagedClub[0].messages[0].Text, Text(inbox + "Messages/Message0/Text"));
+            Assert.Equal("Inbox", TestGame.Text(inbox + "Inbox/Text"));
+            Assert.Equal("1", TestGame.Text(inbox + "Inbox/Blob/Text"));
+            Assert.Equal(game.ManagedClub[0].messages[0].Text, TestGame.Text(inbox + "Messages/Message0/Text"));
 
-            Click(facilities + "Header/RightScroll");
-            Assert.Equal("Stadium", Text(facilities + "FacilitiesContainer/StadiumContainer/TitleBox/Title"));
-            Click(Home + "LeftElements/Stats/RightScroll");
-            Assert.Equal("Goals", Text(Home + "LeftElements/Stats/Header/Text"));
+            TestGame.Click(facilities + "Header/RightScroll");
+            Assert.Equal("Stadium", TestGame.Text(facilities + "FacilitiesContainer/StadiumContainer/TitleBox/Title"));
+            TestGame.Click(Home + "LeftElements/Stats/RightScroll");
+            Assert.Equal("Goals", TestGame.Text(Home + "LeftElements/Stats/Header/Text"));
             Assert.Empty(TestGame.Exceptions());
         }
 
@@ -65,11 +57,11 @@ namespace Tests {
             game.CurrentDate = fixtures.First(x => (x.f.clubid[0] == club) != firstHome).Date;
             ui.ChangeScreen(4);
 
-            Click(Fix + (firstHome ? "AwayTeamName" : "HomeTeamName"));
+            TestGame.Click(Fix + (firstHome ? "AwayTeamName" : "HomeTeamName"));
             Assert.Equal(4, ui.g_currentscreen);
-            Click(Home + "CentreElements/NextFixture");
+            TestGame.Click(Home + "CentreElements/NextFixture");
             Assert.Equal(11, ui.g_currentscreen);
-            Click(SideBar + "BackBtn");
+            TestGame.Click(SideBar + "BackBtn");
             Assert.Equal(4, ui.g_currentscreen);
         }
 
@@ -89,16 +81,16 @@ namespace Tests {
                 ("Menu/Panel/Transfers", 47, "Transfers"), ("TransfersTabs/LoanList", 47, "Transfers")
             };
             foreach (var (button, screen, title) in buttons) {
-                Click(SideBar + button);
+                TestGame.Click(SideBar + button);
                 Assert.Equal(screen, ui.g_currentscreen);
-                if (title != null) Assert.Equal(title, Text("OverlayCanvas/TopBar/PageName"));
+                if (title != null) Assert.Equal(title, TestGame.Text("OverlayCanvas/TopBar/PageName"));
             }
             TabsBlue tabs = UI.secondSideBars[SecondSideBars.TransferTabs].GetComponent<TabsBlue>();
             Assert.Equal((int)TransferScreen.ScreenTypes.LoanList, tabs.selectedIndex);
-            Click(SideBar + "BackBtn");
+            TestGame.Click(SideBar + "BackBtn");
             Assert.Equal(47, ui.g_currentscreen);
             Assert.Equal((int)TransferScreen.ScreenTypes.TransferList, tabs.selectedIndex);
-            Click(SideBar + "BackBtn");
+            TestGame.Click(SideBar + "BackBtn");
             Assert.Equal(51, ui.g_currentscreen);
             Assert.Empty(TestGame.Exceptions());
         }
@@ -107,13 +99,13 @@ namespace Tests {
         public void TheHomeScreenClearsTheHistory() {
             TestGame.Start();
             UI ui = UI.GetInstance();
-            Click(SideBar + "Menu/Panel/Club");
-            Click(SideBar + "ClubTabs/ScheduleTab");
-            Click(SideBar + "BackBtn");
+            TestGame.Click(SideBar + "Menu/Panel/Club");
+            TestGame.Click(SideBar + "ClubTabs/ScheduleTab");
+            TestGame.Click(SideBar + "BackBtn");
             Assert.Equal(9, ui.g_currentscreen);
-            Click(SideBar + "ClubTabs/ScheduleTab");
-            Click("OverlayCanvas/TopBar/Home");
-            Click(SideBar + "BackBtn");
+            TestGame.Click(SideBar + "ClubTabs/ScheduleTab");
+            TestGame.Click("OverlayCanvas/TopBar/Home");
+            TestGame.Click(SideBar + "BackBtn");
             Assert.Equal(4, ui.g_currentscreen);
         }
 
@@ -126,18 +118,18 @@ namespace Tests {
                 .First(c => c != club && !game.GetNextFixture(c).fixture.clubid.Contains(club));
             ui.DrawClubScreen(opp);
             Assert.Equal(Constants.Screens.UNMANAGED_SQUAD, ui.g_currentscreen);
-            Assert.Equal(Club.GetName(opp), Text("OverlayCanvas/TopBar/TeamName"));
+            Assert.Equal(Club.GetName(opp), TestGame.Text("OverlayCanvas/TopBar/TeamName"));
 
-            Click("OverlayCanvas/BottomBar/UnmanagedClubBar/OverviewBtn");
+            TestGame.Click("OverlayCanvas/BottomBar/UnmanagedClubBar/OverviewBtn");
             Assert.Equal(Constants.Screens.UNMANAGED_CLUB_OVERVIEW, ui.g_currentscreen);
             Fixture next = game.GetNextFixture(opp).fixture;
             string details = "GameCanvas/unmanagedOverviewScreen/CentreElements/NextFixture/Container/Details1/";
-            Assert.Equal(Club.GetName(opp), Text(details + (next.clubid[0] == opp ? "HomeTeamName" : "AwayTeamName")));
-            Assert.Equal("League Table", Text("GameCanvas/unmanagedOverviewScreen/LeftElements/Stats/Header/Text"));
+            Assert.Equal(Club.GetName(opp), TestGame.Text(details + (next.clubid[0] == opp ? "HomeTeamName" : "AwayTeamName")));
+            Assert.Equal("League Table", TestGame.Text("GameCanvas/unmanagedOverviewScreen/LeftElements/Stats/Header/Text"));
 
-            Click(SideBar + "BackBtn");
+            TestGame.Click(SideBar + "BackBtn");
             Assert.Equal(Constants.Screens.UNMANAGED_SQUAD, ui.g_currentscreen);
-            Assert.Equal(Club.GetName(opp), Text("OverlayCanvas/TopBar/TeamName"));
+            Assert.Equal(Club.GetName(opp), TestGame.Text("OverlayCanvas/TopBar/TeamName"));
         }
 
         [Fact]
@@ -159,9 +151,9 @@ namespace Tests {
             ui.ChangeScreen(4);
             ui.overviewScreen.updateFreePackCountDown();
             Assert.Equal(Game.PackState.WaitForNextPack, game.freePackState);
-            Assert.Equal("3:58", Text(slot + "FreeBonus/Image/hmTimer"));
+            Assert.Equal("3:58", TestGame.Text(slot + "FreeBonus/Image/hmTimer"));
             Assert.True(GameObject.Find(slot + "FreeBonusVid").GetComponent<Button>().interactable);
-            Click(slot + "FreeBonusVid");
+            TestGame.Click(slot + "FreeBonusVid");
             Assert.Empty(TestGame.Exceptions());
         }
 
@@ -177,15 +169,15 @@ namespace Tests {
                 for (int g = 0; g <= i; g++) played.goal.Add(new Goal { playerid = squad[i] });
             }
             UI.GetInstance().ChangeScreen(4);
-            Click(Home + "LeftElements/Stats/RightScroll");
+            TestGame.Click(Home + "LeftElements/Stats/RightScroll");
 
             string rows = Home + "LeftElements/Stats/Container/Stats/";
-            Assert.Equal(Player.GetName(squad[7], false), Text(rows + "Player1/Player Name"));
-            Assert.Equal("8", Text(rows + "Player1/Total"));
-            Assert.Equal(Club.GetName(club), Text(rows + "Player1/Country"));
-            Assert.Equal("2", Text(rows + "Player7/Total"));
+            Assert.Equal(Player.GetName(squad[7], false), TestGame.Text(rows + "Player1/Player Name"));
+            Assert.Equal("8", TestGame.Text(rows + "Player1/Total"));
+            Assert.Equal(Club.GetName(club), TestGame.Text(rows + "Player1/Country"));
+            Assert.Equal("2", TestGame.Text(rows + "Player7/Total"));
             Assert.DoesNotContain(Player.GetName(squad[0], false),
-                Enumerable.Range(1, 7).Select(r => Text(rows + "Player" + r + "/Player Name")));
+                Enumerable.Range(1, 7).Select(r => TestGame.Text(rows + "Player" + r + "/Player Name")));
         }
 
         [Fact]
@@ -207,14 +199,14 @@ namespace Tests {
 
             Transform container = GameObject.Find(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer").transform;
             Assert.Equal(new[] { "TransferRow", "TransferRow0", "TransferRow1" }, container.Cast<Transform>().Select(t => t.name));
-            Assert.Equal("Free Agent", Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow0/Fee"));
+            Assert.Equal("Free Agent", TestGame.Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow0/Fee"));
             Assert.Equal(Player.GetName(p[0], false),
-                Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow1/PlayerCard/PlayerNameBox/Text"));
-            Assert.Equal("£21M", Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow1/Fee"));
+                TestGame.Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow1/PlayerCard/PlayerNameBox/Text"));
+            Assert.Equal("£21M", TestGame.Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow1/Fee"));
 
             game.CurrentDate = new DateTime(2018, 10, 20);
             UI.GetInstance().ChangeScreen(4);
-            Assert.Equal("League Table", Text(Home + "LeftElements/Stats/Header/Text"));
+            Assert.Equal("League Table", TestGame.Text(Home + "LeftElements/Stats/Header/Text"));
             Assert.Empty(TestGame.Exceptions());
         }
     }

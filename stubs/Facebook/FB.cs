@@ -7,8 +7,10 @@
 // either (cancelled); app events are only logged.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
-using Facebook.MiniJSON;
+using System.Text.Json;
+using System.Web;
 using UnityEngine;
 
 namespace Facebook.Unity {
@@ -74,20 +76,8 @@ namespace Facebook.Unity {
         public AccessToken AccessToken { get; set; }
         public string RequestID { get; set; }
 
-        public static StandInResult FromJson(string json) {
-            return new StandInResult {
-                RawResult = json,
-                ResultDictionary = Json.Deserialize(json) as Dictionary<string, object>
-            };
-        }
-
-        public static StandInResult Failed(string error) {
-            return new StandInResult {
-                Error = error,
-                RawResult = Json.Serialize(new Dictionary<string, object> {
-                    { "error", new Dictionary<string, object> { { "message", error } } }
-                })
-            };
+        public static StandInResult FromDictionary(Dictionary<string, object> answer) {
+            return new StandInResult { ResultDictionary = answer, RawResult = JsonSerializer.Serialize(answer) };
         }
     }
 
@@ -110,11 +100,6 @@ namespace Facebook.Unity {
             Debug.Log("[Facebook stand-in] logged in as " + TestUser.Id);
         }
 
-        /// <summary>Stand-in only: logs out.</summary>
-        public static void TestLogOut() {
-            AccessToken.CurrentAccessToken = null;
-        }
-
         /// <summary>Stand-in only: not initialised, logged out, the default test user and no friends.</summary>
         public static void TestReset() {
             IsInitialized = false;
@@ -135,20 +120,14 @@ namespace Facebook.Unity {
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback) {
             StandInResult result;
             if (!IsInitialized) {
-                result = StandInResult.Failed("FB.Init() has not been called");
+                result = new StandInResult { Error = "FB.Init() has not been called" };
             }
             else if (IsLoggedIn) {
-                result = StandInResult.FromJson(Json.Serialize(new Dictionary<string, object> {
-                    { "user_id", AccessToken.CurrentAccessToken.UserId },
-                    { "access_token", AccessToken.CurrentAccessToken.TokenString },
-                    { "permissions", new List<object>(permissions) }
-                }));
-                result.AccessToken = AccessToken.CurrentAccessToken;
+                result = new StandInResult { AccessToken = AccessToken.CurrentAccessToken };
             }
             else {
                 Debug.Log("[Facebook stand-in] log-in cancelled: there is no sign-in dialog");
-                result = StandInResult.FromJson(Json.Serialize(new Dictionary<string, object> { { "cancelled", true } }));
-                result.Cancelled = true;
+                result = new StandInResult { Cancelled = true };
             }
             if (callback != null) {
                 callback(result);
@@ -166,72 +145,46 @@ namespace Facebook.Unity {
         /// <summary>There is no request dialog to show: the request is cancelled.</summary>
         public static void AppRequest(string message, string title, FacebookDelegate<IAppRequestResult> callback) {
             Debug.Log("[Facebook stand-in] app request \"" + title + "\": cancelled, there is no request dialog");
-            StandInResult result;
-            if (!IsInitialized) {
-                result = StandInResult.Failed("FB.Init() has not been called");
-            }
-            else {
-                result = StandInResult.FromJson(Json.Serialize(new Dictionary<string, object> { { "cancelled", true } }));
-                result.Cancelled = true;
-            }
+            StandInResult result = IsInitialized ? new StandInResult { Cancelled = true } : new StandInResult { Error = "FB.Init() has not been called" };
             if (callback != null) {
                 callback(result);
             }
         }
 
         /// <summary>App events are only logged.</summary>
-        public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null) {
-            string text = "[Facebook stand-in] app event " + logEvent;
-            if (valueToSum.HasValue) {
-                text += " " + valueToSum.Value.ToString(CultureInfo.InvariantCulture);
-            }
-            if (parameters != null) {
-                text += " " + Json.Serialize(parameters);
-            }
-            Debug.Log(text);
+        public static void LogAppEvent(string logEvent, float? valueToSum, Dictionary<string, object> parameters) {
+            Debug.Log("[Facebook stand-in] app event " + logEvent + (parameters != null ? " " + JsonSerializer.Serialize(parameters) : ""));
         }
 
         private static StandInResult Graph(string query) {
             if (!IsLoggedIn) {
-                return StandInResult.Failed("An active access token must be used to query information about the current user.");
+                return new StandInResult { Error = "An active access token must be used to query information about the current user." };
             }
-            string path = query;
-            Dictionary<string, string> args = new Dictionary<string, string>();
-            int q = query.IndexOf('?');
-            if (q >= 0) {
-                path = query.Substring(0, q);
-                foreach (string pair in query.Substring(q + 1).Split('&')) {
-                    int eq = pair.IndexOf('=');
-                    if (eq > 0) {
-                        args[pair.Substring(0, eq)] = Uri.UnescapeDataString(pair.Substring(eq + 1));
-                    }
-                }
-            }
+            string[] pathAndQuery = query.Split('?');
+            string path = pathAndQuery[0];
+            NameValueCollection args = HttpUtility.ParseQueryString(pathAndQuery.Length > 1 ? pathAndQuery[1] : "");
             string[] parts = path.Trim('/').Split('/');
-            List<string> fields = new List<string>(args.ContainsKey("fields") ? args["fields"].Split(',') : new[] { "id", "name" });
+            List<string> fields = new List<string>((args["fields"] ?? "id,name").Split(','));
 
             if (parts.Length == 1 && parts[0] == "me") {
-                return StandInResult.FromJson(Json.Serialize(UserObject(TestUser, fields)));
+                return StandInResult.FromDictionary(UserObject(TestUser, fields));
             }
             if (parts.Length == 2 && parts[0] == "me" && parts[1] == "friends") {
                 List<object> data = new List<object>();
                 foreach (FBTestUser friend in TestFriends) {
                     data.Add(UserObject(friend, fields));
                 }
-                return StandInResult.FromJson(Json.Serialize(new Dictionary<string, object> {
-                    { "data", data },
-                    { "summary", new Dictionary<string, object> { { "total_count", TestFriends.Count } } }
-                }));
+                return StandInResult.FromDictionary(new Dictionary<string, object> { { "data", data } });
             }
             if (parts.Length == 2 && parts[1] == "picture" && FindUser(parts[0]) != null) {
-                int width = args.ContainsKey("width") ? int.Parse(args["width"], CultureInfo.InvariantCulture) : 50;
-                int height = args.ContainsKey("height") ? int.Parse(args["height"], CultureInfo.InvariantCulture) : 50;
+                int width = int.Parse(args["width"] ?? "50", CultureInfo.InvariantCulture);
+                int height = int.Parse(args["height"] ?? "50", CultureInfo.InvariantCulture);
                 return new StandInResult {
                     RawResult = "",
                     Texture = new Texture2D(width, height, TextureFormat.ARGB32, false)
                 };
             }
-            return StandInResult.Failed("Unsupported get request: " + path);
+            return new StandInResult { Error = "Unsupported get request: " + path };
         }
 
         private static FBTestUser FindUser(string id) {

@@ -12,18 +12,12 @@ namespace RootMotion.FinalIK {
         public Transform target;
     }
 
-    public class IKSolverFullBodyBiped : IKSolver {
-    }
-
-    public abstract class IK : MonoBehaviour {
-    }
-
-    public class AimIK : IK {
+    public class AimIK : MonoBehaviour {
         public IKSolverAim solver = new IKSolverAim();
     }
 
-    public class FullBodyBipedIK : IK {
-        public IKSolverFullBodyBiped solver = new IKSolverFullBodyBiped();
+    public class FullBodyBipedIK : MonoBehaviour {
+        public IKSolver solver = new IKSolver();
     }
 
     public enum FullBodyBipedEffector {

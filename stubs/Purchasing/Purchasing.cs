@@ -16,8 +16,7 @@ namespace UnityEngine.Purchasing {
     }
 
     public enum PurchaseProcessingResult {
-        Complete,
-        Pending
+        Complete
     }
 
     public enum PurchaseFailureReason {
@@ -31,11 +30,9 @@ namespace UnityEngine.Purchasing {
 
     public class ProductDefinition {
         public string id { get; }
-        public ProductType type { get; }
 
-        public ProductDefinition(string id, ProductType type) {
+        public ProductDefinition(string id) {
             this.id = id;
-            this.type = type;
         }
     }
 
@@ -109,7 +106,7 @@ namespace UnityEngine.Purchasing {
         }
 
         public ConfigurationBuilder AddProduct(string id, ProductType type) {
-            products.Add(new ProductDefinition(id, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }
@@ -122,7 +119,7 @@ namespace UnityEngine.Purchasing {
         }
     }
 
-    /// <summary>The billing store. Stand-in-only members: Catalogue, ReportPurchase, Reset.</summary>
+    /// <summary>The billing store. Stand-in-only members: Catalogue, ReportPurchase.</summary>
     public static class StandInStore {
         /// <summary>Stand-in only: product id → price in USD, the products on sale.</summary>
         public static readonly Dictionary<string, decimal> Catalogue = new Dictionary<string, decimal> {
@@ -161,7 +158,7 @@ namespace UnityEngine.Purchasing {
                 Product product = products.WithID(productId);
                 if (product == null) {
                     Debug.Log("[Store stand-in] purchase of " + productId + " failed: product unavailable");
-                    listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable), null), PurchaseFailureReason.ProductUnavailable);
+                    listener.OnPurchaseFailed(new Product(new ProductDefinition(productId), null), PurchaseFailureReason.ProductUnavailable);
                     return;
                 }
                 Debug.Log("[Store stand-in] purchase of " + productId + " not paid");
@@ -202,12 +199,6 @@ namespace UnityEngine.Purchasing {
                 { "Payload", productId }
             });
             listener.ProcessPurchase(new PurchaseEventArgs(product));
-        }
-
-        /// <summary>Stand-in only: forgets the connected listener.</summary>
-        public static void Reset() {
-            listener = null;
-            controller = null;
         }
     }
 }

@@ -7,7 +7,7 @@
 //   setdatapack        datapackid                       {"success":true,"datapackid":N}; records the pack id
 //   getPaymentError    purchaseid                       {"item":"<product id>"} when that purchase of the caller
 //                                                       failed to deliver (then cleared), else {}
-//   buycredits         productid, transactionid, orderid ...
+//   buycredits         productid, transactionid ...
 //                                                       {"verified":true,"productid","af_currency","af_revenue",
 //                                                       "purchaseid"} for a sale it was told of (RegisterSale),
 //                                                       not verified before, of that product; the product's
@@ -69,7 +69,6 @@ namespace StandIn {
 
     public static class GameServer {
         public const string Host = "api.cyberio.example";
-        public const string AjaxPath = "/ajax.php";
 
         /// <summary>A sender may send the same customer one gift in this time.</summary>
         public static readonly TimeSpan GiftInterval = TimeSpan.FromHours(24);
@@ -91,11 +90,6 @@ namespace StandIn {
             { "cashinjection1", 250 }, { "cashinjection2", 500 }, { "cashinjection3", 1250 },
             { "cashinjection4", 2500 }, { "cashinjection5", 5000 }, { "cashinjection6", 12500 },
             { "resetfacilities", 500 }
-        };
-
-        /// <summary>Field each sync product must post besides credits.</summary>
-        private static readonly Dictionary<string, string> SyncFields = new Dictionary<string, string> {
-            { "clubpoints", "points" }, { "cashinjection", "amount" }, { "clubtakeover", "clubid" }
         };
 
         /// <summary>The store products the game sells and the credits each puts on the balance.</summary>
@@ -123,7 +117,6 @@ namespace StandIn {
             public string ProductId;
             public string TransactionId;
             public string Price;
-            public string Currency;
             public bool Verified;
             public int CustomerId;
             public int PurchaseId;
@@ -169,16 +162,14 @@ namespace StandIn {
             Existing(customerId).Credits = credits;
         }
 
-        /// <summary>Stand-in only: the store tells the server it sold productId in transactionId (price defaults to
-        /// the store stand-in's catalogue price). Only a sale registered here can ever be verified.</summary>
-        public static void RegisterSale(string productId, string transactionId, string price = null, string currency = "USD") {
+        /// <summary>Stand-in only: the store tells the server it sold productId in transactionId at the store
+        /// stand-in's catalogue price (USD). Only a sale registered here can ever be verified.</summary>
+        public static void RegisterSale(string productId, string transactionId) {
             if (!ProductCredits.ContainsKey(productId)) {
                 throw new ArgumentException("The game does not sell " + productId);
             }
-            if (price == null) {
-                price = UnityEngine.Purchasing.StandInStore.Catalogue[productId].ToString(CultureInfo.InvariantCulture);
-            }
-            sales.Add(new Sale { ProductId = productId, TransactionId = transactionId, Price = price, Currency = currency });
+            string price = UnityEngine.Purchasing.StandInStore.Catalogue[productId].ToString(CultureInfo.InvariantCulture);
+            sales.Add(new Sale { ProductId = productId, TransactionId = transactionId, Price = price });
         }
 
         /// <summary>Stand-in only: records that the verified purchase purchaseId failed to deliver, so that
@@ -272,12 +263,10 @@ namespace StandIn {
         private static string BuyCredits(Customer caller, Dictionary<string, string> form) {
             string productId = Field(form, "productid");
             string transactionId = Field(form, "transactionid");
-            string orderId = Field(form, "orderid");
             if (caller == null) {
                 return NotVerified(productId, "unknown customer");
             }
-            Sale sale = sales.Find(s => !s.Verified && s.ProductId == productId &&
-                ((transactionId.Length > 0 && s.TransactionId == transactionId) || (orderId.Length > 0 && s.TransactionId == orderId)));
+            Sale sale = sales.Find(s => !s.Verified && s.ProductId == productId && s.TransactionId == transactionId);
             if (sale == null) {
                 return NotVerified(productId, "no such sale");
             }
@@ -291,7 +280,7 @@ namespace StandIn {
             return Json(new Dictionary<string, object> {
                 { "verified", true },
                 { "productid", sale.ProductId },
-                { "af_currency", sale.Currency },
+                { "af_currency", "USD" },
                 { "af_revenue", sale.Price },
                 { "purchaseid", sale.PurchaseId.ToString(CultureInfo.InvariantCulture) }
             });
@@ -323,11 +312,6 @@ namespace StandIn {
             if (credits != price) {
                 return Error("price mismatch for " + product);
             }
-            foreach (KeyValuePair<string, string> need in SyncFields) {
-                if (product.StartsWith(need.Key, StringComparison.Ordinal) && Field(form, need.Value).Length == 0) {
-                    return Error(need.Value + " missing");
-                }
-            }
             if (caller.Credits < price) {
                 return Json(new Dictionary<string, object> {
                     { "success", false }, { "balance", caller.Credits }, { "error", "not enough credits" }
@@ -343,22 +327,13 @@ namespace StandIn {
             if (caller == null) {
                 return Error("unknown customer");
             }
-            string facebookUserId = Field(form, "facebookuserid");
-            if (facebookUserId.Length == 0) {
-                return Error("facebookuserid missing");
-            }
             HashSet<string> friendIds = new HashSet<string>();
-            try {
-                using (JsonDocument doc = JsonDocument.Parse(Field(form, "friendsdata"))) {
-                    foreach (JsonElement friend in doc.RootElement.EnumerateArray()) {
-                        friendIds.Add(friend.GetProperty("id").GetString());
-                    }
+            using (JsonDocument doc = JsonDocument.Parse(Field(form, "friendsdata"))) {
+                foreach (JsonElement friend in doc.RootElement.EnumerateArray()) {
+                    friendIds.Add(friend.GetProperty("id").GetString());
                 }
             }
-            catch (Exception e) when (e is JsonException || e is InvalidOperationException || e is KeyNotFoundException) {
-                return Error("friendsdata is not a list of friends");
-            }
-            caller.FacebookId = facebookUserId;
+            caller.FacebookId = Field(form, "facebookuserid");
 
             DateTime now = DateTime.UtcNow;
             List<Dictionary<string, object>> rows = customers.Values

@@ -53,24 +53,9 @@ namespace SimpleJSON {
             }
         }
 
+        /// <summary>The length of an array, else 0.</summary>
         public int Count {
-            get {
-                if (missing) {
-                    return 0;
-                }
-                switch (element.ValueKind) {
-                    case JsonValueKind.Array:
-                        return element.GetArrayLength();
-                    case JsonValueKind.Object:
-                        int n = 0;
-                        foreach (JsonProperty p in element.EnumerateObject()) {
-                            n++;
-                        }
-                        return n;
-                    default:
-                        return 0;
-                }
-            }
+            get { return !missing && element.ValueKind == JsonValueKind.Array ? element.GetArrayLength() : 0; }
         }
 
         /// <summary>The bare value: a string without quotes, a number or boolean as written, "" for missing,
@@ -97,41 +82,14 @@ namespace SimpleJSON {
             }
         }
 
-        /// <summary>true for true, "true" (any case) or a non-zero number (also as a string).</summary>
+        /// <summary>true for true or "true" (any case).</summary>
         public bool AsBool {
-            get {
-                if (missing) {
-                    return false;
-                }
-                if (element.ValueKind == JsonValueKind.True) {
-                    return true;
-                }
-                if (element.ValueKind == JsonValueKind.False) {
-                    return false;
-                }
-                string v = Value;
-                if (bool.TryParse(v, out bool b)) {
-                    return b;
-                }
-                if (double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d)) {
-                    return d != 0;
-                }
-                return false;
-            }
+            get { return bool.TryParse(Value, out bool b) && b; }
         }
 
-        /// <summary>A number or a numeric string, truncated to int; 0 when it is neither.</summary>
+        /// <summary>A whole number or a whole-number string; 0 when it is neither.</summary>
         public int AsInt {
-            get {
-                string v = Value;
-                if (int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) {
-                    return i;
-                }
-                if (double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d)) {
-                    return (int)d;
-                }
-                return 0;
-            }
+            get { return int.TryParse(Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : 0; }
         }
 
         /// <summary>A number or a numeric string; 0 when it is neither.</summary>
@@ -168,14 +126,6 @@ namespace SimpleJSON {
 
         public static bool operator !=(JSONNode a, object b) {
             return !(a == b);
-        }
-
-        public override bool Equals(object obj) {
-            return this == obj;
-        }
-
-        public override int GetHashCode() {
-            return base.GetHashCode();
         }
     }
 }

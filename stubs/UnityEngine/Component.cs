@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour. Unity's messages (Awake, OnEnable, Start,
-// Update, LateUpdate, OnDisable, OnDestroy) are called by EngineHost; coroutines run on any MonoBehaviour,
+// Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour. Unity's messages (Awake, Start, Update,
+// LateUpdate) are called by EngineHost; coroutines run on any MonoBehaviour,
 // also one created with `new` (it then has no GameObject).
 using System;
 using System.Collections;
@@ -21,8 +21,6 @@ namespace UnityEngine {
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => m_gameObject.GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => m_gameObject.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>() => m_gameObject.GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
 
         /// <summary>Called on a member-wise copy made by Instantiate: it belongs to go and has not yet run.</summary>
         internal virtual void ResetEngineState(GameObject go) {
@@ -32,27 +30,16 @@ namespace UnityEngine {
     }
 
     public class Behaviour : Component {
-        internal bool m_enabled = true;
-
-        public bool enabled {
-            get => m_enabled;
-            set {
-                if (m_enabled == value) return;
-                m_enabled = value;
-                if (this is MonoBehaviour mb) EngineHost.EnabledChanged(mb);
-            }
-        }
+        public bool enabled { get; set; } = true;
     }
 
     public class MonoBehaviour : Behaviour {
         internal bool m_awoken;
-        internal bool m_onEnableCalled;
         internal bool m_started;
 
         internal override void ResetEngineState(GameObject go) {
             base.ResetEngineState(go);
             m_awoken = false;
-            m_onEnableCalled = false;
             m_started = false;
         }
 
@@ -68,14 +55,6 @@ namespace UnityEngine {
 
         public void StopCoroutine(Coroutine routine) {
             if (routine != null) EngineHost.StopCoroutine(routine);
-        }
-
-        public void StopCoroutine(IEnumerator routine) {
-            EngineHost.StopCoroutine(this, routine);
-        }
-
-        public void StopAllCoroutines() {
-            EngineHost.StopAllCoroutines(this);
         }
 
         public static void print(object message) {

@@ -8,8 +8,8 @@ using System.Reflection;
 
 namespace UnityEngine {
     public static class EngineHost {
-        /// <summary>Every Debug.Log / LogWarning ("Warning: ...") / LogError ("Error: ...") /
-        /// LogException ("Exception: ...") line, in order.</summary>
+        /// <summary>Every Debug.Log / LogError ("Error: ...") / LogException ("Exception: ...") line,
+        /// in order.</summary>
         public static List<string> Log { get; } = new List<string>();
 
         /// <summary>Called at the end of the frame in which SceneManager.LoadScene asked for a scene, after
@@ -26,7 +26,7 @@ namespace UnityEngine {
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly HashSet<MonoBehaviour> registered = new HashSet<MonoBehaviour>(ReferenceEqualityComparer.Instance);
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> pendingDestroys = new List<Object>();
         static string pendingScene;
         static readonly List<AsyncOperation> pendingSceneOps = new List<AsyncOperation>();
         static bool inFrame;
@@ -70,7 +70,7 @@ namespace UnityEngine {
         }
 
         /// <summary>Destroys every scene object and clears coroutines, pending destroys and scene loads,
-        /// PlayerPrefs, Input, Time, the resource cache, Application/Screen settings (and the files under
+        /// PlayerPrefs, Input, Time, the resource cache, Application's reachability (and the files under
         /// Application.persistentDataPath) and the log.</summary>
         public static void Reset() {
             foreach (GameObject go in roots.ToArray()) DestroyNow(go);
@@ -89,19 +89,18 @@ namespace UnityEngine {
             Time.Reset();
             Resources.ClearCache();
             Application.Reset();
-            Screen.Reset();
             Log.Clear();
         }
 
         static bool Runs(MonoBehaviour mb) =>
-            !mb.m_destroyed && mb.m_started && mb.m_enabled && mb.m_gameObject.m_live;
+            !mb.m_destroyed && mb.m_started && mb.enabled && mb.m_gameObject.m_live;
 
         static void RunStarts() {
             bool any = true;
             while (any) {
                 any = false;
                 foreach (MonoBehaviour mb in behaviours.ToArray()) {
-                    if (mb.m_destroyed || mb.m_started || !mb.m_awoken || !mb.m_enabled || !mb.m_gameObject.m_live)
+                    if (mb.m_destroyed || mb.m_started || !mb.m_awoken || !mb.enabled || !mb.m_gameObject.m_live)
                         continue;
                     mb.m_started = true;
                     any = true;
@@ -128,11 +127,6 @@ namespace UnityEngine {
 
         internal static GameObject[] Roots() => roots.ToArray();
 
-        internal static void SetRootIndex(GameObject go, int index) {
-            if (!RemoveRef(roots, go)) return;
-            roots.Insert(Math.Max(0, Math.Min(index, roots.Count)), go);
-        }
-
         internal static void RequestSceneLoad(string sceneName, AsyncOperation op) {
             pendingScene = sceneName;
             if (op != null) pendingSceneOps.Add(op);
@@ -154,34 +148,11 @@ namespace UnityEngine {
             if (registered.Add(mb)) behaviours.Add(mb);
         }
 
-        /// <summary>The behaviour's object has become active in the scene (or it was added to one).</summary>
+        /// <summary>The behaviour's object has become active in the scene (or it was added to one): Awake, once.</summary>
         internal static void Activate(MonoBehaviour mb) {
-            if (!mb.m_awoken) {
-                mb.m_awoken = true;
-                Send(mb, "Awake");
-            }
-            if (mb.m_enabled && !mb.m_onEnableCalled && !mb.m_destroyed && mb.m_gameObject.m_live) {
-                mb.m_onEnableCalled = true;
-                Send(mb, "OnEnable");
-            }
-        }
-
-        /// <summary>The behaviour's object has become inactive: OnDisable, and its coroutines stop.</summary>
-        internal static void Deactivate(MonoBehaviour mb) {
-            if (mb.m_onEnableCalled) {
-                mb.m_onEnableCalled = false;
-                Send(mb, "OnDisable");
-            }
-            StopAllCoroutines(mb);
-        }
-
-        internal static void EnabledChanged(MonoBehaviour mb) {
-            if (mb.m_gameObject is null || !mb.m_gameObject.m_live) return;
-            if (mb.m_enabled) Activate(mb);
-            else if (mb.m_onEnableCalled) {
-                mb.m_onEnableCalled = false;
-                Send(mb, "OnDisable");
-            }
+            if (mb.m_awoken) return;
+            mb.m_awoken = true;
+            Send(mb, "Awake");
         }
 
         static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
@@ -198,13 +169,12 @@ namespace UnityEngine {
         }
 
         /// <summary>Calls a Unity message if the behaviour's class has it. An exception is logged (as Unity
-        /// does) and the frame goes on. A Start that returns IEnumerator runs as a coroutine.</summary>
+        /// does) and the frame goes on.</summary>
         static void Send(MonoBehaviour mb, string message) {
             MethodInfo m = FindMessage(mb.GetType(), message);
             if (m == null) return;
             try {
-                object result = m.Invoke(mb, null);
-                if (result is IEnumerator routine) mb.StartCoroutine(routine);
+                m.Invoke(mb, null);
             }
             catch (TargetInvocationException e) {
                 Debug.LogException(e.InnerException ?? e);
@@ -213,19 +183,11 @@ namespace UnityEngine {
 
         // ---- destroying ----
 
-        internal static void ScheduleDestroy(Object obj, float due) {
-            pendingDestroys.Add(new KeyValuePair<Object, float>(obj, due));
-        }
+        internal static void ScheduleDestroy(Object obj) => pendingDestroys.Add(obj);
 
         static void RunDestroys() {
-            var due = new List<Object>();
-            for (int i = 0; i < pendingDestroys.Count; i++) {
-                if (pendingDestroys[i].Value <= Time.time) {
-                    due.Add(pendingDestroys[i].Key);
-                    pendingDestroys.RemoveAt(i);
-                    i--;
-                }
-            }
+            Object[] due = pendingDestroys.ToArray();
+            pendingDestroys.Clear();
             foreach (Object o in due)
                 if (!o.m_destroyed) DestroyNow(o);
         }
@@ -258,11 +220,6 @@ namespace UnityEngine {
         static void DestroyComponent(Component c) {
             if (c.m_destroyed) return;
             if (c is MonoBehaviour mb) {
-                if (mb.m_onEnableCalled) {
-                    mb.m_onEnableCalled = false;
-                    Send(mb, "OnDisable");
-                }
-                if (mb.m_awoken) Send(mb, "OnDestroy");
                 StopAllCoroutines(mb);
                 if (registered.Remove(mb)) RemoveRef(behaviours, mb);
             }
@@ -281,11 +238,6 @@ namespace UnityEngine {
         internal static void StopCoroutine(Coroutine c) {
             c.done = true;
             coroutines.Remove(c);
-        }
-
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine) {
-            foreach (Coroutine c in coroutines.ToArray())
-                if (ReferenceEquals(c.owner, owner) && ReferenceEquals(c.routine, routine)) StopCoroutine(c);
         }
 
         internal static void StopAllCoroutines(MonoBehaviour owner) {
@@ -339,9 +291,6 @@ namespace UnityEngine {
                     break;
                 case Coroutine child:
                     WaitFor(c, child);
-                    break;
-                case IEnumerator nested:
-                    WaitFor(c, StartCoroutine(c.owner, nested));
                     break;
                 default:
                     c.wait = Wait.NextFrame;

@@ -1,12 +1,11 @@
-// Stand-in for UnityEngine.EventSystems: EventTrigger keeps its entries; the host or a test raises an entry
-// by invoking its callback. There is no pointer input to raise them here.
+// Stand-in for UnityEngine.EventSystems: EventTrigger keeps its entries. There is no pointer input to raise
+// them here.
 using System.Collections.Generic;
 using UnityEngine.Events;
 
 namespace UnityEngine.EventSystems {
     public enum EventTriggerType {
-        PointerEnter = 0,
-        PointerClick = 4
+        PointerEnter = 0
     }
 
     public class BaseEventData { }
@@ -19,7 +18,7 @@ namespace UnityEngine.EventSystems {
         public class TriggerEvent : UnityEvent<BaseEventData> { }
 
         public class Entry {
-            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public EventTriggerType eventID;
             public TriggerEvent callback = new TriggerEvent();
 
             /// <summary>Instantiate's copy: the same event type, without the runtime listeners.</summary>

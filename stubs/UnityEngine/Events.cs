@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Events: UnityEvent / UnityEvent<T0> keep their runtime listeners and call them
-// in order on Invoke.
+// Stand-in for UnityEngine.Events: UnityEvent / UnityEvent<T0> keep their runtime listeners; UnityEvent calls
+// them in order on Invoke.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events {
@@ -8,9 +8,7 @@ namespace UnityEngine.Events {
     public delegate void UnityAction<T0>(T0 arg0);
 
     public abstract class UnityEventBase {
-        internal abstract void ClearListeners();
-
-        public void RemoveAllListeners() => ClearListeners();
+        public void RemoveAllListeners() => ResetListeners();
 
         /// <summary>Instantiate's copy: the same event type, without the runtime listeners (as Unity).</summary>
         internal UnityEventBase CloneWithoutRuntimeListeners() {
@@ -27,14 +25,11 @@ namespace UnityEngine.Events {
 
         public void AddListener(UnityAction call) => listeners.Add(call);
 
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-
         /// <summary>Calls every listener, in the order added (a listener added during the call waits for the next).</summary>
         public void Invoke() {
             foreach (UnityAction a in listeners.ToArray()) a();
         }
 
-        internal override void ClearListeners() => listeners.Clear();
         internal override void ResetListeners() => listeners = new List<UnityAction>();
     }
 
@@ -43,13 +38,6 @@ namespace UnityEngine.Events {
 
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
 
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
-
-        public void Invoke(T0 arg0) {
-            foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0);
-        }
-
-        internal override void ClearListeners() => listeners.Clear();
         internal override void ResetListeners() => listeners = new List<UnityAction<T0>>();
     }
 }

@@ -11,7 +11,7 @@ namespace UnityEngine {
         /// <summary>False for assets (a prefab from Resources.Load and its children): not part of the scene.</summary>
         internal bool m_inScene;
         internal bool m_dontDestroyOnLoad;
-        /// <summary>Whether Awake/OnEnable have been run for the current active state (see RefreshLive).</summary>
+        /// <summary>Whether the object is active in the scene, as last brought in line by RefreshLive.</summary>
         internal bool m_live;
         readonly RectTransform m_transform;
 
@@ -53,8 +53,8 @@ namespace UnityEngine {
 
         /// <summary>
         /// Brings the lifecycle in line with the active state for this object and its children: an object
-        /// that becomes active in the scene runs Awake (once) and OnEnable on its behaviours; one that becomes
-        /// inactive runs OnDisable, and its behaviours' coroutines stop, as in Unity.
+        /// that becomes active in the scene runs Awake (once) on its behaviours; on one that becomes
+        /// inactive, its behaviours' coroutines stop, as in Unity.
         /// </summary>
         internal void RefreshLive() {
             bool live = m_inScene && !m_destroyed && activeInHierarchy;
@@ -63,7 +63,7 @@ namespace UnityEngine {
                 foreach (Component c in m_components.ToArray()) {
                     if (!(c is MonoBehaviour mb) || mb.m_destroyed) continue;
                     if (live) EngineHost.Activate(mb);
-                    else EngineHost.Deactivate(mb);
+                    else EngineHost.StopAllCoroutines(mb);
                 }
             }
             foreach (Transform child in m_transform.m_children.ToArray()) child.m_gameObject.RefreshLive();
@@ -183,7 +183,7 @@ namespace UnityEngine {
             if (!go.m_activeSelf || go.m_destroyed) return null;
             if (go.m_name == first) {
                 if (rest == null) return go;
-                Transform t = go.m_transform.FindExisting(rest);
+                Transform t = go.m_transform.Find(rest, false);
                 if (t is not null && t.m_gameObject.activeInHierarchy) return t.m_gameObject;
             }
             foreach (Transform child in go.m_transform.m_children) {

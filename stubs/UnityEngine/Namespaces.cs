@@ -3,9 +3,7 @@
 using System;
 
 namespace UnityEngine.Assertions {
-    public class AssertionException : Exception {
-        public AssertionException(string message, string userMessage) : base(message + " " + userMessage) { }
-    }
+    public class AssertionException : Exception { }
 }
 
 namespace UnityEngine.Apple.ReplayKit {

@@ -42,12 +42,10 @@ namespace UnityEngine {
 
         // ---- Destroy ----
 
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-
-        /// <summary>Destroys obj at the end of the frame in which t seconds of game time have passed.</summary>
-        public static void Destroy(Object obj, float t) {
+        /// <summary>Destroys obj at the end of the frame (of the next frame, when called between frames).</summary>
+        public static void Destroy(Object obj) {
             if (IsNull(obj)) return;
-            EngineHost.ScheduleDestroy(obj, Time.time + t);
+            EngineHost.ScheduleDestroy(obj);
         }
 
         public static void DestroyImmediate(Object obj) {
@@ -56,10 +54,7 @@ namespace UnityEngine {
         }
 
         public static void DontDestroyOnLoad(Object target) {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go is null) return;
-            Transform root = go.transform.root;
-            root.gameObject.m_dontDestroyOnLoad = true;
+            ((GameObject)target).transform.root.gameObject.m_dontDestroyOnLoad = true;
         }
 
         // ---- Instantiate ----
@@ -75,22 +70,15 @@ namespace UnityEngine {
         static Object CloneObject(Object original, Transform parent, bool worldPositionStays) {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is GameObject go) return CloneTree(go, parent, worldPositionStays);
-            if (original is Component c) {
-                if (c.gameObject is null) throw new ArgumentException("Cannot instantiate a component without a GameObject.");
-                var map = new Dictionary<Object, Object>();
-                GameObject rootClone = CloneTree(c.gameObject, parent, worldPositionStays, map);
-                return map[c];
-            }
+            // An asset (Sprite, Material): a plain copy.
             Object copy = (Object)original.MemberwiseClone();
             copy.m_name = original.name + "(Clone)";
-            CopySerializedFields(copy, null);
             return copy;
         }
 
-        static GameObject CloneTree(GameObject original, Transform parent, bool worldPositionStays,
-            Dictionary<Object, Object> map = null) {
-            map = map ?? new Dictionary<Object, Object>();
-            bool inScene = parent is null ? true : parent.gameObject.m_inScene;
+        static GameObject CloneTree(GameObject original, Transform parent, bool worldPositionStays) {
+            var map = new Dictionary<Object, Object>();
+            bool inScene = parent is null || parent.gameObject.m_inScene;
             GameObject clone = CopyNode(original, inScene, map);
             clone.m_name = original.m_name + "(Clone)";
             // Fields that point into the copied tree are pointed at the copies, like Unity's references.
@@ -151,7 +139,7 @@ namespace UnityEngine {
                     object v = f.GetValue(target);
                     if (v == null) continue;
                     if (v is Object o) {
-                        if (map != null && map.TryGetValue(o, out Object mapped)) f.SetValue(target, mapped);
+                        if (map.TryGetValue(o, out Object mapped)) f.SetValue(target, mapped);
                     }
                     else if (v is Events.UnityEventBase ev) {
                         f.SetValue(target, ev.CloneWithoutRuntimeListeners());
@@ -159,7 +147,7 @@ namespace UnityEngine {
                     else if (v is Array arr) {
                         var copy = (Array)arr.Clone();
                         for (int i = 0; i < copy.Length; i++)
-                            if (copy.GetValue(i) is Object e && map != null && map.TryGetValue(e, out Object me))
+                            if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object me))
                                 copy.SetValue(me, i);
                         f.SetValue(target, copy);
                     }
@@ -167,7 +155,7 @@ namespace UnityEngine {
                              v.GetType().GetGenericTypeDefinition() == typeof(List<>)) {
                         var copy = (IList)Activator.CreateInstance(v.GetType());
                         foreach (object e in list) {
-                            if (e is Object eo && map != null && map.TryGetValue(eo, out Object me)) copy.Add(me);
+                            if (e is Object eo && map.TryGetValue(eo, out Object me)) copy.Add(me);
                             else if (e is EventSystems.EventTrigger.Entry entry) copy.Add(entry.Copy());
                             else copy.Add(e);
                         }

@@ -7,11 +7,6 @@ namespace UnityEngine.SceneManagement {
             EngineHost.RequestSceneLoad(sceneName, null);
         }
 
-        /// <summary>There are no build settings here: the host receives the index as text.</summary>
-        public static void LoadScene(int sceneBuildIndex) {
-            EngineHost.RequestSceneLoad(sceneBuildIndex.ToString(), null);
-        }
-
         /// <summary>The operation is done once the scene has loaded at the end of the frame.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName) {
             var op = new AsyncOperation();

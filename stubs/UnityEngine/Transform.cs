@@ -27,11 +27,7 @@ namespace UnityEngine {
 
         public int childCount => m_children.Count;
 
-        public Transform GetChild(int index) {
-            if (index < 0 || index >= m_children.Count)
-                throw new ArgumentOutOfRangeException(nameof(index), "Transform child out of bounds");
-            return m_children[index];
-        }
+        public Transform GetChild(int index) => m_children[index];
 
         public void SetParent(Transform parent) => SetParent(parent, true);
 
@@ -39,17 +35,11 @@ namespace UnityEngine {
             Vector3 wp = position;
             Quaternion wr = rotation;
             Vector3 ws = lossyScale;
-            if (parent is null) {
-                Detach();
-                if (m_gameObject.m_inScene) EngineHost.AddRoot(m_gameObject);
-            }
-            else if (!ReferenceEquals(parent, m_parent)) {
-                AttachTo(parent);
-            }
+            if (!ReferenceEquals(parent, m_parent)) AttachTo(parent);
             if (worldPositionStays) {
                 position = wp;
                 rotation = wr;
-                Vector3 ps = m_parent is null ? Vector3.one : m_parent.lossyScale;
+                Vector3 ps = m_parent.lossyScale;
                 localScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
             }
             m_gameObject.RefreshLive();
@@ -59,8 +49,6 @@ namespace UnityEngine {
 
         /// <summary>Makes this the last child of parent, keeping the local values; used by SetParent and Instantiate.</summary>
         internal void AttachTo(Transform parent) {
-            for (Transform t = parent; t is not null; t = t.m_parent)
-                if (ReferenceEquals(t, this)) throw new InvalidOperationException("Cannot parent a transform to its own child.");
             Detach();
             m_parent = parent;
             parent.m_children.Add(this);
@@ -87,22 +75,22 @@ namespace UnityEngine {
         }
 
         public void SetSiblingIndex(int index) {
-            if (m_parent is null) {
-                EngineHost.SetRootIndex(m_gameObject, index);
-                return;
-            }
             List<Transform> list = m_parent.m_children;
             EngineHost.RemoveRef(list, this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
 
         /// <summary>The child at that path ("a/b/c"); missing parts are created as empty GameObjects.</summary>
-        public Transform Find(string n) {
+        public Transform Find(string n) => Find(n, true);
+
+        /// <summary>The child at that path; where a part is missing, null or (create) new empty GameObjects.</summary>
+        internal Transform Find(string n, bool create) {
             Transform t = this;
             foreach (string part in n.Split('/')) {
                 if (part.Length == 0) continue;
-                Transform next = t.FindChild(part);
+                Transform next = t.m_children.Find(c => !c.m_gameObject.m_destroyed && c.m_gameObject.m_name == part);
                 if (next is null) {
+                    if (!create) return null;
                     var go = new GameObject(part, t.m_gameObject.m_inScene, false);
                     go.transform.AttachTo(t);
                     go.RefreshLive();
@@ -111,23 +99,6 @@ namespace UnityEngine {
                 t = next;
             }
             return t;
-        }
-
-        /// <summary>The child at that path, or null where a part is missing (nothing is created).</summary>
-        internal Transform FindExisting(string n) {
-            Transform t = this;
-            foreach (string part in n.Split('/')) {
-                if (part.Length == 0) continue;
-                t = t.FindChild(part);
-                if (t is null) return null;
-            }
-            return t;
-        }
-
-        Transform FindChild(string childName) {
-            foreach (Transform c in m_children)
-                if (!c.m_gameObject.m_destroyed && c.m_gameObject.m_name == childName) return c;
-            return null;
         }
 
         public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
@@ -161,10 +132,8 @@ namespace UnityEngine {
             position += rotation * translation;
         }
 
-        public void LookAt(Transform target) => LookAt(target.position);
-
-        public void LookAt(Vector3 worldPosition) {
-            Vector3 dir = worldPosition - position;
+        public void LookAt(Transform target) {
+            Vector3 dir = target.position - position;
             if (dir.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(dir, Vector3.up);
         }
 
@@ -176,58 +145,44 @@ namespace UnityEngine {
         }
     }
 
+    /// <summary>Anchors and pivot stay at the centre (nothing sets them), so the rect is sizeDelta around
+    /// the pivot, and the anchored position is localPosition's x and y.</summary>
     public sealed class RectTransform : Transform {
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
 
         internal RectTransform() { }
 
-        /// <summary>The pivot's position relative to the anchors; kept as localPosition's x and y.</summary>
-        public Vector2 anchoredPosition {
-            get => new Vector2(localPosition.x, localPosition.y);
+        Vector2 anchoredPosition {
+            get => localPosition;
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
         }
 
-        /// <summary>The lower left corner relative to the lower left anchor.</summary>
+        /// <summary>The lower left corner relative to the anchors.</summary>
         public Vector2 offsetMin {
-            get => anchoredPosition - Vector2.Scale(sizeDelta, pivot);
+            get => anchoredPosition - sizeDelta / 2f;
             set {
                 Vector2 offset = value - offsetMin;
                 sizeDelta -= offset;
-                anchoredPosition += Vector2.Scale(offset, Vector2.one - pivot);
+                anchoredPosition += offset / 2f;
             }
         }
 
-        /// <summary>The upper right corner relative to the upper right anchor.</summary>
+        /// <summary>The upper right corner relative to the anchors.</summary>
         public Vector2 offsetMax {
-            get => anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot);
+            get => anchoredPosition + sizeDelta / 2f;
             set {
                 Vector2 offset = value - offsetMax;
                 sizeDelta += offset;
-                anchoredPosition += Vector2.Scale(offset, pivot);
+                anchoredPosition += offset / 2f;
             }
         }
 
-        /// <summary>The rectangle in local space: the anchors' span of the parent's rect plus sizeDelta.</summary>
-        public Rect rect {
-            get {
-                Vector2 parentSize = m_parent is RectTransform p ? p.rect.size
-                    : new Vector2(Screen.width, Screen.height);
-                Vector2 size = sizeDelta + Vector2.Scale(anchorMax - anchorMin, parentSize);
-                return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
-            }
-        }
+        /// <summary>The rectangle in local space.</summary>
+        public Rect rect => new Rect(-sizeDelta.x / 2f, -sizeDelta.y / 2f, sizeDelta.x, sizeDelta.y);
 
         internal override void CopyLocalFrom(Transform src) {
             base.CopyLocalFrom(src);
-            if (src is RectTransform r) {
-                anchorMin = r.anchorMin;
-                anchorMax = r.anchorMax;
-                pivot = r.pivot;
-                sizeDelta = r.sizeDelta;
-            }
+            sizeDelta = ((RectTransform)src).sizeDelta;
         }
     }
 }

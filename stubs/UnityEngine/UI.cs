@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI {
     public abstract class Graphic : UIBehaviour {
-        public virtual Color color { get; set; } = Color.white;
+        public Color color { get; set; } = Color.white;
     }
 
     public abstract class MaskableGraphic : Graphic { }
@@ -23,7 +23,7 @@ namespace UnityEngine.UI {
     }
 
     public class Text : MaskableGraphic {
-        public virtual string text { get; set; } = "";
+        public string text { get; set; } = "";
         public bool resizeTextForBestFit { get; set; }
     }
 
@@ -37,23 +37,7 @@ namespace UnityEngine.UI {
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
 
-    public class Toggle : Selectable {
-        public class ToggleEvent : UnityEvent<bool> { }
-
-        bool m_isOn;
-
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-
-        /// <summary>Setting a different value raises onValueChanged.</summary>
-        public bool isOn {
-            get => m_isOn;
-            set {
-                if (m_isOn == value) return;
-                m_isOn = value;
-                onValueChanged.Invoke(value);
-            }
-        }
-    }
+    public class Toggle : Selectable { }
 
     public class CanvasScaler : UIBehaviour {
         public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);

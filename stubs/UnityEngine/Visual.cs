@@ -5,73 +5,46 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
+    /// <summary>No animation runs, so no state has a tag.</summary>
     public struct AnimatorStateInfo {
-        internal string m_tag;
-
-        public bool IsTag(string tag) => m_tag != null && m_tag == tag;
+        public bool IsTag(string tag) => false;
     }
 
     /// <summary>No animation runs: the parameters are kept so that they read back, a trigger stays set.</summary>
     public class Animator : Behaviour {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        readonly Dictionary<int, float> layerWeights = new Dictionary<int, float>();
-        readonly Dictionary<int, string> stateTags = new Dictionary<int, string>();
 
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
         public void SetFloat(string name, float value) { parameters[name] = value; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
         public void SetTrigger(string name) { parameters[name] = true; }
 
-        public void SetLayerWeight(int layerIndex, float weight) { layerWeights[layerIndex] = weight; }
+        public void SetLayerWeight(int layerIndex, float weight) { }
 
-        /// <summary>The current state of that layer: it has the tag given by SetStateTag, else none.</summary>
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
-            new AnimatorStateInfo { m_tag = stateTags.TryGetValue(layerIndex, out string t) ? t : null };
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo();
 
-        /// <summary>No transition is ever under way, so the next state has no tag.</summary>
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo();
-
-        /// <summary>Stand-in only: gives the current state of a layer a tag (null for none).</summary>
-        public void SetStateTag(int layerIndex, string tag) {
-            if (tag == null) stateTags.Remove(layerIndex);
-            else stateTags[layerIndex] = tag;
-        }
     }
 
-    public struct Ray {
-        public Vector3 origin;
-        public Vector3 direction;
-
-        public Ray(Vector3 origin, Vector3 direction) {
-            this.origin = origin;
-            this.direction = direction.normalized;
-        }
-    }
+    /// <summary>Nothing is ever hit (see Physics), so a ray keeps nothing.</summary>
+    public struct Ray { }
 
     public struct RaycastHit {
         public Transform transform => null;
     }
 
-    public struct RaycastHit2D {
-        public Transform transform => null;
-    }
+    public struct RaycastHit2D { }
 
     public class Camera : Behaviour {
-        float m_aspect = -1f;
-
         /// <summary>Vertical field of view in degrees.</summary>
-        public float fieldOfView { get; set; } = 60f;
+        const float FieldOfView = 60f;
 
-        /// <summary>Width over height; the screen's unless set.</summary>
-        public float aspect {
-            get => m_aspect > 0f ? m_aspect : (float)Screen.width / Screen.height;
-            set => m_aspect = value;
-        }
+        /// <summary>Width over height: the screen's.</summary>
+        public float aspect => (float)Screen.width / Screen.height;
 
         /// <summary>x, y in pixels, z the distance in front of the camera.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 position) {
-            float halfH = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) * position.z;
+            float halfH = (float)Math.Tan(FieldOfView * Mathf.Deg2Rad / 2f) * position.z;
             float halfW = halfH * aspect;
             float nx = position.x / Screen.width * 2f - 1f;
             float ny = position.y / Screen.height * 2f - 1f;
@@ -79,21 +52,7 @@ namespace UnityEngine {
             return transform.position + transform.rotation * local;
         }
 
-        /// <summary>x, y in pixels, z the distance in front of the camera.</summary>
-        public Vector3 WorldToScreenPoint(Vector3 position) {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float halfH = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) * local.z;
-            float halfW = halfH * aspect;
-            if (halfH == 0f) return new Vector3(0f, 0f, local.z);
-            float nx = local.x / halfW;
-            float ny = local.y / halfH;
-            return new Vector3((nx + 1f) / 2f * Screen.width, (ny + 1f) / 2f * Screen.height, local.z);
-        }
-
-        public Ray ScreenPointToRay(Vector3 position) {
-            Vector3 p = ScreenToWorldPoint(new Vector3(position.x, position.y, 1f));
-            return new Ray(transform.position, p - transform.position);
-        }
+        public Ray ScreenPointToRay(Vector3 position) => new Ray();
     }
 
     public class Canvas : Behaviour {
@@ -103,8 +62,6 @@ namespace UnityEngine {
 
     public class CanvasGroup : Behaviour {
         public float alpha { get; set; } = 1f;
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
     }
 
     public class Renderer : Component {
@@ -118,22 +75,13 @@ namespace UnityEngine {
 
     public class SpriteRenderer : Renderer { }
 
-    public class Collider : Component {
-        public bool enabled { get; set; } = true;
-    }
+    public class BoxCollider : Component { }
 
-    public class BoxCollider : Collider { }
+    public class SphereCollider : Component { }
 
-    public class SphereCollider : Collider { }
-
+    /// <summary>No cloth is simulated, so the pair keeps nothing.</summary>
     public struct ClothSphereColliderPair {
-        public SphereCollider first { get; set; }
-        public SphereCollider second { get; set; }
-
-        public ClothSphereColliderPair(SphereCollider a) {
-            first = a;
-            second = null;
-        }
+        public ClothSphereColliderPair(SphereCollider a) { }
     }
 
     public class Cloth : Component {
@@ -222,13 +170,7 @@ namespace UnityEngine {
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : PropertyAttribute {
-        public readonly float min;
-        public readonly float max;
-
-        public RangeAttribute(float min, float max) {
-            this.min = min;
-            this.max = max;
-        }
+        public RangeAttribute(float min, float max) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.WWW and WWWForm (and a placeholder UnityEngine.Networking.UnityWebRequest).
 // Nothing leaves the process: every request is answered by StandIn.Web.Fetch (stubs/Server/Web.cs), at once;
 // `yield return www` resumes the coroutine in the next frame.
-using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
@@ -9,9 +8,6 @@ using System.Text;
 
 namespace UnityEngine {
     public enum ThreadPriority {
-        Low = 0,
-        BelowNormal = 1,
-        Normal = 2,
         High = 4
     }
 
@@ -19,11 +15,9 @@ namespace UnityEngine {
         internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();
 
         public void AddField(string fieldName, string value) { fields[fieldName] = value; }
-
-        public void AddField(string fieldName, int i) { fields[fieldName] = i.ToString(); }
     }
 
-    public class WWW : CustomYieldInstruction, IDisposable {
+    public class WWW : CustomYieldInstruction {
         readonly byte[] m_bytes;
         readonly string m_error;
 
@@ -50,8 +44,6 @@ namespace UnityEngine {
         /// <summary>Always false: the answer is there when the constructor returns.</summary>
         public override bool keepWaiting => false;
 
-        public bool isDone => true;
-
         /// <summary>Null on success; otherwise what went wrong (also for a status that is not 2xx).</summary>
         public string error => m_error;
 
@@ -68,7 +60,7 @@ namespace UnityEngine {
         /// <summary>A new texture sized from the body's PNG header; 8x8 when the body is not a PNG.</summary>
         public Texture2D texture {
             get {
-                var tex = new Texture2D(8, 8);
+                var tex = new Texture2D(8, 8, TextureFormat.ARGB32, false);
                 tex.LoadImage(m_bytes);
                 return tex;
             }
@@ -78,9 +70,7 @@ namespace UnityEngine {
             tex.LoadImage(m_bytes);
         }
 
-        public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
-
-        public void Dispose() { }
+        public ThreadPriority threadPriority { get; set; }
     }
 }
 
