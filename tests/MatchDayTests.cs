@@ -40,7 +40,10 @@ namespace Tests {
             Assert.Equal(others.Where(f => f.competitiontype == fixture.competitiontype && f.competitionid == fixture.competitionid), game.g_LiveScores);
             League league = Helpers.GetLeagueFromSeason(fixture.competitionid);
             Assert.Equal(league.ClubIX.Select(ix => league.ClubID[ix]), game.g_LiveTable);
-            Assert.Equal(0, league.GamesPld.Sum());
+            // A kick-off at hour 24 falls on the next day, after that matchday's earlier games were played.
+            int before = 2 * All(game).Count(f => f.competitiontype == fixture.competitiontype && f.competitionid == fixture.competitionid
+                && f.Time.Date < fixture.Time.Date && f.possession[0] != 0);
+            Assert.Equal(before, league.GamesPld.Sum());
 
             EngineHost.Frames(1);
             SeController screen = SeController.instance;
@@ -50,7 +53,7 @@ namespace Tests {
             Assert.Equal(new[] { home.score, screen.sm.match.matchStats.teams["away"].score }, fixture.score);
             Assert.Equal(home.scorerInfo.Values.Sum(g => g.Count), fixture.goal.Count(g => Array.IndexOf(fixture.tm1_playerid, g.playerid) >= 0));
             Assert.Equal(Game.FindSeMoM(fixture), fixture.manofmatch);
-            Assert.Equal(2 * (others.Count(f => f.competitionid == fixture.competitionid && f.competitiontype == fixture.competitiontype) + 1), league.GamesPld.Sum());
+            Assert.Equal(before + 2 * (others.Count(f => f.competitionid == fixture.competitionid && f.competitiontype == fixture.competitiontype) + 1), league.GamesPld.Sum());
 
             EngineHost.Frames(200);
             Assert.Same(game, Game.instance);
