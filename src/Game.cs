@@ -645,7 +645,8 @@ namespace cyberio {
 
         /// <summary>
         /// Loads the game's data, names it from the chosen name pack (the bundled one unless
-        /// another was selected before), starts a new game and hands the screen to the UI.
+        /// another was selected before), starts a new game and hands the screen to the UI. A new player is
+        /// made a customer of the server.
         /// </summary>
         void Start() {
             LoadGameData();
@@ -658,7 +659,15 @@ namespace cyberio {
             StartNewGame();
             UI.GetInstance().StartUI();
             Shop.Initialise();
-            Shop.CheckAndUpdatePaymentError(PlayerPrefs.GetString("prefservercid"), PlayerPrefs.GetString("preffacebookid"));
+            if (PlayerPrefs.HasKey("prefservercid")) {
+                Shop.CheckAndUpdatePaymentError(PlayerPrefs.GetString("prefservercid"), PlayerPrefs.GetString("preffacebookid"));
+                return;
+            }
+            // A new player: the server makes them its customer, and every later post carries the answered id.
+            gameObject.AddComponent<AjaxRequest>().Post(new Dictionary<string, string> { { "action", "newcustomer" } }, www => {
+                PlayerPrefs.SetString("prefservercid", JSON.Parse(www.text)["custid"].Value);
+                Shop.CheckAndUpdatePaymentError(PlayerPrefs.GetString("prefservercid"), PlayerPrefs.GetString("preffacebookid"));
+            });
         }
 
         public static void LogConsole(string text) {

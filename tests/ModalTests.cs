@@ -128,21 +128,21 @@ namespace Tests {
         }
 
         [Fact]
-        public void FreeBonusOpensOnceEveryFourHours() {
-            TestGame.Start();
-            GameServer.Reset();
-            PlayerPrefs.SetString("prefservercid", GameServer.CreateCustomer("Me").Id.ToString());
-            Modals.ShowFreeBonusModal(1);
+        public void ANewPlayerOpensTheFreeBonusOnceEveryFourHours() {
+            Game game = TestGame.Start();
+            double balance = game.ManagedClub[0].Balance;
+            TestGame.Click("GameCanvas/overviewScreen/Rewards/Slots/FreeBonus");
             EngineHost.Frames(2);
-            Game game = Game.instance;
-            Assert.Equal(1, game.ClubPoints);
+            Assert.Equal("1", TestGame.Text("OverlayCanvas/BottomBar/ClubPoints/Text"));
+            Assert.Equal(balance + GameServer.FreePackCash, game.ManagedClub[0].Balance);
             int now = (int)(System.DateTime.UtcNow - game.epochStart).TotalSeconds + game.serverTimeDifference;
             Assert.InRange(now - game.freePackDate, 0, 5);
+            Assert.True(GameObject.Find("GameCanvas/overviewScreen/Rewards/Slots/FreeBonus/Image/hmTimer").activeSelf);
 
-            Modals.ShowFreeBonusModal(1);
+            Modals.CloseAllModals();
+            TestGame.Click("GameCanvas/overviewScreen/Rewards/Slots/FreeBonus");
             EngineHost.Frames(2);
             Assert.Equal(1, game.ClubPoints);
-            Assert.Equal(1, Modals.transform.childCount);
             Assert.Equal(Translation.GetText("free-bonus-wait"), ToastText());
         }
 
@@ -211,18 +211,21 @@ namespace Tests {
         }
 
         [Fact]
-        public void ConnectingToFacebookSwapsTheSlotForTheLeaderboard() {
-            TestGame.Start();
+        public void ConnectingToFacebookSwapsTheSlotForTheLeaderboardWithThePlayersRow() {
             FB.TestReset();
+            TestGame.Start();
             GameObject slots = GameObject.Find("GameCanvas/overviewScreen/Rewards/Slots");
             At(slots, "Facebook").GetComponent<Button>().onClick.Invoke();
-            GameObject.Find("ConnectToFacebookModal(Clone)/BottomPanel/Connect").GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(Translation.GetText("facebook-login-failed"), ToastText());
-            FB.TestLogIn();
             GameObject.Find("ConnectToFacebookModal(Clone)/BottomPanel/Connect").GetComponent<Button>().onClick.Invoke();
             Assert.Equal(FB.TestUser.Id, PlayerPrefs.GetString("preffacebookid"));
             Assert.True(At(slots, "AddFriends").activeSelf);
             Assert.False(At(slots, "Facebook").activeSelf);
+
+            At(slots, "AddFriends").GetComponent<Button>().onClick.Invoke();
+            EngineHost.Frames(3);
+            GameObject row = GameObject.Find("FriendsLeaderboardModal(Clone)/BottomPanel/LeaderboardContainer/ScrollView/UserPanel/PlayerRow" + PlayerPrefs.GetString("prefservercid"));
+            Assert.Equal(FB.TestUser.Name, TextAt(row, "PlayerContent/Name"));
+            Assert.True(At(row, "PlayerContent/PlayerHighlight").activeSelf);
         }
 
         [Fact]

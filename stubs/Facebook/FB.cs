@@ -1,10 +1,10 @@
 // Stand-in for the Facebook SDK for Unity (namespace Facebook.Unity): FB (Init, log-in, Graph API, app
 // requests, app events), AccessToken and the result interfaces, as the game calls them.
-// Sign-in is not rebuilt. The stand-in keeps a small in-memory graph: a local test user and a list of
-// friends, which tests or the host may set (FB.TestUser, FB.TestFriends). FB starts logged out; only the
-// stand-in-only FB.TestLogIn() logs the test user in. The game's own log-in call has no sign-in dialog
-// to show: it answers with the current state (cancelled while logged out). App requests have no dialog
-// either (cancelled); app events are only logged.
+// The stand-in keeps a small in-memory graph: a local test user and a list of friends, which tests or the
+// host may set (FB.TestUser, FB.TestFriends). FB starts logged out and stays so until the game asks it to
+// log in: then it logs the local user in and answers as a successful log-in (what the sign-in dialog does
+// when the user accepts); the stand-in-only FB.TestLogIn() does the same for tests. App requests have no
+// dialog (cancelled); app events are only logged.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -82,7 +82,7 @@ namespace Facebook.Unity {
     }
 
     public static class FB {
-        /// <summary>Stand-in only: the local test user that TestLogIn logs in.</summary>
+        /// <summary>Stand-in only: the local test user that a log-in logs in.</summary>
         public static FBTestUser TestUser = new FBTestUser("100000000000001", "Test User");
 
         /// <summary>Stand-in only: the test user's friends, answered by "/me/friends".</summary>
@@ -116,18 +116,17 @@ namespace Facebook.Unity {
             }
         }
 
-        /// <summary>There is no sign-in dialog: succeeds only when already logged in, else cancelled.</summary>
+        /// <summary>Logs the local user in, as the sign-in dialog does when the user accepts.</summary>
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback) {
             StandInResult result;
             if (!IsInitialized) {
                 result = new StandInResult { Error = "FB.Init() has not been called" };
             }
-            else if (IsLoggedIn) {
-                result = new StandInResult { AccessToken = AccessToken.CurrentAccessToken };
-            }
             else {
-                Debug.Log("[Facebook stand-in] log-in cancelled: there is no sign-in dialog");
-                result = new StandInResult { Cancelled = true };
+                if (!IsLoggedIn) {
+                    TestLogIn();
+                }
+                result = new StandInResult { AccessToken = AccessToken.CurrentAccessToken };
             }
             if (callback != null) {
                 callback(result);

@@ -4,6 +4,7 @@
 // The caller is the customer in the posted "custid" (the game's AjaxRequest adds it to every post).
 //
 // Actions and answers (JSON):
+//   newcustomer                                         a new customer with no credits: {"success":true,"custid":N}
 //   setdatapack        datapackid                       {"success":true,"datapackid":N}; records the pack id
 //   getPaymentError    purchaseid                       {"item":"<product id>"} when that purchase of the caller
 //                                                       failed to deliver (then cleared), else {}
@@ -144,7 +145,7 @@ namespace StandIn {
             nextPurchaseId = 1;
         }
 
-        /// <summary>Stand-in only: a new customer with no credits; the game knows it by PlayerPrefs "prefservercid" = its Id.</summary>
+        /// <summary>A new customer with no credits, as the newcustomer action makes one; the game knows it by PlayerPrefs "prefservercid" = its Id.</summary>
         public static Customer CreateCustomer(string managerName, string facebookId = null) {
             Customer customer = new Customer { Id = nextCustomerId++, ManagerName = managerName, FacebookId = facebookId };
             customers[customer.Id] = customer;
@@ -206,6 +207,8 @@ namespace StandIn {
             form.TryGetValue("action", out action);
             Customer caller = Caller(form);
             switch (action) {
+                case "newcustomer":
+                    return Json(new Dictionary<string, object> { { "success", true }, { "custid", CreateCustomer(null).Id } });
                 case "setdatapack":
                     return SetDataPack(caller, form);
                 case "getPaymentError":
