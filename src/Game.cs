@@ -525,6 +525,8 @@ namespace cyberio {
             {
                 CurrentNamePackName = packName;
             }
+            // The home screen and the top bar show the pack's names.
+            UI.GetInstance().ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
         }
 
         /// <summary>

@@ -654,7 +654,7 @@ namespace cyberio
 
 		/// <summary>
 		/// Music and sound effects, each switched on and off by its button (PlayerPrefs "Music", "SFX"),
-		/// and the way to the save slots.
+		/// and the ways to the save slots and the name packs.
 		/// </summary>
 		public void ShowSettingsModal()
 		{
@@ -671,6 +671,42 @@ namespace cyberio
 			}
 			AddButton(modal, "BottomPanel/Save", Translation.GetText("save-game"), delegate { ShowSaveLoadModal(); });
 			AddButton(modal, "BottomPanel/Load", Translation.GetText("load-game"), delegate { ShowSaveLoadModal(true); });
+			SetText(modal, "BottomPanel/NamePack/Title", Translation.GetText("settings-namepack"));
+			AddButton(modal, "BottomPanel/NamePack", Game.instance.CurrentNamePackName, ShowNamePackModal);
+		}
+
+		/// <summary>
+		/// A row a name pack, the bundled one and those the name-pack host offers, the current one marked;
+		/// a click changes to that pack (which closes the modals) and the home screen shows its names.
+		/// </summary>
+		public void ShowNamePackModal()
+		{
+			var modal = DisplayModal(Resources.Load<GameObject>("Modals/NamePackModal"), Translation.GetText("settings-namepack"));
+			modal.transform.Find("BottomPanel/Packs/Pack").gameObject.SetActive(false);
+			AddButton(modal, "BottomPanel/Cancel", Translation.GetText("cancel"), CloseModal);
+			StartCoroutine(ListNamePacks(modal));
+		}
+
+		IEnumerator ListNamePacks(GameObject modal)
+		{
+			AddNamePack(modal, 16, "Ultra World Pack");
+			WWW www = new WWW("https://www.names.example/sp-name-pack-list.php");
+			yield return www;
+			var packs = SimpleJSON.JSON.Parse(www.text);
+			for (int i = 0; i < packs.Count; i++)
+				AddNamePack(modal, packs[i]["id"].AsInt, packs[i]["name"]);
+		}
+
+		void AddNamePack(GameObject modal, int packID, string packName)
+		{
+			var row = Instantiate(modal.transform.Find("BottomPanel/Packs/Pack").gameObject, modal.transform.Find("BottomPanel/Packs"));
+			row.name = "Pack" + packID;
+			row.SetActive(true);
+			row.transform.Find("Selected").gameObject.SetActive(packID == Game.instance.CurrentNamePackID);
+			AddButton(modal, "BottomPanel/Packs/" + row.name, packName, delegate {
+				Game.instance.ChangeNamePack(packID, packName);
+				UI.GetInstance().ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
+			});
 		}
 
 		/// <summary>

@@ -239,6 +239,28 @@ namespace Tests {
             Assert.True(AudioController.Instance.musicOn);
         }
 
+        // From the settings: the host's pack renames the club, the bundled one brings the name back; the list
+        // marks the current pack, and the choice is kept and told to the server.
+        [Fact]
+        public void SettingsChooseTheNamePack() {
+            TestGame.Start();
+            foreach (var (pack, current, team) in new[] { (20, 16, "Nethholt Rovers"), (16, 20, "Nethholt United") }) {
+                TestGame.Click("OverlayCanvas/SideBar/Menu/Settings");
+                TestGame.Click("SettingsModal(Clone)/BottomPanel/NamePack");
+                EngineHost.Frames(2);
+                GameObject packs = GameObject.Find("NamePackModal(Clone)/BottomPanel/Packs");
+                Assert.Equal("Shield Pack", TextAt(packs, "Pack20/Text"));
+                Assert.True(At(packs, "Pack" + current + "/Selected").activeSelf);
+                Assert.False(At(packs, "Pack" + pack + "/Selected").activeSelf);
+                At(packs, "Pack" + pack).GetComponent<Button>().onClick.Invoke();
+                EngineHost.Frames(3);
+                Assert.Equal(team, TestGame.Text("OverlayCanvas/TopBar/TeamName"));
+                Assert.Equal(pack, PlayerPrefs.GetInt("selectednamepackid"));
+                Assert.Equal(pack, GameServer.GetCustomer(int.Parse(PlayerPrefs.GetString("prefservercid"))).DataPackId);
+                Assert.Equal(0, Modals.transform.childCount);
+            }
+        }
+
         [Fact]
         public void NewsFeedAndScoutReportShowTheirContents() {
             Game game = TestGame.Start();

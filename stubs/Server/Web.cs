@@ -4,7 +4,9 @@
 //   www.names.example     the name-pack host: /sp-name-pack-download.php?packid=N answers
 //                         {"filename":"//www.names.example/namepacks/N"} for a pack it holds, and
 //                         /namepacks/N the pack itself; the packs it holds are the files NamePacks/N in the
-//                         output folder. Anything else there is a 404.
+//                         output folder. /sp-name-pack-list.php answers the packs it offers, [{"id":N,"name":..}],
+//                         from NamePacks/names.txt ("N|name" a line) for each pack it holds. Anything else there
+//                         is a 404.
 //   images.example, players.example   image hosts: every path is a blank 8x8 PNG.
 // An unknown host is an error (status 0, "Cannot resolve destination host"), as with no network.
 using System;
@@ -59,6 +61,16 @@ namespace StandIn {
                     return Json(404, new Dictionary<string, object> { { "error", "no name pack " + id } });
                 }
                 return Json(200, new Dictionary<string, object> { { "filename", "//" + NamePackHost + "/namepacks/" + id } });
+            }
+            if (uri.AbsolutePath == "/sp-name-pack-list.php") {
+                List<object> packs = new List<object>();
+                foreach (string line in File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, "NamePacks", "names.txt"))) {
+                    string[] pack = line.Split('|');
+                    if (PackFile(pack[0]) != null) {
+                        packs.Add(new Dictionary<string, object> { { "id", int.Parse(pack[0]) }, { "name", pack[1] } });
+                    }
+                }
+                return Text(200, JsonSerializer.Serialize(packs));
             }
             if (uri.AbsolutePath.StartsWith("/namepacks/", StringComparison.Ordinal)) {
                 id = uri.AbsolutePath.Substring("/namepacks/".Length);
