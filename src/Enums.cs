@@ -42,6 +42,7 @@ namespace Enums
         FULLTIME = 210,
         SHOOTOUT_WHISTLE = 211,
         HALFTIME = 212,
+        EXTRATIME = 213,
         INTRO = 250,
         YELLOW = 301,
         RED = 302,

@@ -124,6 +124,10 @@ namespace cyberio
 			{
 				timeText.text = timeString;
 			}
+			// Past 90 minutes the "et" label shows, and the extra half-time label at extra time's break.
+			bool extraBreak = match.engineState == 212 && matchTime > 5400f;
+			topPanel.transform.Find("ScorePanel/ExtraTimeString").gameObject.SetActive(matchTime > 5400f && !extraBreak);
+			topPanel.transform.Find("ScorePanel/ExtraHalfTimeString").gameObject.SetActive(extraBreak);
 			timeSinceLastStatsUpdate += UnityDeltaTime;
 			// Stats panels refresh at most twice a second rather than every frame.
 			if (timeSinceLastStatsUpdate > 0.5f)

@@ -1385,9 +1385,9 @@ namespace cyberio
         }
 
         /// <summary>
-        /// True in the shoot-out's states: its kicks (701), and the final whistle (211) of a match
-        /// that must be settled by one: a cup tie level after 90 minutes, or a second leg level on
-        /// aggregate and on away goals.
+        /// True in the shoot-out's states: its kicks (701), and the whistle (211) of a match that must
+        /// have a winner and has none yet: a level cup tie, or a second leg level on aggregate and on
+        /// away goals. At 90 minutes such a match goes to extra time, after 120 to the shoot-out.
         /// </summary>
         public bool CheckForShootout(int engineState)
         {

@@ -125,8 +125,10 @@ namespace cyberio
                 case engineTypes.HALFTIME:
                 case engineTypes.FULLTIME:
                 case engineTypes.SHOOTOUT_WHISTLE:
+                case engineTypes.EXTRATIME:
                     {
-                        string kind = m.engineState == (int)engineTypes.HALFTIME ? "212" : m.engineState == (int)engineTypes.FULLTIME ? "214" : "211";
+                        string kind = m.engineState == (int)engineTypes.HALFTIME ? "212" : m.engineState == (int)engineTypes.FULLTIME ? "214"
+                            : m.engineState == (int)engineTypes.EXTRATIME ? "213" : "211";
                         return foulLine(kind, m.matchStats.teams[KEY.home].score == m.matchStats.teams[KEY.away].score ? 2 : 0, null, null);
                     }
             }

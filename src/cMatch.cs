@@ -160,12 +160,18 @@ namespace cyberio
             {
                 return 0f;
             }
-            if (engineState == (int)engineTypes.HALFTIME || engineState == (int)engineTypes.FULLTIME
+            if (engineState == (int)engineTypes.HALFTIME || engineState == (int)engineTypes.FULLTIME || engineState == (int)engineTypes.EXTRATIME
                 || engineState == (int)engineTypes.SHOOTOUT_WHISTLE || engineState == (int)engineTypes.SHOOTOUT)
             {
                 return frozenClock;
             }
-            return half * 2700f + Math.Max(0f, time - halfStart);
+            return halfClock(half) + Math.Max(0f, time - halfStart);
+        }
+
+        // the clock at the start of half h: two halves of 45 minutes, then extra time's two of 15
+        static float halfClock(int h)
+        {
+            return Math.Min(h, 2) * 2700f + Math.Max(h - 2, 0) * 900f;
         }
 
         /// <summary>
@@ -325,12 +331,14 @@ namespace cyberio
             stateHistory.Add(new cStateSnapshot { time = time, engineState = engineState, ball = { movement = ball.movement.serialize() } });
         }
 
-        // the end of a half: half time, or the end of the match (with a shoot-out when the fixture needs one)
+        // the end of a half: half time (of extra time too), or the end of the match; a tie that must
+        // have a winner goes to extra time when level after 90 minutes, to a shoot-out when level after 120
         cPlayResult whistle()
         {
-            frozenClock = half == 0 ? 2700f : 5400f;
-            engineTypes s = half == 0 ? engineTypes.HALFTIME
-                : seController.CheckForShootout((int)engineTypes.SHOOTOUT_WHISTLE) ? engineTypes.SHOOTOUT_WHISTLE : engineTypes.FULLTIME;
+            frozenClock = halfClock(half + 1);
+            engineTypes s = half % 2 == 0 ? engineTypes.HALFTIME
+                : !seController.CheckForShootout((int)engineTypes.SHOOTOUT_WHISTLE) ? engineTypes.FULLTIME
+                : half == 1 ? engineTypes.EXTRATIME : engineTypes.SHOOTOUT_WHISTLE;
             return new cPlayResult { engineState = (int)s, teamInPlay = teamInPlay, playerOnBall = playerOnBall };
         }
 
@@ -414,14 +422,15 @@ namespace cyberio
                 case engineTypes.SHOOTOUT_WHISTLE:
                     after(8f, new cPlayResult { engineState = (int)engineTypes.SHOOTOUT, teamInPlay = KEY.home });
                     break;
+                case engineTypes.EXTRATIME:
                 case engineTypes.HALFTIME:
                     foreach (cTeam t in teams.Values)
                     {
                         t.goalDirection = -t.goalDirection;
                     }
                     seController.ChangeEnds();
-                    half = 1;
-                    after(20f, lineUp(KEY.away, true));
+                    half++;
+                    after(20f, lineUp(half % 2 == 0 ? KEY.home : KEY.away, true));
                     break;
                 case engineTypes.YELLOW:
                 case engineTypes.RED:
@@ -542,7 +551,7 @@ namespace cyberio
             if (prevEngineState != (int)engineTypes.GOAL)
             {
                 halfStart = time;
-                halfEnd = (half + 1) * 2700f + 60f + soccerEngine.rand.Float() * 180f;
+                halfEnd = halfClock(half + 1) + (half < 2 ? 60f + soccerEngine.rand.Float() * 180f : soccerEngine.rand.Float() * 60f);
             }
             cPlayer taker = onBall;
             taker.run = new cRun(new v3d(-0.3f * taker.team.goalDirection, 0f, 0f), new v3d(0f, 0f, 0f));

@@ -80,17 +80,25 @@ namespace Tests {
         }
 
         [Fact]
-        public void ALevelCupTieEndsInAShootoutAndALevelLeagueMatchDoesNot() {
+        public void ALevelCupTieGoesToExtraTimeThenAShootoutALevelLeagueMatchEndsAt90() {
             Game game = TestGame.Start(1);
             Fixture league = LeagueFixture(game), cup = LeagueFixture(game, CompetitionType.CUP);
             int seed = Enumerable.Range(1, 10).First(s => { var t = Play(league, s).matchStats.teams; return t["home"].score == t["away"].score; });
-            Assert.Equal(0, Play(league, seed).matchStats.teams.Values.Sum(t => t.shootout));
+            cMatch level = Play(league, seed);
+            Assert.Equal(5400f, level.simTimeToMatchTime(level.time));
+            Assert.Equal(0, level.matchStats.teams.Values.Sum(t => t.shootout));
+            // the cup tie is the league match up to 90 minutes, then two halves of 15 with a break
             cMatch match = Play(cup, seed);
-            cTeamStats home = match.matchStats.teams["home"], away = match.matchStats.teams["away"];
-            Assert.Equal(home.score, away.score);
-            Assert.NotEqual(home.shootout, away.shootout);
-            Assert.Contains(match.stateHistory, s => s.engineState == 701);
+            int n = level.stateHistory.Count - 1;
+            Assert.Equal(level.stateHistory.Take(n).Select(s => s.engineState + s.ball.movement), match.stateHistory.Take(n).Select(s => s.engineState + s.ball.movement));
+            Assert.Equal(213, match.stateHistory[n].engineState);
+            Assert.Equal(2, match.stateHistory.Skip(n).Count(s => s.engineState == 212 || s.engineState == 213));
+            Assert.Equal(7200f, match.simTimeToMatchTime(match.time));
             Assert.Equal(210, match.engineState);
+            cTeamStats home = match.matchStats.teams["home"], away = match.matchStats.teams["away"];
+            // still level after 120 minutes, the shoot-out decides it
+            Assert.Equal(home.score == away.score, match.stateHistory.Any(s => s.engineState == 701));
+            Assert.Equal(home.score == away.score, home.shootout != away.shootout);
         }
 
         [Fact]

@@ -110,6 +110,46 @@ namespace Tests {
         }
 
         [Fact]
+        public void ACupTieLevelAfter90MinutesGoesToExtraTimeOnTheScreenAndItsGoalsAreSaved() {
+            Game game = TestGame.Start(1);
+            UnityEngine.Object.DontDestroyOnLoad(game.gameObject);
+            short home = Game.GetCurrentUserClubID();
+            short away = game.g_ClubData.Keys.First(c => c != home && Club.GetLeagueDataId(c) == Club.GetLeagueDataId(home));
+            Fixture f = new Fixture(game.CurrentDate, home, away, (int)CompetitionType.CUP, 0, Club.GetAssociationID(home), Club.GetStadiumDataID(home));
+            game.g_matchday_nextfix = f;
+            game.g_fixInfo = Game.BuildFixInfo(f);
+            game.g_LiveScores = game.g_allGames = new List<Fixture>();
+            // a seed that takes the tie to extra time with a goal in it
+            game.g_matchday_seed = Enumerable.Range(1, 40).First(s => Game.PlayFixtureOnEngine(f, game.g_fixInfo, s).stateHistory.SkipWhile(x => x.engineState != 213).Any(x => x.engineState == 52));
+            SceneManager.LoadScene("Match");
+            EngineHost.Frames(2);
+            SeController se = SeController.instance;
+            cMatch m = se.sm.match;
+            TestGame.Click(Top + "MatchControls/Speed");
+            TestGame.Click(Top + "MatchControls/Speed");
+            GameObject et = GameObject.Find(Top + "ScorePanel/ExtraTimeString"), etBreak = GameObject.Find(Top + "ScorePanel/ExtraHalfTimeString");
+            var shown = new HashSet<string>();
+            for (int i = 0; i < 60000 && !se.matchFinished; i++) {
+                float clock = m.simTimeToMatchTime(se.time);
+                bool atBreak = m.engineState == 212;
+                EngineHost.Frame();
+                // "ET" past 90 minutes, the extra half-time label at extra time's break
+                Assert.Equal(clock > 5400f && !atBreak, et.activeSelf);
+                Assert.Equal(clock > 5400f && atBreak, etBreak.activeSelf);
+                if (clock > 5400f) shown.Add((etBreak.activeSelf ? "HT " : "") + TestGame.Text(Top + "ScorePanel/Time").Split(':')[0]);
+            }
+            Assert.Contains("HT 105", shown);
+            Assert.Contains("120", shown);
+            Assert.Equal("ET", et.GetComponent<Text>().text);
+            // the saved result holds every goal, those of extra time at their minutes past 90
+            EngineHost.Frame();
+            Assert.Empty(TestGame.Exceptions());
+            var goals = m.matchStats.teams.Values.SelectMany(t => t.scorerInfo.Values.SelectMany(g => g)).Select(g => (int)Math.Ceiling(g.time / 60f)).OrderBy(x => x);
+            Assert.Equal(goals, f.goal.Select(g => g.time).OrderBy(x => x));
+            Assert.Contains(f.goal, g => g.time > 90);
+        }
+
+        [Fact]
         public void ACommentaryLineComesFromTheRowsItsConditionsFitFirst() {
             cNewComm[] table = {
                 new cNewComm(0, 0, new List<string> { "foulc-18-0" }),
