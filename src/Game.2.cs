@@ -484,11 +484,14 @@ namespace cyberio{
 
         /// <summary>
         /// Full time of the match on show: its result is saved as the day's other games were, the
-        /// tables are brought up to date, the clock goes on to the end of the match day and the
-        /// main scene comes back, where the UI starts again and opens the next screen.
+        /// tables are brought up to date, a win gives the manager his points, the clock goes on to
+        /// the end of the match day and the main scene comes back, where the UI starts again, opens
+        /// the next screen and shows the manager point awards.
         /// </summary>
         public void FinishMatchday(cMatchStats matchStats, cMatchSetup matchSetup) {
             SaveResult(g_matchday_nextfix, matchStats, matchSetup);
+            int side = Array.IndexOf(g_matchday_nextfix.clubid, GetCurrentUserClubID());
+            if (g_matchday_nextfix.score[side] > g_matchday_nextfix.score[1 - side]) AwardManagerPoints(Constants.CONST_MANAGER_REWARD_WIN_MATCH);
             Helpers.calculateTableEntries();
             CurrentDate = g_matchday_nextfix.Time.Date.AddDays(1).AddMinutes(-1);
             ReturningFromMatchday = true;
@@ -504,6 +507,8 @@ namespace cyberio{
             ui.ChangeScreen();
             ReturningFromMatchday = false;
             ui.UpdateTopBar();
+            foreach (ManagerPointAward award in ManagerPointAwards) ModalController.Instance().showXPToast(Translation.GetText(award.ReasonTextKey), award.ManagerPoints);
+            ManagerPointAwards.Clear();
         }
 
         public static void PreFixture(Fixture fixture, DateTime fixturetime){

@@ -990,6 +990,41 @@ namespace cyberio {
             ClubPoints += clubPoints;
         }
 
+        // Manager point awards not yet shown; the home screen shows them when it is back from a match.
+        public List<ManagerPointAward> ManagerPointAwards = new List<ManagerPointAward>();
+
+        /// <summary>
+        /// Gives the manager an award's points (a won match, a won competition). Each level passed
+        /// gives its club points, and its credits through the server, which adds the points to the
+        /// customer's weekly and total manager points and answers the credit balance.
+        /// </summary>
+        public void AwardManagerPoints(ManagerPointAward award) {
+            int level = GetManagerLevel(), credits = 0;
+            ManagedProfile.ManagerPoints += award.ManagerPoints;
+            for (level++; level <= GetManagerLevel(); level++) {
+                AddClubPoints(Constants.CONST_MANAGER_LEVEL_REWARDS[level].ClubPoints);
+                credits += Constants.CONST_MANAGER_LEVEL_REWARDS[level].Credits;
+            }
+            ManagerPointAwards.Add(award);
+            Dictionary<string, string> x = new Dictionary<string, string>();
+            x.Add("action", "addManagerPoints");
+            x.Add("points", award.ManagerPoints.ToString());
+            x.Add("credits", credits.ToString());
+            gameObject.AddComponent<AjaxRequest>().Post(x, www => {
+                JSONNode json = JSON.Parse(www.text);
+                if (json == null || !json["success"].AsBool) return;
+                SaveSMCreditValue(json["balance"].AsInt);
+                Save.SaveData(Save.currentSlot, true);
+            });
+        }
+
+        /// <summary>
+        /// The manager's level, 1 to 10: the last of CONST_MANAGER_LEVEL_POINTS his points reach.
+        /// </summary>
+        public int GetManagerLevel() {
+            return Array.FindLastIndex(Constants.CONST_MANAGER_LEVEL_POINTS, points => ManagedProfile.ManagerPoints >= points) + 1;
+        }
+
         public void AddVIP(GameObject source) {
             VIP = 1;
             if (source != null) UI.GetInstance().DrawVIPFlying(source);

@@ -28,6 +28,7 @@ namespace cyberio
 			var panel = modal.transform.Find("BottomPanel/RewardsPanel");
 			panel.Find("ManagerPointsAmount").GetComponent<Text>().text = points.ToString();
 			panel.Find("ManagerPointsAmountText").GetComponent<Text>().text = Translation.GetText("manager-points");
+			panel.Find("ManagerReason").GetComponent<Text>().text = reason;
 			panel.Find("ManagerDescription").GetComponent<Text>().text = Translation.TemplateReplace(
 				Translation.GetText("double-manager-points-vid"),
 				new Dictionary<string, string>{

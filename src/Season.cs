@@ -97,7 +97,8 @@ namespace cyberio {
 
         /// <summary>
         /// Closes the association's finished season: the final tables go into the log, the
-        /// managed club's history entry gets its league and place, and between each division and
+        /// managed club's history entry gets its league and place (a title wins the manager his
+        /// trophy points), and between each division and
         /// the one below the bottom NumRelegated clubs go down and the top NumPromoted come up.
         /// </summary>
         public static void ProcessSeasonLog(int associd, SeasonLog seasonlog) {
@@ -119,6 +120,7 @@ namespace cyberio {
                 if (!history.ContainsKey(seasonlog.SeasonID)) history.Add(seasonlog.SeasonID, new SeasonHistory());
                 history[seasonlog.SeasonID].LeagueDataID = Club.GetLeagueDataId(managed);
                 history[seasonlog.SeasonID].LeaguePosition = Club.GetLeaguePosition(managed);
+                if (history[seasonlog.SeasonID].LeaguePosition == 1) game.AwardManagerPoints(Constants.CONST_MANAGER_REWARD_WON_TROPHY);
             }
 
             foreach (LeagueData upper in leagues) {

@@ -40,6 +40,9 @@
 //                                                       "credits":0,"balance":B,"freepackdate":T,"servertime":T}, else
 //                                                       {"success":false,"error":..,"freepackdate":T0,"servertime":T}
 //                                                       (T0: when the last pack was opened; times in Unix seconds)
+//   addManagerPoints   points, credits                  adds the points to the caller's weekly and total manager points
+//                                                       and the credits (a manager level's reward) to the balance:
+//                                                       {"success":true,"balance":B}, else an error
 //   anything else                                       status 400 {"success":false,"error":"unknown action: X"}
 // Errors are {"success":false,"error":"..."}.
 //
@@ -224,6 +227,8 @@ namespace StandIn {
                     return SetFBInviteRewardClaimed(form);
                 case "openFreePack":
                     return OpenFreePack(caller);
+                case "addManagerPoints":
+                    return AddManagerPoints(caller, form);
                 default:
                     status = 400;
                     return Error("unknown action: " + action);
@@ -425,6 +430,20 @@ namespace StandIn {
                 { "success", true }, { "packid", "free" }, { "cash", FreePackCash }, { "clubpoints", FreePackClubPoints },
                 { "credits", 0 }, { "balance", caller.Credits }, { "freepackdate", now }, { "servertime", now }
             });
+        }
+
+        private static string AddManagerPoints(Customer caller, Dictionary<string, string> form) {
+            int points, credits;
+            if (caller == null) {
+                return Error("unknown customer");
+            }
+            if (!TryInt(form, "points", out points) || !TryInt(form, "credits", out credits)) {
+                return Error("points or credits missing");
+            }
+            caller.WeeklyManagerPoints += points;
+            caller.TotalManagerPoints += points;
+            caller.Credits += credits;
+            return Json(new Dictionary<string, object> { { "success", true }, { "balance", caller.Credits } });
         }
 
         private static string SetFBInviteRewardClaimed(Dictionary<string, string> form) {
