@@ -668,7 +668,8 @@ namespace cyberio {
         /// <summary>
         /// Reads Resources/GameData: one record a line, fields split by '|', '#' starts a comment
         /// line. Records refer to earlier ones by their data ids, so the file lists countries,
-        /// leagues, cups, continental competitions, stadiums, clubs and players in that order.
+        /// leagues, cups, continental competitions, stadiums, clubs, players and the players on
+        /// transfer and loan lists in that order.
         /// Names come from the name pack; until one is applied, the generic ones of UnloadDataPack.
         /// </summary>
         public void LoadGameData() {
@@ -813,6 +814,16 @@ namespace cyberio {
                         short playerclub = clubDataID == 0 ? (short)0 : g_ClubDataIDLookup[clubDataID];
                         g_playerclub.Add(playerid, playerclub);
                         if (playerclub != 0) g_ClubPlayer[playerclub].Players.Add(playerid);
+                        break;
+                    }
+                    case "TRANSFERLIST":
+                    case "LOANLIST": {
+                        // TRANSFERLIST|playerdataid, LOANLIST|playerdataid: his club offers him for sale, on loan
+                        Dictionary<int, ListInt> lists = f[0] == "TRANSFERLIST" ? g_clubdata_transferlist : g_clubdata_loanlist;
+                        int playerid = g_playerDataIDLookup[int.Parse(f[1])];
+                        int clubid = g_playerclub[playerid];
+                        if (!lists.ContainsKey(clubid)) lists.Add(clubid, new ListInt());
+                        lists[clubid].Add(playerid);
                         break;
                     }
                 }

@@ -20,19 +20,23 @@ namespace cyberio {
 
         /// <summary>
         /// The table of that league (its data id), 0 for the managed club's: a row a club in table
-        /// order with its games, goals and points.
+        /// order with its logo, games, goals and points.
         /// </summary>
         public void drawLeagueTablesScreen(int leagueID) {
             League league = leagueID == 0 ? FindCurrentLeague(Game.instance.g_season.Leagues, 0) : Helpers.GetLeagueFromSeason(leagueID);
             ScreenRows.SetText(transform, "LeagueName", LeagueData.GetName(league.LeagueDataID));
             Transform table = ScreenRows.Clear(transform, "Table");
+            List<LeagueImageRequest> logos = new List<LeagueImageRequest>();
             for (int i = 0; i < league.NumClubs; i++) {
                 int c = league.ClubIX[i];
-                ScreenRows.AddRow(table, new[] { "Position", "ClubName", "P", "W", "D", "L", "GF", "GA", "GD", "Pts" }, (i + 1).ToString(),
+                Transform row = ScreenRows.AddRow(table, new[] { "Position", "ClubName", "P", "W", "D", "L", "GF", "GA", "GD", "Pts" }, (i + 1).ToString(),
                     Club.GetName(league.ClubID[c]), league.GamesPld[c].ToString(), league.GamesWon[c].ToString(), league.GamesDrawn[c].ToString(),
                     league.GamesLost[c].ToString(), league.GoalsFor[c].ToString(), league.GoalsAgainst[c].ToString(),
                     (league.GoalsFor[c] - league.GoalsAgainst[c]).ToString(), league.GetPoints(c).ToString());
+                string logo = Game.instance.g_ClubData[league.ClubID[c]].LogoFilename;
+                logos.Add(new LeagueImageRequest { filename = logo, fileURL = Helpers.GetClubImageUrl(logo), image = row.Find("ClubBadge").GetComponent<Image>() });
             }
+            StartCoroutine(Game.instance.GetLeagueTableImages(logos, Game.instance.cachedClubImages, "SM2019_club_image_cache"));
         }
 
         /// <summary>

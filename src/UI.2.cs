@@ -675,7 +675,8 @@ namespace cyberio
             switch (screenID)
             {
                 case Constants.Screens.CLUB_OVERVIEW:
-                    overviewScreen = screen.GetComponent<OverviewScreen>();
+                    // On the game canvas, active while either overview screen shows; it finds its screen there.
+                    overviewScreen = gameCanvas.GetComponent<OverviewScreen>();
                     overviewScreen.InitOverviewScreen();
                     break;
                 case Constants.Screens.MANAGERS: managerScreen = screen.GetComponent<ManagerScreen>(); break;

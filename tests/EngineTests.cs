@@ -4,7 +4,7 @@ using cyberio;
 using Xunit;
 
 namespace Tests {
-    // Issue 8: the match engine plays a fixture from kick-off to full time; the rules its actions rest on.
+    // The match engine plays a fixture from kick-off to full time; the rules its actions rest on.
     public class EngineTests {
         static Fixture LeagueFixture(Game game, CompetitionType type = CompetitionType.NATIONAL) {
             short home = Game.GetCurrentUserClubID();

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 namespace Tests {
-    // Issue 2's jobs beside the start (ModelTests): name packs, images, stadium data and constants.
+    // The game's jobs beside the start (ModelTests): name packs, images, stadium data and constants.
     public class GameTests {
         [Fact]
         public void AWebPackIsAppliedOnlyOnceDownloadedAndTheBundledOneAtOnce() {

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 namespace Tests {
-    // Issue 10: match day, from the top bar's Continue to the saved result; the rules PreFixture and
+    // Match day, from the top bar's Continue to the saved result; the rules PreFixture and
     // SaveFixtureFromSE rest on.
     public class MatchDayTests {
         static IEnumerable<Fixture> All(Game game) {

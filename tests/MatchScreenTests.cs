@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 namespace Tests {
-    // Issue 9: the live match screen, its commentary and the pitch controls.
+    // The live match screen, its commentary and the pitch controls.
     public class MatchScreenTests {
         const string Top = "OverlayCanvasMatch/MatchOverlay/MatchDayTopPanel/";
 

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 namespace Tests {
-    // Issue 4's screens that UI.ScreenSpecifics opens, drawn from the game's data.
+    // The screens that UI.ScreenSpecifics opens, drawn from the game's data.
     public class ScreenTests {
         static string T(int screen, string path) {
             return UI.screens[screen].transform.Find(path).GetComponent<Text>().text;
@@ -83,6 +83,36 @@ namespace Tests {
             Assert.Equal(cup.Ties.Count, Rows(2, "Ties"));
             Assert.Equal(Club.GetName(cup.Ties.OrderBy(t => t.Time).First().clubid[0]), T(2, "Ties/Row0/Home"));
             Assert.Empty(TestGame.Exceptions());
+        }
+
+        [Fact]
+        public void TheLeagueTableRowsLoadTheirClubsLogos() {
+            Game game = TestGame.Start();
+            TestGame.Click("OverlayCanvas/SideBar/Menu/Panel/Competitions");
+            League league = LeagueTablesScreen.FindCurrentLeague(game.g_season.Leagues, 0);
+            EngineHost.Frames(2 * league.NumClubs + 2);
+            for (int i = 0; i < league.NumClubs; i++) {
+                Club club = game.g_ClubData[league.ClubID[league.ClubIX[i]]];
+                Assert.Same(game.cachedClubImages[club.LogoFilename].sprite,
+                    UI.screens[12].transform.Find("Table/Row" + i + "/ClubBadge").GetComponent<Image>().sprite);
+            }
+        }
+
+        [Fact]
+        public void TheTransferAndLoanListTabsShowThePlayersTheirClubsOffer() {
+            Game game = TestGame.Start();
+            TestGame.Click("OverlayCanvas/SideBar/Menu/Panel/Transfers");
+            Assert.Equal(new[] { Player.GetName(25, false), Club.GetName(Player.GetClubID(25)), Player.GetName(65, false) },
+                new[] { T(47, "List/Row0/Name"), T(47, "List/Row0/Club"), T(47, "List/Row2/Name") });
+            Assert.Equal(3, Rows(47, "List"));
+            Assert.True(Transfers.IsOnTransferList(47));
+
+            // A listed player who has moved to another club is no longer on offer.
+            game.g_playerclub[85] = Game.GetCurrentUserClubID();
+            TestGame.Click("OverlayCanvas/SideBar/TransfersTabs/LoanList");
+            Assert.Equal(1, Rows(47, "List"));
+            Assert.Equal(Player.GetName(33, false), T(47, "List/Row0/Name"));
+            Assert.False(Transfers.IsOnTransferList(33));
         }
 
         [Fact]

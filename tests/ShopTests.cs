@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 
 namespace Tests {
-    // Issue 7: the shop and the club takeover.
+    // The shop and the club takeover.
     public class ShopTests {
         const string Shop = "GameCanvas/shopScreen/";
 

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 namespace Tests {
-    // Issue 4: the start handing over to the UI, navigation, bars and the home screen.
+    // The start handing over to the UI, navigation, bars and the home screen.
     public class UiTests {
         const string Home = "GameCanvas/overviewScreen/";
         const string Fix = Home + "CentreElements/NextFixture/Container/Details1/";
@@ -126,6 +126,12 @@ namespace Tests {
             string details = "GameCanvas/unmanagedOverviewScreen/CentreElements/NextFixture/Container/Details1/";
             Assert.Equal(Club.GetName(opp), TestGame.Text(details + (next.clubid[0] == opp ? "HomeTeamName" : "AwayTeamName")));
             Assert.Equal("League Table", TestGame.Text("GameCanvas/unmanagedOverviewScreen/LeftElements/Stats/Header/Text"));
+            // The club's badge loads on its overview too, while the home screen is hidden.
+            EngineHost.Frames(3);
+            Image badge = GameObject.Find("GameCanvas/unmanagedOverviewScreen/CentreElements/NextFixture/Container/TeamBadges/"
+                + (next.clubid[0] == opp ? "HomeTeamImg" : "AwayTeamImg")).GetComponent<Image>();
+            Assert.Same(game.cachedClubImages[game.g_ClubData[opp].LogoFilename].sprite, badge.sprite);
+            Assert.DoesNotContain(EngineHost.Log, l => l.Contains("Coroutine couldn't"));
 
             TestGame.Click(SideBar + "BackBtn");
             Assert.Equal(Constants.Screens.UNMANAGED_SQUAD, ui.g_currentscreen);

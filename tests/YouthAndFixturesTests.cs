@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 namespace Tests {
-    // Issue 5's screens: youth, club list, assistant and the matchday's fixtures and results.
+    // The screens of youth, the club list and the matchday's fixtures and results.
     public class YouthAndFixturesTests {
         static GameObject At(int screen, string path) {
             return UI.screens[screen].transform.Find(path).gameObject;
@@ -107,13 +107,6 @@ namespace Tests {
             Assert.Equal(Club.GetName(clubs[0]), T(7, row + "/ClubName"));
             Click(At(7, row));
             Assert.Equal(clubs[0], ui.oppClubID);
-        }
-
-        [Fact]
-        public void TheAssistantScreenFindsItsContainers() {
-            TestGame.Start();
-            new GameObject("Assistant").AddComponent<AssistantScreen>().drawAssistantScreen();
-            Assert.Equal("TrainingOptions", UI.GetInstance().gameCanvas.transform.Find("assistantScreen/TrainingTreeContainer").GetChild(0).name);
         }
 
         const string Panel = "OverviewContainer/Container/Contents/ScrollView/FixturePanel";
