@@ -694,7 +694,7 @@ namespace cyberio
             delta -= minutes * 60;
             seconds = Mathf.Floor(delta % 60);
 
-            Text spotlightTimer = UI.GetInstance().overviewScreen.transform.Find("Rewards/Slots/Spotlight/Image/Timer").GetComponent<Text>();
+            Text spotlightTimer = UI.GetInstance().overviewScreen.transform.Find("overviewScreen/Rewards/Slots/Spotlight/Image/Timer").GetComponent<Text>();
             spotlightTimer.text = minutes.ToString("00") + ":" + seconds.ToString("00");
 
             // At 3599 s into the hour the display reads 00:01, and at 0 s it reads 00:00 because
@@ -798,12 +798,12 @@ namespace cyberio
             UI.GetInstance().UpdateFacilitiesSideBarBlobs();
 
             // Update Blobs
-            string prefix = "CentreElements/Facilities/FacilitiesContainer/";
-            // Paths are resolved under this component's own transform, and the hierarchy differs
+            string prefix = "overviewScreen/CentreElements/Facilities/FacilitiesContainer/";
+            // Paths are resolved under the game canvas, which holds this component, and the hierarchy differs
             // on desktop. A blob that isn't found is skipped, not updated.
             if (Game.isDesktop)
             {
-                prefix = "Facilities/Facilities/FacilitiesContainer/";
+                prefix = "overviewScreen/Facilities/Facilities/FacilitiesContainer/";
             }
             Transform trainingFacilityBlob = transform.Find(prefix + "TrainingContainer/TrainingBlob");
             if (trainingFacilityBlob != null)
