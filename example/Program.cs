@@ -1,5 +1,6 @@
 // The host's part: what the Unity player does for this game. It builds the main scene's root objects with the
-// game's components, runs frames, and reads commands on standard input, one a line:
+// game's components, runs frames, and reads commands on standard input, one a line (the argument `desktop`
+// makes it a desktop player):
 //   click PATH   invokes that button's onClick        show PATH   prints every Text under that object
 //   frames N     runs N frames                          quit
 using System;
@@ -8,7 +9,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public static class Program {
-    public static int Main() {
+    public static int Main(string[] args) {
+        if (args.Length > 0 && args[0] == "desktop")
+            Application.platform = OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer
+                : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
         EngineHost.SceneLoadRequested = BuildScene;
         BuildScene("Main");
         EngineHost.Frame();

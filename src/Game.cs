@@ -641,6 +641,8 @@ namespace cyberio {
             }
             instance = this;
             DontDestroyOnLoad(gameObject);
+            isDesktop = Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.OSXPlayer
+                || Application.platform == RuntimePlatform.LinuxPlayer;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for Unity's static services: Time (a fixed step), Debug (into EngineHost.Log and stderr),
-// Application, Screen, PlayerPrefs (in memory) and Input (nothing pressed unless the host or a test sets it).
+// Application (a phone unless the host says otherwise), Screen, PlayerPrefs (in memory) and Input (nothing
+// pressed unless the host or a test sets it).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,6 +48,9 @@ namespace UnityEngine {
 
         public static int targetFrameRate { get; set; } = -1;
 
+        /// <summary>The player the game runs on: a phone unless the host sets a desktop player.</summary>
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+
         /// <summary>Settable in the stand-in (a test may take the device offline); reachable by default.</summary>
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
@@ -73,11 +77,19 @@ namespace UnityEngine {
 
         internal static void Reset() {
             internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            platform = RuntimePlatform.Android;
             if (s_persistentDataPath != null && Directory.Exists(s_persistentDataPath)) {
                 Directory.Delete(s_persistentDataPath, true);
                 Directory.CreateDirectory(s_persistentDataPath);
             }
         }
+    }
+
+    public enum RuntimePlatform {
+        Android,
+        WindowsPlayer,
+        OSXPlayer,
+        LinuxPlayer
     }
 
     public enum NetworkReachability {

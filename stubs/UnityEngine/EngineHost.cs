@@ -70,7 +70,7 @@ namespace UnityEngine {
         }
 
         /// <summary>Destroys every scene object and clears coroutines, pending destroys and scene loads,
-        /// PlayerPrefs, Input, Time, the resource cache, Application's reachability (and the files under
+        /// PlayerPrefs, Input, Time, the resource cache, Application's reachability and platform (and the files under
         /// Application.persistentDataPath) and the log.</summary>
         public static void Reset() {
             foreach (GameObject go in roots.ToArray()) DestroyNow(go);

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Events: UnityEvent / UnityEvent<T0> keep their runtime listeners; UnityEvent calls
-// them in order on Invoke.
+// Stand-in for UnityEngine.Events: UnityEvent / UnityEvent<T0> keep their runtime listeners and call them in
+// order on Invoke.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events {
@@ -37,6 +37,10 @@ namespace UnityEngine.Events {
         List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+
+        public void Invoke(T0 arg0) {
+            foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0);
+        }
 
         internal override void ResetListeners() => listeners = new List<UnityAction<T0>>();
     }
