@@ -5,7 +5,8 @@ namespace cyberio {
     /// <summary>
     /// A continental competition, keyed in Game.g_continentalCompetitions by its competitionid
     /// (a ContinentalCompetitionId). Clubs of the associations on its continents qualify by their
-    /// league finish; it starts in startmonth and is drawn for the season SeasonID.
+    /// league finish; it starts in startmonth and is drawn for the season SeasonID. Its stages
+    /// (Status) follow one another up to a final, whose winner is its Winner.
     /// </summary>
     public class ContinentalComp {
         public int competitionid;
@@ -24,6 +25,11 @@ namespace cyberio {
         // The groups drawn, and the legs of the two-legged ties drawn.
         public List<List<short>> Groups = new List<List<short>>();
         public List<Fixture> Ties = new List<Fixture>();
+        // Where the legs of the last stage of ties drawn begin in Ties.
+        public int StageStart;
+        // The clubs through to the knock-out rounds' next draw; the final's winner, 0 until then.
+        public List<short> CupClubs = new List<short>();
+        public short Winner;
 
         /// <summary>
         /// Takes the name pack record: id, name, logo file name.
@@ -82,6 +88,8 @@ namespace cyberio {
             game.g_season.Schedule.RemoveFixtures(f => f.competitiontype == (int)CompetitionType.CONTINENTAL && f.competitionid == competitionid);
             Groups = new List<List<short>>();
             Ties = new List<Fixture>();
+            CupClubs = new List<short>();
+            Winner = 0;
             DateTime now = game.CurrentDate;
             DateTime day = new DateTime(now.Year + (startmonth < now.Month ? 1 : 0), startmonth, 1);
             while (day.DayOfWeek != DayOfWeek.Tuesday) day = day.AddDays(1);
@@ -95,19 +103,89 @@ namespace cyberio {
                 DrawTies(PlayoffClubs, day, GroupClubs);
             }
             else {
-                Status = ContinentalCompStatus.GroupStage;
-                List<short> drawn = Helpers.Draw(GroupClubs);
-                int numgroups = Math.Max(1, drawn.Count / 4);
-                for (int g = 0; g < numgroups; g++) Groups.Add(new List<short>());
-                for (int i = 0; i < drawn.Count; i++) Groups[i % numgroups].Add(drawn[i]);
-                foreach (List<short> group in Groups) {
-                    int[][][] table = FixtureData.GetFixtureTable(group.Count, 2);
-                    for (int r = 0; r < table.Length; r++) {
-                        foreach (int[] match in table[r]) AddFixture(group[match[0]], group[match[1]], day.AddDays(14 * r));
-                    }
-                }
+                DrawGroups(day);
             }
             Game.LogConsole("ContinentalComp::Init() - " + name + " season " + seasonid + ": " + Clubs.Count + " clubs, " + Status);
+        }
+
+        // Draws GroupClubs into groups of four (or more), their rounds two weeks apart from day.
+        void DrawGroups(DateTime day) {
+            Status = ContinentalCompStatus.GroupStage;
+            List<short> drawn = Helpers.Draw(GroupClubs);
+            int numgroups = Math.Max(1, drawn.Count / 4);
+            for (int g = 0; g < numgroups; g++) Groups.Add(new List<short>());
+            for (int i = 0; i < drawn.Count; i++) Groups[i % numgroups].Add(drawn[i]);
+            foreach (List<short> group in Groups) {
+                int[][][] table = FixtureData.GetFixtureTable(group.Count, 2);
+                for (int r = 0; r < table.Length; r++) {
+                    foreach (int[] match in table[r]) AddFixture(group[match[0]], group[match[1]], day.AddDays(14 * r));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The competition's day (today just begun), once every game drawn so far has been played:
+        /// the winners of a stage of ties (on aggregate, then away goals, then the second leg's
+        /// shoot-out, as the engine plays it) go on to the play-offs, whose draw is then due, or
+        /// straight into the groups' draw; the groups' top two (as a league table orders them) go
+        /// to the knock-out rounds, each drawn the day after it is due, up to the final. A stage's
+        /// first matchday is the first Tuesday after today.
+        /// </summary>
+        public void NextDay(DateTime today) {
+            List<Fixture> fixtures = new List<Fixture>();
+            foreach (FixtureSet set in Game.instance.g_season.Schedule.schedule) {
+                fixtures.AddRange(set.Fixtures.FindAll(f => f.competitiontype == (int)CompetitionType.CONTINENTAL && f.competitionid == competitionid));
+            }
+            if (Clubs.Count == 0 || Winner != 0 || fixtures.Exists(f => f.possession[0] == 0)) return;
+            DateTime day = today.Date.AddDays(1);
+            while (day.DayOfWeek != DayOfWeek.Tuesday) day = day.AddDays(1);
+            // The last stage of ties' winners (read only where that stage has just ended).
+            List<short> winners = new List<short>();
+            for (int i = StageStart; i + 1 < Ties.Count; i += 2) {
+                Fixture first = Ties[i], second = Ties[i + 1];
+                int lead = second.score[0] + first.score[1] - second.score[1] - first.score[0];
+                if (lead == 0) lead = first.score[1] - second.score[1];
+                if (lead == 0) lead = second.pen[0] - second.pen[1];
+                winners.Add(second.clubid[lead > 0 ? 0 : 1]);
+            }
+            switch (Status) {
+                case ContinentalCompStatus.Qualifiers:
+                    (PlayoffClubs.Count > 0 ? PlayoffClubs : GroupClubs).AddRange(winners);
+                    if (PlayoffClubs.Count > 0) Status = ContinentalCompStatus.AwaitingPlayoffDraw;
+                    else DrawGroups(day);
+                    break;
+                case ContinentalCompStatus.AwaitingPlayoffDraw:
+                    Status = ContinentalCompStatus.PlayOffs;
+                    DrawTies(PlayoffClubs, day, GroupClubs);
+                    break;
+                case ContinentalCompStatus.PlayOffs:
+                    GroupClubs.AddRange(winners);
+                    DrawGroups(day);
+                    break;
+                case ContinentalCompStatus.GroupStage:
+                    Status = ContinentalCompStatus.GroupStageComplete;
+                    foreach (List<short> group in Groups) {
+                        League table = new League(new LeagueData { ClubIDs = group });
+                        foreach (Fixture f in fixtures) {
+                            if (group.Contains(f.clubid[0]) && group.Contains(f.clubid[1])) table.AddResult(f);
+                        }
+                        table.SortTable();
+                        for (int i = 0; i < Math.Min(2, group.Count); i++) CupClubs.Add(group[table.ClubIX[i]]);
+                    }
+                    break;
+                case ContinentalCompStatus.CupStage:
+                    CupClubs.AddRange(winners);
+                    if (CupClubs.Count == 1) Winner = CupClubs[0];
+                    else Status = ContinentalCompStatus.AwaitingCupDraw;
+                    break;
+                default:
+                    // GroupStageComplete and AwaitingCupDraw: the next knock-out round is drawn.
+                    Status = ContinentalCompStatus.CupStage;
+                    List<short> drawn = CupClubs;
+                    CupClubs = new List<short>();
+                    DrawTies(drawn, day, CupClubs);
+                    break;
+            }
         }
 
         /// <summary>
@@ -138,6 +216,7 @@ namespace cyberio {
         // odd club out goes through to the next stage.
         void DrawTies(List<short> clubs, DateTime day, List<short> nextstage) {
             List<short> drawn = Helpers.Draw(clubs);
+            StageStart = Ties.Count;
             int[][][] legs = FixtureData.GetFixtureTable(2, 2);
             for (int i = 0; i + 1 < drawn.Count; i += 2) {
                 for (int r = 0; r < legs.Length; r++) {

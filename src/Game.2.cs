@@ -402,7 +402,8 @@ namespace cyberio{
         /// Continue (the top bar): the game moves on a day at a time to the day of the managed
         /// club's next fixture. Each day's games are played; each new day starts at midnight,
         /// within the two hours BringSeasonsUpToDate takes off, and brings the seasons up to date
-        /// when it starts a month, delivers the scheduled messages and cleans the inbox. On the
+        /// when it starts a month, moves the cups and continental competitions on (their draws
+        /// and stages), delivers the scheduled messages and cleans the inbox. On the
         /// fixture's day the other games of the day are played, the match is set up (PreFixture,
         /// g_fixInfo, the live scores and table) and its scene loaded.
         /// </summary>
@@ -413,6 +414,8 @@ namespace cyberio{
                 PlayFixtures(CurrentDate.Date.AddDays(1), null);
                 CurrentDate = CurrentDate.Date.AddDays(1);
                 if (CurrentDate.Day == 1) BringSeasonsUpToDate();
+                foreach (Cup cup in g_season.Cups) cup.NextDay(g_season.Schedule, CurrentDate);
+                foreach (ContinentalComp competition in g_continentalCompetitions.Values) competition.NextDay(CurrentDate);
                 sendScheduledMessages();
                 Messages.CleanupInbox();
             }

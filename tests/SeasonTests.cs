@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 namespace Tests {
-    // Season rollover, continental draws and the inbox, through the real classes.
+    // Season rollover, the cups' and continental competitions' draws and stages, and the inbox, through the real classes.
     [Collection("Engine")]
     public class SeasonTests {
         static IEnumerable<Fixture> Fixtures(Game game, CompetitionType type) {
@@ -130,6 +130,83 @@ namespace Tests {
             details = EngineQuick.IsContinentalSecondLeg(second);
             Assert.False(details.awayGoalWin || details.penaltiesRequired);
             Assert.Equal(el.name, Helpers.getCompetitionName(second.competitiontype, second.competitionid, second.countryid));
+        }
+
+        // Gives every game up to the day of the managed club's first league game two days or more
+        // after from a result by hand (that game's too), then Continue moves the game on to it over
+        // its last two days.
+        static void ContinueFrom(Game game, DateTime from, Func<Fixture, int[]> score) {
+            List<Fixture> all = game.g_season.Schedule.schedule.SelectMany(s => s.Fixtures).ToList();
+            Fixture next = all.Where(f => f.Time >= from.AddDays(2) && f.competitiontype == (int)CompetitionType.NATIONAL &&
+                f.clubid.Contains(Game.GetCurrentUserClubID())).OrderBy(f => f.Time).First();
+            foreach (Fixture f in all.Where(f => f.Time.Date <= next.Time.Date && f.possession[0] == 0)) {
+                f.score = score(f);
+                f.possession = new byte[] { 50, 50 };
+            }
+            game.CurrentDate = next.Time.Date.AddDays(-2);
+            game.ContinueToNextFixture();
+        }
+
+        static int[] HigherIdWins(Fixture f) {
+            return f.clubid[0] > f.clubid[1] ? new[] { 1, 0 } : new[] { 0, 1 };
+        }
+
+        [Fact]
+        public void ACupsNextRoundIsDrawnFromItsWinnersAndByesAMonthOnUpToTheFinal() {
+            Game game = TestGame.Start(1);
+            Cup cup = game.g_season.GetCup(game.ManagedCountry, 0);
+            List<Fixture> first = cup.Ties;
+            // A level tie goes to its shoot-out's winner.
+            first[0].pen = new[] { 2, 4 };
+            List<short> through = cup.ClubsThrough.Concat(first.Select(f => f == first[0] ? f.clubid[1] : f.clubid[0])).ToList();
+            ContinueFrom(game, first[0].Time.Date.AddDays(1), f => f == first[0] ? new[] { 1, 1 } : new[] { 1, 0 });
+
+            Assert.Equal(2, cup.Round);
+            Assert.False(cup.DrawIsDue);
+            Assert.Equal(through.OrderBy(c => c), cup.Ties.SelectMany(f => f.clubid).OrderBy(c => c));
+            Assert.Single(cup.Ties.Select(f => f.Time.AddHours(-1).Date).Distinct());
+            Assert.Equal((DayOfWeek.Wednesday, first[0].Time.Month + 1), (cup.Ties[0].Time.AddHours(-1).DayOfWeek, cup.Ties[0].Time.Month));
+            // No club of the round plays another game that day.
+            Assert.All(Fixtures(game, CompetitionType.CUP).Where(f => f.Time.Date == cup.Ties[0].Time.Date && !cup.Ties.Contains(f)),
+                f => Assert.Empty(f.clubid.Intersect(through)));
+
+            while (cup.Winner == 0) ContinueFrom(game, cup.Ties[0].Time.Date.AddDays(1), HigherIdWins);
+            Assert.Equal(5, cup.Round);
+            Assert.Equal(cup.Ties.Single().clubid.Max(), cup.Winner);
+            Assert.Equal(through.Max(), cup.Winner);
+        }
+
+        [Fact]
+        public void ContinentalTiesAndGroupsSendTheirWinnersToTheNextStageUpToAFinal() {
+            Game game = RollOver(out _);
+            game.BringSeasonsUpToDate();
+            ContinentalComp el = game.g_continentalCompetitions[(int)ContinentalCompetitionId.EUROPA_LEAGUE];
+            Fixture[] legs = el.Ties.ToArray();
+            // Level on aggregate and away goals, the second leg's shoot-out decides; level on
+            // aggregate, the away goals do.
+            legs[0].score = legs[1].score = new[] { 1, 0 };
+            legs[1].pen = new[] { 3, 4 };
+            legs[2].score = new[] { 2, 1 };
+            legs[3].score = new[] { 1, 0 };
+            foreach (Fixture f in legs) f.possession = new byte[] { 50, 50 };
+            List<short> groupClubs = el.GroupClubs.Concat(new[] { legs[0].clubid[0], legs[3].clubid[0] }).ToList();
+            Func<IEnumerable<Fixture>> elFixtures = () => Fixtures(game, CompetitionType.CONTINENTAL).Where(f => f.competitionid == el.competitionid);
+            ContinueFrom(game, legs[3].Time.Date.AddDays(1), HigherIdWins);
+
+            Assert.Equal(ContinentalCompStatus.GroupStage, el.Status);
+            Assert.Equal(groupClubs.OrderBy(c => c), el.Groups.SelectMany(g => g).OrderBy(c => c));
+            DateTime groupStart = elFixtures().Where(f => !legs.Contains(f)).Min(f => f.Time);
+            Assert.Equal(DayOfWeek.Tuesday, groupStart.AddHours(-1).DayOfWeek);
+            Assert.InRange((groupStart - legs[3].Time).TotalDays, 1, 14);
+
+            ContinueFrom(game, elFixtures().Max(f => f.Time).Date.AddDays(1), HigherIdWins);
+            Assert.Equal(ContinentalCompStatus.CupStage, el.Status);
+            List<short> knockOut = el.Groups.SelectMany(g => g.OrderByDescending(c => c).Take(2)).ToList();
+            Assert.Equal(knockOut.OrderBy(c => c), el.Ties.Skip(el.StageStart).SelectMany(f => f.clubid).Distinct().OrderBy(c => c));
+
+            while (el.Winner == 0) ContinueFrom(game, elFixtures().Max(f => f.Time).Date.AddDays(1), HigherIdWins);
+            Assert.Equal(2, el.Ties.Count - el.StageStart);
+            Assert.Equal(knockOut.Max(), el.Winner);
         }
 
         [Fact]
