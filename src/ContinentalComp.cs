@@ -175,8 +175,8 @@ namespace cyberio {
                     break;
                 case ContinentalCompStatus.CupStage:
                     CupClubs.AddRange(winners);
-                    if (CupClubs.Count == 1) Winner = CupClubs[0];
-                    else Status = ContinentalCompStatus.AwaitingCupDraw;
+                    if (CupClubs.Count != 1) Status = ContinentalCompStatus.AwaitingCupDraw;
+                    else if ((Winner = CupClubs[0]) == Game.GetCurrentUserClubID()) Game.instance.AwardManagerPoints(Constants.CONST_MANAGER_REWARD_WON_TROPHY);
                     break;
                 default:
                     // GroupStageComplete and AwaitingCupDraw: the next knock-out round is drawn.

@@ -70,8 +70,8 @@ namespace cyberio {
                 int lead = tie.score[0] != tie.score[1] ? tie.score[0] - tie.score[1] : tie.pen[0] - tie.pen[1];
                 ClubsThrough.Add(tie.clubid[lead > 0 ? 0 : 1]);
             }
-            if (ClubsThrough.Count == 1) Winner = ClubsThrough[0];
-            else DrawIsDue = true;
+            if (ClubsThrough.Count != 1) DrawIsDue = true;
+            else if ((Winner = ClubsThrough[0]) == Game.GetCurrentUserClubID()) Game.instance.AwardManagerPoints(Constants.CONST_MANAGER_REWARD_WON_TROPHY);
         }
 
         /// <summary>

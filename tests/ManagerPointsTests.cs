@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using cyberio;
 using StandIn;
@@ -10,11 +11,10 @@ namespace Tests {
     // Manager points: a won match or competition gives them, the server adds them up, levels give their rewards.
     [Collection("Engine")]
     public class ManagerPointsTests {
+        // The customer the start registered with the server.
         static Customer Me() {
-            GameServer.Reset();
-            Customer me = GameServer.CreateCustomer("Me");
-            PlayerPrefs.SetString("prefservercid", me.Id.ToString());
-            return me;
+            while (!PlayerPrefs.HasKey("prefservercid")) EngineHost.Frame();
+            return GameServer.GetCustomer(int.Parse(PlayerPrefs.GetString("prefservercid")));
         }
 
         // Full time of the managed club's next match with the managed side scoring managedGoals, the other side otherGoals.
@@ -73,7 +73,7 @@ namespace Tests {
         }
 
         [Fact]
-        public void ALeagueTitleAtTheSeasonsEndGivesTheTrophyPoints() {
+        public void ALeagueTitleAndACupFinalGiveTheTrophyPoints() {
             Game game = TestGame.Start(1);
             Customer me = Me();
             short managed = Game.GetCurrentUserClubID();
@@ -87,6 +87,19 @@ namespace Tests {
             Assert.Equal(100, game.ManagedProfile.ManagerPoints);
             Assert.Same(Constants.CONST_MANAGER_REWARD_WON_TROPHY, game.ManagerPointAwards.Single());
             Assert.Equal(100, me.TotalManagerPoints);
+
+            // A cup final won by the managed club gives them again.
+            Cup cup = game.g_season.GetCup(game.ManagedCountry, 0);
+            Fixture final = cup.Ties[0];
+            cup.Ties = new List<Fixture> { final };
+            cup.ClubsThrough.Clear();
+            final.clubid[1] = managed;
+            final.score = new[] { 0, 1 };
+            final.possession = new byte[] { 50, 50 };
+            cup.NextDay(game.g_season.Schedule, game.CurrentDate);
+            EngineHost.Frames(2);
+            Assert.Equal(managed, cup.Winner);
+            Assert.Equal(200, me.TotalManagerPoints);
         }
     }
 }
