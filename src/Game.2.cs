@@ -79,6 +79,37 @@ namespace cyberio{
 			}
 		}
 
+        /// <summary>
+        /// A month over (on the 1st of the next): the team of that month in the managed club's
+        /// league is the goalkeeper and the ten outfield players with the best average performance
+        /// in its played league fixtures (an empty squad slot holds id 0); it is kept under the
+        /// season's start year and its message scheduled three days later. In January a club that
+        /// has played league games hears how its season goes.
+        /// </summary>
+        public void SendMonthEndMessages() {
+            DateTime month = CurrentDate.Date.AddMonths(-1);
+            short clubid = GetCurrentUserClubID();
+            List<Fixture> played = g_season.Schedule.schedule.SelectMany(s => s.Fixtures).Where(f => f.competitiontype == (int)CompetitionType.NATIONAL
+                && f.competitionid == Club.GetLeagueDataId(clubid) && f.possession[0] != 0).ToList();
+            List<int> ranked = played.Where(f => f.Time.Year == month.Year && f.Time.Month == month.Month)
+                .SelectMany(f => f.tm1_playerid.Select((id, i) => (id, started: f.tm1_timestarted[i], perf: f.tm1_performance[i]))
+                    .Concat(f.tm2_playerid.Select((id, i) => (id, started: f.tm2_timestarted[i], perf: f.tm2_performance[i]))))
+                .Where(p => p.started >= 0 && p.id != 0).GroupBy(p => p.id, p => (int)p.perf).OrderByDescending(g => g.Average()).Select(g => g.Key).ToList();
+            if (ranked.Count > 0) {
+                int year = Association.GetSeasonStartDate(ManagedCountry, g_season.SeasonID).Year;
+                if (!g_TeamOfTheMonth.ContainsKey(year)) g_TeamOfTheMonth[year] = new TeamOfTheMonth();
+                g_TeamOfTheMonth[year].Months[month.Month] = ranked.Where(id => g_PlayerData[id].Position == 1).Take(1)
+                    .Concat(ranked.Where(id => g_PlayerData[id].Position != 1).Take(10)).ToList();
+                ScheduledMessage message = new ScheduledMessage { date = CurrentDate.Date.AddDays(3), typeAndParams = { (Int16)MessageId.EVENT_TEAM_OF_THE_MONTH, month.Month, g_TeamOfTheMonth[year] } };
+                g_scheduledMessages.Insert(g_scheduledMessages.FindLastIndex(m => m.date <= message.date) + 1, message);
+                g_nextScheduledMessageDate = g_scheduledMessages[0].date;
+            }
+            if (CurrentDate.Month == (int)Months.JANUARY && played.Any(f => f.clubid.Contains(clubid))) {
+                Helpers.calculateTableEntries();
+                sendUserProgressMessage();
+            }
+        }
+
         // This is used to bring a users save game up to the current date - if they haven't logged in for a long while, we need to do end of season calcs.
         public void BringSeasonsUpToDate(){
 
@@ -412,6 +443,7 @@ namespace cyberio{
             while ((next = GetNextFixture(clubid)) == null || next.date.Date > CurrentDate.Date) {
                 PlayFixtures(CurrentDate.Date.AddDays(1), null);
                 CurrentDate = CurrentDate.Date.AddDays(1);
+                if (CurrentDate.Day == 1) SendMonthEndMessages();
                 if (CurrentDate.Day == 1) BringSeasonsUpToDate();
                 sendScheduledMessages();
                 Messages.CleanupInbox();

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace cyberio {
     /// <summary>
     /// The inbox, drawn into the home screen's inbox block: the unread count and a row a message
-    /// (its date and text), newest first.
+    /// (its date and text), newest first; a row opens its message.
     /// </summary>
     public class InboxScreen {
         public void DrawInboxOverviewScreen() {
@@ -19,6 +19,9 @@ namespace cyberio {
                 row.Find("Date").GetComponent<Text>().text = Helpers.FormatShortDateForVersion(message.Date);
                 row.Find("Text").GetComponent<Text>().text = message.Text;
                 row.Find("Unread").gameObject.SetActive(!message.Read);
+                int index = club.messages.Count - 1 - i;
+                row.GetComponent<Button>().onClick.RemoveAllListeners();
+                row.GetComponent<Button>().onClick.AddListener(delegate { UI.GetInstance().ReadMessage(index); });
             }
             // Rows left from a longer inbox are hidden.
             for (int i = club.messages.Count; i < rows.childCount; i++) rows.GetChild(i).gameObject.SetActive(false);

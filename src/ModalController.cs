@@ -653,6 +653,17 @@ namespace cyberio
 		}
 
 		/// <summary>
+		/// An inbox message: its title, date and whole text.
+		/// </summary>
+		public void ShowInboxMessageModal(Message message)
+		{
+			var modal = DisplayModal(Resources.Load<GameObject>("Modals/InboxMessageModal"), message.Text);
+			SetText(modal, "BottomPanel/Date", Helpers.FormatShortDateForVersion(message.Date));
+			SetText(modal, "BottomPanel/Text", message.FullText);
+			AddButton(modal, "BottomPanel/Close", Translation.GetText("continue"), CloseModal);
+		}
+
+		/// <summary>
 		/// Music and sound effects, each switched on and off by its button (PlayerPrefs "Music", "SFX"),
 		/// and the way to the save slots.
 		/// </summary>

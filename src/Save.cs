@@ -51,10 +51,28 @@ namespace cyberio {
                     IncludeFields = true,
                     ReferenceHandler = ReferenceHandler.Preserve,
                     NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
-                    TypeInfoResolver = resolver
+                    TypeInfoResolver = resolver,
+                    Converters = { new TypedObjectConverter() }
                 };
             }
             return options;
+        }
+
+        // A value held as object (an inbox message's parameters, a scheduled message's type and
+        // parameters) is kept with its type's name, so it is read back as what it was.
+        class TypedObjectConverter : JsonConverter<object> {
+            public override object Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options) {
+                JsonElement element = JsonElement.ParseValue(ref reader);
+                return element.GetProperty("value").Deserialize(Type.GetType(element.GetProperty("type").GetString()), options);
+            }
+
+            public override void Write(Utf8JsonWriter writer, object value, JsonSerializerOptions options) {
+                writer.WriteStartObject();
+                writer.WriteString("type", value.GetType().AssemblyQualifiedName);
+                writer.WritePropertyName("value");
+                JsonSerializer.Serialize(writer, value, value.GetType(), options);
+                writer.WriteEndObject();
+            }
         }
 
         // The game's and the engine's types are kept as all their fields (private ones too), without

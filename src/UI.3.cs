@@ -429,8 +429,16 @@ namespace cyberio
             }
         }
 
+        /// <summary>
+        /// An inbox row clicked: the message (its index in the managed club's inbox) opens in the
+        /// inbox message modal and counts as read.
+        /// </summary>
         public void ReadMessage(int messageId)
         {
+            Message message = Game.instance.ManagedClub[Game.instance.g_currUser].messages[messageId];
+            message.Read = true;
+            ModalController.Instance().ShowInboxMessageModal(message);
+            new InboxScreen().DrawInboxOverviewScreen();
         }
 
         public void ShowPlayerPage(int playerID)

@@ -206,5 +206,109 @@ namespace Tests {
                 Assert.Equal(Translation.GetText(expected[i]), club.messages.Last().FullText);
             }
         }
+
+        // Every fixture up to day is played by each side's first 18 players, with a 5 each; the managed
+        // club's league games end win (or lose).
+        static void PlayUpTo(Game game, DateTime day, bool win = true) {
+            short managed = Game.GetCurrentUserClubID();
+            foreach (Fixture f in game.g_season.Schedule.schedule.SelectMany(s => s.Fixtures).Where(f => f.Time.Date <= day && f.possession[0] == 0)) {
+                ClubPlayer.GetPlayers(f.clubid[0]).Take(18).ToArray().CopyTo(f.tm1_playerid, 0);
+                ClubPlayer.GetPlayers(f.clubid[1]).Take(18).ToArray().CopyTo(f.tm2_playerid, 0);
+                Array.Fill(f.tm1_performance, (byte)5);
+                Array.Fill(f.tm2_performance, (byte)5);
+                if (f.clubid.Contains(managed)) f.score[Array.IndexOf(f.clubid, managed) == 0 == win ? 0 : 1] = 1;
+                f.possession[0] = f.possession[1] = 50;
+            }
+        }
+
+        // Continue, then the match day over, until the day given.
+        static void ContinueTo(Game game, DateTime day) {
+            while (game.CurrentDate < day) {
+                game.ContinueToNextFixture();
+                game.CurrentDate = game.CurrentDate.Date.AddDays(1).AddMinutes(-1);
+            }
+        }
+
+        [Fact]
+        public void TheTeamOfTheMonthComesThreeDaysAfterItFromThePlayersBestInTheMonthsLeagueGames() {
+            Game game = TestGame.Start(1);
+            short managed = Game.GetCurrentUserClubID();
+            DateTime sep = new DateTime(2018, 9, 1);
+            PlayUpTo(game, game.g_season.Schedule.schedule.First(s => s.Date >= sep.AddDays(3) && s.Fixtures.Any(f => f.clubid.Contains(managed))).Date.Date);
+            List<Fixture> league = game.g_season.Schedule.schedule.SelectMany(s => s.Fixtures).Where(f => f.competitiontype == (int)CompetitionType.NATIONAL
+                && f.competitionid == Club.GetLeagueDataId(managed)).ToList();
+            // One August game: a keeper and ten outfield players of the home side play a 9; an unused
+            // away substitute is given a 10, and in September a home player of another game a 10.
+            Fixture august = league.First(f => f.Time < sep);
+            int[] picked = august.tm1_playerid.Where(id => game.g_PlayerData[id].Position == 1).Take(1)
+                .Concat(august.tm1_playerid.Where(id => game.g_PlayerData[id].Position != 1).Take(10)).ToArray();
+            foreach (int id in picked) august.tm1_performance[Array.IndexOf(august.tm1_playerid, id)] = 9;
+            august.tm2_timestarted[17] = -1;
+            august.tm2_performance[17] = 10;
+            Fixture september = league.First(f => f.Time >= sep && !f.clubid.Contains(august.clubid[0]));
+            september.tm1_performance[1] = 10;
+            // A message already waiting for a later month.
+            game.g_scheduledMessages.Add(new ScheduledMessage { date = sep.AddMonths(2), typeAndParams = { (Int16)MessageId.PROGRESS_GENERIC, "later" } });
+            game.g_nextScheduledMessageDate = sep.AddMonths(2);
+
+            game.CurrentDate = sep.AddMinutes(-1);
+            ContinueTo(game, sep.AddDays(3));
+            Assert.Equal(picked, game.g_TeamOfTheMonth[2018].Months[8]);
+            Assert.Equal(new[] { 8 }, game.g_TeamOfTheMonth[2018].Months.Keys);
+            Message message = game.ManagedClub[0].messages.Single(m => m.Type == (int)MessageId.EVENT_TEAM_OF_THE_MONTH);
+            Assert.Equal(sep.AddDays(3), message.Date);
+            Assert.StartsWith("August: " + Player.GetName(picked[0], true) + ", ", message.FullText);
+            Assert.Equal(sep.AddMonths(2), game.g_nextScheduledMessageDate);
+        }
+
+        [Fact]
+        public void TheProgressMessageComesInJanuaryWhenTheClubHasPlayedLeagueGames() {
+            Game game = TestGame.Start(1);
+            game.CurrentDate = new DateTime(2019, 1, 1);
+            game.SendMonthEndMessages();
+            Assert.Empty(game.ManagedClub[0].messages);
+
+            DateTime jan = game.CurrentDate;
+            short managed = Game.GetCurrentUserClubID();
+            PlayUpTo(game, game.g_season.Schedule.schedule.First(s => s.Date >= jan && s.Fixtures.Any(f => f.clubid.Contains(managed))).Date.Date, false);
+            game.CurrentDate = jan.AddMinutes(-1);
+            ContinueTo(game, jan);
+            Message message = game.ManagedClub[0].messages.Single(m => m.Type == (int)MessageId.PROGRESS_GENERIC);
+            Assert.Equal(jan, message.Date);
+            Assert.Equal(Translation.GetText("string-msg-progress-relegation-zone"), message.FullText);
+        }
+
+        [Fact]
+        public void AMessageWaitingForItsDayComesThroughASaveAndLoad() {
+            Game game = TestGame.Start(1);
+            TeamOfTheMonth team = new TeamOfTheMonth { Months = { { 8, new List<int> { 1 } } } };
+            game.g_scheduledMessages.Add(new ScheduledMessage { date = game.CurrentDate, typeAndParams = { (Int16)MessageId.EVENT_TEAM_OF_THE_MONTH, 8, team } });
+            game.g_nextScheduledMessageDate = game.CurrentDate;
+            Save.SaveData(0, false);
+            game.g_scheduledMessages.Clear();
+            Save.LoadData(0);
+            game.sendScheduledMessages();
+            Assert.Equal("August: " + Player.GetName(1, true) + "\n", game.ManagedClub[0].messages.Last().FullText);
+        }
+
+        [Fact]
+        public void AnInboxRowOpensItsMessageAndMarksItRead() {
+            Game game = TestGame.Start(3);
+            string inbox = "GameCanvas/overviewScreen/RightElements/Inbox/InboxContainer/";
+            Messages.Add((Int16)MessageId.PROGRESS_GENERIC, "first");
+            game.CurrentDate = game.CurrentDate.AddDays(1);
+            Messages.Add((Int16)MessageId.PROGRESS_GENERIC, "second");
+            UI.GetInstance().ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
+            Assert.Equal("2", TestGame.Text(inbox + "Inbox/Blob/Text"));
+
+            TestGame.Click(inbox + "Messages/Message1");
+            Assert.Equal("first", TestGame.Text("InboxMessageModal(Clone)/BottomPanel/Text"));
+            Assert.Equal(Helpers.FormatShortDateForVersion(game.CurrentDate.AddDays(-1)), TestGame.Text("InboxMessageModal(Clone)/BottomPanel/Date"));
+            Assert.Equal(Translation.GetText("msg-progress-title"), TestGame.Text("InboxMessageModal(Clone)/TopPanel/Title"));
+            Assert.Equal("1", TestGame.Text(inbox + "Inbox/Blob/Text"));
+            Transform rows = GameObject.Find(inbox + "Messages").transform;
+            Assert.False(rows.Find("Message1/Unread").gameObject.activeSelf);
+            Assert.True(rows.Find("Message0/Unread").gameObject.activeSelf);
+        }
     }
 }
