@@ -158,6 +158,9 @@ namespace Tests {
             ui.overviewScreen.updateFreePackCountDown();
             Assert.Equal(Game.PackState.WaitForNextPack, game.freePackState);
             Assert.Equal("3:58", TestGame.Text(slot + "FreeBonus/Image/hmTimer"));
+            // The spotlight counts down to the hour on the home screen's own slot.
+            ui.overviewScreen.updateSpotlightCountdown();
+            Assert.Matches(@"^[0-5]\d:[0-5]\d$", TestGame.Text(slot + "Spotlight/Image/Timer"));
             Assert.True(GameObject.Find(slot + "FreeBonusVid").GetComponent<Button>().interactable);
             TestGame.Click(slot + "FreeBonusVid");
             Assert.Empty(TestGame.Exceptions());
