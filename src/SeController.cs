@@ -1126,7 +1126,10 @@ namespace cyberio
             }
             if (league == null)
             {
-                foreach (Fixture f in Game.instance.g_continentalCompetitions[g_matchday_nextfix.competitionid].Ties.Where(f => f.possession[0] != 0))
+                // The group's games played before today's, which the live scores hold.
+                foreach (Fixture f in Game.instance.g_season.Schedule.schedule.SelectMany(s => s.Fixtures).Where(f => f.competitiontype == g_matchday_nextfix.competitiontype
+                    && f.competitionid == g_matchday_nextfix.competitionid && f.possession[0] != 0 && !Game.instance.g_LiveScores.Contains(f)
+                    && seLiveTable.Contains(f.clubid[0]) && seLiveTable.Contains(f.clubid[1])))
                 {
                     AddLiveResult(liveTablePoints, f, f.score);
                 }

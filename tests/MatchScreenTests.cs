@@ -201,5 +201,34 @@ namespace Tests {
             Assert.Equal(0f, shown.alpha);
             Assert.Equal(0f, bar.Increase(ButtonType.Shoot, 0.5f));
         }
+
+        [Fact]
+        public void TheLiveGroupTableStartsFromTheGroupsGamesBeforeTheMatchDay() {
+            Game game = TestGame.Start(1);
+            UnityEngine.Object.DontDestroyOnLoad(game.gameObject);
+            List<short> group = game.g_ClubData.Keys.Take(4).ToList();
+            ContinentalComp comp = game.g_continentalCompetitions.Values.First();
+            comp.Status = ContinentalCompStatus.GroupStage;
+            comp.Groups = new List<List<short>> { group };
+            Func<int, short, short, Fixture> add = (days, home, away) => game.g_season.Schedule.AddFixture(game.CurrentDate.Date.AddDays(days), home, away,
+                (int)CompetitionType.CONTINENTAL, comp.competitionid, Club.GetAssociationID(home));
+            Fixture played = add(7, group[0], group[1]);
+            played.score = new[] { 2, 0 };
+            played.possession = new byte[] { 50, 50 };
+            Fixture sameDay = add(21, group[1], group[3]);
+            sameDay.score = new[] { 1, 1 };
+            sameDay.possession = new byte[] { 50, 50 };
+            game.g_matchday_nextfix = add(21, group[0], group[2]);
+            game.g_fixInfo = Game.BuildFixInfo(game.g_matchday_nextfix);
+            game.g_LiveScores = new List<Fixture> { sameDay };
+            game.g_allGames = new List<Fixture> { sameDay };
+            game.g_LiveTable = group;
+            SceneManager.LoadScene("Match");
+            EngineHost.Frames(2);
+            Dictionary<short, int[]> table = SeController.instance.liveTablePoints;
+            Assert.Equal(new[] { 1, 3, 2, 2 }, table[group[0]]);
+            Assert.Equal(new[] { 1, 0, -2, 0 }, table[group[1]]);
+            Assert.Equal(new int[4], table[group[3]]);
+        }
     }
 }
