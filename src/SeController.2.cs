@@ -124,9 +124,9 @@ namespace cyberio
 			{
 				timeText.text = timeString;
 			}
-			// Past 90 minutes the "et" label shows, and the extra half-time label at extra time's break.
+			// Once extra time has begun the "et" label shows, and the extra half-time label at extra time's break.
 			bool extraBreak = match.engineState == 212 && matchTime > 5400f;
-			topPanel.transform.Find("ScorePanel/ExtraTimeString").gameObject.SetActive(matchTime > 5400f && !extraBreak);
+			topPanel.transform.Find("ScorePanel/ExtraTimeString").gameObject.SetActive(match.half > 1 && !extraBreak);
 			topPanel.transform.Find("ScorePanel/ExtraHalfTimeString").gameObject.SetActive(extraBreak);
 			timeSinceLastStatsUpdate += UnityDeltaTime;
 			// Stats panels refresh at most twice a second rather than every frame.

@@ -72,7 +72,8 @@ namespace cyberio
         cPlayResult pending;
         // per side: the tactics in force and the tactics as last set
         Dictionary<string, cTactics[]> tactics = new Dictionary<string, cTactics[]>();
-        int half;
+        // the half being played: two of 90 minutes (0, 1), then extra time's (2, 3)
+        public int half;
         float halfStart;
         float halfEnd;
         float frozenClock;

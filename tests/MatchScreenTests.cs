@@ -131,15 +131,16 @@ namespace Tests {
             var shown = new HashSet<string>();
             for (int i = 0; i < 60000 && !se.matchFinished; i++) {
                 float clock = m.simTimeToMatchTime(se.time);
-                bool atBreak = m.engineState == 212;
+                bool atBreak = m.engineState == 212, extra = m.half > 1;
                 EngineHost.Frame();
-                // "ET" past 90 minutes, the extra half-time label at extra time's break
-                Assert.Equal(clock > 5400f && !atBreak, et.activeSelf);
+                // "ET" once extra time has begun, not in the second half's added time; the extra half-time label at extra time's break
+                Assert.Equal(extra && !atBreak, et.activeSelf);
                 Assert.Equal(clock > 5400f && atBreak, etBreak.activeSelf);
-                if (clock > 5400f) shown.Add((etBreak.activeSelf ? "HT " : "") + TestGame.Text(Top + "ScorePanel/Time").Split(':')[0]);
+                if (clock > 5400f) shown.Add((etBreak.activeSelf ? "HT " : et.activeSelf ? "ET " : "") + TestGame.Text(Top + "ScorePanel/Time").Split(':')[0]);
             }
+            Assert.Contains("90", shown);
             Assert.Contains("HT 105", shown);
-            Assert.Contains("120", shown);
+            Assert.Contains("ET 120", shown);
             Assert.Equal("ET", et.GetComponent<Text>().text);
             // the saved result holds every goal, those of extra time at their minutes past 90
             EngineHost.Frame();
