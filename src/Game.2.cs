@@ -71,7 +71,7 @@ namespace cyberio{
 				if(div == 0 && continent == (int)ContinentID.EUROPE) str = Translation.GetText("string-msg-progress-top-half-top-table-europe");
 				else if(pos <= 5) str = Translation.GetText("string-msg-progress-top-5-january-window");
 				else str = Translation.GetText("string-msg-progress-promotion-place-not-top-league");
-			}else{
+			}else if(pos > numteams - g_LeagueData[leaguedataid].NumRelegated){
 				str = Translation.GetText("string-msg-progress-relegation-zone");
 			}
 			if(str != null){
@@ -590,7 +590,7 @@ namespace cyberio{
             // so the same fixture always reproduces the same random stream. The modulo keeps it
             // within 0..32767. Example: seed 10, 100 epoch seconds and clubs 3 and 4 give (117 *
             // 1234) % 32768 = 144378 % 32768 = 13306.
-            int newseed = (instance.Seed + fixturetime.GetEpochSeconds() + fixture.clubid[0] + fixture.clubid[1]) * SeedMultiplier % (Int16Max+1);
+            int newseed = (int)((instance.Seed + (long)fixturetime.GetEpochSeconds() + fixture.clubid[0] + fixture.clubid[1]) * SeedMultiplier % (Int16Max+1));
             instance.Random.SetSeed(newseed);
             instance.g_matchday_seed = newseed;
 

@@ -436,9 +436,9 @@ namespace cyberio {
         
         public void ChangeNamePack(int packID, string packName)
         {
-            SendDatapackChangedFlagToDB(packID);
-            // Depends on PlayerPrefs flags that SendDatapackChangedFlagToDB writes.
+            // Read before SendDatapackChangedFlagToDB sets the PlayerPrefs flag.
             var previousSelectionWasDefaultL1Pack = (CustomerCountryCode == "DE" || Application.identifier.Contains("com.jallevik.cyberio")) && (!PlayerPrefs.HasKey("hasdatapackchanged") || PlayerPrefs.GetInt("hasdatapackchanged") == 0);
+            SendDatapackChangedFlagToDB(packID);
             if (packID != CurrentNamePackID || previousSelectionWasDefaultL1Pack)
             {
                 // An empty packName keeps the stored name.
@@ -504,6 +504,11 @@ namespace cyberio {
         private IEnumerator GetNamePackUrlJson(WWW response, int packID, string packName)
         {
             yield return response;
+            // A failed request leaves the current pack as it is.
+            if (!string.IsNullOrEmpty(response.error))
+            {
+                yield break;
+            }
             string packFilenameJSON = response.text;
             JSONNode parsedJson = JSON.Parse(packFilenameJSON);
             string packFilename = ((string)parsedJson["filename"]).Replace("//", "https://");
@@ -515,6 +520,11 @@ namespace cyberio {
         private IEnumerator GetNamePackDataFromURL(WWW response, int packID, string packName)
         {
             yield return response;
+            // A failed download loads nothing and leaves the current pack as it is.
+            if (!string.IsNullOrEmpty(response.error))
+            {
+                yield break;
+            }
             // The pack is decoded as UTF-8 before splitting.
             var nameData = System.Text.Encoding.UTF8.GetString(response.bytes);
             ProcessNamePackData(nameData);

@@ -46,7 +46,7 @@ public class MatchPowerBar : MonoBehaviour {
         if (currentType == typeRequesting) {
             // increase and clamp power
             if (timeFilling < maxHoldTime) {
-                timeFilling += timeIncrease;
+                timeFilling = Mathf.Clamp(timeFilling + timeIncrease, 0f, maxHoldTime);
             } else {
                 timeFilling = maxHoldTime;
             }

@@ -490,6 +490,7 @@ namespace cyberio
 				Shop.GivePurchasedProduct(packID, false, true);
 				string requestID = game.acceptInviteData.requestID;
 				setFBInviteRewardClaimed(requestID);
+				CloseModal();
 			});
 		}
 

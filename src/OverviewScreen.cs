@@ -1326,7 +1326,7 @@ namespace cyberio
 
             // The generic branches leave iEnd at NumClubs, one past the last index, and this
             // brings it back to the last valid row. Example: 20 clubs gives iEnd 20 → 19.
-            if (Game.isDesktop == true && iEnd != leaguePosition)
+            if (Game.isDesktop == true && iEnd == leagueToShow.NumClubs)
             {
                 iEnd = iEnd - 1;
             }
@@ -1400,7 +1400,7 @@ namespace cyberio
 
             // Tints are applied in sequence, and later matches overwrite earlier ones. Continental
             // places come first, then promotion or playoff, and relegation is applied last.
-            if (pos == promoted && !hasPlayoff)
+            if (pos <= promoted && !hasPlayoff)
             {
                 currRow.GetComponent<Image>().color = Helpers.HexToColour("00FF2188"); //Green - Promotion
             }
@@ -1415,7 +1415,7 @@ namespace cyberio
                     currRow.GetComponent<Image>().color = Helpers.HexToColour("0000FF"); //Blue - Playoff promotion
                 }
             }
-            if ((league.NumClubs - pos) == releated)
+            if ((league.NumClubs - pos) < releated)
             {
                 currRow.GetComponent<Image>().color = Helpers.HexToColour("FF0000FF"); //Red - Relegation
             }

@@ -80,8 +80,8 @@ namespace cyberio {
             if (Input.touchCount > 0) {
                 foreach (Touch touch in Input.touches) {
                     fingerID = touch.fingerId;
-                    // Every phase except Ended counts as still held.
-                    if (touch.phase != TouchPhase.Ended) {
+                    // Every phase except Ended and Canceled counts as still held.
+                    if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled) {
                         // A finger not yet bound is raycast again each frame, so a touch that
                         // began off the controls binds when it slides onto one.
                         if (!currentInputs.ContainsKey(fingerID)) {

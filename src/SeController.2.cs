@@ -210,12 +210,15 @@ namespace cyberio
 			}
 			timeScale = debugReplay(timeScale, deltaTime);
 			// Pausing overrides every speed chosen above, including the debug speeds, because it
-			// is applied last.
+			// is applied last. The weather's speed while paused is set at the top of Update.
 			if (matchPaused)
 			{
 				timeScale = 0f;
 			}
-			weatherController.SetWeatherEffectSpeed(timeScale);
+			else
+			{
+				weatherController.SetWeatherEffectSpeed(timeScale);
+			}
 			// deltaTime becomes simulated seconds: real frame time times timeScale times
 			// eventTimeScale.
 			deltaTime *= timeScale;
@@ -229,13 +232,16 @@ namespace cyberio
 				match.aheadTime = 0f;
 			}
 			// A pending fast-forward target is reached in fixed steps of this frame's deltaTime,
-			// then cleared so it runs only once. If deltaTime is 0 while paused, this loop makes
-			// no progress.
-			while (time < debugFastForwardTime)
+			// then cleared so it runs only once. While paused deltaTime is 0, so the target waits
+			// for the match to resume.
+			while (time < debugFastForwardTime && deltaTime > 0f)
 			{
 				time = sm.match.update(time, deltaTime, true);
 			}
-			debugFastForwardTime = 0f;
+			if (time >= debugFastForwardTime)
+			{
+				debugFastForwardTime = 0f;
+			}
 			time += deltaTime * debugGameSpeed;
 			if (matchRunning || debugManyMatches || debugSpeedThrough)
 			{

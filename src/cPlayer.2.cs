@@ -74,7 +74,8 @@ namespace cyberio
 			}
 			else
 			{
-				
+				minKickV = kickType.min;
+				maxKickV = kickType.max;
 			}
 		}
 		else
@@ -234,7 +235,7 @@ namespace cyberio
 				return offsidePlayResult;
 		}
 		
-		if( succeeded )
+		if( succeeded && info.ContainsKey("backpass") && (bool)info["backpass"] )
 		{
 			playResult.backpass = true;
 		}
@@ -562,7 +563,7 @@ namespace cyberio
 				{
 					match.AddPlayerAnimation(p1, PlayerAnimation.HEADER, match.time + point0time);
 				}
-				p1.appendRun(interceptPoint, 2, p0.maxSpeed(), point0time, 0, 1);
+				p1.appendRun(interceptPoint, 2, p1.maxSpeed(), point0time, 0, 1);
 			}
 			// Possession changed sides, so the loser's challenge is queued for a foul check.
 			if (team != this.team.homeAway)

@@ -318,7 +318,7 @@ namespace cyberio {
         // On a penalty the keeper goes for the last pruned point; otherwise he dives for the
         // earliest reachable ball point below height 3.
         if(penalty) {
-          bestPtsIndex = endIdx - 1;
+          bestPtsIndex = endIdx > 0 ? idxList[endIdx - 1] : -1;
         }
         else {
           endIdx = match.ball.posListLength - 1;
@@ -353,7 +353,7 @@ namespace cyberio {
               result.engineStateInfo["wrongWay"] = true;
             }
             // A weaker penalty saver dives further from the centre, from 1 (best) to 4 (worst).
-            keeperPos.vy += minSpot + (maxSpot - minSpot) * (1 - w2p);
+            keeperPos.vy += System.Math.Sign(keeperPos.vy) * (minSpot + (maxSpot - minSpot) * (1 - w2p));
           }
           float reactTime = bestPtsIndex * 0.0333333f;
           float kDiveTime = keeperDive(match.ball.getPosition(0), keeperPos, reactTime, team.goalDirection, penalty);
@@ -771,7 +771,7 @@ namespace cyberio {
             if(pct < 0.3f && yMax - System.Math.Abs(dPos.vy) > 10f) { // decide on direction of control instead of just matching ball
               vel = findBestControl();
               v3d.add(vel, soccerEngine.rand.randXY(soccerEngine.rand.Float() * pct), false);
-              vel = v3d.scale(vel, -relSp * dribFix, false);
+              vel = v3d.scale(vel, relSp * dribFix, false);
               v3d.add(vel, dVel, false);
             }
             else {

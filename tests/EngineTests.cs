@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using cyberio;
@@ -124,6 +125,49 @@ namespace Tests {
         }
 
         [Fact]
+        public void OnAChippedPenaltyTheKeeperDivesBeyondTheShotsLastLowPoint() {
+            Game game = TestGame.Start(1);
+            int wrongWay = 0;
+            for (int seed = 1; seed <= 6; seed++) {
+                cMatch match = Scene(game, seed);
+                cPlayer keeper = match.teams["away"].teamPos[1];
+                int dir = match.teams["home"].goalDirection;
+                Place(keeper, 51.5f * dir, 0f);
+                // from the spot, over 2.8 on its way and under the bar into the goal's negative side
+                p3d chip = p3d.aimAt(new v3d(41f * dir, 0f, 0f), new v3d(52f * dir, -2.5f, 1.2f), 0f, 0.95f, 0f, 0.1f, 0.2f);
+                match.ball.kick(chip, false, false);
+                v3d[] pts = chip.genPoints(match.ball, 6, 0.0333333f, false);
+                List<int> low = p3d.prunePoints(pts, match.ball.posListLength);
+                Assert.NotEqual(low.Count - 1, low.Last());
+                var res = new cPlayResult();
+                keeper.checkDive(p3d.collidePoints(pts, match.ball, match.ball.posListLength, true, 0.0333333f, 0), res, dir, low, 0.0333333f, true, true);
+                bool wrong = res.engineStateInfo.ContainsKey("wrongWay");
+                wrongWay += wrong ? 1 : 0;
+                float vy = pts[low.Last()].vy * (wrong ? -1f : 1f);
+                float reach = 1f + 3f * (1f - keeper.getCurrentAttributes().savingPenalties);
+                Assert.Equal(vy + Math.Sign(vy) * reach, keeper.getPosition(keeper.run.stop).vy, 2);
+            }
+            Assert.InRange(wrongWay, 0, 5);
+        }
+
+        [Fact]
+        public void ABouncingBallIsControlledTowardGoalAndAwayFromTheNearestOpponent() {
+            Game game = TestGame.Start(1);
+            cMatch match = Scene(game, 4);
+            cPlayer player = match.teams["home"].teamPos[9];
+            int dir = player.team.goalDirection;
+            player.attributes.control = 1f;
+            Place(player, 0f, 0f);
+            Place(match.teams["away"].teamPos[4], -5f * dir, 0f);
+            match.prevAction = (int)Enums.actionTypes.PASS;
+            match.prevEngineState = (int)Enums.engineTypes.PLAY;
+            match.engineStateInfo = new Dictionary<string, object>();
+            match.ball.kick(new p3d(new v3d(0f, 0f, 1.5f), new v3d(-2f * dir, 0f, 0f)), false, false);
+            v3d touch = (v3d)player.checkBallControl()["velocity"];
+            Assert.True(touch.vx * dir > 0f);
+        }
+
+        [Fact]
         public void AFoulMayBringAFreeKickAPenaltyOrACardASecondYellowSendsOff() {
             Game game = TestGame.Start(1);
             cMatch match = Scene(game, 2);
@@ -171,6 +215,18 @@ namespace Tests {
             res = passer.pass(new Dictionary<string, object> { { "kickReceiver", receiver }, { "kickType", new cRange(6f, 20f) }, { "alongGround", true } });
             Assert.Equal("home", res.teamInPlay);
             Assert.Equal(receiver.playerNum, res.playerOnBall);
+
+            // a space ball along the ground to a team-mate is no backpass
+            match.ball.kick(new p3d(new v3d(0.5f, 0f, 0f), new v3d(0f, 0f, 0f)), false, false);
+            res = passer.spaceBallAlongGround(new Dictionary<string, object> { { "passPos", new v3d(20f, 0f, 0f) }, { "radius", 0f } });
+            Assert.Equal("home", res.teamInPlay);
+            Assert.False(res.backpass);
+
+            // a lofted pass given its speeds is kicked within them
+            Place(receiver, 30f, 0f);
+            match.ball.kick(new p3d(new v3d(0.5f, 0f, 0f), new v3d(0f, 0f, 0f)), false, false);
+            passer.pass(new Dictionary<string, object> { { "kickReceiver", receiver }, { "kickType", new cRange(24f, 28f) } });
+            Assert.InRange(v3d.length(match.ball.getVelocity(0)), 23.99f, 28.01f);
         }
     }
 }

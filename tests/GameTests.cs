@@ -34,12 +34,24 @@ namespace Tests {
         }
 
         [Fact]
+        public void AGermanCustomerWhoNeverChangedPackDownloadsTheDefaultOneWhenChoosingIt() {
+            Game game = TestGame.Start();
+            game.CustomerCountryCode = "DE";
+            game.ChangeNamePack(16, "");
+            EngineHost.Frames(3);
+            Assert.Equal("SV Nethholt", Club.GetName(game.g_ClubDataIDLookup[31]));
+            Assert.Empty(TestGame.Exceptions());
+        }
+
+        [Fact]
         public void AnUnknownPackLeavesTheNamesAndAOneRecordSectionGivesGenericNames() {
             Game game = TestGame.Start();
             short club = game.g_ClubDataIDLookup[31];
             game.ChangeNamePack(99, "Missing");
             EngineHost.Frames(3);
             Assert.Equal("Nethholt United", Club.GetName(club));
+            Assert.Equal(16, game.CurrentNamePackID);
+            Assert.Empty(TestGame.Exceptions());
 
             game.ProcessNamePackData("1\u00031\u0003Solo\u0003Name\u0001" + "31\u0003Only Club\u0003x.png");
             Assert.Equal("Player", game.g_PlayerData[1].Forename);

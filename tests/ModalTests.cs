@@ -108,8 +108,11 @@ namespace Tests {
             Modals.ShowClaimFBInviteRewardModal();
             GameObject panel = GameObject.Find("ClaimFBInviteRewardModal(Clone)/BottomPanel/InfoPanel/Panel");
             Assert.Equal("3", TextAt(panel, "numofreq"));
-            At(panel, "FacebookClaim").GetComponent<Button>().onClick.Invoke();
+            GameObject claim = At(panel, "FacebookClaim");
+            claim.GetComponent<Button>().onClick.Invoke();
             EngineHost.Frames(2);
+            // the modal closes with its button, so the bundle is claimed once
+            Assert.True(claim == null);
             Assert.Equal(2, game.ClubPoints);
             Assert.True(game.ManagedClub[0].Balance >= 500000);
             Assert.Equal("req7", GameServer.Requests.Single(r => r["action"] == "setFBInviteRewardClaimed")["requestid"]);

@@ -282,6 +282,11 @@ namespace Tests {
                 game.sendUserProgressMessage();
                 Assert.Equal(Translation.GetText(expected[i]), club.messages.Last().FullText);
             }
+            // just below halfway, above league 1's two relegation places: no message
+            int sent = club.messages.Count;
+            club.ClubID = game.g_LeagueData[1].ClubIDs[5];
+            game.sendUserProgressMessage();
+            Assert.Equal(sent, club.messages.Count);
         }
 
         // Every fixture up to day is played by each side's first 18 players, with a 5 each; the managed

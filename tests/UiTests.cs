@@ -47,6 +47,21 @@ namespace Tests {
         }
 
         [Fact]
+        public void TheHomeTableTintsEveryPromotionAndRelegationPlace() {
+            Game game = TestGame.Start();
+            Color red = Helpers.HexToColour("FF0000FF"), green = Helpers.HexToColour("00FF2188");
+            Func<int, Image> row = n => GameObject.Find(Home + "LeftElements/Stats/Container/LeagueTable/LeagueContainer/LeagueTableRow" + n).GetComponent<Image>();
+            // Before a match the tables are in club order, so the top club's table shows places 1 to 9.
+            // The managed club's league 1 sends two of its ten clubs down.
+            Assert.Equal(new[] { false, true }, new[] { 8, 9 }.Select(n => row(n).color.Equals(red)));
+            // league 2 sends two of its ten up; the rows, untinted again, are drawn for its top club
+            for (int n = 1; n <= 9; n++) row(n).color = Color.white;
+            game.ManagedClub[0].ClubID = game.g_LeagueData[2].ClubIDs[0];
+            UI.GetInstance().ChangeScreen(4);
+            Assert.Equal(new[] { true, true, false }, new[] { 1, 2, 3 }.Select(n => row(n).color.Equals(green)));
+        }
+
+        [Fact]
         public void RedrawsLeaveOneLinkOnTheFixtureAndNoneOnTheOwnClub() {
             Game game = TestGame.Start();
             UI ui = UI.GetInstance();

@@ -127,7 +127,8 @@ namespace UnityEngine {
     }
 
     public enum TouchPhase {
-        Ended = 3
+        Ended = 3,
+        Canceled = 4
     }
 
     public struct Touch {
