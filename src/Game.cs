@@ -505,7 +505,7 @@ namespace cyberio {
         {
             yield return response;
             // A failed request leaves the current pack as it is.
-            if (!string.IsNullOrEmpty(response.error))
+            if (!Helpers.WebRequestSuccessful(response))
             {
                 yield break;
             }
@@ -521,7 +521,7 @@ namespace cyberio {
         {
             yield return response;
             // A failed download loads nothing and leaves the current pack as it is.
-            if (!string.IsNullOrEmpty(response.error))
+            if (!Helpers.WebRequestSuccessful(response))
             {
                 yield break;
             }
