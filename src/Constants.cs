@@ -24,7 +24,7 @@ public static partial class Constants {
         return new byte[]{1, 2, 10, 11, 12, 13, 14, 20, 21, 22, 23, 24, 25, 27, 28, 29, 40, 41, 42, 43, 44};
     }
 
-    // Constants that the static constructor (Constants.2.cs) reads while it builds its tables.
+    // Constants that the static constructor (Constants.StaticConstructor.cs) reads while it builds its tables.
     // The rate of the third currency against the first.
     public const double CONST_TRANSFERS_YOUNG_PLAYER_MULTIPLIER = 1.3;
     // Credits for manager levels 2 to 5, club points for level 10, manager points for a win.
@@ -37,7 +37,7 @@ public static partial class Constants {
     public const int INTERNATIONAL_FINAL_STADIUM = 282;
     public const int INTERNATIONAL_PLAYOFF_STADIUM = 280;
 
-    // Set by the static constructor in Constants.2.cs.
+    // Set by the static constructor in Constants.StaticConstructor.cs.
     public static string ASSET_BUNDLE_BUILD_TYPE;
     public static bool CYBERIO;
     public static bool ZULU_MODE;

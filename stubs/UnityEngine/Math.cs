@@ -215,7 +215,7 @@ namespace UnityEngine {
         }
     }
 
-    /// <summary>Unity's global random source. The game only names it (an alias in Game.2.cs); its draws
+    /// <summary>Unity's global random source. The game only names it (an alias in Game.Season.cs); its draws
     /// go through the game's own seeded Random.</summary>
     public static class Random { }
 }
