@@ -40,7 +40,7 @@ namespace cyberio
 
 						foreach(short clubID in leagueData.ClubIDs) {
 
-								GameObject newClubRow = Instantiate (helperRow) as GameObject;
+								GameObject newClubRow = Instantiate (helperRow);
 								newClubRow.transform.SetParent (viewPort.transform);
 								// SetParent keeps world placement by default, so scale and
 								// position are then copied from the template to match it.

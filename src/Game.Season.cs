@@ -752,7 +752,7 @@ namespace cyberio{
 				// Confidence is capped at 100. Above 80 adds 10%, 50 to 80 adds 5%, above 20 up to
 				// 50 takes off 5%, and 20 or less takes off 10%. Example: 30000 at confidence 90
 				// becomes 33000.
-				float fanConfidence = ((float)instance.ManagedProfile.fansConfidence) > 100f ? 100f : (float)instance.ManagedProfile.fansConfidence;
+				float fanConfidence = instance.ManagedProfile.fansConfidence > 100f ? 100f : instance.ManagedProfile.fansConfidence;
 				// let users see a difference finally!
 				if(fanConfidence > 80f) 
 					fixture.attendance = fixture.attendance + (fixture.attendance / 10);
@@ -767,11 +767,11 @@ namespace cyberio{
 				float clubsupportboost = Facilities.GetFacilityBoost(Facilities.FacilitiesType.CLUB_SUPPORTERS);
 				// The boost is cut down to a whole percent before it is applied. Example: a boost
 				// of 1.157 becomes 115, so 30000 becomes 34500.
-				fixture.attendance = (Int32)(fixture.attendance * (int)(100f * clubsupportboost) / 100);
+				fixture.attendance = fixture.attendance * (int)(100f * clubsupportboost) / 100;
                 
 				// scout_referral
 				float referralboost = Facilities.GetFacilityBoost(Facilities.FacilitiesType.SCOUT_REFERRAL_SCHEME);
-				fixture.attendance = (Int32)(fixture.attendance * (int)(100f * referralboost) / 100);
+				fixture.attendance = fixture.attendance * (int)(100f * referralboost) / 100;
                 
 			}
 			// For competition types not handled above, the capacity stays 0. The cap then applies,

@@ -8,7 +8,7 @@ namespace cyberio {
     /// </summary>
     public class InboxScreen {
         public void DrawInboxOverviewScreen() {
-            Transform inbox = UI.screens[(int)UI.Screens.OVERVIEW].transform.Find("RightElements/Inbox/InboxContainer");
+            Transform inbox = UI.screens[UI.Screens.OVERVIEW].transform.Find("RightElements/Inbox/InboxContainer");
             ManagedClub club = Game.instance.ManagedClub[Game.instance.g_currUser];
             UI.GetInstance().UpdateCountBlob(inbox.Find("Inbox/Blob").gameObject, club.messages.FindAll(m => !m.Read).Count);
             Transform rows = inbox.Find("Messages");

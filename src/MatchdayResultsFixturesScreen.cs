@@ -115,7 +115,7 @@ namespace cyberio
                     // Closes the previous container. Height is rows × row height +
                     // aggregate/penalty lines × their height + header. For example, 5 × 40 + 1 ×
                     // 30 + 60 = 290.
-                    component.sizeDelta = new Vector2(component.sizeDelta.x, (float)num5 * y2 + (float)num6 * y3 + y);
+                    component.sizeDelta = new Vector2(component.sizeDelta.x, num5 * y2 + num6 * y3 + y);
                     num5 = 0;
                     num6 = 0;
                     gameObject5 = Object.Instantiate(gameObject4);
@@ -287,7 +287,7 @@ namespace cyberio
             }
             // The last container is never closed by a group change, so it is sized here.
             RectTransform component3 = gameObject5.GetComponent<RectTransform>();
-            component3.sizeDelta = new Vector2(component3.sizeDelta.x, (float)num5 * y2 + (float)num6 * y3 + y);
+            component3.sizeDelta = new Vector2(component3.sizeDelta.x, num5 * y2 + num6 * y3 + y);
         }
 
         /// <summary>

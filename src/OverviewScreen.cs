@@ -141,12 +141,12 @@ namespace cyberio
 
             if (!ret)
             {
-                GameObject screen = UI.screens[(int)UI.Screens.OVERVIEW];
+                GameObject screen = UI.screens[UI.Screens.OVERVIEW];
                 TranslateOverviewScreen(screen);
             }
             else
             {
-                GameObject screen = UI.screens[(int)UI.Screens.OVERVIEW];
+                GameObject screen = UI.screens[UI.Screens.OVERVIEW];
                 TranslateOverviewScreen(screen);
             }
         }
@@ -866,7 +866,7 @@ namespace cyberio
                 // full stars. Example: 3 of 10 levels gives 4.5 × 0.3 + 0.5 = 1.85, which is one
                 // gold star, one half star and three empty; 9 of 10 gives 4.55, which is four gold
                 // stars and a half.
-                float starRating = 4.5f * ((float)levelsDone / (float)levelsTotal);
+                float starRating = 4.5f * (levelsDone / (float)levelsTotal);
                 starRating += (levelsDone > 0) ? 0.5f : 0f;
                 // Sets star images 0 to 4, as many of them as the Rating object holds.
                 for (int i = 0; i < 5 && i < starImages.Length; i++)
@@ -978,7 +978,7 @@ namespace cyberio
                 int comptype = nextFix.fixture.competitiontype;
 
                 // The competition name is resolved through the association of the home club.
-                compType.text = Helpers.getCompetitionName(nextFix.fixture.competitiontype, nextFix.fixture.competitionid, (int)Club.GetAssociationID(nextFix.fixture.clubid[0]));
+                compType.text = Helpers.getCompetitionName(nextFix.fixture.competitiontype, nextFix.fixture.competitionid, Club.GetAssociationID(nextFix.fixture.clubid[0]));
 
                 compType_btn.onClick.RemoveAllListeners();
                 // Only cup, continental and playoff fixtures get a click target. Other competition
@@ -1595,27 +1595,27 @@ namespace cyberio
                                 // Every list has the layout [stat, appearances, club id, sub
                                 // appearances]. DrawStatsData reads index 0 for ranking and index
                                 // 2 as the club id.
-                                goalScorers.Add(playerID, new List<float> { Data.GS, (float)Data.App, clubID, Data.SubApp });
+                                goalScorers.Add(playerID, new List<float> { Data.GS, Data.App, clubID, Data.SubApp });
                             }
                             // Assists
                             if (Data.Ass != 0 && !assists.ContainsKey(playerID))
                             {
-                                assists.Add(playerID, new List<float> { Data.Ass, (float)Data.App, clubID, (float)Data.SubApp });
+                                assists.Add(playerID, new List<float> { Data.Ass, Data.App, clubID, Data.SubApp });
                             }
                             // Man of the Match (MoM)
                             if (Data.MoM != 0 && !MoMList.ContainsKey(playerID))
                             {
-                                MoMList.Add(playerID, new List<float> { Data.MoM, (float)Data.App, clubID, (float)Data.SubApp });
+                                MoMList.Add(playerID, new List<float> { Data.MoM, Data.App, clubID, Data.SubApp });
                             }
                             // Yellow Cards
                             if (Data.YC != 0 && !YellowCards.ContainsKey(playerID))
                             {
-                                YellowCards.Add(playerID, new List<float> { Data.YC, (float)Data.App, clubID, (float)Data.SubApp });
+                                YellowCards.Add(playerID, new List<float> { Data.YC, Data.App, clubID, Data.SubApp });
                             }
                             // Red Cards
                             if (Data.RC != 0 && !RedCards.ContainsKey(playerID))
                             {
-                                RedCards.Add(playerID, new List<float> { Data.RC, (float)Data.App, clubID, (float)Data.SubApp });
+                                RedCards.Add(playerID, new List<float> { Data.RC, Data.App, clubID, Data.SubApp });
                             }
                         }
                     }

@@ -92,7 +92,7 @@ namespace cyberio {
                     info.Properties.Add(p);
                 }
             }
-            info.CreateObject = type == typeof(Game) ? (Func<object>)(() => Game.instance) : () => RuntimeHelpers.GetUninitializedObject(type);
+            info.CreateObject = type == typeof(Game) ? (() => Game.instance) : () => RuntimeHelpers.GetUninitializedObject(type);
         }
     }
 }

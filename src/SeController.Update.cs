@@ -285,7 +285,7 @@ namespace cyberio
 					{
 						commentaryBoxBackgroundAlpha = commentaryBackground.color.a;
 					}
-					Color color = (Color)cCommentaryRes.colours[0];
+					Color color = cCommentaryRes.colours[0];
 					Color backgroundColor = new Color(color.r, color.g, color.b, commentaryBoxBackgroundAlpha);
 					// Empty commentary hides the bar background but keeps its colour.
 					if (cCommentaryRes.text == string.Empty)
@@ -293,7 +293,7 @@ namespace cyberio
 						backgroundColor.a = 0f;
 					}
 					commentaryBackground.color = backgroundColor;
-					commentaryText.GetComponent<Text>().color = (Color)cCommentaryRes.colours[1];
+					commentaryText.GetComponent<Text>().color = cCommentaryRes.colours[1];
 					commentaryText.GetComponent<Text>().text = cCommentaryRes.text;
 					if (!firstCommentaryShown)
 					{
@@ -321,14 +321,14 @@ namespace cyberio
 					if (flashDimmed)
 					{
 						flashDimmed = false;
-						textColor = (Color)lastComRes.colours[0];
-						barColor = (Color)lastComRes.colours[1];
+						textColor = lastComRes.colours[0];
+						barColor = lastComRes.colours[1];
 					}
 					else
 					{
 						flashDimmed = true;
-						barColor = (Color)lastComRes.colours[0];
-						textColor = (Color)lastComRes.colours[1];
+						barColor = lastComRes.colours[0];
+						textColor = lastComRes.colours[1];
 					}
 					barImage.color = barColor;
 					barText.color = textColor;
@@ -763,7 +763,7 @@ namespace cyberio
 				{
 					if (subPlayers[k] != null)
 					{
-						centre += subPlayers[k].currentVisual.playerObject.transform.position * (1f / (float)movingCount);
+						centre += subPlayers[k].currentVisual.playerObject.transform.position * (1f / movingCount);
 					}
 				}
 				transformHelper.transform.position = centre;
@@ -812,7 +812,7 @@ namespace cyberio
 			tvTarget.transform.LookAt(lookTarget);
 			// Displays wider than 16:9 by more than 0.3 convert the FOV so the horizontal extent
 			// matches a 16:9 frame.
-			if (1.7777778f > (float)Screen.width / (float)Screen.height - 0.3f)
+			if (1.7777778f > Screen.width / (float)Screen.height - 0.3f)
 			{
 				float horizontalFOV = MatchCameraController.GetHorizontalFOV(fov, 1.7777778f);
 				float vertivalFOV = MatchCameraController.GetVertivalFOV(horizontalFOV, MatchCameraController.instance.GetMatchCamera(CameraTypes.TV_CAM).camera.aspect);

@@ -41,10 +41,10 @@ namespace cyberio
             float notchOffset = 0.0f;
 
             //offsets to help deal with ultra narrow aspect ratios
-            float heightOffset = (Screen.height + 111.0f) / (float)Screen.width;
+            float heightOffset = (Screen.height + 111.0f) / Screen.width;
             // With notchOffset at zero this is height divided by width, so a screen wider than
             // 16:9 gives a value below narrowAspect.
-            float aspectRatioForMatch = ((Screen.height + notchOffset) / (float)Screen.width);
+            float aspectRatioForMatch = ((Screen.height + notchOffset) / Screen.width);
             // Worked example: on a 2400x1080 screen the ratio is 1080/2400 = 0.45, so aspectDiff =
             // 0.45 / 0.5625 = 0.8. The canvas reference width then becomes 1920 / 0.8 = 2400, and
             // each side margin is (2400 - 1920) / 2 = 240.

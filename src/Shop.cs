@@ -255,7 +255,7 @@ namespace cyberio
             clubandformation.clubid = Game.instance.ManagedClub[Game.instance.g_currUser].ClubID;
             int avg = (int)AverageTeamRatingForShopPrices();
             
-            float amount = (cashAmount * (Mathf.Pow(((float)avg + 7f) / 100f, 15f)));
+            float amount = (cashAmount * (Mathf.Pow((avg + 7f) / 100f, 15f)));
             double rounded = Math.Round(amount / 250000d) * 250000d;
             amount = (float)rounded;
 
@@ -391,7 +391,7 @@ namespace cyberio
             ModalController.Instance().ShowConfirmModal(Translation.GetText("not-enough-credits"), Translation.GetText("not-enough-credits"),
             new Action(() =>
             {
-                UI.GetInstance().ChangeScreen((int)UI.Screens.SHOP, ShopScreen.ScreenTypes.Credits);
+                UI.GetInstance().ChangeScreen(UI.Screens.SHOP, ShopScreen.ScreenTypes.Credits);
                 ModalController.Instance().CloseAllModals();
             }), Translation.GetText("go-to-shop"));
         }
@@ -564,11 +564,11 @@ namespace cyberio
                 Scouting.ResetScouts(false);
                 Training.ResetTraining();
                 ModalController.Instance().CloseAllModals();
-                UI.GetInstance().CheckForAndCreateScreenIfNeeded((int)UI.Screens.FacilitiesOverviewScreen);
+                UI.GetInstance().CheckForAndCreateScreenIfNeeded(UI.Screens.FacilitiesOverviewScreen);
                 UI.GetInstance().faciltiiesOverviewScreen.DrawFacilitiesOverviewScreen();
                 UI.GetInstance().UpdateTopBar();
                 UI.GetInstance().updateBottomBar();
-                UI.GetInstance().ChangeScreen((int)UI.Screens.FacilitiesOverviewScreen);
+                UI.GetInstance().ChangeScreen(UI.Screens.FacilitiesOverviewScreen);
                 Save.SaveData(Save.currentSlot, true);
             }
         }

@@ -103,8 +103,8 @@ namespace cyberio
                     num = StadiumStaticData.STADIUM_PIECE_CONSTRUCT_DAYS[level].cornerDays;
                 }
             }
-            float num2 = (float)(Facilities.GetFacilityLevel(61) * 10);
-            float num3 = (float)num;
+            float num2 = Facilities.GetFacilityLevel(61) * 10;
+            float num3 = num;
             // Each level of facility 61 cuts build time by 10%, rounded to the nearest day. For
             // example, 20 days at level 3 gives 20 - 0.3 * 20 = 14 days.
             num = Mathf.RoundToInt(num3 - num2 / 100f * num3);

@@ -619,7 +619,7 @@ namespace cyberio {
 			}
 			sideBar.SetActive(true);
 			// The opposition club's bottom bar shows on its screens only.
-			ChangeBottomBar(IsOppositionClubScreen(screenID) || screenID == Constants.Screens.UNMANAGED_CLUB_OVERVIEW ? Constants.ScreenBottomBars.UNMANAGED_CLUB_BOTTOM_BAR : (Constants.ScreenBottomBars?)null);
+			ChangeBottomBar(IsOppositionClubScreen(screenID) || screenID == Constants.Screens.UNMANAGED_CLUB_OVERVIEW ? Constants.ScreenBottomBars.UNMANAGED_CLUB_BOTTOM_BAR : null);
 			switch (screenID) {
 				case Constants.Screens.TACTICS:
 					HideSelectedSubMenu();

@@ -159,7 +159,7 @@ namespace cyberio
 			GameObject cardRaw = MyClubResults.transform.Find ("PlayerCard").gameObject;
 
 			//add results area 
-			GameObject card = (GameObject) Instantiate(cardRaw,MyClubResults.transform,false);
+			GameObject card = Instantiate(cardRaw, MyClubResults.transform, false);
 			// The template is inactive, so each clone has to be switched on.
 			card.SetActive(true);
 			card.name = playerId.ToString ();
@@ -174,7 +174,7 @@ namespace cyberio
 
 			PlayerCard PC = card.GetComponent<PlayerCard>();
 			PC.GetPlayerImage(playerId);
-			PC.FillPlayerDetails(playerId, (short?)Player.GetClubID(playerId, DateTime.MinValue));
+			PC.FillPlayerDetails(playerId, Player.GetClubID(playerId, DateTime.MinValue));
 			PC.InitAttributesPanel ();
 			PC.DrawPlayerMiniAttributes (playerId, false);
 

@@ -31,11 +31,11 @@ namespace cyberio{
 			seController = SeController.instance;
 
 			lookIK = currentPlayer.currentVisual.playerAnimObject.GetComponent<AimIK>();
-			(lookIK as MonoBehaviour).enabled = true;
+			lookIK.enabled = true;
 			lookIK.solver.target = SeController.instance.ballLookTarget;
 
 			bodyIK = currentPlayer.currentVisual.playerAnimObject.GetComponent<FullBodyBipedIK>();
-			(bodyIK as MonoBehaviour).enabled = true;
+			bodyIK.enabled = true;
 
 			interactionSystem = currentPlayer.currentVisual.playerAnimObject.GetComponent<InteractionSystem>();
 		}
@@ -53,10 +53,10 @@ namespace cyberio{
 			}
 			// Any one of these states stops the head tracking the ball.
 			if (onBall || isGoalkeeper || currentPlayer.isHoldingBall || currentPlayer.isUpset || SeController.instance.refereeVisible || !SeController.instance.IsValidPlayerLookState () || currentPlayer.isSentOff || currentPlayer.isClapping || currentPlayer.isFacingAway||currentPlayer.isFacingTowards||currentPlayer.isCloseToBall) {
-				(lookIK as MonoBehaviour).enabled = false;
+				lookIK.enabled = false;
 				lookIK.solver.IKPositionWeight = 0;
 			} else {
-				(lookIK as MonoBehaviour).enabled = true;
+				lookIK.enabled = true;
 				lookIK.solver.IKPositionWeight = 1;
 			}
 		}
