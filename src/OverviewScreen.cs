@@ -137,9 +137,7 @@ namespace cyberio
 
         public void InitOverviewScreen()
         {
-            bool ret = Game.isDesktop;
-
-            if (!ret)
+            if (!Game.isDesktop)
             {
                 GameObject screen = UI.screens[UI.Screens.OVERVIEW];
                 TranslateOverviewScreen(screen);
@@ -225,19 +223,18 @@ namespace cyberio
                 GameObject rewardsFacebook = overviewScreen.transform.Find("Rewards/Slots/Facebook").gameObject;
                 rewardsFacebook.SetActive(false);
 
-                bool ret = Game.isDesktop;
-                if (ret == false)
+                if (Game.isDesktop == false)
                 {
                     GameObject rewardsAddFriends = overviewScreen.transform.Find("Rewards/Slots/AddFriends").gameObject;
                     rewardsAddFriends.SetActive(true);
                 }
 
-                GameObject rewardsAddFriends2 = overviewScreen.transform.Find("Rewards/Slots/AddFriends").gameObject;
+                GameObject addFriendsSlot = overviewScreen.transform.Find("Rewards/Slots/AddFriends").gameObject;
 
                 // Update Title to how many friends are on the leaderboard
-                rewardsAddFriends2.transform.Find("Image/Title").GetComponent<Text>().text = Translation.GetText("friends-leaderboard");
+                addFriendsSlot.transform.Find("Image/Title").GetComponent<Text>().text = Translation.GetText("friends-leaderboard");
 
-                var btnFriends = rewardsAddFriends2.GetComponent<Button>();
+                var btnFriends = addFriendsSlot.GetComponent<Button>();
                 btnFriends.onClick.RemoveAllListeners();
 
                 btnFriends.onClick.AddListener(delegate { ModalController.Instance().FacebookInviteModal(); });
@@ -247,12 +244,12 @@ namespace cyberio
                 {
                     if (game.GiftsWaiting == 0)
                     {
-                        rewardsAddFriends2.transform.Find("ball").gameObject.SetActive(false);
+                        addFriendsSlot.transform.Find("ball").gameObject.SetActive(false);
                     }
                     else
                     {
-                        rewardsAddFriends2.transform.Find("ball").gameObject.SetActive(true);
-                        rewardsAddFriends2.transform.Find("ball/MessageBlob/Text").GetComponent<Text>().text = game.GiftsWaiting.ToString();
+                        addFriendsSlot.transform.Find("ball").gameObject.SetActive(true);
+                        addFriendsSlot.transform.Find("ball/MessageBlob/Text").GetComponent<Text>().text = game.GiftsWaiting.ToString();
                     }
                 }
             }
@@ -681,8 +678,8 @@ namespace cyberio
             // its absolute value is 86400 minus the seconds elapsed in the hour. Example: at
             // 14:20:15 UTC, 1215 s have elapsed, and abs(1215 − 86400) = 85185. That splits into
             // 23 h, 39 min and 45 s. Only "39:45" is shown, which is the time left until 15:00.
-            int timestamp1 = (int)(currentDateTime - TimerEnd).TotalSeconds - 86400;
-            delta = Mathf.Abs(timestamp1);
+            int timestamp = (int)(currentDateTime - TimerEnd).TotalSeconds - 86400;
+            delta = Mathf.Abs(timestamp);
             days = Mathf.Floor(delta / 86400);
             delta -= days * 86400;
             hours = ((Mathf.Floor(delta / (3600)) % 24));
@@ -808,14 +805,14 @@ namespace cyberio
             Transform trainingFacilityBlob = transform.Find(prefix + "TrainingContainer/TrainingBlob");
             if (trainingFacilityBlob != null)
             {
-                int numTampers = Training.GetNumTraingingBlobs();
-                UI.GetInstance().UpdateCountBlob(trainingFacilityBlob.gameObject, numTampers);
+                int numTrainingBlobs = Training.GetNumTraingingBlobs();
+                UI.GetInstance().UpdateCountBlob(trainingFacilityBlob.gameObject, numTrainingBlobs);
             }
             Transform ScoutFacilityBlob = transform.Find(prefix + "ScoutContainer/ScoutBlob");
             if (ScoutFacilityBlob != null)
             {
-                int ScoutTampers = Scouting.GetNumScoutingBlobs();
-                UI.GetInstance().UpdateCountBlob(ScoutFacilityBlob.gameObject, ScoutTampers);
+                int numScoutingBlobs = Scouting.GetNumScoutingBlobs();
+                UI.GetInstance().UpdateCountBlob(ScoutFacilityBlob.gameObject, numScoutingBlobs);
             }
             Transform YouthFacilityBlob = transform.Find(prefix + "YouthContainer/YouthBlob");
             if (YouthFacilityBlob != null)
@@ -1019,7 +1016,7 @@ namespace cyberio
             // This view claims the stats panel first. DrawOverviewScreen overrides it with
             // LeagueTable when no row ends up drawn.
             this.currentStatView = StatsView.Transfers;
-            List<int> tempCheck;
+            List<int> shownPlayers;
             GameObject OverviewScreen = overviewScreen;
             GameObject Stats = OverviewScreen.transform.Find("LeftElements/Stats/Container").gameObject;
             GameObject transfersContainer = Stats.transform.Find("Transfers/TransfersContainer").gameObject;
@@ -1041,7 +1038,7 @@ namespace cyberio
             if (transferHistory.Count > 0 && Transfers.insideTransferWindow(Club.GetAssociationID(Game.GetCurrentUserClubID())) == true)
             {
                 int count = 0;
-                tempCheck = new List<int>();
+                shownPlayers = new List<int>();
 
                 DateTime seasonStartDateTime = Association.GetSeasonStartDate(Club.GetAssociationID(Game.GetCurrentUserClubID()), Game.instance.g_season.SeasonID);
                 DateTime lastFixture = Game.instance.g_season.Schedule.GetLastMatchDateForCountry(Club.GetAssociationID(Game.GetCurrentUserClubID()));
@@ -1081,12 +1078,12 @@ namespace cyberio
                         // start and the last fixture count, with one row per player.
                         if (trans.Amount != (int)Transfers.TRANSFER_STATUS.LOAN_EXTENDED && trans.Amount != (int)Transfers.TRANSFER_STATUS.TOP_UP_REJECTED
                             && trans.Amount != (int)Transfers.TRANSFER_STATUS.TOP_UP_OFFER && trans.Amount != (int)Transfers.TRANSFER_STATUS.TOP_UP_ACCEPTED && trans.Amount != (int)Transfers.TRANSFER_STATUS.LOAN_RECALL_REJECTED &&
-                          trans.Date >= seasonStartDateTime && trans.Date <= lastFixture && !tempCheck.Contains(trans.PlayersIn[0]))
+                          trans.Date >= seasonStartDateTime && trans.Date <= lastFixture && !shownPlayers.Contains(trans.PlayersIn[0]))
                         {
                             drawnTransferOverview = true;
                             // Remembering the player keeps a later, older transfer of the same
                             // player from adding a second row.
-                            tempCheck.Add(trans.PlayersIn[0]);
+                            shownPlayers.Add(trans.PlayersIn[0]);
 
                             var transferContainerRow = transfersContainer.transform.Find("TransferRow").gameObject;
                             var transferRow = GameObject.Instantiate(transferContainerRow, transfersContainer.transform);
@@ -1291,7 +1288,7 @@ namespace cyberio
                 else
                 {
                     // On mobile the user sits in the middle of nine rows. Example: index 10 (11th
-                    // place) shows rows 6 to 14, and the user is in row ID 4.
+                    // place) shows rows 6 to 14, and the user is in row index 4.
                     iStart = Game.isDesktop == true ? 0 : leaguePosition - (endCheck - 4);
                     iEnd = Game.isDesktop == true ? leaguePosition + (maximumClubCheck - leaguePosition) : leaguePosition + endCheck - 4;
                 }
@@ -1334,27 +1331,27 @@ namespace cyberio
             {
                 // Row objects are filled from the top of the panel whatever table position the
                 // window starts at.
-                int ID = i - iStart;
-                int pos1 = i + 1;
+                int rowIndex = i - iStart;
+                int tablePosition = i + 1;
                 // ClubIX maps a table position to the league's internal index, and ClubID maps
                 // that index to the club id. drawLeagueRow needs both: the index for the league
                 // arrays and the id for name and badge.
-                short ClubID = leagueToShow.ClubIX[i];
-                short club = leagueToShow.ClubID[ClubID];
+                short clubIX = leagueToShow.ClubIX[i];
+                short club = leagueToShow.ClubID[clubIX];
 
                 //Show the middle position on desktop and 4 on mobile. We also need to find the middle club row position
-                drawLeagueRow(currentRows[ID], leagueToShow, club, ClubID, pos1);
+                drawLeagueRow(currentRows[rowIndex], leagueToShow, club, clubIX, tablePosition);
 
                 // Rows are reused between draws, so the highlight is cleared explicitly on every
                 // row that isn't the user's.
                 if (i == leaguePosition)
                 {
                     //Here we highlight user club
-                    currentRows[ID].transform.Find("TeamHighlight").gameObject.SetActive(true);
+                    currentRows[rowIndex].transform.Find("TeamHighlight").gameObject.SetActive(true);
                 }
                 else
                 {
-                    currentRows[ID].transform.Find("TeamHighlight").gameObject.SetActive(false);
+                    currentRows[rowIndex].transform.Find("TeamHighlight").gameObject.SetActive(false);
                 }
             }
 
@@ -1431,23 +1428,23 @@ namespace cyberio
 
             List<int> injuredPlayers = new List<int>();
             List<int> suspendedPlayers = new List<int>();
-            List<int> FitPlayers = new List<int>();
-            List<int> transferGamePlayers = new List<int>();
+            List<int> notFitPlayers = new List<int>();
+            List<int> transferListPlayers = new List<int>();
             List<int> LoanListPlayers = new List<int>();
             List<int> TransferBidPlayers = new List<int>();
 
             int currComp = -1;
             int currId = -1;
-            NextFixtureInfo nf = null;
+            NextFixtureInfo nextFix = null;
             // With no managed club, the next fixture isn't looked up, and suspensions are checked
             // with competition type and id of −1.
             if (Game.instance.ManagedClub.Length > 0)
             {
-                nf = Game.instance.GetNextFixture(club);
-                if (nf != null)
+                nextFix = Game.instance.GetNextFixture(club);
+                if (nextFix != null)
                 {
-                    currComp = nf.fixture.competitiontype;
-                    currId = nf.fixture.competitionid;
+                    currComp = nextFix.fixture.competitiontype;
+                    currId = nextFix.fixture.competitionid;
                 }
             }
 
@@ -1465,7 +1462,7 @@ namespace cyberio
                 }
                 if (Transfers.IsOnTransferList(playerID))
                 {
-                    transferGamePlayers.Add(playerID);
+                    transferListPlayers.Add(playerID);
                 }
                 if (Transfers.IsOnLoanList(playerID))
                 {
@@ -1479,7 +1476,7 @@ namespace cyberio
                 // Players below 60 fitness go into the not-fit row.
                 if (Player.GetFitness(playerID, game.CurrentDate) < 60)
                 {
-                    FitPlayers.Add(playerID);
+                    notFitPlayers.Add(playerID);
                 }
             }
 
@@ -1494,8 +1491,8 @@ namespace cyberio
             drawPlayerStatsRows(TransferBidPlayersRow, TransferBidPlayers);
             drawPlayerStatsRows(InjuredPlayersRow, injuredPlayers);
             drawPlayerStatsRows(SuspendedPlayersRow, suspendedPlayers);
-            drawPlayerStatsRows(TransferListPlayersRow, transferGamePlayers);
-            drawPlayerStatsRows(NotFitPlayersRow, FitPlayers);
+            drawPlayerStatsRows(TransferListPlayersRow, transferListPlayers);
+            drawPlayerStatsRows(NotFitPlayersRow, notFitPlayers);
         }
 
         private void drawPlayerStatsRows(GameObject row, List<int> data)
