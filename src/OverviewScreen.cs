@@ -719,7 +719,7 @@ namespace cyberio
             StadiumContainer.SetActive(false);
             TrainingContainer.SetActive(true);
 
-            PopulateIndividualFacility(FacilitiesContainer.transform.Find("TrainingContainer").gameObject, (int)Facilities.FaciltyTypes.training, 13);
+            PopulateIndividualFacility(FacilitiesContainer.transform.Find("TrainingContainer").gameObject, (int)Facilities.FaciltyTypes.training, Constants.Screens.TRAINING);
             UpdateFacilitiesBlobs();
         }
 
@@ -738,7 +738,7 @@ namespace cyberio
             YouthContainer.SetActive(false);
             StadiumContainer.SetActive(true);
 
-            PopulateIndividualFacility(FacilitiesContainer.transform.Find("StadiumContainer").gameObject, (int)Facilities.FaciltyTypes.stadium, 43);
+            PopulateIndividualFacility(FacilitiesContainer.transform.Find("StadiumContainer").gameObject, (int)Facilities.FaciltyTypes.stadium, Constants.Screens.STADIUM);
             UpdateFacilitiesBlobs();
         }
 
@@ -757,13 +757,13 @@ namespace cyberio
             TrainingContainer.SetActive(false);
             // The youth and scout views refresh all four containers, while the training and
             // stadium views refresh only their own.
-            PopulateIndividualFacility(FacilitiesContainer.transform.Find("TrainingContainer").gameObject, (int)Facilities.FaciltyTypes.training, 13);
+            PopulateIndividualFacility(FacilitiesContainer.transform.Find("TrainingContainer").gameObject, (int)Facilities.FaciltyTypes.training, Constants.Screens.TRAINING);
             
-            PopulateIndividualFacility(FacilitiesContainer.transform.Find("ScoutContainer").gameObject, (int)Facilities.FaciltyTypes.scouting, 20);
+            PopulateIndividualFacility(FacilitiesContainer.transform.Find("ScoutContainer").gameObject, (int)Facilities.FaciltyTypes.scouting, Constants.Screens.SCOUTING);
             
-            PopulateIndividualFacility(FacilitiesContainer.transform.Find("StadiumContainer").gameObject, (int)Facilities.FaciltyTypes.stadium, 43);
+            PopulateIndividualFacility(FacilitiesContainer.transform.Find("StadiumContainer").gameObject, (int)Facilities.FaciltyTypes.stadium, Constants.Screens.STADIUM);
             
-            PopulateIndividualFacility(FacilitiesContainer.transform.Find("YouthContainer").gameObject, (int)Facilities.FaciltyTypes.youth, 41);
+            PopulateIndividualFacility(FacilitiesContainer.transform.Find("YouthContainer").gameObject, (int)Facilities.FaciltyTypes.youth, Constants.Screens.YOUTH);
             UpdateFacilitiesBlobs();
         }
 
@@ -780,13 +780,13 @@ namespace cyberio
             YouthContainer.SetActive(false);
             StadiumContainer.SetActive(false);
             TrainingContainer.SetActive(false);
-            PopulateIndividualFacility(FacilitiesContainer.transform.Find("TrainingContainer").gameObject, (int)Facilities.FaciltyTypes.training, 13);
+            PopulateIndividualFacility(FacilitiesContainer.transform.Find("TrainingContainer").gameObject, (int)Facilities.FaciltyTypes.training, Constants.Screens.TRAINING);
             
-            PopulateIndividualFacility(FacilitiesContainer.transform.Find("ScoutContainer").gameObject, (int)Facilities.FaciltyTypes.scouting, 20);
+            PopulateIndividualFacility(FacilitiesContainer.transform.Find("ScoutContainer").gameObject, (int)Facilities.FaciltyTypes.scouting, Constants.Screens.SCOUTING);
             
-            PopulateIndividualFacility(FacilitiesContainer.transform.Find("StadiumContainer").gameObject, (int)Facilities.FaciltyTypes.stadium, 43);
+            PopulateIndividualFacility(FacilitiesContainer.transform.Find("StadiumContainer").gameObject, (int)Facilities.FaciltyTypes.stadium, Constants.Screens.STADIUM);
             
-            PopulateIndividualFacility(FacilitiesContainer.transform.Find("YouthContainer").gameObject, (int)Facilities.FaciltyTypes.youth, 41);
+            PopulateIndividualFacility(FacilitiesContainer.transform.Find("YouthContainer").gameObject, (int)Facilities.FaciltyTypes.youth, Constants.Screens.YOUTH);
             UpdateFacilitiesBlobs();
         }
 
