@@ -1017,15 +1017,14 @@ namespace cyberio
             // LeagueTable when no row ends up drawn.
             this.currentStatView = StatsView.Transfers;
             List<int> shownPlayers;
-            GameObject OverviewScreen = overviewScreen;
-            GameObject Stats = OverviewScreen.transform.Find("LeftElements/Stats/Container").gameObject;
+            GameObject Stats = overviewScreen.transform.Find("LeftElements/Stats/Container").gameObject;
             GameObject transfersContainer = Stats.transform.Find("Transfers/TransfersContainer").gameObject;
 
             Stats.transform.Find("LeagueTable").gameObject.SetActive(false);
             Stats.transform.Find("Transfers").gameObject.SetActive(true);
             Stats.transform.Find("Stats").gameObject.SetActive(false);
 
-            GameObject topperHolder = OverviewScreen.transform.Find("LeftElements/Stats/Header").gameObject;
+            GameObject topperHolder = overviewScreen.transform.Find("LeftElements/Stats/Header").gameObject;
             topperHolder.transform.Find("Text").GetComponent<Text>().text = Translation.GetText("transfers");
 
             List<Transfer> transferHistory = Game.instance.g_transferhistory;
@@ -1152,19 +1151,18 @@ namespace cyberio
         private void DrawLeagueTable()
         {
             Game Game = Game.instance;
-            GameObject OverviewScreen = overviewScreen;
 
             string containerName = Game.isDesktop == true ? "LeagueContainer_Desktop" : "LeagueContainer";
 
-            GameObject leaguetable = OverviewScreen.transform.Find("LeftElements/Stats/Container/LeagueTable/" + containerName).gameObject;
-            GameObject Stats = OverviewScreen.transform.Find("LeftElements/Stats/Container").gameObject;
+            GameObject leaguetable = overviewScreen.transform.Find("LeftElements/Stats/Container/LeagueTable/" + containerName).gameObject;
+            GameObject Stats = overviewScreen.transform.Find("LeftElements/Stats/Container").gameObject;
 
             Stats.transform.Find("LeagueTable").gameObject.SetActive(true);
             Stats.transform.Find("LeagueTable/" + containerName).gameObject.SetActive(true);
             Stats.transform.Find("Transfers").gameObject.SetActive(false);
             Stats.transform.Find("Stats").gameObject.SetActive(false);
 
-            GameObject topperHolder = OverviewScreen.transform.Find("LeftElements/Stats/Header").gameObject;
+            GameObject topperHolder = overviewScreen.transform.Find("LeftElements/Stats/Header").gameObject;
             topperHolder.transform.Find("Text").GetComponent<Text>().text = Translation.GetText("league-table-title");
 
             leaguetable.GetComponent<Button>().onClick.RemoveAllListeners();
@@ -1626,8 +1624,7 @@ namespace cyberio
         // Just a switch to return the correct dictionary and load the correct header.
         Dictionary<int, List<float>> getData(StatsView stats)
         {
-            GameObject OverviewScreen = overviewScreen;
-            GameObject Stats = OverviewScreen.transform.Find("LeftElements/Stats").gameObject;
+            GameObject Stats = overviewScreen.transform.Find("LeftElements/Stats").gameObject;
             GameObject headerHolder = Stats.transform.Find("Header").gameObject;
             string headerTextObjectName = "Text";
 
@@ -1658,9 +1655,7 @@ namespace cyberio
         // Sorts the data in descending order and draws the rows.
         private void DrawStatsData(StatsView stats)
         {
-            GameObject OverviewScreen = overviewScreen;
-
-            GameObject Stats = OverviewScreen.transform.Find("LeftElements/Stats").gameObject;
+            GameObject Stats = overviewScreen.transform.Find("LeftElements/Stats").gameObject;
             GameObject headerHolder = Stats.transform.Find("Header").gameObject;
             GameObject container = Stats.transform.Find("Container").gameObject;
             GameObject statsContainer = container.transform.Find("Stats").gameObject;
@@ -1794,8 +1789,7 @@ namespace cyberio
         // Cycle left and right ontop og gl transfer info
         private void InitialiseOnClicks()
         {
-            GameObject OverviewScreen = overviewScreen;
-            GameObject Stats = OverviewScreen.transform.Find("LeftElements/Stats").gameObject;
+            GameObject Stats = overviewScreen.transform.Find("LeftElements/Stats").gameObject;
 
             // Cycle between the different stats
             Stats.transform.Find("LeftScroll").GetComponent<Button>().onClick.RemoveAllListeners();
