@@ -16,8 +16,8 @@ namespace cyberio {
 			// Each path must exist under the canvas: Find returns null for a missing child, and
 			// reading gameObject then throws.
 			GameObject assistantScreen = gameCanvas.transform.Find("assistantScreen").gameObject;
-			GameObject headerRow = assistantScreen.transform.Find("TrainingTreeContainer").gameObject;
-			GameObject scrollView = headerRow.transform.Find("TrainingOptions").gameObject;
+			GameObject trainingTreeContainer = assistantScreen.transform.Find("TrainingTreeContainer").gameObject;
+			GameObject trainingOptions = trainingTreeContainer.transform.Find("TrainingOptions").gameObject;
 		}
 	}
 }
