@@ -28,15 +28,15 @@ namespace cyberio
 
 						// Clean the scrollview to populate it with the clubs
 
-						int t = viewPort.transform.childCount;
+						int childCount = viewPort.transform.childCount;
 						// Starts at 1 because child 0 must be HelperRow, the template. Destroy is
 						// deferred to frame end, so indexes stay valid during the loop.
-						for (int i = 1; i < t; i++) { // Start to one to exclude the helper row object
-								GameObject playerRow = viewPort.transform.GetChild (i).gameObject;
-								Destroy (playerRow);
+						for (int i = 1; i < childCount; i++) { // Start to one to exclude the helper row object
+								GameObject clubRow = viewPort.transform.GetChild (i).gameObject;
+								Destroy (clubRow);
 						}
 
-						int playerCount = 0;
+						int clubCount = 0;
 
 						foreach(short clubID in leagueData.ClubIDs) {
 
@@ -67,7 +67,7 @@ namespace cyberio
 								// pending logo loads.
 								StartCoroutine (Game.instance.LoadImage (Helpers.GetClubImageUrl(logoFilename), logoFilename, newClubRow.transform.Find ("ClubImage").GetComponent<UnityEngine.UI.Image> (), Game.instance.cachedClubImages, "SM2019_club_image_cache", "https://images.example/images/logos/clubs/"));
 
-								playerCount++;
+								clubCount++;
 						}
 				}
 		}
