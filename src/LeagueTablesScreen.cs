@@ -28,12 +28,12 @@ namespace cyberio {
             Transform table = ScreenRows.Clear(transform, "Table");
             List<LeagueImageRequest> logos = new List<LeagueImageRequest>();
             for (int i = 0; i < league.NumClubs; i++) {
-                int c = league.ClubIX[i];
+                int clubIX = league.ClubIX[i];
                 Transform row = ScreenRows.AddRow(table, new[] { "Position", "ClubName", "P", "W", "D", "L", "GF", "GA", "GD", "Pts" }, (i + 1).ToString(),
-                    Club.GetName(league.ClubID[c]), league.GamesPld[c].ToString(), league.GamesWon[c].ToString(), league.GamesDrawn[c].ToString(),
-                    league.GamesLost[c].ToString(), league.GoalsFor[c].ToString(), league.GoalsAgainst[c].ToString(),
-                    (league.GoalsFor[c] - league.GoalsAgainst[c]).ToString(), league.GetPoints(c).ToString());
-                string logo = Game.instance.g_ClubData[league.ClubID[c]].LogoFilename;
+                    Club.GetName(league.ClubID[clubIX]), league.GamesPld[clubIX].ToString(), league.GamesWon[clubIX].ToString(), league.GamesDrawn[clubIX].ToString(),
+                    league.GamesLost[clubIX].ToString(), league.GoalsFor[clubIX].ToString(), league.GoalsAgainst[clubIX].ToString(),
+                    (league.GoalsFor[clubIX] - league.GoalsAgainst[clubIX]).ToString(), league.GetPoints(clubIX).ToString());
+                string logo = Game.instance.g_ClubData[league.ClubID[clubIX]].LogoFilename;
                 logos.Add(new LeagueImageRequest { filename = logo, fileURL = Helpers.GetClubImageUrl(logo), image = row.Find("ClubBadge").GetComponent<Image>() });
             }
             StartCoroutine(Game.instance.GetLeagueTableImages(logos, Game.instance.cachedClubImages, "SM2019_club_image_cache"));
