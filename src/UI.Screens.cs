@@ -290,11 +290,11 @@ namespace cyberio
 
         public void ChangeScreen()
         {
-            // A nextScreen of -1 means nothing is queued. Screen 36 needs a competition or a cup
+            // A nextScreen of -1 means nothing is queued. CUP_DRAW needs a competition or a cup
             // as its options; if both are null, no screen changes.
             if (Game.instance.nextScreen != -1)
             {
-                if (Game.instance.nextScreen == 36)
+                if (Game.instance.nextScreen == Constants.Screens.CUP_DRAW)
                 {
                     if (Game.instance.competition != null)
                         ChangeScreen(Game.instance.nextScreen, Game.instance.competition);
@@ -307,9 +307,9 @@ namespace cyberio
             }
             else if (Game.instance.g_matchday_flowpos == 0)
             {
-                // With nothing queued, screen 4 is opened only when g_matchday_flowpos is 0;
+                // With nothing queued, CLUB_OVERVIEW is opened only when g_matchday_flowpos is 0;
                 // otherwise the current screen stays.
-                ChangeScreen(4, false);
+                ChangeScreen(Constants.Screens.CLUB_OVERVIEW, false);
             }
         }
 
@@ -343,14 +343,14 @@ namespace cyberio
                         if (!screens[screen].activeSelf)
                         {
                             screens[screen].SetActive(true);
-                            // Desktop never slides, and on mobile screens 35, 43 and 49 appear in
-                            // place.
+                            // Desktop never slides, and on mobile MATCH_PREVIEW, STADIUM and
+                            // MATCH_REPORT appear in place.
                             if (!Game.isDesktop)
                                 switch (screenID)
                                 {
-                                    case 35:
-                                    case 43:
-                                    case 49:
+                                    case Constants.Screens.MATCH_PREVIEW:
+                                    case Constants.Screens.STADIUM:
+                                    case Constants.Screens.MATCH_REPORT:
                                         break;
                                     default:
                                         StartCoroutine(SlideScreenTransition(screens[screen], screenID));
@@ -448,10 +448,10 @@ namespace cyberio
 
         public void DrawClubScreen(short clubID)
         {
-            // The player's own club goes to screen 9 instead of the opponent tabs.
+            // The player's own club goes to SQUAD instead of the opponent tabs.
             if (clubID == Game.instance.ManagedClub[0].ClubID)
             {
-                ChangeScreen(9);
+                ChangeScreen(Constants.Screens.SQUAD);
             }
             else
             {

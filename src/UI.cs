@@ -57,12 +57,12 @@ namespace cyberio
             financeTab = clubTabs.transform.Find("FinanceTab").gameObject;
             managerTab = clubTabs.transform.Find("ManagerTab").gameObject;
 
-            squadTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(9); });
-            tacticsTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(14); });
-            scheduleTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(11); });
-            clubTransferTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(40); });
-            financeTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(1); });
-            managerTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(15, ManagerScreen.ScreenTypes.Profile); });
+            squadTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.SQUAD); });
+            tacticsTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.TACTICS); });
+            scheduleTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.CLUB_FIXTURES); });
+            clubTransferTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.NEWSFEED); });
+            financeTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.CLUB_FINANCES); });
+            managerTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.MANAGERS, ManagerScreen.ScreenTypes.Profile); });
 
 
             /* Facilities */
@@ -72,11 +72,11 @@ namespace cyberio
             GameObject facilitiesScouting = facilitiesTab.transform.Find("Scouting").gameObject;
             GameObject facilitiesYouth = facilitiesTab.transform.Find("Youth").gameObject;
 
-            facilitiesOverview.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(45); });
-            facilitiesTraining.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(13); });
-            facilitiesStadium.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(43); });
-            facilitiesScouting.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(20); });
-            facilitiesYouth.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(41); });
+            facilitiesOverview.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.CLUB_FACILITIES); });
+            facilitiesTraining.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.TRAINING); });
+            facilitiesStadium.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.STADIUM); });
+            facilitiesScouting.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.SCOUTING); });
+            facilitiesYouth.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.YOUTH); });
 
 
             /* Competition */
@@ -211,7 +211,7 @@ namespace cyberio
             outsideArea.AddComponent<EventTrigger>().triggers.Add(entry10);
 
 
-            Shop.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(8, ShopScreen.ScreenTypes.Front); });
+            Shop.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.SHOP, ShopScreen.ScreenTypes.Front); });
 
 
             EventTrigger.Entry squadScreenButtons = new EventTrigger.Entry();
@@ -223,7 +223,7 @@ namespace cyberio
             // of the other tab values, this hover closes every pop-out.
             Newsfeed.AddComponent<EventTrigger>().triggers.Add(squadScreenButtons);
 
-            Tactics.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(14); });
+            Tactics.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.TACTICS); });
             Newsfeed.GetComponent<Button>().onClick.AddListener(() => { ModalController.Instance().showNewsFeedModal(); });
 
             EventTrigger.Entry entry18 = new EventTrigger.Entry();
@@ -638,7 +638,7 @@ namespace cyberio
                 updateBottomBar();
             }
             SetupNavBar();
-            ChangeScreen(4);
+            ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
             StartCoroutine(LoadAllScreensIntoMemory());
         }
 
