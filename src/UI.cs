@@ -270,7 +270,7 @@ namespace cyberio
         void DrawCompTabs(int countryID, int leagueID)
         {
             Button leagueButton = sideBar.transform.Find("CompetitionTabs/LeagueTab").GetComponent<Button>();
-            leagueButton.transform.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName(2, leagueID, countryID);
+            leagueButton.transform.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName((int)CompetitionType.NATIONAL, leagueID, countryID);
             // Listeners are cleared before adding, so redrawing the competition tabs never stacks
             // a second handler.
             leagueButton.onClick.RemoveAllListeners();
@@ -281,7 +281,7 @@ namespace cyberio
             // only when that cup exists for the country, and is hidden otherwise.
             if (Cup.Exists(countryID, 0))
             {
-                cup0.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName(3, 0, countryID);
+                cup0.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName((int)CompetitionType.CUP, 0, countryID);
                 cup0.GetComponent<Button>().onClick.RemoveAllListeners();
                 // GetCup is called at click time, so the handler picks up the season's cup as it
                 // is then, not as it was when the tabs were drawn.
@@ -296,7 +296,7 @@ namespace cyberio
             Transform cup1 = sideBar.transform.Find("CompetitionTabs/CupTab2");
             if (Cup.Exists(countryID, 1))
             {
-                cup1.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName(3, 1, countryID);
+                cup1.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName((int)CompetitionType.CUP, 1, countryID);
                 cup1.GetComponent<Button>().onClick.RemoveAllListeners();
                 cup1.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrCups, Game.instance.g_season.GetCup(countryID, 1)); });
                 cup1.gameObject.SetActive(true);
@@ -309,7 +309,7 @@ namespace cyberio
             Transform cup2 = sideBar.transform.Find("CompetitionTabs/ShieldTab");
             if (Cup.Exists(countryID, 2))
             {
-                cup2.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName(3, 2, countryID);
+                cup2.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName((int)CompetitionType.CUP, 2, countryID);
                 cup2.GetComponent<Button>().onClick.RemoveAllListeners();
                 cup2.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrCups, Game.instance.g_season.GetCup(countryID, 2)); });
                 cup2.gameObject.SetActive(true);
@@ -322,7 +322,7 @@ namespace cyberio
             Transform supercup = sideBar.transform.Find("CompetitionTabs/SuperCupTab");
             if (Cup.Exists(countryID, 3))
             {
-                supercup.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName(3, 3, countryID);
+                supercup.Find("Text").GetComponent<Text>().text = Helpers.getCompetitionName((int)CompetitionType.CUP, 3, countryID);
                 supercup.GetComponent<Button>().onClick.RemoveAllListeners();
                 supercup.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen((int)enScreens.scrCups, Game.instance.g_season.GetCup(countryID, 3)); });
                 supercup.gameObject.SetActive(true);

@@ -26,7 +26,7 @@ namespace cyberio
 			GameObject tree = youthScreen.transform.Find("TreeContainer").gameObject;
 
             Translation.TranslateYouthScreen(this.gameObject);
-			DrawTechTree (youthScreen, tree, 1);
+			DrawTechTree (youthScreen, tree, (int)Facilities.FaciltyTypes.youth);
 
 			youthScreen.transform.Find ("ToggleButton").GetComponent<Button>().onClick.AddListener (
 				new UnityAction (
