@@ -128,7 +128,7 @@ namespace cyberio
             });
 
             /* Settings */
-            GameObject settings = settingsTabs.transform.Find("Settings").gameObject;
+            GameObject settingsTab = settingsTabs.transform.Find("Settings").gameObject;
             GameObject saveTab = settingsTabs.transform.Find("SaveTab").gameObject;
             GameObject loadTab = settingsTabs.transform.Find("LoadTab").gameObject;
             GameObject exit = settingsTabs.transform.Find("Exit").gameObject;
@@ -137,7 +137,7 @@ namespace cyberio
             // inside the settings pop-out.
             Settings.transform.Find("Text").GetComponent<Text>().text = Translation.GetText("settings");
 
-            settings.GetComponent<Button>().onClick.AddListener(() =>
+            settingsTab.GetComponent<Button>().onClick.AddListener(() =>
             {
                 ModalController.Instance().ShowSettingsModal();
             });
@@ -160,77 +160,77 @@ namespace cyberio
 
             // Each menu item gets its own EventTrigger, so hovering it opens that item's pop-out
             // and sets isSecondBarHoverShowing.
-            EventTrigger.Entry entry = new EventTrigger.Entry();
-            entry.eventID = EventTriggerType.PointerEnter;
-            entry.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.ClubTabs); isSecondBarHoverShowing = true; });
-            ClubMenu.AddComponent<EventTrigger>().triggers.Add(entry);
+            EventTrigger.Entry clubHover = new EventTrigger.Entry();
+            clubHover.eventID = EventTriggerType.PointerEnter;
+            clubHover.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.ClubTabs); isSecondBarHoverShowing = true; });
+            ClubMenu.AddComponent<EventTrigger>().triggers.Add(clubHover);
 
-            EventTrigger.Entry entry2 = new EventTrigger.Entry();
-            entry2.eventID = EventTriggerType.PointerEnter;
-            entry2.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.FacilitiesTabs); isSecondBarHoverShowing = true; });
-            Facilities.AddComponent<EventTrigger>().triggers.Add(entry2);
+            EventTrigger.Entry facilitiesHover = new EventTrigger.Entry();
+            facilitiesHover.eventID = EventTriggerType.PointerEnter;
+            facilitiesHover.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.FacilitiesTabs); isSecondBarHoverShowing = true; });
+            Facilities.AddComponent<EventTrigger>().triggers.Add(facilitiesHover);
 
-            EventTrigger.Entry entry3 = new EventTrigger.Entry();
-            entry3.eventID = EventTriggerType.PointerEnter;
-            entry3.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.SettingsTabs); isSecondBarHoverShowing = true; });
-            Settings.AddComponent<EventTrigger>().triggers.Add(entry3);
+            EventTrigger.Entry settingsHover = new EventTrigger.Entry();
+            settingsHover.eventID = EventTriggerType.PointerEnter;
+            settingsHover.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.SettingsTabs); isSecondBarHoverShowing = true; });
+            Settings.AddComponent<EventTrigger>().triggers.Add(settingsHover);
 
-            EventTrigger.Entry entry4 = new EventTrigger.Entry();
+            EventTrigger.Entry competitionsHover = new EventTrigger.Entry();
             // Only Home clears its listeners first. Every other button and trigger in this method
             // is added on each call, so running this setup twice would give each button two
             // listeners and each item a second EventTrigger.
-            entry4.eventID = EventTriggerType.PointerEnter;
-            entry4.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.CompetitionTabs); isSecondBarHoverShowing = true; });
-            Competitions.AddComponent<EventTrigger>().triggers.Add(entry4);
+            competitionsHover.eventID = EventTriggerType.PointerEnter;
+            competitionsHover.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.CompetitionTabs); isSecondBarHoverShowing = true; });
+            Competitions.AddComponent<EventTrigger>().triggers.Add(competitionsHover);
 
-            EventTrigger.Entry entry5 = new EventTrigger.Entry();
-            entry5.eventID = EventTriggerType.PointerEnter;
-            entry5.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.TransfersTabs); isSecondBarHoverShowing = true; });
-            Transfers.AddComponent<EventTrigger>().triggers.Add(entry5);
+            EventTrigger.Entry transfersHover = new EventTrigger.Entry();
+            transfersHover.eventID = EventTriggerType.PointerEnter;
+            transfersHover.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.TransfersTabs); isSecondBarHoverShowing = true; });
+            Transfers.AddComponent<EventTrigger>().triggers.Add(transfersHover);
 
-            EventTrigger.Entry entry6 = new EventTrigger.Entry();
-            entry6.eventID = EventTriggerType.PointerEnter;
-            entry6.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.SearchTabs); isSecondBarHoverShowing = true; });
-            Search.AddComponent<EventTrigger>().triggers.Add(entry6);
+            EventTrigger.Entry searchHover = new EventTrigger.Entry();
+            searchHover.eventID = EventTriggerType.PointerEnter;
+            searchHover.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.SearchTabs); isSecondBarHoverShowing = true; });
+            Search.AddComponent<EventTrigger>().triggers.Add(searchHover);
 
-            EventTrigger.Entry entry8 = new EventTrigger.Entry();
-            entry8.eventID = EventTriggerType.PointerEnter;
-            entry8.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.ShopTabs); isSecondBarHoverShowing = true; });
-            Shop.AddComponent<EventTrigger>().triggers.Add(entry8);
+            EventTrigger.Entry shopHover = new EventTrigger.Entry();
+            shopHover.eventID = EventTriggerType.PointerEnter;
+            shopHover.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.ShopTabs); isSecondBarHoverShowing = true; });
+            Shop.AddComponent<EventTrigger>().triggers.Add(shopHover);
 
-            EventTrigger.Entry entry9 = new EventTrigger.Entry();
-            entry9.eventID = EventTriggerType.PointerEnter;
+            EventTrigger.Entry topBarHover = new EventTrigger.Entry();
+            topBarHover.eventID = EventTriggerType.PointerEnter;
             // Hovering the top bar closes only the club pop-out and leaves the others as they are.
-            entry9.callback.AddListener((eventData) => { clubTabs.SetActive(false); isSecondBarHoverShowing = true; });
-            topBar.AddComponent<EventTrigger>().triggers.Add(entry9);
+            topBarHover.callback.AddListener((eventData) => { clubTabs.SetActive(false); isSecondBarHoverShowing = true; });
+            topBar.AddComponent<EventTrigger>().triggers.Add(topBarHover);
 
-            EventTrigger.Entry entry10 = new EventTrigger.Entry();
-            entry10.eventID = EventTriggerType.PointerEnter;
+            EventTrigger.Entry outsideAreaHover = new EventTrigger.Entry();
+            outsideAreaHover.eventID = EventTriggerType.PointerEnter;
             // Hovering the outside area closes only the settings pop-out.
-            entry10.callback.AddListener((eventData) => { settingsTabs.SetActive(false); isSecondBarHoverShowing = true; });
-            outsideArea.AddComponent<EventTrigger>().triggers.Add(entry10);
+            outsideAreaHover.callback.AddListener((eventData) => { settingsTabs.SetActive(false); isSecondBarHoverShowing = true; });
+            outsideArea.AddComponent<EventTrigger>().triggers.Add(outsideAreaHover);
 
 
             Shop.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.SHOP, ShopScreen.ScreenTypes.Front); });
 
 
-            EventTrigger.Entry squadScreenButtons = new EventTrigger.Entry();
-            squadScreenButtons.eventID = EventTriggerType.PointerEnter;
-            squadScreenButtons.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.TacticsTabs); isSecondBarHoverShowing = true; });
-            Tactics.AddComponent<EventTrigger>().triggers.Add(squadScreenButtons);
+            EventTrigger.Entry tacticsAndNewsfeedHover = new EventTrigger.Entry();
+            tacticsAndNewsfeedHover.eventID = EventTriggerType.PointerEnter;
+            tacticsAndNewsfeedHover.callback.AddListener((eventData) => { ShowTabs((int)SideBarTabs.TacticsTabs); isSecondBarHoverShowing = true; });
+            Tactics.AddComponent<EventTrigger>().triggers.Add(tacticsAndNewsfeedHover);
             // The same entry object is added to both Tactics and Newsfeed, so hovering either runs
             // one callback. ShowTabs has no panel for TacticsTabs, so unless that value equals one
             // of the other tab values, this hover closes every pop-out.
-            Newsfeed.AddComponent<EventTrigger>().triggers.Add(squadScreenButtons);
+            Newsfeed.AddComponent<EventTrigger>().triggers.Add(tacticsAndNewsfeedHover);
 
             Tactics.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.TACTICS); });
             Newsfeed.GetComponent<Button>().onClick.AddListener(() => { ModalController.Instance().showNewsFeedModal(); });
 
-            EventTrigger.Entry entry18 = new EventTrigger.Entry();
-            entry18.eventID = EventTriggerType.PointerEnter;
+            EventTrigger.Entry gameCanvasHover = new EventTrigger.Entry();
+            gameCanvasHover.eventID = EventTriggerType.PointerEnter;
             // Pointer entry onto the game canvas, outside the bars, closes every pop-out and is
             // the only hover that clears isSecondBarHoverShowing.
-            entry18.callback.AddListener((eventData) =>
+            gameCanvasHover.callback.AddListener((eventData) =>
             {
                 clubTabs.gameObject.SetActive(false);
                 facilitiesTab.gameObject.SetActive(false);
@@ -244,7 +244,7 @@ namespace cyberio
 
                 isSecondBarHoverShowing = false;
             });
-            gameCanvas.AddComponent<EventTrigger>().triggers.Add(entry18);
+            gameCanvas.AddComponent<EventTrigger>().triggers.Add(gameCanvasHover);
 
 
 
@@ -333,11 +333,11 @@ namespace cyberio
             }
 
             int i = 0;
-            foreach (var c in Game.instance.g_continentalCompetitions.Values)
+            foreach (var comp in Game.instance.g_continentalCompetitions.Values)
             {
                 // The id is copied into a local so each click handler keeps the id of its own
                 // competition.
-                int compId = c.competitionid;
+                int compId = comp.competitionid;
 
                 // Slots are filled in the dictionary's enumeration order as ContinentalCup0,
                 // ContinentalCup1 and so on. Find returns null when there are more competitions
@@ -402,12 +402,12 @@ namespace cyberio
         public void SetContinentalCompTabsSelected(int compID)
         {
             int i = 0;
-            foreach (var c in Game.instance.g_continentalCompetitions.Values)
+            foreach (var comp in Game.instance.g_continentalCompetitions.Values)
             {
                 // This walks the same enumeration as DrawCompTabs, so i matches the slot that
                 // competition was drawn into. If compID is not found, i ends equal to Count and
                 // the lookup asks for a slot past the last one drawn.
-                if (compID == c.competitionid) break;
+                if (compID == comp.competitionid) break;
                 i++;
             }
 
@@ -417,12 +417,12 @@ namespace cyberio
                     secondSideBars[SecondSideBars.CompTabs].transform.Find("ContinentalCup" + i).gameObject);
         }
 
-        public Sprite LoadSpriteFromAssetBundleOrResources(ref Sprite obj, string screenName)
+        public Sprite LoadSpriteFromAssetBundleOrResources(ref Sprite sprite, string screenName)
         {
-            return LoadSpriteFromAssetBundleOrResources(ref obj, screenName, string.Empty);
+            return LoadSpriteFromAssetBundleOrResources(ref sprite, screenName, string.Empty);
         }
 
-        private Sprite LoadSpriteFromAssetBundleOrResources(ref Sprite obj, string screenName, string path)
+        private Sprite LoadSpriteFromAssetBundleOrResources(ref Sprite sprite, string screenName, string path)
         {
             // An empty path loads by name from the Resources root. Otherwise, for example, path
             // "UI" and name "Logo" load "UI/Logo".
@@ -431,44 +431,44 @@ namespace cyberio
 
             // Only Resources is read here.
             Sprite loaded = Resources.Load<Sprite>(path + screenName);
-            // A copy of the loaded asset is instantiated, so changes to obj do not touch the
-            // shared asset. On a failed load, obj is set to null.
-            obj = loaded != null ? Instantiate(loaded, transform, false) : null;
+            // A copy of the loaded asset is instantiated, so changes to sprite do not touch the
+            // shared asset. On a failed load, sprite is set to null.
+            sprite = loaded != null ? Instantiate(loaded, transform, false) : null;
 
-            if (obj != null)
+            if (sprite != null)
                 Debug.Log("obj " + screenName + " instantiated from resources");
             else
                 Debug.LogError("obj " + screenName + " Failed to load from resources");
 
-            // The result is both written through obj and returned, so callers can use either one.
-            return obj;
+            // The result is both written through sprite and returned, so callers can use either one.
+            return sprite;
         }
-        public Material LoadMaterialFromAssetBundleOrResources(ref Material obj, string screenName)
+        public Material LoadMaterialFromAssetBundleOrResources(ref Material material, string screenName)
         {
-            return LoadMaterialFromAssetBundleOrResources(ref obj, screenName, string.Empty);
+            return LoadMaterialFromAssetBundleOrResources(ref material, screenName, string.Empty);
         }
 
-        private Material LoadMaterialFromAssetBundleOrResources(ref Material obj, string screenName, string path)
+        private Material LoadMaterialFromAssetBundleOrResources(ref Material material, string screenName, string path)
         {
             // The same path rule applies as for sprites: an empty path means the Resources root.
             if (path != string.Empty)
                 path = path + "/";
 
             Material loaded = Resources.Load<Material>(path + screenName);
-            // A copy is made here as well, and a missing material leaves obj null after the error
+            // A copy is made here as well, and a missing material leaves material null after the error
             // is logged.
-            obj = loaded != null ? Instantiate(loaded, transform, false) : null;
+            material = loaded != null ? Instantiate(loaded, transform, false) : null;
 
-            if (obj != null)
+            if (material != null)
                 Debug.Log("obj " + screenName + " instantiated from resources");
             else
                 Debug.LogError("obj " + screenName + " Failed to load from resources");
 
-            return obj;
+            return material;
         }
-        public GameObject LoadScreenFromAssetBundleOrResources(ref GameObject obj, string screenName)
+        public GameObject LoadScreenFromAssetBundleOrResources(ref GameObject screen, string screenName)
         {
-            return LoadScreenFromAssetBundleOrResources(ref obj, screenName, string.Empty);
+            return LoadScreenFromAssetBundleOrResources(ref screen, screenName, string.Empty);
         }
 
         /// <summary>
@@ -476,25 +476,25 @@ namespace cyberio
         /// ModalController.DisplayModal to instantiate. Under "Overlay" it is instantiated on the
         /// overlay canvas, and under any other path (the screens) on the game canvas.
         /// </summary>
-        public GameObject LoadScreenFromAssetBundleOrResources(ref GameObject obj, string screenName, string path)
+        public GameObject LoadScreenFromAssetBundleOrResources(ref GameObject screen, string screenName, string path)
         {
             if (path != string.Empty)
                 path = path + "/";
 
             GameObject loaded = Resources.Load<GameObject>(path + screenName);
             if (loaded == null)
-                obj = null;
+                screen = null;
             else if (path == "Modals/")
-                obj = loaded;
+                screen = loaded;
             else
-                obj = Instantiate(loaded, path == "Overlay/" ? overlayCanvas.transform : gameCanvas.transform, false);
+                screen = Instantiate(loaded, path == "Overlay/" ? overlayCanvas.transform : gameCanvas.transform, false);
 
-            if (obj != null)
+            if (screen != null)
                 Debug.Log("obj " + screenName + " loaded from resources");
             else
                 Debug.LogError("obj " + screenName + " Failed to load from resources");
 
-            return obj;
+            return screen;
         }
 
         /// <summary>
