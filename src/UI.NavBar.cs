@@ -124,9 +124,9 @@ namespace cyberio
                 FacScouting.onClick.RemoveAllListeners();
                 FacScouting.onClick.AddListener(delegate { ChangeScreen(Constants.Screens.SCOUTING, new FacilityScreenStackOpts { forceScreen = 2 }); });
 
-                Button FacMedical = SideBar.transform.Find("FacilitiesTabs/Youth").GetComponent<Button>();
-                FacMedical.onClick.RemoveAllListeners();
-                FacMedical.onClick.AddListener(delegate { ChangeScreen(Constants.Screens.YOUTH, new FacilityScreenStackOpts { forceScreen = 2 }); });
+                Button FacYouth = SideBar.transform.Find("FacilitiesTabs/Youth").GetComponent<Button>();
+                FacYouth.onClick.RemoveAllListeners();
+                FacYouth.onClick.AddListener(delegate { ChangeScreen(Constants.Screens.YOUTH, new FacilityScreenStackOpts { forceScreen = 2 }); });
 
                 Button FacStadium = SideBar.transform.Find("FacilitiesTabs/Stadium").GetComponent<Button>();
                 FacStadium.onClick.RemoveAllListeners();
