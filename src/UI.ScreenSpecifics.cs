@@ -47,8 +47,8 @@ namespace cyberio {
 					{
 						if(opts != null)
 						{
-							ManagerScreen.ScreenTypes mType = (ManagerScreen.ScreenTypes)opts;
-							managerScreen.DrawManagerScreen(mType);
+							ManagerScreen.ScreenTypes managerType = (ManagerScreen.ScreenTypes)opts;
+							managerScreen.DrawManagerScreen(managerType);
 							if(!Game.isDesktop)
 							{
 								//Set tab pressed from ScreenTypes
@@ -60,8 +60,8 @@ namespace cyberio {
 					{
 						if(opts != null)
 						{
-							ManagerScreen.ScreenTypes mType = (ManagerScreen.ScreenTypes)opts;
-							managerScreen.DrawManagerScreen(mType);
+							ManagerScreen.ScreenTypes managerType = (ManagerScreen.ScreenTypes)opts;
+							managerScreen.DrawManagerScreen(managerType);
 							if(!Game.isDesktop)
 							{
 								//Set tab pressed from ScreenTypes
@@ -73,20 +73,20 @@ namespace cyberio {
 				case Constants.Screens.SHOP:
 					if(opts != null)
 					{
-						ShopScreen.ScreenTypes mShopType = (ShopScreen.ScreenTypes)opts;
-						shopScreen.DrawShopScreen(mShopType);
+						ShopScreen.ScreenTypes shopType = (ShopScreen.ScreenTypes)opts;
+						shopScreen.DrawShopScreen(shopType);
 						if(!Game.isDesktop)
 						{
 							// The tab index is the enum's numeric value, so the shop tabs must be
 							// ordered like ShopScreen.ScreenTypes.
-							secondSideBars[currentSideBar].GetComponent<TabsBlue>().TabSelectedIndex((int)mShopType);
+							secondSideBars[currentSideBar].GetComponent<TabsBlue>().TabSelectedIndex((int)shopType);
 						}
 					}
 
 					if(opts != null)
 					{
-						ShopScreen.ScreenTypes priceType = (ShopScreen.ScreenTypes) opts;
-						if(priceType == ShopScreen.ScreenTypes.Spotlight)
+						ShopScreen.ScreenTypes shopType = (ShopScreen.ScreenTypes) opts;
+						if(shopType == ShopScreen.ScreenTypes.Spotlight)
 						{
 							// The PlayerPrefs key makes "VisitedShopSpotlight" fire only once,
 							// until the key is deleted. The "VisitShop..." events below fire on
@@ -103,26 +103,26 @@ namespace cyberio {
 							Analytics.CustomEvent("VisitShopSpotlight");
 							FacebookManager.CustomEvent("VisitedShopSpotlight");
 						}
-						else if(priceType == ShopScreen.ScreenTypes.Bundles)
+						else if(shopType == ShopScreen.ScreenTypes.Bundles)
 						{
 							AppsFlyerPluginWrapper.TrackEvent("VisitShopBundles", "true");
 							Analytics.CustomEvent("VisitShopBundles");
 							FacebookManager.CustomEvent("VisitShopBundles");
 						}
-						else if(priceType == ShopScreen.ScreenTypes.Cash)
+						else if(shopType == ShopScreen.ScreenTypes.Cash)
 						{
 							AppsFlyerPluginWrapper.TrackEvent("VisitShopCash", "true");
 							Analytics.CustomEvent("VisitShopCash");
 							FacebookManager.CustomEvent("VisitShopCash");
 						}
-						else if(priceType == ShopScreen.ScreenTypes.Points)
+						else if(shopType == ShopScreen.ScreenTypes.Points)
 						{
 							AppsFlyerPluginWrapper.TrackEvent("VisitShopPoints", "true");
 							Analytics.CustomEvent("VisitShopPoints");
 							FacebookManager.CustomEvent("VisitShopPoints");
 
 						}
-						else if(priceType == ShopScreen.ScreenTypes.Credits)
+						else if(shopType == ShopScreen.ScreenTypes.Credits)
 						{
 							AppsFlyerPluginWrapper.TrackEvent("VisitShopCredits", "true");
 							Analytics.CustomEvent("VisitShopCredits");
@@ -799,30 +799,30 @@ namespace cyberio {
 
 		public void setUnmanagedClubBottomBarOnclicks()
 		{
-			var btn = bottomBars[Constants.ScreenBottomBars.UNMANAGED_CLUB_BOTTOM_BAR];
+			var unmanagedClubBar = bottomBars[Constants.ScreenBottomBars.UNMANAGED_CLUB_BOTTOM_BAR];
 			
 			// Every direct child of the bar must carry a Button, because each child's listeners
 			// are cleared. Clearing first keeps repeated calls from stacking handlers.
-			for (int i = 0; i < btn.transform.childCount; ++i)
+			for (int i = 0; i < unmanagedClubBar.transform.childCount; ++i)
 			{
-				btn.transform.GetChild(i).GetComponent<Button>().onClick.RemoveAllListeners();
+				unmanagedClubBar.transform.GetChild(i).GetComponent<Button>().onClick.RemoveAllListeners();
 			}
 
 			// The handlers read oppClubID when clicked, not when added, so they follow whichever
 			// opposition club ScreenSpecifics set last without being bound again.
-			btn.transform.Find("OverviewBtn").GetComponent<Button>().onClick.AddListener (() => {
+			unmanagedClubBar.transform.Find("OverviewBtn").GetComponent<Button>().onClick.AddListener (() => {
 			    ChangeScreen(Constants.Screens.UNMANAGED_CLUB_OVERVIEW, oppClubID);
 			});
 
-			btn.transform.Find("SquadBtn").GetComponent<Button>().onClick.AddListener(() => {
+			unmanagedClubBar.transform.Find("SquadBtn").GetComponent<Button>().onClick.AddListener(() => {
 			    DrawClubScreen(oppClubID);
 			});
 
-			btn.transform.Find("ScheduleBtn").GetComponent<Button>().onClick.AddListener (() => {
+			unmanagedClubBar.transform.Find("ScheduleBtn").GetComponent<Button>().onClick.AddListener (() => {
 			    ChangeScreen(Constants.Screens.UNMANAGED_CLUB_SCHEDULE, oppClubID);
 			});
 
-			btn.transform.Find("TransfersBtn").GetComponent<Button>().onClick.AddListener (() => {
+			unmanagedClubBar.transform.Find("TransfersBtn").GetComponent<Button>().onClick.AddListener (() => {
 			    ChangeScreen(Constants.Screens.UNMANAGED_CLUB_TRANSFERS, oppClubID);
 			});
 		}
