@@ -18,9 +18,9 @@ namespace cyberio {
         /// A copy of the tutorial (the match screen's) takes the game's tutorial settings.
         /// </summary>
         public void InitTutorial() {
-            Tutorial game = Game.instance.tutorial;
-            enableTutorial = game.enableTutorial;
-            skipMatch = game.skipMatch;
+            Tutorial gameTutorial = Game.instance.tutorial;
+            enableTutorial = gameTutorial.enableTutorial;
+            skipMatch = gameTutorial.skipMatch;
         }
 
         public bool getEnableTutorial() {
