@@ -19,7 +19,6 @@ namespace cyberio
 		
 		public void drawYouthScreen() {
 			
-			Game game = Game.instance;
 			GameObject gameCanvas = UI.GetInstance().gameCanvas;
 			GameObject youthScreen = gameCanvas.transform.Find("youthScreen").gameObject;
 			GameObject youth = youthScreen.transform.Find("YouthContainer").gameObject;
@@ -127,10 +126,10 @@ namespace cyberio
 
 		// Get the player ids currently being rendered
 		public List<int> GetYouthPlayersDisplayed() {
-			GameObject MyClubResults = Game.instance.IsChinaBuild ? transform.Find ("YouthContainer/YouthResultsChina/ScrollView/Cards").gameObject : transform.Find ("YouthContainer/YouthResults/ScrollView/Cards").gameObject;
-			MyClubResults.SetActive (true);
+			GameObject cardsContainer = Game.instance.IsChinaBuild ? transform.Find ("YouthContainer/YouthResultsChina/ScrollView/Cards").gameObject : transform.Find ("YouthContainer/YouthResults/ScrollView/Cards").gameObject;
+			cardsContainer.SetActive (true);
 			List<int> youthPlayersDisplayed = new List<int>();
-			foreach (Transform card in MyClubResults.transform)
+			foreach (Transform card in cardsContainer.transform)
 			{
 				// The hidden template card keeps its name. Every other card is named by its player
 				// id, and int.Parse throws on any other child name.
@@ -155,11 +154,11 @@ namespace cyberio
 
 		// Initialise player card and display
 		public void AddYouthPlayerCard(int playerId) {
-			GameObject MyClubResults = Game.instance.IsChinaBuild ? transform.Find ("YouthContainer/YouthResultsChina/ScrollView/Cards").gameObject : transform.Find ("YouthContainer/YouthResults/ScrollView/Cards").gameObject;
-			GameObject cardRaw = MyClubResults.transform.Find ("PlayerCard").gameObject;
+			GameObject cardsContainer = Game.instance.IsChinaBuild ? transform.Find ("YouthContainer/YouthResultsChina/ScrollView/Cards").gameObject : transform.Find ("YouthContainer/YouthResults/ScrollView/Cards").gameObject;
+			GameObject cardRaw = cardsContainer.transform.Find ("PlayerCard").gameObject;
 
 			//add results area 
-			GameObject card = Instantiate(cardRaw, MyClubResults.transform, false);
+			GameObject card = Instantiate(cardRaw, cardsContainer.transform, false);
 			// The template is inactive, so each clone has to be switched on.
 			card.SetActive(true);
 			card.name = playerId.ToString ();
@@ -204,8 +203,8 @@ namespace cyberio
 
 		// Destroy player card
 		public void RemoveYouthPlayerCard(int playerId) {
-			GameObject MyClubResults = Game.instance.IsChinaBuild ? transform.Find ("YouthContainer/YouthResultsChina/ScrollView/Cards").gameObject : transform.Find ("YouthContainer/YouthResults/ScrollView/Cards").gameObject;
-			Transform card = MyClubResults.transform.Find (playerId.ToString ());
+			GameObject cardsContainer = Game.instance.IsChinaBuild ? transform.Find ("YouthContainer/YouthResultsChina/ScrollView/Cards").gameObject : transform.Find ("YouthContainer/YouthResults/ScrollView/Cards").gameObject;
+			Transform card = cardsContainer.transform.Find (playerId.ToString ());
 			if (card != null) {
 				// Destroy takes effect at the end of the frame, so the card can still be found
 				// until then.
