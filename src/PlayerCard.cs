@@ -44,9 +44,9 @@ namespace cyberio {
         /// The playing attributes: Pace, Passing, Finishing, Penalties, Dribbling, Tackling, Control, Composure,
         /// Positioning, AerialAbility, OneOnOnes, SavingPenalties.
         /// </summary>
-        public static float[] Attributes(PlayerData p) {
-            return new[] { p.Pace, p.Passing, p.Finishing, p.Penalties, p.Dribbling, p.Tackling, p.Control, p.Composure,
-                p.Positioning, p.AerialAbility, p.OneOnOnes, p.SavingPenalties };
+        public static float[] Attributes(PlayerData player) {
+            return new[] { player.Pace, player.Passing, player.Finishing, player.Penalties, player.Dribbling, player.Tackling,
+                player.Control, player.Composure, player.Positioning, player.AerialAbility, player.OneOnOnes, player.SavingPenalties };
         }
 
         // The playing attributes (indexes into Attributes) averaged into each grouped attribute after Overall
@@ -60,14 +60,14 @@ namespace cyberio {
         /// with its value out of 100; compare puts the values in the drawn rows' Compare column instead.
         /// </summary>
         public void DrawPlayerMiniAttributes(int playerID, bool compare) {
-            PlayerData p = Game.instance.g_PlayerData[playerID];
-            float[] attributes = Attributes(p);
-            bool keeper = p.Position == 1;
+            PlayerData player = Game.instance.g_PlayerData[playerID];
+            float[] attributes = Attributes(player);
+            bool keeper = player.Position == 1;
             string[] names = Enum.GetNames(keeper ? typeof(GroupedGKAttributes) : typeof(GroupedOutfieldAttributes));
             int[][] groups = keeper ? GKGroups : OutfieldGroups;
             Transform panel = transform.Find("Attributes");
             for (int i = 0; i < names.Length; i++) {
-                string value = (i == 0 ? p.Rating : Mathf.RoundToInt(groups[i].Average(a => attributes[a]) * 100)).ToString();
+                string value = (i == 0 ? player.Rating : Mathf.RoundToInt(groups[i].Average(index => attributes[index]) * 100)).ToString();
                 if (compare) ScreenRows.SetText(panel.Find("Row" + i), "Compare", value);
                 else ScreenRows.AddRow(panel, new[] { "Name", "Value" }, Translation.GetText("attr-" + names[i].ToLower()), value);
             }
