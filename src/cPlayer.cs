@@ -26,7 +26,7 @@ namespace cyberio {
       cTeam oTeam = soccerEngine.match.teams[otherTeam];
       cPlayer opKeeper = oTeam.teamPos[1];
       SeFixtureInfo.SePlayerInfo oPAttr = opKeeper.getCurrentAttributes();
-      int action = 6;
+      int action = (int)Enums.actionTypes.SHOOT;
       int engineState = 0;
       Dictionary<string, object> deadBallEngineStateInfo = null;
       float timeOffset = 0f;
@@ -146,11 +146,11 @@ namespace cyberio {
       // moving down, or when it hits a post moving back toward the centre, all only while
       // travelling toward goal.
       if(collInfo != null) {
-        if(collInfo.hitBoundary && collInfo.boundaryInfo[0] == 2) {
+        if(collInfo.hitBoundary && collInfo.boundaryInfo[0] == KEY.bGoal) {
           shotOnTarget = true;
         }
         if(collInfo.postIndex > -1 && collInfo.pVel.vx * goalDirection > 0) {
-          if(collInfo.postIndex == 2) {
+          if(collInfo.postIndex == KEY.postsBar) {
             if(collInfo.pVel.vz < 0) {
               shotOnTarget = true;
             }
@@ -162,7 +162,7 @@ namespace cyberio {
           }
         }
       }
-      engineState = 1;
+      engineState = (int)Enums.engineTypes.PLAY;
       int teamInPlay = playerNum;
       string playerOnBallTeam = team.homeAway;
       updateForm((int)Enums.actionTypes.SHOOT, shotOnTarget, 0.5f, 1.5f, 1.5f);
@@ -180,7 +180,7 @@ namespace cyberio {
       }
       // A boundary hit other than the goal means the ball went out, and an interception is then
       // ignored.
-      var invalidShot = collInfo != null && collInfo.hitBoundary && !(collInfo.boundaryInfo[0] == 2);
+      var invalidShot = collInfo != null && collInfo.hitBoundary && !(collInfo.boundaryInfo[0] == KEY.bGoal);
       var anim = new cPlayerAnimation(this, PlayerAnimation.SHOOT, match.time);
       anim.power = 1f;
       anim.targetPos = v3d.clone(shotDestination);
@@ -211,7 +211,7 @@ namespace cyberio {
         // A keeper interception becomes a save state; any other player's interception is treated
         // as a tackle.
         if(sPlayer == opKeeper) {
-          engineState = 62;
+          engineState = (int)Enums.engineTypes.SAVE;
           var players = new cPlayerID[] { new cPlayerID(match.playerOnBall, match.teamInPlay),
           new cPlayerID(match.prevPlayerOnBall, match.prevTeamInPlay) };
           shotInfo.Add("players", players);
@@ -223,7 +223,7 @@ namespace cyberio {
           }
         }
         else {
-          engineState = 13;
+          engineState = (int)Enums.engineTypes.TACKLED;
           shotInfo["type"] = "tackle";
           shotInfo["interceptVel"] = new v3d(0, 0, 0);
         }
@@ -427,7 +427,7 @@ namespace cyberio {
           pushDirection = v3d.normalize(v3d.sub(opGoal, curPos, true), false);
         }
       }
-      int engineState = 1;
+      int engineState = (int)Enums.engineTypes.PLAY;
       var dPath = cRun.vel(run, 0);
       float dDotP = v3d.dot(dPath, pushDirection);
       v3d dPushVel = null;
@@ -614,7 +614,7 @@ namespace cyberio {
               }
               playerWithBall = interceptPlayer.playerNum;
               playerWithBallTeam = otherTeam.homeAway;
-              engineState = 13;
+              engineState = (int)Enums.engineTypes.TACKLED;
               action = (int)Enums.actionTypes.DRIBBLE;
               engineInfo = new Dictionary<string, object>();
               engineInfo.Add("type", "tackle");
@@ -1048,7 +1048,7 @@ namespace cyberio {
       getBestPassScore(passes, new float[1]);
       if (match.ball.player == this) { // a keeper with the ball in his hands
         if (passes.Count > 0 && passes[0].score > 0.3f && r.Float() < 0.6f) return passes[0].options;
-        return new Dictionary<string, object> { { "action", 11 }, { "passPos", v3d.pitchPos(dir, new v3d(r.Float() * 25f, (r.Float() * 2f - 1f) * 25f, 0f)) },
+        return new Dictionary<string, object> { { "action", (int)Enums.actionTypes.LONGBALL }, { "passPos", v3d.pitchPos(dir, new v3d(r.Float() * 25f, (r.Float() * 2f - 1f) * 25f, 0f)) },
           { "radius", 8f }, { "angle", -1f } };
       }
       if (teamPos == 1 && !match.backpass && match.prevTeamInPlay != team.homeAway && bp.vz < 2.5f && soccerEngine.inPenaltyArea(bp, -dir)) {
@@ -1069,17 +1069,17 @@ namespace cyberio {
       if (goalDist < 30f) {
         float facing = System.Math.Abs(goal.vx - bp.vx) / goalDist;
         consider((1.5f - goalDist / 20f) * facing * (0.7f + attributes.finishing) + (goalDist < 14f ? 0.4f : 0f),
-          new Dictionary<string, object> { { "action", 6 } });
+          new Dictionary<string, object> { { "action", (int)Enums.actionTypes.SHOOT } });
       }
       consider(0.1f + 0.3f * attributes.dribbling + System.Math.Max(-0.5f, System.Math.Min(0.4f, (press.dist - 3f) / 6f)) - (rx < -30f ? 0.3f : 0f),
-        new Dictionary<string, object> { { "action", 2 }, { "direction", press.dist < 6f ? findBestControl() : null } });
+        new Dictionary<string, object> { { "action", (int)Enums.actionTypes.DRIBBLE }, { "direction", press.dist < 6f ? findBestControl() : null } });
       if (rx > 28f && System.Math.Abs(ry) > 15f) { // cross
         v3d target = v3d.pitchPos(dir, new v3d(41f + r.Float() * 7f, (r.Float() * 2f - 1f) * 7f, 0f));
-        consider(0.35f + 0.3f * attributes.passing, new Dictionary<string, object> { { "action", 11 }, { "passPos", target }, { "radius", 3f },
+        consider(0.35f + 0.3f * attributes.passing, new Dictionary<string, object> { { "action", (int)Enums.actionTypes.LONGBALL }, { "passPos", target }, { "radius", 3f },
           { "angle", 0.35f }, { "curl", getCrossCurl(target) } });
       }
       if (rx < -30f && press.dist < 5f) { // clearance
-        consider(0.75f - 0.4f * attributes.composure, new Dictionary<string, object> { { "action", 11 },
+        consider(0.75f - 0.4f * attributes.composure, new Dictionary<string, object> { { "action", (int)Enums.actionTypes.LONGBALL },
           { "passPos", v3d.pitchPos(dir, new v3d(5f + r.Float() * 25f, ry * 0.3f + (r.Float() * 2f - 1f) * 15f, 0f)) }, { "radius", 10f }, { "angle", -1f } });
       }
       cPlayer runner = null;
@@ -1191,7 +1191,7 @@ namespace cyberio {
         // the pass goes astray by up to err (as pass() scatters it), so it needs room to match
         float err = (6.5f - 5f * attributes.passing) * d * 0.1f * (style == 3 || style == 4 ? 1.5f : 1f);
         float s = System.Math.Max(-1f, System.Math.Min(1f, (open - 0.5f * err) / 4f)) * 0.6f + System.Math.Max(-0.4f, System.Math.Min(1f, dx * dir / 25f)) * forward;
-        var opts = new Dictionary<string, object> { { "action", 1 }, { "kickReceiver", mate } };
+        var opts = new Dictionary<string, object> { { "action", (int)Enums.actionTypes.PASS }, { "kickReceiver", mate } };
         if (mate.teamPos == 1) {
           s -= 0.2f + 0.1f * team.backpassCount;
           opts["backpass"] = true;
