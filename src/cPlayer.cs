@@ -64,8 +64,8 @@ namespace cyberio {
         var playersToPoint = oTeam.firstToPoint(ballPos, new List<int> { oTeam.teamPos[1].playerNum });
         // The keeper's intercept time is tripled so that he weighs less than outfield players when
         // judging how much time the shooter has.
-        float time2 = oTeam.teamPos[1].getInterceptPointTime(ballPos) * 3;
-        float minTime = System.Math.Min(playersToPoint.time, time2);
+        float keeperTime = oTeam.teamPos[1].getInterceptPointTime(ballPos) * 3;
+        float minTime = System.Math.Min(playersToPoint.time, keeperTime);
         // Pressure time is clamped to 0.2..0.8 s and mapped to x in 0..1; scaleAdj then runs from
         // 1 (under pressure, full error) down to 0.2. Example: t=0.5 gives x=0.5 and scaleAdj=0.6.
         float t = System.Math.Min(0.8f, System.Math.Max(0.2f, minTime));
@@ -163,8 +163,8 @@ namespace cyberio {
         }
       }
       engineState = (int)Enums.engineTypes.PLAY;
-      int teamInPlay = playerNum;
-      string playerOnBallTeam = team.homeAway;
+      int playerWithBall = playerNum;
+      string playerWithBallTeam = team.homeAway;
       updateForm((int)Enums.actionTypes.SHOOT, shotOnTarget, 0.5f, 1.5f, 1.5f);
       var ptsIndex = p3d.prunePoints(shotPts, ball.posListLength);
       cInterception icept = null;
@@ -173,9 +173,9 @@ namespace cyberio {
         icept = oTeam.checkInterception(shotPts, ptsIndex, timeStep, ptsIndex.Count - 1, 0, ignorePlayers);
       }
       else if(interceptBy == "keeper") {
-        float tt = opKeeper.interceptPointList(ptsIndex, shotPts, ptsIndex.Count - 1, timeStep, 0.1f, opKeeper.maxSpeed());
-        if(tt >= 0) {
-          icept = new cInterception(opKeeper, (int)tt);
+        float iceptIndex = opKeeper.interceptPointList(ptsIndex, shotPts, ptsIndex.Count - 1, timeStep, 0.1f, opKeeper.maxSpeed());
+        if(iceptIndex >= 0) {
+          icept = new cInterception(opKeeper, (int)iceptIndex);
         }
       }
       // A boundary hit other than the goal means the ball went out, and an interception is then
@@ -194,7 +194,7 @@ namespace cyberio {
         else {
           match.debugCepts[1]++;
         }
-        cPlayer sPlayer = icept.player;
+        cPlayer interceptPlayer = icept.player;
         int iceptPtsIndex = ptsIndex[icept.index];
         // A block within 7 points (about 0.23 s), or within 11 points from more than 23 out, is
         // not counted as a shot.
@@ -204,13 +204,13 @@ namespace cyberio {
         }
         // Point indices are 1/30 s apart, so index 15 gives a time offset of 0.5 s.
         timeOffset = iceptPtsIndex * timeStep;
-        sPlayer.removeRun();
-        sPlayer.move(shotPts[iceptPtsIndex], run_type.POSITIONED, sPlayer.maxSpeed(), timeOffset, 0, 1);
-        teamInPlay = sPlayer.playerNum;
-        playerOnBallTeam = oTeam.homeAway;
+        interceptPlayer.removeRun();
+        interceptPlayer.move(shotPts[iceptPtsIndex], run_type.POSITIONED, interceptPlayer.maxSpeed(), timeOffset, 0, 1);
+        playerWithBall = interceptPlayer.playerNum;
+        playerWithBallTeam = oTeam.homeAway;
         // A keeper interception becomes a save state; any other player's interception is treated
         // as a tackle.
-        if(sPlayer == opKeeper) {
+        if(interceptPlayer == opKeeper) {
           engineState = (int)Enums.engineTypes.SAVE;
           var players = new cPlayerID[] { new cPlayerID(match.playerOnBall, match.teamInPlay),
           new cPlayerID(match.prevPlayerOnBall, match.prevTeamInPlay) };
@@ -274,9 +274,9 @@ namespace cyberio {
       result.t = timeOffset;
       result.engineState = engineState;
       result.engineStateInfo = shotInfo;
-      result.teamInPlay = playerOnBallTeam;
+      result.teamInPlay = playerWithBallTeam;
       result.action = action;
-      result.playerOnBall = teamInPlay;
+      result.playerOnBall = playerWithBall;
       return result;
     }
 
@@ -325,9 +325,9 @@ namespace cyberio {
           for(var i = 1; i < endIdx; ++i) {
             var t = i * 0.0333333f;
             if(ptsBP[i].vz < 3) {
-              var _time = interceptPointDive(ptsBP[i], t, 6f);
-              if(_time >= 0 && _time < bestTime) {
-                bestTime = _time;
+              var diveTime = interceptPointDive(ptsBP[i], t, 6f);
+              if(diveTime >= 0 && diveTime < bestTime) {
+                bestTime = diveTime;
                 bestPtsIndex = i;
               }
             }
@@ -342,18 +342,18 @@ namespace cyberio {
           }
           if(penalty) {
             keeperPos.vx = scale * goalDirection;
-            float w2p = pinfo.savingPenalties;
+            float savingPenalties = pinfo.savingPenalties;
             // Dive chance rises as the taker's penalties beat the keeper's penalty saving and is
             // mapped into 0.1..0.7; for example an equal rating gives 0.5 then 0.4. A successful
             // roll sends the keeper the wrong way.
-            var chanceOfDive = (attributes.penalties - w2p + 1) * 0.5f;
+            var chanceOfDive = (attributes.penalties - savingPenalties + 1) * 0.5f;
             chanceOfDive = (chanceOfDive * (maxInPen - minInPen)) + minInPen;
             if(chanceOfDive > soccerEngine.rand.Float()) {
               keeperPos.vy *= -1f;
               result.engineStateInfo["wrongWay"] = true;
             }
             // A weaker penalty saver dives further from the centre, from 1 (best) to 4 (worst).
-            keeperPos.vy += System.Math.Sign(keeperPos.vy) * (minSpot + (maxSpot - minSpot) * (1 - w2p));
+            keeperPos.vy += System.Math.Sign(keeperPos.vy) * (minSpot + (maxSpot - minSpot) * (1 - savingPenalties));
           }
           float reactTime = bestPtsIndex * 0.0333333f;
           float kDiveTime = keeperDive(match.ball.getPosition(0), keeperPos, reactTime, team.goalDirection, penalty);
@@ -363,9 +363,9 @@ namespace cyberio {
           float minSave = 0.1f;
           float maxSave = 1.1f;
           v3d kDivePos = getPosition(reactTime);
-          v3d vec = v3d.sub(kDivePos, ptsBP[bestPtsIndex], false);
-          vec.vz = 0;
-          float len = v3d.length(vec);
+          v3d ballToKeeper = v3d.sub(kDivePos, ptsBP[bestPtsIndex], false);
+          ballToKeeper.vz = 0;
+          float len = v3d.length(ballToKeeper);
           // Save reach goes from 0.1 to 1.1 with positioning, and only horizontal distance counts.
           var saveRange = minSave + (maxSave - minSave) * attributes.positioning;
 
@@ -374,10 +374,10 @@ namespace cyberio {
             result.teamInPlay = team.homeAway;
             result.t = reactTime;
             result.engineState = (int)Enums.engineTypes.FREEBALL;
-            var plVal = new cPlayerID[] { new cPlayerID(match.playerOnBall, match.teamInPlay),
+            var players = new cPlayerID[] { new cPlayerID(match.playerOnBall, match.teamInPlay),
             new cPlayerID(match.prevPlayerOnBall, match.prevTeamInPlay) };
             result.engineStateInfo["type"] = "tackle";
-            result.engineStateInfo.Add("players", plVal);
+            result.engineStateInfo.Add("players", players);
             result.engineStateInfo.Add("saveMethod", 3);
             asSave = true;
           }
@@ -483,13 +483,14 @@ namespace cyberio {
         zOffset = 0.1f;
       }
       var acceleration = zOffset / match.ball.movement.mass;
-      // _ad is the distance covered per unit of starting speed under exponential decay over
-      // run.stop seconds, so dist/_ad gives the push speed that stops the ball at the target.
-      float _ad = (1f - (float)System.Math.Pow(System.Math.Exp(1), -acceleration * this.run.stop)) / acceleration;
+      // distPerSpeed is the distance covered per unit of starting speed under exponential decay
+      // over run.stop seconds, so dist/distPerSpeed gives the push speed that stops the ball at the
+      // target.
+      float distPerSpeed = (1f - (float)System.Math.Pow(System.Math.Exp(1), -acceleration * this.run.stop)) / acceleration;
       var chgV = v3d.sub(dPushVel, ballPos, true);
       chgV.vz = 0;
       var dist = v3d.length(chgV);
-      var pushVelocity = dist / _ad;
+      var pushVelocity = dist / distPerSpeed;
       if(pushVelocity < 0.1f) {
         pushVelocity = 0.1f;
       }
@@ -542,26 +543,26 @@ namespace cyberio {
             interceptPlayer.maxSpeed(),
             runStop);
           var ballDribPos = getPosition(runStop);
-          float dist2 = v3d.dist(iceptTarget, ballDribPos);
+          float challengeDist = v3d.dist(iceptTarget, ballDribPos);
           bool tackle = true;
           // Only a close challenge (under 2) is contested; further away the tackle always
           // succeeds.
-          if(dist2 < 2) {
+          if(challengeDist < 2) {
             // Tactic style indexes this table; an index below 1 would give 0, and a booked
             // tackler's style is lowered by 2 but never below 1.
-            float[] inst = new float[] { 0, -0.13f, -0.07f, 0, 0.07f, 0.13f };
+            float[] styleAdjust = new float[] { 0, -0.13f, -0.07f, 0, 0.07f, 0.13f };
             cTactics tac = soccerEngine.match.getTeamTactics(team.homeAway, true);
-            cInstructions inst2 = tac.inst;
-            int intVersion = inst2.tacklingstyle;
-            var dribblingSkill = inst[intVersion];
+            cInstructions instructions = tac.inst;
+            int tacklingStyle = instructions.tacklingstyle;
+            var dribblingSkill = styleAdjust[tacklingStyle];
             tac = soccerEngine.match.getTeamTactics(interceptPlayer.team.homeAway, true);
-            inst2 = tac.inst;
-            intVersion = inst2.tacklingstyle;
-            var tacklingInst = interceptPlayer.team.squad.getYCs(interceptPlayer.playerNum - 1);
-            if(tacklingInst.Count > 0) { // got a yellow, so tackle a bit less
-              intVersion = System.Math.Max(1, intVersion - 2);
+            instructions = tac.inst;
+            tacklingStyle = instructions.tacklingstyle;
+            var yellowCards = interceptPlayer.team.squad.getYCs(interceptPlayer.playerNum - 1);
+            if(yellowCards.Count > 0) { // got a yellow, so tackle a bit less
+              tacklingStyle = System.Math.Max(1, tacklingStyle - 2);
             }
-            var tacklingSkill = inst[intVersion];
+            var tacklingSkill = styleAdjust[tacklingStyle];
             dribblingSkill += attributes.dribbling;
             // teamPos 1 is the keeper, who tackles with one-on-ones while the dribbler's skill is
             // cut to a fifth.
@@ -681,17 +682,16 @@ namespace cyberio {
           || match.prevAction == (int)Enums.actionTypes.DRIBBLE || match.prevAction == (int)Enums.actionTypes.THROWIN) {
         var engineStateInfo = match.engineStateInfo;
         if(engineStateInfo != null && engineStateInfo.ContainsKey("checkFoul")) { // player was tackled so ball is free
-          // The variable names are swapped: this is the fouled team and player number, used to
-          // find the fouled player.
-          string foulTackler = (string)engineStateInfo["fouledTeam"];
-          int foulTackled = (int)engineStateInfo["foulTackled"];
-          var myTeamPlayers = match.teams[foulTackler].players;
-          var tackler = myTeamPlayers[foulTackled];
-          if(tackler != null) {
-            float distFromTackler = v3d.dist(getPosition(0), tackler.getPosition(0));
+          // This is the fouled team and player number, used to find the fouled player.
+          string fouledTeam = (string)engineStateInfo["fouledTeam"];
+          int fouledNum = (int)engineStateInfo["foulTackled"];
+          var fouledTeamPlayers = match.teams[fouledTeam].players;
+          var fouled = fouledTeamPlayers[fouledNum];
+          if(fouled != null) {
+            float distFromFouled = v3d.dist(getPosition(0), fouled.getPosition(0));
             // Near the fouled player the ball is loose and bounces away randomly, but never on
             // toward goal when within 10 of the end line.
-            if(distFromTackler < 2) {
+            if(distFromFouled < 2) {
               vel = soccerEngine.rand.randXY(8 + soccerEngine.rand.Float() * 15);
               vel.vz = soccerEngine.rand.Float() * 8;
               if((goalScale - dPos.vx * -goalDir) < 10 && vel.vx * -goalDir > 0) {
@@ -1014,10 +1014,10 @@ namespace cyberio {
         float v0 = System.Math.Max(speed.min, System.Math.Min(speed.max, dist * kg / 0.4f + 3f + dist * 0.1f));
         return new p3d(from, v3d.scale(v3d.normalize(d), v0)) { kAir = k1, kGround = kg };
       }
-      float c = curl == null ? 0f : curl.vx;
-      float pref = angle > 0f ? v3d.length(p3d.aimAt(from, target, 0f, angle, c, k1, kg).vInitVelocity) : (float)System.Math.Sqrt(9.81f * dist) * 1.1f;
-      float s = speed.max > speed.min ? System.Math.Max(speed.min, System.Math.Min(speed.max, pref)) : speed.min > 0f ? speed.min : pref;
-      return p3d.aimAt(from, target, s, angle, c, k1, kg);
+      float bend = curl == null ? 0f : curl.vx;
+      float pref = angle > 0f ? v3d.length(p3d.aimAt(from, target, 0f, angle, bend, k1, kg).vInitVelocity) : (float)System.Math.Sqrt(9.81f * dist) * 1.1f;
+      float kickSpeed = speed.max > speed.min ? System.Math.Max(speed.min, System.Math.Min(speed.max, pref)) : speed.min > 0f ? speed.min : pref;
+      return p3d.aimAt(from, target, kickSpeed, angle, bend, k1, kg);
     }
 
     public p3d calcKickFromAngle(float angle, v3d from, v3d to, float gravity, v3d curl) {
@@ -1040,15 +1040,15 @@ namespace cyberio {
     /// </summary>
     public Dictionary<string, object> selectAction(int mode) {
       cMatch match = soccerEngine.match;
-      cRandom r = soccerEngine.rand;
+      cRandom rand = soccerEngine.rand;
       v3d bp = match.ball.getPosition(0);
       int dir = team.goalDirection;
       cTeam opp = team.getOtherTeam();
       var passes = new List<cDecisionScore>();
       getBestPassScore(passes, new float[1]);
       if (match.ball.player == this) { // a keeper with the ball in his hands
-        if (passes.Count > 0 && passes[0].score > 0.3f && r.Float() < 0.6f) return passes[0].options;
-        return new Dictionary<string, object> { { "action", (int)Enums.actionTypes.LONGBALL }, { "passPos", v3d.pitchPos(dir, new v3d(r.Float() * 25f, (r.Float() * 2f - 1f) * 25f, 0f)) },
+        if (passes.Count > 0 && passes[0].score > 0.3f && rand.Float() < 0.6f) return passes[0].options;
+        return new Dictionary<string, object> { { "action", (int)Enums.actionTypes.LONGBALL }, { "passPos", v3d.pitchPos(dir, new v3d(rand.Float() * 25f, (rand.Float() * 2f - 1f) * 25f, 0f)) },
           { "radius", 8f }, { "angle", -1f } };
       }
       if (teamPos == 1 && !match.backpass && match.prevTeamInPlay != team.homeAway && bp.vz < 2.5f && soccerEngine.inPenaltyArea(bp, -dir)) {
@@ -1061,9 +1061,9 @@ namespace cyberio {
       float rx = bp.vx * dir, ry = bp.vy * dir;
       cClosestPlayer press = opp.getClosePlayer2(bp, 0f, null);
       cDecisionScore best = new cDecisionScore { score = float.MinValue };
-      System.Action<float, Dictionary<string, object>> consider = (s, o) => {
-        s += r.Float() * 0.25f;
-        if (s > best.score) best = new cDecisionScore { score = s, options = o };
+      System.Action<float, Dictionary<string, object>> consider = (score, options) => {
+        score += rand.Float() * 0.25f;
+        if (score > best.score) best = new cDecisionScore { score = score, options = options };
       };
       if (passes.Count > 0) consider(passes[0].score, passes[0].options);
       if (goalDist < 30f) {
@@ -1074,13 +1074,13 @@ namespace cyberio {
       consider(0.1f + 0.3f * attributes.dribbling + System.Math.Max(-0.5f, System.Math.Min(0.4f, (press.dist - 3f) / 6f)) - (rx < -30f ? 0.3f : 0f),
         new Dictionary<string, object> { { "action", (int)Enums.actionTypes.DRIBBLE }, { "direction", press.dist < 6f ? findBestControl() : null } });
       if (rx > 28f && System.Math.Abs(ry) > 15f) { // cross
-        v3d target = v3d.pitchPos(dir, new v3d(41f + r.Float() * 7f, (r.Float() * 2f - 1f) * 7f, 0f));
+        v3d target = v3d.pitchPos(dir, new v3d(41f + rand.Float() * 7f, (rand.Float() * 2f - 1f) * 7f, 0f));
         consider(0.35f + 0.3f * attributes.passing, new Dictionary<string, object> { { "action", (int)Enums.actionTypes.LONGBALL }, { "passPos", target }, { "radius", 3f },
           { "angle", 0.35f }, { "curl", getCrossCurl(target) } });
       }
       if (rx < -30f && press.dist < 5f) { // clearance
         consider(0.75f - 0.4f * attributes.composure, new Dictionary<string, object> { { "action", (int)Enums.actionTypes.LONGBALL },
-          { "passPos", v3d.pitchPos(dir, new v3d(5f + r.Float() * 25f, ry * 0.3f + (r.Float() * 2f - 1f) * 15f, 0f)) }, { "radius", 10f }, { "angle", -1f } });
+          { "passPos", v3d.pitchPos(dir, new v3d(5f + rand.Float() * 25f, ry * 0.3f + (rand.Float() * 2f - 1f) * 15f, 0f)) }, { "radius", 10f }, { "angle", -1f } });
       }
       cPlayer runner = null;
       foreach (cPlayer mate in team.teamPos.Values) {
@@ -1098,7 +1098,7 @@ namespace cyberio {
       v3d away = v3d.sub(bp, press.player.getPosition(0));
       away.vz = 0f;
       consider(press.dist > 5f ? 0.3f : 0.05f, new Dictionary<string, object> { { "action", 12 },
-        { "pos", v3d.add(v3d.scale(v3d.normalize(away), 1.5f), bp) }, { "time", 0.5f + r.Float() }, { "block", press } });
+        { "pos", v3d.add(v3d.scale(v3d.normalize(away), 1.5f), bp) }, { "time", 0.5f + rand.Float() }, { "block", press } });
       if (press.dist < 2f) consider(0.05f + 0.2f * attributes.dribbling, new Dictionary<string, object> { { "action", 16 } });
       return best.options;
     }
@@ -1112,15 +1112,15 @@ namespace cyberio {
     /// (penalties: the penalty attribute), and is larger on a volley and in a shoot-out.
     /// </summary>
     public cShotAimRes selectShotAim(int goalDirection, v3d ballToGoal, float ballToGoalLen, int shotType, int specialType, bool shootout) {
-      cRandom r = soccerEngine.rand;
+      cRandom rand = soccerEngine.rand;
       bool pen = specialType == 3;
       float skill = pen ? attributes.penalties : attributes.finishing;
-      float side = r.Float() < 0.5f ? -1f : 1f;
-      var aim = new v3d(52f * goalDirection, side * (pen ? 1.8f + r.Float() * 1.4f : 2.2f + r.Float() * 1.1f), r.Float() * (pen ? 1.4f : 2f));
+      float side = rand.Float() < 0.5f ? -1f : 1f;
+      var aim = new v3d(52f * goalDirection, side * (pen ? 1.8f + rand.Float() * 1.4f : 2.2f + rand.Float() * 1.1f), rand.Float() * (pen ? 1.4f : 2f));
       float err = (pen ? 0.5f + 2f * (1f - skill) : 2f + 6f * (1f - skill)) * (pen ? 1f : System.Math.Max(0.7f, ballToGoalLen / 10f))
         * (shotType == (int)Enums.shotType.VOLLEY ? 1.5f : 1f) * (shootout ? 1.2f : 1f);
-      v3d e = r.randXY(r.Float() * err);
-      var pos = new v3d(aim.vx, aim.vy + e.vy, System.Math.Max(0f, aim.vz + e.vx * 0.6f));
+      v3d scatter = rand.randXY(rand.Float() * err);
+      var pos = new v3d(aim.vx, aim.vy + scatter.vy, System.Math.Max(0f, aim.vz + scatter.vx * 0.6f));
       float speed = pen ? 18f + 6f * skill : 16f + 10f * finishing(shotType);
       return new cShotAimRes { pos = pos, aimPos = aim, speed = speed, shotType = shotType };
     }
@@ -1133,11 +1133,11 @@ namespace cyberio {
     /// Over the wall into a top corner.
     /// </summary>
     public cShotAimRes selectFreekickAim(v3d ballPos, int goalDirection) {
-      cRandom r = soccerEngine.rand;
-      var aim = new v3d(52f * goalDirection, (r.Float() < 0.5f ? -1f : 1f) * (2.4f + r.Float()), 1.4f + r.Float() * 0.8f);
+      cRandom rand = soccerEngine.rand;
+      var aim = new v3d(52f * goalDirection, (rand.Float() < 0.5f ? -1f : 1f) * (2.4f + rand.Float()), 1.4f + rand.Float() * 0.8f);
       float err = (0.6f + 2f * (1f - attributes.finishing)) * v3d.dist(ballPos, aim) / 20f;
-      v3d e = r.randXY(r.Float() * err);
-      return new cShotAimRes { pos = new v3d(aim.vx, aim.vy + e.vy, System.Math.Max(0f, aim.vz + e.vx * 0.6f)), aimPos = aim,
+      v3d scatter = rand.randXY(rand.Float() * err);
+      return new cShotAimRes { pos = new v3d(aim.vx, aim.vy + scatter.vy, System.Math.Max(0f, aim.vz + scatter.vx * 0.6f)), aimPos = aim,
         speed = 19f + 5f * attributes.finishing, shotType = (int)Enums.shotType.NORMAL };
     }
 
@@ -1172,7 +1172,7 @@ namespace cyberio {
       int style = match.getTeamTactics(team.homeAway).inst.passingstyleid;
       float forward = style == 3 || style == 4 ? 0.9f : 0.7f;
       var opps = new List<v3d>();
-      foreach (cPlayer o in team.getOtherTeam().teamPos.Values) opps.Add(o.getPosition(0));
+      foreach (cPlayer opp in team.getOtherTeam().teamPos.Values) opps.Add(opp.getPosition(0));
       foreach (cPlayer mate in team.teamPos.Values) {
         if (mate == this) continue;
         v3d mp = mate.getPosition(0.5f);
@@ -1182,26 +1182,26 @@ namespace cyberio {
         // the room an opponent leaves: his distance off the line (past its end, from the receiver),
         // less what he can close while the ball travels to him; those behind the passer do not count
         float open = 10f;
-        foreach (v3d o in opps) {
-          float u = ((o.vx - bp.vx) * dx + (o.vy - bp.vy) * dy) / (d * d);
+        foreach (v3d opp in opps) {
+          float u = ((opp.vx - bp.vx) * dx + (opp.vy - bp.vy) * dy) / (d * d);
           if (u <= 0.05f) continue;
-          float ex = bp.vx + System.Math.Min(u, 1f) * dx - o.vx, ey = bp.vy + System.Math.Min(u, 1f) * dy - o.vy;
+          float ex = bp.vx + System.Math.Min(u, 1f) * dx - opp.vx, ey = bp.vy + System.Math.Min(u, 1f) * dy - opp.vy;
           open = System.Math.Min(open, (float)System.Math.Sqrt(ex * ex + ey * ey) - 0.15f * System.Math.Min(u, 1f) * d);
         }
         // the pass goes astray by up to err (as pass() scatters it), so it needs room to match
         float err = (6.5f - 5f * attributes.passing) * d * 0.1f * (style == 3 || style == 4 ? 1.5f : 1f);
-        float s = System.Math.Max(-1f, System.Math.Min(1f, (open - 0.5f * err) / 4f)) * 0.6f + System.Math.Max(-0.4f, System.Math.Min(1f, dx * dir / 25f)) * forward;
+        float score = System.Math.Max(-1f, System.Math.Min(1f, (open - 0.5f * err) / 4f)) * 0.6f + System.Math.Max(-0.4f, System.Math.Min(1f, dx * dir / 25f)) * forward;
         var opts = new Dictionary<string, object> { { "action", (int)Enums.actionTypes.PASS }, { "kickReceiver", mate } };
         if (mate.teamPos == 1) {
-          s -= 0.2f + 0.1f * team.backpassCount;
+          score -= 0.2f + 0.1f * team.backpassCount;
           opts["backpass"] = true;
         }
-        if (mp.vx * dir > 36f && System.Math.Abs(mp.vy) < 18f) s += 0.15f;
+        if (mp.vx * dir > 36f && System.Math.Abs(mp.vy) < 18f) score += 0.15f;
         if (d < 28f && open > 1.5f) {
           opts["kickType"] = new cRange(6f, 20f);
           opts["alongGround"] = true;
         }
-        scores.Add(new cDecisionScore { score = s, options = opts });
+        scores.Add(new cDecisionScore { score = score, options = opts });
       }
       scores.Sort((a, b) => b.score.CompareTo(a.score));
       if (scores.Count > 0) bestScore[0] = scores[0].score;
@@ -1301,12 +1301,12 @@ namespace cyberio {
         v3d pt = pts[i];
         bool rising = i > 0 && pt.vz > pts[i - 1].vz;
         for (int j = 0; j < players.Count; j++) {
-          cPlayer p = players[j];
-          if (first[j] >= 0 || (p == this && i * dt < 0.3f) || (rising && p.team.homeAway == pruneUp)) continue;
-          if (p.timeTo(from[j], speed[j], pt, heightCheck[p.team.index] ? 0f : 0.5f) <= i * dt) {
+          cPlayer player = players[j];
+          if (first[j] >= 0 || (player == this && i * dt < 0.3f) || (rising && player.team.homeAway == pruneUp)) continue;
+          if (player.timeTo(from[j], speed[j], pt, heightCheck[player.team.index] ? 0f : 0.5f) <= i * dt) {
             first[j] = i;
             if (res.player0 == null) {
-              res.player0 = p;
+              res.player0 = player;
               res.index0 = i;
             }
           }
@@ -1477,8 +1477,8 @@ namespace cyberio {
     /// Moves his match rating (out of 10, from 6) after an action by its success.
     /// </summary>
     public void updateForm(int action, bool success, float weight, float gain, float loss) {
-      cPlayerStats s = stats;
-      s.perf = System.Math.Max(1f, System.Math.Min(10f, s.perf + (success ? gain : -loss) * weight * 0.15f));
+      cPlayerStats playerStats = stats;
+      playerStats.perf = System.Math.Max(1f, System.Math.Min(10f, playerStats.perf + (success ? gain : -loss) * weight * 0.15f));
     }
 
     /// <summary>
@@ -1486,10 +1486,10 @@ namespace cyberio {
     /// {"isInjured": bool, "injID": int (the kind, 1-8), "injLen": int (days)}.
     /// </summary>
     public Dictionary<string, object> checkForInjury(cInjuryProps props, cPlayer tackled, cPlayer tackler) {
-      cRandom r = soccerEngine.rand;
-      bool injured = r.Float() < 0.01f + 0.08f * props.danger;
-      return new Dictionary<string, object> { { "isInjured", injured }, { "injID", injured ? 1 + (int)(r.Float() * 8f) : 0 },
-        { "injLen", injured ? 1 + (int)(r.Float() * r.Float() * 40f) : 0 } };
+      cRandom rand = soccerEngine.rand;
+      bool injured = rand.Float() < 0.01f + 0.08f * props.danger;
+      return new Dictionary<string, object> { { "isInjured", injured }, { "injID", injured ? 1 + (int)(rand.Float() * 8f) : 0 },
+        { "injLen", injured ? 1 + (int)(rand.Float() * rand.Float() * 40f) : 0 } };
     }
 
     /// <summary>
@@ -1503,8 +1503,8 @@ namespace cyberio {
     /// Sends the players to their formation places for a restart at pos taken by side homeAway.
     /// </summary>
     public void formationsToPos(v3d pos, string homeAway, cFormationOptions options) {
-      foreach (cTeam t in soccerEngine.match.teams.Values) {
-        t.setPieceShape(pos, t.homeAway == homeAway, options.speed);
+      foreach (cTeam side in soccerEngine.match.teams.Values) {
+        side.setPieceShape(pos, side.homeAway == homeAway, options.speed);
       }
     }
   } // end class cPlayer
