@@ -598,8 +598,7 @@ namespace cyberio {
                 passPos = new v3d(thisPos.vx + 15, 37 * System.Math.Sign(thisPos.vy), 0);
               }
               var opt = new Dictionary<string, object> { { "action", (int)Enums.actionTypes.LONGBALL }, { "passPos", passPos }, { "angle", -1f }, { "radius", 5f } };
-              result = longBall(opt);
-              return result;
+              return longBall(opt);
             }
             else { // tackle
               // A challenge after a backward turn triggers one retry along the current velocity;
@@ -677,7 +676,6 @@ namespace cyberio {
       const float yMax = 39f;
       var opGoalPos = new v3d(goalScale * -goalDir, 0, 0);
       var dPos = ball.getPosition(0);
-      Dictionary<string, object> result = null;
       if(match.prevAction == (int)Enums.actionTypes.PASS || match.prevAction == (int)Enums.actionTypes.LONGBALL
           || match.prevAction == (int)Enums.actionTypes.DRIBBLE || match.prevAction == (int)Enums.actionTypes.THROWIN) {
         var engineStateInfo = match.engineStateInfo;
@@ -697,9 +695,8 @@ namespace cyberio {
               if((goalScale - dPos.vx * -goalDir) < 10 && vel.vx * -goalDir > 0) {
                 vel.vx *= -1;
               }
-              result = new Dictionary<string, object> { { "action", (int)Enums.actionTypes.CONTROL },
+              return new Dictionary<string, object> { { "action", (int)Enums.actionTypes.CONTROL },
               { "velocity", vel } };
-              return result;
             }
           }
           return null;
@@ -742,18 +739,17 @@ namespace cyberio {
             // pct is capped at 0.1, so on the ground the next test is always true and the touch
             // direction comes from findBestControl away from touchlines.
             if(pct > 0.1f) pct = 0.1f;
-            var _pct = pct;
             if(pct < 0.3f && yMax - System.Math.Abs(dPos.vy) > 10f) {
               vel = findBestControl();
               v3d.add(vel, soccerEngine.rand.randXY(soccerEngine.rand.Float() * pct), false);
-              vel = v3d.scale(vel, relSp * _pct * 3, false);
+              vel = v3d.scale(vel, relSp * pct * 3, false);
               v3d.add(vel, dVel, false);
             }
             else {
               var myDir = new v3d(-vBtoD.vx, -vBtoD.vy, 0);
               v3d.normalize(myDir, false);
               var power = v3d.dot(myDir, vBtoD);
-              vel = v3d.scale(myDir, -power * _pct, false);
+              vel = v3d.scale(myDir, -power * pct, false);
               v3d.add(vel, dVel, false);
             }
           }
@@ -797,7 +793,7 @@ namespace cyberio {
               }
             }
           }
-          result = new Dictionary<string, object> { {
+          return new Dictionary<string, object> { {
               "action",
               (int)Enums.actionTypes.CONTROL
             },
@@ -806,7 +802,6 @@ namespace cyberio {
               vel
             }
           };
-          return result;
         }
       }
       return null;
