@@ -176,7 +176,7 @@ namespace cyberio
 
 		bool succeeded = false;
 		// Only a pass kept by the passer's own side counts as a success.
-		if( playResult.action == 1 && playResult.teamInPlay == this.team.homeAway )
+		if( playResult.action == (int)Enums.actionTypes.PASS && playResult.teamInPlay == this.team.homeAway )
 		{
 			succeeded = true;
 		}
@@ -216,7 +216,7 @@ namespace cyberio
 		cPlayResult playResult = this.interceptFreeBallNew(kickPoint, 2 / 60f, "", true, true, null, false, false, false);
 
 		bool succeeded = false;
-		if( playResult.action == 1 && playResult.teamInPlay == this.team.homeAway )
+		if( playResult.action == (int)Enums.actionTypes.PASS && playResult.teamInPlay == this.team.homeAway )
 		{
 			succeeded = true;
 		}
@@ -384,7 +384,7 @@ namespace cyberio
 	{
 		cPlayResult result = new cPlayResult();
 		cMatch match = this.soccerEngine.match;
-		int action = 1;
+		int action = (int)Enums.actionTypes.PASS;
 		v3d interceptPoint = null;
 		//myTeam
 		cTeam t0 = this.team;
@@ -576,7 +576,7 @@ namespace cyberio
 			}
 			
 			result.t = point0time;
-			result.engineState = 1;
+			result.engineState = (int)Enums.engineTypes.PLAY;
 			result.engineStateInfo = state;
 			result.teamInPlay = team;
 			result.action = action;
@@ -585,7 +585,7 @@ namespace cyberio
 		}
 		cCollisionInfo collInfo = res.collInfo;
 		System.Collections.Generic.Dictionary<string, object> handleCollInfoResult = createDeadBallEngineStateInfo(collInfo);
-		if ((collInfo.hitBoundary) && (collInfo.boundaryInfo[0] == 2) && (this.teamPos != 1) && (this.team.goalDirection * collInfo.pPos.vx < 0))
+		if ((collInfo.hitBoundary) && (collInfo.boundaryInfo[0] == KEY.bGoal) && (this.teamPos != 1) && (this.team.goalDirection * collInfo.pPos.vx < 0))
 		{
 			//hit goal bar, move onwards
 			interceptPoint = new v3d(0, 4, 0);
@@ -643,19 +643,19 @@ namespace cyberio
 		if( foulType.isFoul > 0 )
 		{
 			plRes.t = 0.1f;
-			plRes.engineState = 1; // play
+			plRes.engineState = (int)Enums.engineTypes.PLAY; // play
 			plRes.engineStateInfo = new Dictionary<string, object>(){ {"type", System.String.Empty} }; //reset
 			plRes.teamInPlay = interceptPlayer.team.homeAway;
-			plRes.action = 3; //tackle
+			plRes.action = (int)Enums.actionTypes.TACKLE; //tackle
 			plRes.playerOnBall = interceptPlayer.playerNum;
 			
 			if (soccerEngine.inPenaltyArea(foulPos, tackledPlayer.team.goalDirection))
 			{
-				kickState = 106 + 0; //penkick
+				kickState = (int)Enums.engineTypes.PENALTY; //penkick
 			}
 			else
 			{
-				kickState = 205 + 0; //fkick
+				kickState = (int)Enums.engineTypes.FREEKICK; //fkick
 			}
 			
 			plRes.teamInPlay = tackledTeam.homeAway;
@@ -708,9 +708,9 @@ namespace cyberio
 			
 			// A card carries the free kick or penalty as kickState, so the restart follows the
 			// card.
-			if( foulType.refState != 0 )
+			if( foulType.refState != RefState.None )
 			{
-				foulState = 305;
+				foulState = (int)Enums.engineTypes.CARD_PENDING;
 				foulInfo = new Dictionary<string, object>
 				{
 					{ "type", "card" },
@@ -740,7 +740,7 @@ namespace cyberio
 				if( (bool)injRes["isInjured"] )
 				{
                     tackledPlayer.injuryFreshness(0.05f + soccerEngine.rand.Float() * 0.05f);
-					plRes.engineState = 401; //injury
+					plRes.engineState = (int)Enums.engineTypes.INJURY; //injury
 					plRes.engineStateInfo = new Dictionary<string, object>
 					{
 						{ "type", "inj" },
@@ -834,7 +834,7 @@ namespace cyberio
 				{
 					plRes = new cPlayResult();
 					plRes.t = 0.01f;
-					plRes.engineState = 205; //fkick
+					plRes.engineState = (int)Enums.engineTypes.FREEKICK; //fkick
 					plRes.engineStateInfo = esi;
 					plRes.teamInPlay = this.soccerEngine.otherTeam(team.homeAway);
 					// Free kick to the other side, taken by its teamPos 1, which the tackle code
@@ -883,7 +883,7 @@ namespace cyberio
 			match.debugAction = "DRIBBLE";
 			var res = new Dictionary<string, object>
 			{
-				{ "action", 2 },
+				{ "action", (int)Enums.actionTypes.DRIBBLE },
 				{ "direction", v3d.normalize(disp) }
 			};
 
@@ -912,7 +912,7 @@ namespace cyberio
 					ctr = v3d.pitchPos(this.team.goalDirection, ctr);
 					dribbleInfo = new Dictionary<string, object>
 					{
-						{ "action", 11 },
+						{ "action", (int)Enums.actionTypes.LONGBALL },
 						{ "passPos", ctr },
 						{ "curl", this.getCrossCurl(ctr) },
 						{ "radius", 10.0f }
@@ -970,7 +970,7 @@ namespace cyberio
 				if ((string)esi["type"] == "offside")
 				{
 					playRes.t = 0.01f;
-					playRes.engineState = 205; //fkick
+					playRes.engineState = (int)Enums.engineTypes.FREEKICK; //fkick
 					playRes.engineStateInfo = esi;
 					playRes.teamInPlay = this.soccerEngine.otherTeam(this.team.homeAway);
 					playRes.playerOnBall = team.getOtherTeam().teamPos[1].playerNum;
@@ -983,9 +983,9 @@ namespace cyberio
 		var info = selectAction(1);
 		var action = (int)info["action"];
 
-		if( action == 6 /*shoot*/)
+		if( action == (int)Enums.actionTypes.SHOOT /*shoot*/)
 		{
-			playRes = checkFacing(6, new v3d(52 * team.goalDirection, 0, 0));
+			playRes = checkFacing((int)Enums.actionTypes.SHOOT, new v3d(52 * team.goalDirection, 0, 0));
 			
 			if( playRes == null )
 			{
@@ -998,22 +998,22 @@ namespace cyberio
 				}
 			}
 		}
-		else if( action == 2 /*dribble*/)
+		else if( action == (int)Enums.actionTypes.DRIBBLE /*dribble*/)
 		{
 			match.debugAction = "DRIBBLE";
 			playRes = dribble(info);
 		}
-		else if( action == 8 /*control*/)
+		else if( action == (int)Enums.actionTypes.CONTROL /*control*/)
 		{
 			match.debugAction = "CONTROL";
 			playRes = control(info);
 		}
-		else if( action == 1 /*pass*/)
+		else if( action == (int)Enums.actionTypes.PASS /*pass*/)
 		{
 			match.debugAction = "PASS";
 			playRes = this.pass(info);
 		}
-		else if( action == 11 /*longball*/)
+		else if( action == (int)Enums.actionTypes.LONGBALL /*longball*/)
 		{
 			playRes = checkFacing(action, (v3d)info["passPos"]);
 			
@@ -1035,7 +1035,7 @@ namespace cyberio
 		else if( action == 15 /*spaceball*/)
 		{
 			// A space ball uses the long-ball facing check.
-			playRes = checkFacing(11, (v3d)info["passPos"]);
+			playRes = checkFacing((int)Enums.actionTypes.LONGBALL, (v3d)info["passPos"]);
 			
 			if( playRes == null )
 			{
@@ -1097,7 +1097,7 @@ namespace cyberio
 		cPlayResult playResult = this.longKick((v3d)info["passPos"], angle, (float)info["radius"], pruneUp, null, curl, false, distLimit);
 
 		bool succeeded = false;
-		if( playResult.action == 1 && playResult.teamInPlay == this.team.homeAway )
+		if( playResult.action == (int)Enums.actionTypes.PASS && playResult.teamInPlay == this.team.homeAway )
 		{
 			succeeded = true;
 		}
@@ -1276,7 +1276,7 @@ namespace cyberio
 		}
 		
 		playResult.t = holdTime;
-		playResult.engineState = 1;
+		playResult.engineState = (int)Enums.engineTypes.PLAY;
 		playResult.engineStateInfo = null;
 		playResult.teamInPlay = this.team.homeAway;
 		playResult.action = 12; //holdball
