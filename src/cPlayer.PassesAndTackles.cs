@@ -104,19 +104,19 @@ namespace cyberio
 			// Error radius grows with distance and shrinks with passing. With passing 0.5 and dist
 			// 20 it is (6.5 - 5 * 0.5) * 20 * 0.1 = 8, so the target moves up to 8 m in a random
 			// direction. Styles 3 and 4 raise that to 12.
-			float v = (maxPassingV - (maxPassingV - minPassingV) * this.attributes.passing) * dist * 0.1f;
+			float errorRadius = (maxPassingV - (maxPassingV - minPassingV) * this.attributes.passing) * dist * 0.1f;
 			
 			if( passingStyle == 3 )
 			{
-				v *= 1.5f;
+				errorRadius *= 1.5f;
 			}
 			
 			if( passingStyle == 4 )
 			{
-				v *= 1.5f;
+				errorRadius *= 1.5f;
 			}
 
-			v3d error = this.soccerEngine.rand.randXY(this.soccerEngine.rand.Float() * v);
+			v3d error = this.soccerEngine.rand.randXY(this.soccerEngine.rand.Float() * errorRadius);
 			v3d.add(receivePoint, error);
 		}
 
@@ -387,30 +387,30 @@ namespace cyberio
 		int action = (int)Enums.actionTypes.PASS;
 		v3d interceptPoint = null;
 		//myTeam
-		cTeam t0 = this.team;
+		cTeam myTeam = this.team;
 		//theirTeam
-		cTeam t1 = t0.getOtherTeam();
+		cTeam theirTeam = myTeam.getOtherTeam();
 		
 		List<cPlayer> players = new List<cPlayer>();
 		// Covers positions 1 to 11, alternating this side and the other. A player matching
 		// ignore[0] is left out.
 		for (int j = 1; j < 12; j++)
 		{
-			if (t0.teamPos.ContainsKey(j))
+			if (myTeam.teamPos.ContainsKey(j))
 			{
-				cPlayer pl = t0.teamPos[j];
-				if ((ignore == null) || (pl != ignore[0]))
+				cPlayer myPlayer = myTeam.teamPos[j];
+				if ((ignore == null) || (myPlayer != ignore[0]))
 				{
-					players.Add(pl);
+					players.Add(myPlayer);
 				}
 			}
 			
-			if (t1.teamPos.ContainsKey(j))
+			if (theirTeam.teamPos.ContainsKey(j))
 			{
-				cPlayer pl2 = t1.teamPos[j];
-				if ((ignore == null) || (pl2 != ignore[0]))
+				cPlayer theirPlayer = theirTeam.teamPos[j];
+				if ((ignore == null) || (theirPlayer != ignore[0]))
 				{
-					players.Add(pl2);
+					players.Add(theirPlayer);
 				}
 			}
 		}
@@ -427,14 +427,14 @@ namespace cyberio
 			cPlayer p0 = res.player0;
 			cPlayer p1 = res.player1;
 			int collIndex = res.index0;
-			v3d pp = res.ballPoints[collIndex];
+			v3d tacklePos = res.ballPoints[collIndex];
 
 			if (p1 != null)
 			{
 				// A keeper who reaches the ball first keeps it without a tackle.
 				if (p0.teamPos != 1)
 				{
-					cTackleRes tackleRes = this.tackle( p0, p1, pp );
+					cTackleRes tackleRes = this.tackle( p0, p1, tacklePos );
 					p0 = tackleRes.winner;
 					p1 = tackleRes.loser;
 				}
@@ -492,19 +492,19 @@ namespace cyberio
 				
 				int endIx = Math.Max(collIndex, res.index1 - 3);
 				int ix = collIndex;
-				float vrt = ix * timeStep;
+				float sampleTime = ix * timeStep;
 				bool connecting = true;
 				while ((ix < endIx) && connecting)
 				{
-					float n2 = vrt + timeStep;
+					float nextTime = sampleTime + timeStep;
 					// Advances while the ball covers more than 6 * timeStep between samples (0.4 m
 					// at 4/60 s), which means it is moving faster than 6 m/s. The header point is
 					// the first sample where it has slowed below that, and never later than index1
 					// - 3.
-					if (vrt + v3d.dist(res.ballPoints[ix], res.ballPoints[ix + 1]) / 6 > n2)
+					if (sampleTime + v3d.dist(res.ballPoints[ix], res.ballPoints[ix + 1]) / 6 > nextTime)
 					{
 						ix++;
-						vrt = n2;
+						sampleTime = nextTime;
 					}
 					else
 					{
@@ -525,15 +525,15 @@ namespace cyberio
 			int preceedingIndex = Math.Max(0, collIndex - 1);
 			float vDelta = interceptPoint.vz - res.ballPoints[preceedingIndex].vz;
 
-			float header = meConst.GetPlayerHeight(p0.currentVisual);
+			float playerHeight = meConst.GetPlayerHeight(p0.currentVisual);
 			// Animation depends on contact height against the player's height. A jumping header is
 			// used only when heightCheck allows it for that team; a standing header within 0.5
 			// below; chest above 0.5; otherwise control. All are timed at the moment of contact.
-			if ((interceptPoint.vz > header) && heightCheck[p0.team.index])
+			if ((interceptPoint.vz > playerHeight) && heightCheck[p0.team.index])
 			{
 				match.AddPlayerAnimation(p0, PlayerAnimation.HEADER, match.time + point0time);
 			}
-			else if (interceptPoint.vz > header - 0.5f)
+			else if (interceptPoint.vz > playerHeight - 0.5f)
 			{
 				match.AddPlayerAnimation(p0, PlayerAnimation.STANDING_HEADER, match.time + point0time);
 			}
@@ -547,15 +547,15 @@ namespace cyberio
 			}
 			p0.appendRun(interceptPoint, 2, p0.maxSpeed(), point0time, 0, 1);
 
-			cTeam t1Ref = p0.team.getOtherTeam();
+			cTeam otherTeam = p0.team.getOtherTeam();
 			// Block only for an uncontested ball whose contact point lies where vx has the
 			// opposite sign to the other team's goalDirection.
-			if (block && (p1 == null) && (interceptPoint.vx * t1Ref.goalDirection < 0))
+			if (block && (p1 == null) && (interceptPoint.vx * otherTeam.goalDirection < 0))
 			{
-				cPlayer r1 = t1Ref.block(p0, point0time);
+				cPlayer blocker = otherTeam.block(p0, point0time);
 			}
 			
-			string team = p0.team.homeAway;
+			string teamInPlay = p0.team.homeAway;
 			if (challenge && (p1 != null))
 			{
 				// The loser only heads a descending ball that is above his height less 0.2.
@@ -566,7 +566,7 @@ namespace cyberio
 				p1.appendRun(interceptPoint, 2, p1.maxSpeed(), point0time, 0, 1);
 			}
 			// Possession changed sides, so the loser's challenge is queued for a foul check.
-			if (team != this.team.homeAway)
+			if (teamInPlay != this.team.homeAway)
 			{
 				action = 4; // takeball
 				if (p1 != null)
@@ -578,7 +578,7 @@ namespace cyberio
 			result.t = point0time;
 			result.engineState = (int)Enums.engineTypes.PLAY;
 			result.engineStateInfo = state;
-			result.teamInPlay = team;
+			result.teamInPlay = teamInPlay;
 			result.action = action;
 			result.playerOnBall = p0.playerNum;
 			return result;
@@ -633,14 +633,14 @@ namespace cyberio
 
 		cSquad squad = interceptPlayer.team.squad;
 		
-		cFoulResult foulType = cReferee.checkForFoul( this.soccerEngine, tackleType, tackledPlayer, interceptPlayer, timePoint, squad.getYCs(interceptPlayer.playerNum - 1) );
+		cFoulResult foulResult = cReferee.checkForFoul( this.soccerEngine, tackleType, tackledPlayer, interceptPlayer, timePoint, squad.getYCs(interceptPlayer.playerNum - 1) );
 		
 		if( match.seController.debugForcePenalty )
 		{
 			foulPos = new v3d( -45 * interceptPlayer.team.goalDirection, 0, 0 );
 		}
 		
-		if( foulType.isFoul > 0 )
+		if( foulResult.isFoul > 0 )
 		{
 			plRes.t = 0.1f;
 			plRes.engineState = (int)Enums.engineTypes.PLAY; // play
@@ -700,7 +700,7 @@ namespace cyberio
 				teamPos = tackledPlayer.teamPos,
 				playerHeight = tackledPlayer.attributes.height,
 				height = 0.1f,
-				danger = foulType.dangerLevel
+				danger = foulResult.dangerLevel
 			};
 			
 			int foulState = 0;
@@ -708,7 +708,7 @@ namespace cyberio
 			
 			// A card carries the free kick or penalty as kickState, so the restart follows the
 			// card.
-			if( foulType.refState != RefState.None )
+			if( foulResult.refState != RefState.None )
 			{
 				foulState = (int)Enums.engineTypes.CARD_PENDING;
 				foulInfo = new Dictionary<string, object>
@@ -717,7 +717,7 @@ namespace cyberio
 					{ "t", match.time },
 					{ "foulPos", foulPos },
 					{ "kickState", kickState },
-					{ "cardState", foulType.cardState },
+					{ "cardState", foulResult.cardState },
 					{ "team", interceptPlayer.team.homeAway },
 					{ "playerNum", interceptPlayer.playerNum },
 					{ "fouledNum", tackledPlayer.playerNum }
@@ -851,7 +851,7 @@ namespace cyberio
 	public cPlayResult checkFacing( int action, v3d passPos )
 	{
 		cMatch match = cMatch.instance;
-		cPlayResult foulPlResult = null;
+		cPlayResult playResult = null;
 
 		//check if player is facing opposite direction to action, and turn him around...
 		if( v3d.length(this.startVelocity) < 2)
@@ -881,48 +881,48 @@ namespace cyberio
 		if( Mathf.Abs(diffAngle) > 0.5 * Mathf.PI )
 		{
 			match.debugAction = "DRIBBLE";
-			var res = new Dictionary<string, object>
+			var dribbleInfo = new Dictionary<string, object>
 			{
 				{ "action", (int)Enums.actionTypes.DRIBBLE },
 				{ "direction", v3d.normalize(disp) }
 			};
 
-			Dictionary<string, object> dribbleInfo;
-			foulPlResult = dribble(res);
+			Dictionary<string, object> longBallInfo;
+			playResult = dribble(dribbleInfo);
 
 			//see if player spotted a goalmouth to blast at
-			if( foulPlResult.teamInPlay != this.team.homeAway )
+			if( playResult.teamInPlay != this.team.homeAway )
 			{
-				v3d f = this.getPosition(0);
+				v3d pos = this.getPosition(0);
 				// Applies only after the dribble lost the ball, and only within 20 of x = -52 *
 				// goalDirection.
-				if( v3d.dist(f, new v3d(-52 * this.team.goalDirection, 0, 0)) < 20 )
+				if( v3d.dist(pos, new v3d(-52 * this.team.goalDirection, 0, 0)) < 20 )
 				{
 					v3d ctr = new v3d(-40.0f + (this.soccerEngine.rand.Float() * 10.0f), 40.0f + (this.soccerEngine.rand.Float() * 10.0f), 0);
-					if( f.vy * this.team.goalDirection < 0 )
+					if( pos.vy * this.team.goalDirection < 0 )
 					{
 						ctr.vy *= -1;
 					}
 
-					if( Math.Abs(f.vy) < 5 && f.vx * this.team.goalDirection > 48)
+					if( Math.Abs(pos.vy) < 5 && pos.vx * this.team.goalDirection > 48)
 					{
 						ctr.vx = -40 + (this.soccerEngine.rand.Float() * 20.0f);
 					}
 					
 					ctr = v3d.pitchPos(this.team.goalDirection, ctr);
-					dribbleInfo = new Dictionary<string, object>
+					longBallInfo = new Dictionary<string, object>
 					{
 						{ "action", (int)Enums.actionTypes.LONGBALL },
 						{ "passPos", ctr },
 						{ "curl", this.getCrossCurl(ctr) },
 						{ "radius", 10.0f }
 					};
-					foulPlResult = longBall(dribbleInfo);
+					playResult = longBall(longBallInfo);
 				}
 			}
 		}
 
-		return foulPlResult;
+		return playResult;
 	}
 	
 	public void pause( float time )
@@ -959,9 +959,9 @@ namespace cyberio
 
 				if( tackler != null && tackled != null )
 				{
-					var foult = this.checkFoul( tackler, tackled, tackleType );
-					if( foult != null)
-						return foult;
+					var foulRes = this.checkFoul( tackler, tackled, tackleType );
+					if( foulRes != null)
+						return foulRes;
 				}
 			}
 
@@ -1155,12 +1155,12 @@ namespace cyberio
 			}
 		}
 
-		var disp = v3d.dist(pos, vPos);
+		var dist = v3d.dist(pos, vPos);
 		
 		if( angle < 0 )
 		{
 			//vary angle dependent on distance
-			angle = (disp - 15) / 40 * Mathf.PI / 6;
+			angle = (dist - 15) / 40 * Mathf.PI / 6;
 			if( angle < v3d.degToRad(15) )
 			{
 				angle = v3d.degToRad(15);
@@ -1171,12 +1171,12 @@ namespace cyberio
 			}
 		}
 		
-		if( disp > distLimit )
+		if( dist > distLimit )
 		{
 			// Pulls the target back along the same line so it lies distLimit from the ball.
-			var v2 = v3d.sub(vPos, pos);
-			v2 = v3d.scale(v2, distLimit / disp);
-			vPos = v3d.add(v2, pos);
+			var toTarget = v3d.sub(vPos, pos);
+			toTarget = v3d.scale(toTarget, distLimit / dist);
+			vPos = v3d.add(toTarget, pos);
 		}
 
 		var projInfo = this.calcKickFromAngle(angle, pos, vPos, 9.81f, curl);
@@ -1196,15 +1196,15 @@ namespace cyberio
 		cMatch match = this.soccerEngine.match;
 		cBall ball = match.ball;
 	
-		v3d startPos = (v3d)info["pos"];
+		v3d holdPos = (v3d)info["pos"];
 		float holdTime = (float)info["time"];
 		cClosestPlayer closePlayer = (cClosestPlayer)info["block"];
 
-		this.move(startPos, 1);
+		this.move(holdPos, 1);
 
 		v3d ballPos = ball.getPosition(0);
 
-		float I = 0.8f;
+		float friction = 0.8f;
 		float delta =  4 / 60f;
 		
 		if( holdTime < 0.1f )
@@ -1212,43 +1212,44 @@ namespace cyberio
 			holdTime = 0.1f;
 		}
 		float mass = ball.movement.mass;
-		float AA = I / mass;
+		float decay = friction / mass;
 		
-		// Distance covered per unit of starting speed when drag decays speed as e^(-AA*t): (1 -
-		// e^(-AA*t)) / AA. With AA = 2 and holdTime 1, v ≈ 0.432, so a 5 m gap needs nv ≈ 11.6.
-		float v = (1 - (float)Math.Pow(Math.Exp(1), -(AA * holdTime))) / AA;
-		v3d disp = v3d.sub(startPos, ballPos);
+		// Distance covered per unit of starting speed when drag decays speed as e^(-decay*t): (1 -
+		// e^(-decay*t)) / decay. With decay = 2 and holdTime 1, distPerSpeed ≈ 0.432, so a 5 m gap
+		// needs kickSpeed ≈ 11.6.
+		float distPerSpeed = (1 - (float)Math.Pow(Math.Exp(1), -(decay * holdTime))) / decay;
+		v3d disp = v3d.sub(holdPos, ballPos);
 		float dist = v3d.length(disp);
-		// Starting speed that brings the ball to startPos at holdTime. It is floored at 0.1 so the
+		// Starting speed that brings the ball to holdPos at holdTime. It is floored at 0.1 so the
 		// kick never has zero speed.
-		float nv = dist / v;
-		if( nv < 0.1f )
+		float kickSpeed = dist / distPerSpeed;
+		if( kickSpeed < 0.1f )
 		{
-			nv = 0.1f;
+			kickSpeed = 0.1f;
 		}
 		
-		p3d ballProj = this.calcKick(startPos, new cRange(nv, nv), 0, null, I, I, true);
+		p3d ballProj = this.calcKick(holdPos, new cRange(kickSpeed, kickSpeed), 0, null, friction, friction, true);
 		ball.kick(ballProj, false, false);
 
-		float vv = v3d.length(ball.getVelocity(holdTime));
+		float endSpeed = v3d.length(ball.getVelocity(holdTime));
 
 		// A ball nearly at rest by holdTime gets 0.5 to 1.5 s more.
-		if( vv < 1 )
+		if( endSpeed < 1 )
 		{
 			holdTime += 0.5f + this.soccerEngine.rand.Float();
 		}
 
 		if( closePlayer != null )
 		{
-			var p = closePlayer.player;
-			if( p != null)
+			var closer = closePlayer.player;
+			if( closer != null)
 			{
-				p.move(startPos, 1, p.maxSpeed());
+				closer.move(holdPos, 1, closer.maxSpeed());
 				// Ends the hold 0.2 s before the closing opponent arrives, but never shorter than
 				// 0.1 s.
-				if( holdTime > p.run.stop - 0.2f)
+				if( holdTime > closer.run.stop - 0.2f)
 				{
-					holdTime = p.run.stop - 0.2f;
+					holdTime = closer.run.stop - 0.2f;
 				}
 				
 				if( holdTime < 0.1f )
@@ -1265,10 +1266,10 @@ namespace cyberio
 		// time.
 		if( collInfo != null )
 		{
-			var engineState = this.createDeadBallEngineStateInfo(collInfo);
+			var deadBallInfo = this.createDeadBallEngineStateInfo(collInfo);
 			playResult.t = collInfo.t;
-			playResult.engineState = (int)engineState["engineState"];
-			playResult.engineStateInfo = (System.Collections.Generic.Dictionary<string, object>)engineState["engineStateInfo"];
+			playResult.engineState = (int)deadBallInfo["engineState"];
+			playResult.engineStateInfo = (System.Collections.Generic.Dictionary<string, object>)deadBallInfo["engineStateInfo"];
 			playResult.teamInPlay = this.team.homeAway;
 			playResult.action = 12; //holdball
 			playResult.playerOnBall = this.playerNum;
