@@ -593,8 +593,7 @@ namespace cyberio
 			// further bar hit recurses once more.
 			projectile = this.calcFreeBall(interceptPoint, 9.81f);
 			match.ball.kick(projectile, false, false);
-			result = this.interceptFreeBallNew(projectile, timeStep, pruneUp, challenge, block, ignore, throwin, false, false);
-			return result;
+			return this.interceptFreeBallNew(projectile, timeStep, pruneUp, challenge, block, ignore, throwin, false, false);
 		}
 		else
 		{
@@ -1130,9 +1129,7 @@ namespace cyberio
 		var ball = match.ball;
 		v3d pos = ball.getPosition(0);
 		
-		cPlayResult playResult = null;
-		
-		v3d vPos = v3d.@add(vTarget, this.soccerEngine.rand.randXY(this.soccerEngine.rand.Float() * radius), true);
+		v3d vPos = v3d.add(vTarget, this.soccerEngine.rand.randXY(this.soccerEngine.rand.Float() * radius), true);
 		
 		if( Math.Abs(vPos.vx) > 52 )
 		{
@@ -1181,9 +1178,7 @@ namespace cyberio
 
 		var projInfo = this.calcKickFromAngle(angle, pos, vPos, 9.81f, curl);
 		ball.kick(projInfo, false, false);
-		playResult = this.interceptFreeBallNew(projInfo, 4 / 60f, pruneUp, true, true, ignorePlayers, throwin);
-		
-		return playResult;
+		return this.interceptFreeBallNew(projInfo, 4 / 60f, pruneUp, true, true, ignorePlayers, throwin);
 	}
 	
 	/// <summary>
@@ -1259,8 +1254,7 @@ namespace cyberio
 			}
 		}
 
-		float bt = holdTime;
-		v3d[] posList = ballProj.genPoints(ball, bt, delta);
+		v3d[] posList = ballProj.genPoints(ball, holdTime, delta);
 		cCollisionInfo collInfo = p3d.collidePoints(posList, ball, ball.posListLength, true, delta);
 		// A collision within holdTime turns the hold into a dead-ball restart at the collision
 		// time.
