@@ -115,17 +115,17 @@ namespace cyberio
             {
                 return run;
             }
-            cRun r = new cRun(pos(run, t), vel(run, t));
-            r.sections[0].decel = at(run, t).decel;
+            cRun rebased = new cRun(pos(run, t), vel(run, t));
+            rebased.sections[0].decel = at(run, t).decel;
             foreach (Section s in run.sections)
             {
                 if (s.t > t)
                 {
-                    r.sections.Add(new Section { t = s.t - t, p = s.p, v = s.v, decel = s.decel });
+                    rebased.sections.Add(new Section { t = s.t - t, p = s.p, v = s.v, decel = s.decel });
                 }
             }
-            r.stop = Math.Max(0f, run.stop - t);
-            return r;
+            rebased.stop = Math.Max(0f, run.stop - t);
+            return rebased;
         }
     }
 }

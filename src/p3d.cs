@@ -261,12 +261,12 @@ namespace cyberio
         /// </summary>
         public static p3d aimAt(v3d from, v3d to, float speed, float angle, float curl, float kAir, float kGround, float gravity = 9.81f)
         {
-            p3d p = new p3d(v3d.clone(from), null) { kAir = kAir, kGround = kGround, gravity = gravity };
+            p3d proj = new p3d(v3d.clone(from), null) { kAir = kAir, kGround = kGround, gravity = gravity };
             float dx = to.vx - from.vx, dy = to.vy - from.vy;
             float d = (float)Math.Sqrt(dx * dx + dy * dy);
             if (curl != 0f && d > 0.01f)
             {
-                p.curl = new v3d(-dy / d * curl, dx / d * curl, 0f);
+                proj.curl = new v3d(-dy / d * curl, dx / d * curl, 0f);
             }
             float lo = 0.02f, hi;
             if (speed <= 0f)
@@ -276,7 +276,7 @@ namespace cyberio
                 for (int i = 0; i < 30; i++)
                 {
                     float mid = (lo + hi) * 0.5f;
-                    v3d v = p.flight(to, mid);
+                    v3d v = proj.flight(to, mid);
                     if (v.vz < tan * (float)Math.Sqrt(v.vx * v.vx + v.vy * v.vy)) lo = mid; else hi = mid;
                 }
             }
@@ -286,7 +286,7 @@ namespace cyberio
                 float least = float.MaxValue;
                 for (float T = 0.05f; T < 6f; T += 0.05f)
                 {
-                    float s = v3d.length(p.flight(to, T));
+                    float s = v3d.length(proj.flight(to, T));
                     if (s < least)
                     {
                         least = s;
@@ -298,12 +298,12 @@ namespace cyberio
                     for (int i = 0; i < 30; i++)
                     {
                         float mid = (lo + hi) * 0.5f;
-                        if (v3d.length(p.flight(to, mid)) > speed) lo = mid; else hi = mid;
+                        if (v3d.length(proj.flight(to, mid)) > speed) lo = mid; else hi = mid;
                     }
                 }
             }
-            p.vInitVelocity = p.flight(to, hi);
-            return p;
+            proj.vInitVelocity = proj.flight(to, hi);
+            return proj;
         }
 
         // the velocity that reaches "to" in flight time T
@@ -319,17 +319,17 @@ namespace cyberio
         public string serialize()
         {
             v3d c = curl ?? new v3d(0f, 0f, 0f);
-            float[] f = { vInitPosition.vx, vInitPosition.vy, vInitPosition.vz, vInitVelocity.vx, vInitVelocity.vy, vInitVelocity.vz,
+            float[] values = { vInitPosition.vx, vInitPosition.vy, vInitPosition.vz, vInitVelocity.vx, vInitVelocity.vy, vInitVelocity.vz,
                 mass, kAir, kGround, gravity, c.vx, c.vy };
-            return string.Join(";", Array.ConvertAll(f, x => x.ToString("R", CultureInfo.InvariantCulture)));
+            return string.Join(";", Array.ConvertAll(values, x => x.ToString("R", CultureInfo.InvariantCulture)));
         }
 
         public static p3d deserialize(string data)
         {
-            float[] f = Array.ConvertAll(data.Split(';'), x => float.Parse(x, CultureInfo.InvariantCulture));
-            return new p3d(new v3d(f[0], f[1], f[2]), new v3d(f[3], f[4], f[5]))
+            float[] values = Array.ConvertAll(data.Split(';'), x => float.Parse(x, CultureInfo.InvariantCulture));
+            return new p3d(new v3d(values[0], values[1], values[2]), new v3d(values[3], values[4], values[5]))
             {
-                mass = f[6], kAir = f[7], kGround = f[8], gravity = f[9], curl = f[10] == 0f && f[11] == 0f ? null : new v3d(f[10], f[11], 0f)
+                mass = values[6], kAir = values[7], kGround = values[8], gravity = values[9], curl = values[10] == 0f && values[11] == 0f ? null : new v3d(values[10], values[11], 0f)
             };
         }
     }
