@@ -689,10 +689,10 @@ namespace cyberio
 			// for whichever takes longer.
 			p3d ballProj = new p3d(match.ball.getPosition(), v3d.scale(match.ball.getVelocity(timePoint), 0.75f));
 			match.ball.kick(ballProj, false, true);
-			v3d borePoint = match.ball.getPosition(arriveTime);
-			int borePlayerNum = tackledTeam.getClosePlayer( borePoint, 0, new List<int> {tackledPlayer.playerNum} );
-			cPlayer bore = tackledTeam.players[borePlayerNum];
-			arriveTime = System.Math.Max(arriveTime, bore.move( borePoint, 1, soccerEngine.movement.jogSpeed ));
+			v3d fetchPoint = match.ball.getPosition(arriveTime);
+			int fetcherNum = tackledTeam.getClosePlayer( fetchPoint, 0, new List<int> {tackledPlayer.playerNum} );
+			cPlayer fetcher = tackledTeam.players[fetcherNum];
+			arriveTime = System.Math.Max(arriveTime, fetcher.move( fetchPoint, 1, soccerEngine.movement.jogSpeed ));
 
 			var injProps = new cInjuryProps
 			{
@@ -772,7 +772,7 @@ namespace cyberio
 			plRes.action = 9;
 			plRes.teamInPlay = tackledPlayer.team.homeAway;
 			// This is an index into the fouled team's players chosen above, not a teamPos.
-			plRes.playerOnBall = borePlayerNum;
+			plRes.playerOnBall = fetcherNum;
 			return plRes;
 		}
 		return null;
