@@ -34,7 +34,7 @@ namespace cyberio {
       if(options.ContainsKey("specialType")) {
         specialType = (int)options["specialType"];
       }
-      bool goalTarget = options.ContainsKey("specialType") && (int)options["specialType"] == 3;
+      bool penalty = options.ContainsKey("specialType") && (int)options["specialType"] == 3;
       const float scale = 52f;
       const float timeStep = 0.0333333f;
       var goal = new v3d(scale * goalDirection, 0, 0f);
@@ -231,7 +231,7 @@ namespace cyberio {
       else {
         // When the keeper dive produces a save, checkDive has already filled result, so it is
         // returned straight away.
-        if(collInfo != null && opKeeper.checkDive(collInfo, result, goalDirection, ptsIndex, timeStep, goalTarget, shotOnTarget)) {
+        if(collInfo != null && opKeeper.checkDive(collInfo, result, goalDirection, ptsIndex, timeStep, penalty, shotOnTarget)) {
           if(specialType == 3) {
             result.engineStateInfo["shotInfo"] = 2;
           }
