@@ -200,7 +200,7 @@ namespace cyberio
 
         public bool isSubState(int state)
         {
-            return state == 504 || state == 505;
+            return state == (int)engineTypes.SUBSTITUTION || state == 505;
         }
 
         public bool IsCorner()
@@ -260,7 +260,8 @@ namespace cyberio
 
         static bool inPlay(int state)
         {
-            return state == 1 || state == 3 || state == 4 || state == 5 || state == 6 || state == 13 || state == 62;
+            return state == (int)engineTypes.PLAY || state == (int)engineTypes.FREEBALL || state == (int)engineTypes.CROSSBAR || state == (int)engineTypes.OUT
+                || state == (int)engineTypes.KICKOFF || state == (int)engineTypes.TACKLED || state == (int)engineTypes.SAVE;
         }
 
         // the current state ends: everything moves on to its end, which starts the pending state
@@ -308,7 +309,8 @@ namespace cyberio
             prevTeamInPlay = teamInPlay;
             prevPlayerOnBall = playerOnBall;
             int next = r.engineState;
-            if ((next == 1 || next == 3 || next == 13 || next == 102 || next == 103 || next == 104 || next == 205) && clock >= halfEnd)
+            if ((next == (int)engineTypes.PLAY || next == (int)engineTypes.FREEBALL || next == (int)engineTypes.TACKLED || next == (int)engineTypes.THROWIN
+                || next == (int)engineTypes.CORNER || next == (int)engineTypes.GOALKICK || next == (int)engineTypes.FREEKICK) && clock >= halfEnd)
             {
                 r = whistle();
             }
@@ -319,11 +321,11 @@ namespace cyberio
             prevAction = r.action;
             backpass = r.backpass;
             restart = engineState == (int)engineTypes.OUT ? (int)engineStateInfo["restart"] : 0;
-            if (engineState < 301 || engineState > 307)
+            if (engineState < (int)engineTypes.YELLOW || engineState > (int)engineTypes.SECOND_YELLOW)
             {
                 referee.refState = RefState.None;
             }
-            if (engineState != 401 && engineState != 403)
+            if (engineState != (int)engineTypes.INJURY && engineState != (int)engineTypes.PHYSIO)
             {
                 physio.physioState = PhysioState.None;
             }
@@ -398,7 +400,7 @@ namespace cyberio
                         ball.player = k;
                         shapeAll();
                         currentEvent = MatchEvent.KEEPER_HOLDING;
-                        act(k.checkDelayedEvents() ?? new cPlayResult { t = 2f + r.Float() * 4f, engineState = 1, teamInPlay = k.team.homeAway, playerOnBall = k.playerNum, action = 14 });
+                        act(k.checkDelayedEvents() ?? new cPlayResult { t = 2f + r.Float() * 4f, engineState = (int)engineTypes.PLAY, teamInPlay = k.team.homeAway, playerOnBall = k.playerNum, action = 14 });
                         break;
                     }
                 case engineTypes.THROWIN:
@@ -473,7 +475,7 @@ namespace cyberio
                 lastShotCounted = (bool)r.engineStateInfo["countAsShot"];
                 lastShotOnTarget = lastShotCounted && (bool)r.engineStateInfo["shotOnTarget"] && r.engineState != (int)engineTypes.TACKLED;
                 lastShotPenalty = restart == (int)engineTypes.PENALTY;
-                lastAssister = prevTeamInPlay == teamInPlay && prevPlayerOnBall != s.playerNum && prevAction == 1 ? prevPlayerOnBall : 0;
+                lastAssister = prevTeamInPlay == teamInPlay && prevPlayerOnBall != s.playerNum && prevAction == (int)actionTypes.PASS ? prevPlayerOnBall : 0;
                 ts.shot += lastShotCounted ? 1 : 0;
                 ts.shotot += lastShotOnTarget ? 1 : 0;
                 currentEvent = MatchEvent.SHOT;
@@ -559,7 +561,7 @@ namespace cyberio
             ball.kick(new p3d(new v3d(0f, 0f, 0f), new v3d(0f, 0f, 0f)), false, false);
             cPlayer mate = taker.team.getClosePlayer2(new v3d(0f, 0f, 0f), 0f, new List<int> { taker.playerNum }).player;
             currentEvent = MatchEvent.KICK_OFF;
-            act(taker.pass(new Dictionary<string, object> { { "action", 1 }, { "kickReceiver", mate }, { "kickType", new cRange(5f, 9f) }, { "alongGround", true } }));
+            act(taker.pass(new Dictionary<string, object> { { "action", (int)actionTypes.PASS }, { "kickReceiver", mate }, { "kickType", new cRange(5f, 9f) }, { "alongGround", true } }));
         }
 
         void goal()
