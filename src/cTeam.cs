@@ -243,7 +243,7 @@ namespace cyberio
                     slideTackler = null;
                     s.move(pt, run_type.POSITIONED, s.maxSpeed(), t, 0, 1);
                     s.setIndependent(indyTypes.SLIDING);
-                    return new cPlayResult { t = t, engineState = (int)Enums.engineTypes.TACKLED, teamInPlay = homeAway, playerOnBall = s.playerNum, action = 3 };
+                    return new cPlayResult { t = t, engineState = (int)Enums.engineTypes.TACKLED, teamInPlay = homeAway, playerOnBall = s.playerNum, action = (int)Enums.actionTypes.TACKLE };
                 }
             }
             return null;
@@ -331,7 +331,7 @@ namespace cyberio
             }
             return new cPlayResult
             {
-                t = t, engineState = (int)Enums.engineTypes.PLAY, teamInPlay = homeAway, playerOnBall = playerOnBall, action = 1,
+                t = t, engineState = (int)Enums.engineTypes.PLAY, teamInPlay = homeAway, playerOnBall = playerOnBall, action = (int)Enums.actionTypes.PASS,
                 engineStateInfo = new Dictionary<string, object> { { "type", "offside" }, { "foulPos", rp } }
             };
         }
