@@ -103,7 +103,7 @@ namespace cyberio
                 case engineTypes.FREEKICK:
                 case engineTypes.PENALTY:
                     {
-                        if ((string)info["type"] != "foul" || (m.prevEngineState >= 301 && m.prevEngineState <= 307))
+                        if ((string)info["type"] != "foul" || (m.prevEngineState >= (int)engineTypes.YELLOW && m.prevEngineState <= (int)engineTypes.SECOND_YELLOW))
                         {
                             return null;
                         }
