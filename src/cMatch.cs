@@ -96,10 +96,10 @@ namespace cyberio
             fixtureInfo = fixInfo.fixtureInfo;
             foreach (string side in new[] { KEY.home, KEY.away })
             {
-                cTactics[] t = { new cTactics(), new cTactics() };
-                t[0].inst.copy((side == KEY.home ? fixtureInfo.home : fixtureInfo.away).inst);
-                t[1].inst.copy(t[0].inst);
-                tactics[side] = t;
+                cTactics[] sideTactics = { new cTactics(), new cTactics() };
+                sideTactics[0].inst.copy((side == KEY.home ? fixtureInfo.home : fixtureInfo.away).inst);
+                sideTactics[1].inst.copy(sideTactics[0].inst);
+                tactics[side] = sideTactics;
             }
             teams = new Dictionary<string, cTeam>
             {
@@ -267,7 +267,7 @@ namespace cyberio
         // the current state ends: everything moves on to its end, which starts the pending state
         void advance()
         {
-            cPlayResult r = pending;
+            cPlayResult result = pending;
             float t = timeTaken;
             if (inPlay(engineState))
             {
@@ -287,8 +287,8 @@ namespace cyberio
                     cPlayer onPitch;
                     if (team.teamPos.TryGetValue(p.teamPos, out onPitch) && onPitch == p)
                     {
-                        cPlayerStats s = matchStats.teams[team.homeAway].playerStats[p.playerNum];
-                        s.fitness = Math.Max(0f, s.fitness - t * 0.0025f);
+                        cPlayerStats stats = matchStats.teams[team.homeAway].playerStats[p.playerNum];
+                        stats.fitness = Math.Max(0f, stats.fitness - t * 0.0025f);
                     }
                 }
             }
@@ -308,18 +308,18 @@ namespace cyberio
             prevEngineStateInfo = engineStateInfo;
             prevTeamInPlay = teamInPlay;
             prevPlayerOnBall = playerOnBall;
-            int next = r.engineState;
+            int next = result.engineState;
             if ((next == (int)engineTypes.PLAY || next == (int)engineTypes.FREEBALL || next == (int)engineTypes.TACKLED || next == (int)engineTypes.THROWIN
                 || next == (int)engineTypes.CORNER || next == (int)engineTypes.GOALKICK || next == (int)engineTypes.FREEKICK) && clock >= halfEnd)
             {
-                r = whistle();
+                result = whistle();
             }
-            engineState = r.engineState;
-            engineStateInfo = r.engineStateInfo;
-            teamInPlay = r.teamInPlay;
-            playerOnBall = r.playerOnBall;
-            prevAction = r.action;
-            backpass = r.backpass;
+            engineState = result.engineState;
+            engineStateInfo = result.engineStateInfo;
+            teamInPlay = result.teamInPlay;
+            playerOnBall = result.playerOnBall;
+            prevAction = result.action;
+            backpass = result.backpass;
             restart = engineState == (int)engineTypes.OUT ? (int)engineStateInfo["restart"] : 0;
             if (engineState < (int)engineTypes.YELLOW || engineState > (int)engineTypes.SECOND_YELLOW)
             {
@@ -339,16 +339,16 @@ namespace cyberio
         cPlayResult whistle()
         {
             frozenClock = halfClock(half + 1);
-            engineTypes s = half % 2 == 0 ? engineTypes.HALFTIME
+            engineTypes next = half % 2 == 0 ? engineTypes.HALFTIME
                 : !seController.CheckForShootout((int)engineTypes.SHOOTOUT_WHISTLE) ? engineTypes.FULLTIME
                 : half == 1 ? engineTypes.EXTRATIME : engineTypes.SHOOTOUT_WHISTLE;
-            return new cPlayResult { engineState = (int)s, teamInPlay = teamInPlay, playerOnBall = playerOnBall };
+            return new cPlayResult { engineState = (int)next, teamInPlay = teamInPlay, playerOnBall = playerOnBall };
         }
 
         // the state that just began does its work and sets what follows
         void begin()
         {
-            cRandom r = soccerEngine.rand;
+            cRandom rand = soccerEngine.rand;
             switch ((engineTypes)engineState)
             {
                 case engineTypes.PLAY:
@@ -357,8 +357,8 @@ namespace cyberio
                     shapeAll();
                     if (engineState == (int)engineTypes.TACKLED && prevAction == (int)actionTypes.SHOOT)
                     {
-                        cPlayer b = onBall;
-                        act(b.checkDelayedEvents() ?? loose(b, v3d.add(v3d.scale(ball.getVelocity(0f), -0.3f), r.randXY(2f + r.Float() * 4f))));
+                        cPlayer blocker = onBall;
+                        act(blocker.checkDelayedEvents() ?? loose(blocker, v3d.add(v3d.scale(ball.getVelocity(0f), -0.3f), rand.randXY(2f + rand.Float() * 4f))));
                     }
                     else
                     {
@@ -368,18 +368,18 @@ namespace cyberio
                 case engineTypes.FREEBALL:
                     {
                         // the keeper parries the ball away from his goal, or round his post
-                        cPlayer k = onBall;
-                        k.updateForm((int)actionTypes.TACKLE, true, 1f, 1f, 0f);
-                        float back = r.Float() < 0.4f ? -1f : 1f;
-                        v3d v = new v3d(k.team.goalDirection * back * (2f + r.Float() * 6f), (ball.getPosition(0f).vy < 0f ? -1f : 1f) * (3f + r.Float() * 6f), r.Float() * 3f);
-                        act(k.checkDelayedEvents() ?? loose(k, v));
+                        cPlayer keeper = onBall;
+                        keeper.updateForm((int)actionTypes.TACKLE, true, 1f, 1f, 0f);
+                        float back = rand.Float() < 0.4f ? -1f : 1f;
+                        v3d v = new v3d(keeper.team.goalDirection * back * (2f + rand.Float() * 6f), (ball.getPosition(0f).vy < 0f ? -1f : 1f) * (3f + rand.Float() * 6f), rand.Float() * 3f);
+                        act(keeper.checkDelayedEvents() ?? loose(keeper, v));
                         break;
                     }
                 case engineTypes.CROSSBAR:
                     {
-                        cPlayer s = onBall;
+                        cPlayer shooter = onBall;
                         ball.kick(new p3d((v3d)engineStateInfo["pPos"], (v3d)engineStateInfo["pVel"]), false, true);
-                        act(s.checkDelayedEvents() ?? s.interceptFreeBallNew(ball.movement, 1 / 15f, "", true, true, new List<cPlayer> { s }));
+                        act(shooter.checkDelayedEvents() ?? shooter.interceptFreeBallNew(ball.movement, 1 / 15f, "", true, true, new List<cPlayer> { shooter }));
                         break;
                     }
                 case engineTypes.OUT:
@@ -394,13 +394,13 @@ namespace cyberio
                 case engineTypes.SAVE:
                     {
                         // the keeper holds the ball while the sides take up their shape
-                        cPlayer k = onBall;
-                        v3d kp = k.getPosition(0f);
-                        ball.kick(new p3d(kp, new v3d(0f, 0f, 0f)), true, false);
-                        ball.player = k;
+                        cPlayer keeper = onBall;
+                        v3d keeperPos = keeper.getPosition(0f);
+                        ball.kick(new p3d(keeperPos, new v3d(0f, 0f, 0f)), true, false);
+                        ball.player = keeper;
                         shapeAll();
                         currentEvent = MatchEvent.KEEPER_HOLDING;
-                        act(k.checkDelayedEvents() ?? new cPlayResult { t = 2f + r.Float() * 4f, engineState = (int)engineTypes.PLAY, teamInPlay = k.team.homeAway, playerOnBall = k.playerNum, action = 14 });
+                        act(keeper.checkDelayedEvents() ?? new cPlayResult { t = 2f + rand.Float() * 4f, engineState = (int)engineTypes.PLAY, teamInPlay = keeper.team.homeAway, playerOnBall = keeper.playerNum, action = 14 });
                         break;
                     }
                 case engineTypes.THROWIN:
@@ -465,23 +465,23 @@ namespace cyberio
         }
 
         // the action's outcome is the next state; a shot goes into the figures as it is struck
-        void act(cPlayResult r)
+        void act(cPlayResult result)
         {
-            if (r.action == (int)actionTypes.SHOOT && r.engineStateInfo != null && r.engineStateInfo.ContainsKey("countAsShot"))
+            if (result.action == (int)actionTypes.SHOOT && result.engineStateInfo != null && result.engineStateInfo.ContainsKey("countAsShot"))
             {
-                cPlayer s = onBall;
-                cTeamStats ts = matchStats.teams[s.team.homeAway];
-                lastShooter = s;
-                lastShotCounted = (bool)r.engineStateInfo["countAsShot"];
-                lastShotOnTarget = lastShotCounted && (bool)r.engineStateInfo["shotOnTarget"] && r.engineState != (int)engineTypes.TACKLED;
+                cPlayer shooter = onBall;
+                cTeamStats ts = matchStats.teams[shooter.team.homeAway];
+                lastShooter = shooter;
+                lastShotCounted = (bool)result.engineStateInfo["countAsShot"];
+                lastShotOnTarget = lastShotCounted && (bool)result.engineStateInfo["shotOnTarget"] && result.engineState != (int)engineTypes.TACKLED;
                 lastShotPenalty = restart == (int)engineTypes.PENALTY;
-                lastAssister = prevTeamInPlay == teamInPlay && prevPlayerOnBall != s.playerNum && prevAction == (int)actionTypes.PASS ? prevPlayerOnBall : 0;
+                lastAssister = prevTeamInPlay == teamInPlay && prevPlayerOnBall != shooter.playerNum && prevAction == (int)actionTypes.PASS ? prevPlayerOnBall : 0;
                 ts.shot += lastShotCounted ? 1 : 0;
                 ts.shotot += lastShotOnTarget ? 1 : 0;
                 currentEvent = MatchEvent.SHOT;
-                highlight(r.t + 4f);
+                highlight(result.t + 4f);
             }
-            after(Math.Max(r.t, 0.01f), r);
+            after(Math.Max(result.t, 0.01f), result);
         }
 
         void highlight(float length)
@@ -491,20 +491,20 @@ namespace cyberio
             minorityReport.hasChanges = true;
         }
 
-        // the ball knocked loose off player b with velocity v
-        public cPlayResult loose(cPlayer b, v3d v)
+        // the ball knocked loose off player with velocity v
+        public cPlayResult loose(cPlayer player, v3d v)
         {
-            p3d free = b.calcFreeBall(v, 9.81f);
+            p3d free = player.calcFreeBall(v, 9.81f);
             ball.kick(free, false, true);
-            return b.interceptFreeBallNew(free, 1 / 15f, "", true, true, new List<cPlayer> { b });
+            return player.interceptFreeBallNew(free, 1 / 15f, "", true, true, new List<cPlayer> { player });
         }
 
         void shapeAll()
         {
-            v3d b = ball.getPosition(0f);
+            v3d ballPos = ball.getPosition(0f);
             foreach (cTeam t in teams.Values)
             {
-                t.shape(b, t.homeAway == teamInPlay, playerOnBall);
+                t.shape(ballPos, t.homeAway == teamInPlay, playerOnBall);
             }
         }
 
@@ -521,8 +521,8 @@ namespace cyberio
                 int dir = t.goalDirection;
                 foreach (cPlayer p in t.teamPos.Values)
                 {
-                    v3d s = t.shapeTarget(p, new v3d(0f, 0f, 0f), false);
-                    v3d rel = new v3d(Math.Min(s.vx * dir, -1f), s.vy * dir, 0f);
+                    v3d target = t.shapeTarget(p, new v3d(0f, 0f, 0f), false);
+                    v3d rel = new v3d(Math.Min(target.vx * dir, -1f), target.vy * dir, 0f);
                     if (t.homeAway != kicking && v3d.length(rel) < 9.5f)
                     {
                         rel = v3d.scale(v3d.normalize(rel), 9.5f);
@@ -591,8 +591,8 @@ namespace cyberio
             lastShooter = null;
             currentEvent = MatchEvent.GOAL_SCORED;
             highlight(8f);
-            v3d p = (v3d)engineStateInfo["pos"];
-            ball.kick(new p3d(new v3d(p.vx + Math.Sign(p.vx), p.vy, 0f), new v3d(0f, 0f, 0f)), false, false);
+            v3d pos = (v3d)engineStateInfo["pos"];
+            ball.kick(new p3d(new v3d(pos.vx + Math.Sign(pos.vx), pos.vy, 0f), new v3d(0f, 0f, 0f)), false, false);
             after(20f, lineUp(soccerEngine.otherTeam(scoring), false));
         }
 
@@ -614,15 +614,15 @@ namespace cyberio
             engineTypes kind = (engineTypes)engineState;
             bool foul = kind == engineTypes.PENALTY || kind == engineTypes.FREEKICK;
             string taking = foul ? teamInPlay : (string)engineStateInfo["team"];
-            cTeam tt = teams[taking];
+            cTeam takingTeam = teams[taking];
             v3d pos = v3d.clone((v3d)engineStateInfo[foul ? "foulPos" : "pos"]);
             pos.vz = 0f;
             if (kind == engineTypes.PENALTY)
             {
-                pos = new v3d(41f * tt.goalDirection, 0f, 0f);
+                pos = new v3d(41f * takingTeam.goalDirection, 0f, 0f);
             }
             clampToPitch(pos, 0.1f);
-            int stay = foul && tt.teamPos.ContainsValue(onBall) ? playerOnBall : 0;
+            int stay = foul && takingTeam.teamPos.ContainsValue(onBall) ? playerOnBall : 0;
             if (kind != engineTypes.PENALTY && aiSubstitution(stay))
             {
                 return;
@@ -635,11 +635,11 @@ namespace cyberio
                 }
                 t[0].pending = t[1].pending = false;
             }
-            cPlayer taker = kind == engineTypes.GOALKICK ? tt.teamPos[1]
-                : kind == engineTypes.PENALTY ? tt.teamPos.Values.Where(p => p.teamPos != 1).OrderByDescending(p => p.attributes.penalties).First()
-                : kind == engineTypes.CORNER ? tt.teamPos.Values.Where(p => p.teamPos != 1).OrderByDescending(p => p.attributes.passing).First()
+            cPlayer taker = kind == engineTypes.GOALKICK ? takingTeam.teamPos[1]
+                : kind == engineTypes.PENALTY ? takingTeam.teamPos.Values.Where(p => p.teamPos != 1).OrderByDescending(p => p.attributes.penalties).First()
+                : kind == engineTypes.CORNER ? takingTeam.teamPos.Values.Where(p => p.teamPos != 1).OrderByDescending(p => p.attributes.passing).First()
                 : stay != 0 ? onBall
-                : tt.getClosePlayer2(pos, 0f, new List<int> { tt.teamPos[1].playerNum }).player;
+                : takingTeam.getClosePlayer2(pos, 0f, new List<int> { takingTeam.teamPos[1].playerNum }).player;
             ball.kick(new p3d(pos, new v3d(0f, 0f, 0f)), false, false);
             taker.formationsToPos(pos, taking, new cFormationOptions { speed = 6f });
             if (kind == engineTypes.PENALTY)
@@ -649,15 +649,15 @@ namespace cyberio
                     foreach (cPlayer p in t.teamPos.Values)
                     {
                         v3d at = cRun.pos(p.run, p.run.stop);
-                        if (p.teamPos != 1 && soccerEngine.inPenaltyArea(at, tt.goalDirection))
+                        if (p.teamPos != 1 && soccerEngine.inPenaltyArea(at, takingTeam.goalDirection))
                         {
-                            p.runTo(new v3d(33f * tt.goalDirection, at.vy, 0f), 6f);
+                            p.runTo(new v3d(33f * takingTeam.goalDirection, at.vy, 0f), 6f);
                         }
                     }
                 }
-                tt.getOtherTeam().teamPos[1].runTo(new v3d(51.5f * tt.goalDirection, 0f, 0f), 6f);
+                takingTeam.getOtherTeam().teamPos[1].runTo(new v3d(51.5f * takingTeam.goalDirection, 0f, 0f), 6f);
             }
-            float arrive = taker.move(v3d.sub(pos, new v3d(0.5f * tt.goalDirection, 0f, 0f)), 1, 6f);
+            float arrive = taker.move(v3d.sub(pos, new v3d(0.5f * takingTeam.goalDirection, 0f, 0f)), 1, 6f);
             if (kind == engineTypes.CORNER)
             {
                 matchStats.teams[taking].corner++;
@@ -675,12 +675,12 @@ namespace cyberio
         // the restart kick, by its kind
         void restartKick()
         {
-            cRandom r = soccerEngine.rand;
+            cRandom rand = soccerEngine.rand;
             engineTypes kind = (engineTypes)restart;
             v3d pos = (v3d)engineStateInfo["pos"];
             cPlayer taker = onBall;
-            cTeam tt = taker.team;
-            int dir = tt.goalDirection;
+            cTeam takingTeam = taker.team;
+            int dir = takingTeam.goalDirection;
             taker.run = new cRun(v3d.sub(pos, new v3d(0.5f * dir, 0f, 0f)), new v3d(0f, 0f, 0f));
             ball.kick(new p3d(pos, new v3d(0f, 0f, 0f)), false, false);
             float goalDist = v3d.dist(pos, new v3d(52f * dir, 0f, 0f));
@@ -688,24 +688,24 @@ namespace cyberio
             if (kind == engineTypes.THROWIN)
             {
                 v3d look = new v3d(pos.vx + 8f * dir, pos.vy * 0.6f, 0f);
-                cPlayer mate = tt.getClosePlayer2(look, 0f, new List<int> { taker.playerNum, tt.teamPos[1].playerNum }).player;
+                cPlayer mate = takingTeam.getClosePlayer2(look, 0f, new List<int> { taker.playerNum, takingTeam.teamPos[1].playerNum }).player;
                 res = taker.longKick(mate.getPosition(0f), 0.6f, 2f, "", null, null, true, 30f, true);
                 res.action = (int)actionTypes.THROWIN;
                 currentEvent = MatchEvent.THROW_IN_TAKEN;
             }
             else if (kind == engineTypes.CORNER || (kind == engineTypes.FREEKICK && pos.vx * dir > 25f && (goalDist > 28f || Math.Abs(pos.vy) > 20f)))
             {
-                v3d target = v3d.pitchPos(dir, new v3d(41f + r.Float() * 8f, (r.Float() * 2f - 1f) * 8f, 0f));
+                v3d target = v3d.pitchPos(dir, new v3d(41f + rand.Float() * 8f, (rand.Float() * 2f - 1f) * 8f, 0f));
                 res = taker.longBall(new Dictionary<string, object> { { "passPos", target }, { "radius", 3f }, { "curl", taker.getCrossCurl(target) },
-                    { "angle", 0.45f }, { "pruneUp", tt.homeAway } });
+                    { "angle", 0.45f }, { "pruneUp", takingTeam.homeAway } });
                 currentEvent = kind == engineTypes.CORNER ? MatchEvent.CORNER_KICKED : MatchEvent.FREE_KICK_KICKED;
             }
             else if (kind == engineTypes.PENALTY)
             {
-                res = taker.shoot(new Dictionary<string, object> { { "specialType", 3 }, { "ignorePlayers", outfield(tt.getOtherTeam()) } });
+                res = taker.shoot(new Dictionary<string, object> { { "specialType", 3 }, { "ignorePlayers", outfield(takingTeam.getOtherTeam()) } });
                 currentEvent = MatchEvent.PENALTY_KICKED;
             }
-            else if (kind == engineTypes.FREEKICK && goalDist < 28f && r.Float() < 0.7f)
+            else if (kind == engineTypes.FREEKICK && goalDist < 28f && rand.Float() < 0.7f)
             {
                 res = taker.shoot(new Dictionary<string, object> { { "specialType", 2 } });
                 currentEvent = MatchEvent.FREE_KICK_KICKED;
@@ -714,9 +714,9 @@ namespace cyberio
             {
                 var passes = new List<cDecisionScore>();
                 taker.getBestPassScore(passes, new float[1]);
-                res = passes.Count > 0 && passes[0].score > 0.5f && r.Float() < 0.4f ? taker.pass(passes[0].options)
-                    : taker.longBall(new Dictionary<string, object> { { "passPos", v3d.pitchPos(dir, new v3d(r.Float() * 20f, (r.Float() * 2f - 1f) * 25f, 0f)) },
-                        { "radius", 8f }, { "angle", -1f }, { "pruneUp", tt.homeAway } });
+                res = passes.Count > 0 && passes[0].score > 0.5f && rand.Float() < 0.4f ? taker.pass(passes[0].options)
+                    : taker.longBall(new Dictionary<string, object> { { "passPos", v3d.pitchPos(dir, new v3d(rand.Float() * 20f, (rand.Float() * 2f - 1f) * 25f, 0f)) },
+                        { "radius", 8f }, { "angle", -1f }, { "pruneUp", takingTeam.homeAway } });
                 currentEvent = kind == engineTypes.GOALKICK ? MatchEvent.GOAL_KICK_KICKED : MatchEvent.FREE_KICK_KICKED;
             }
             else
@@ -731,29 +731,29 @@ namespace cyberio
             act(res);
         }
 
-        static List<int> outfield(cTeam t)
+        static List<int> outfield(cTeam team)
         {
-            return t.teamPos.Values.Where(p => p.teamPos != 1).Select(p => p.playerNum).ToList();
+            return team.teamPos.Values.Where(p => p.teamPos != 1).Select(p => p.playerNum).ToList();
         }
 
         void card()
         {
-            cTeam ct = teams[(string)engineStateInfo["team"]];
-            cPlayer p = ct.players[(int)engineStateInfo["playerNum"]];
-            cTeamStats ts = matchStats.teams[ct.homeAway];
+            cTeam team = teams[(string)engineStateInfo["team"]];
+            cPlayer player = team.players[(int)engineStateInfo["playerNum"]];
+            cTeamStats ts = matchStats.teams[team.homeAway];
             referee.refState = RefState.Booking;
             if (engineState != (int)engineTypes.RED)
             {
-                ct.squad.yellowCards[p.playerNum - 1].Add(clock);
-                record(ts.ycIDs, ts.ycInfo, p.playerNum, clock);
-                p.updateForm((int)actionTypes.TACKLE, false, 1f, 0f, 3f);
+                team.squad.yellowCards[player.playerNum - 1].Add(clock);
+                record(ts.ycIDs, ts.ycInfo, player.playerNum, clock);
+                player.updateForm((int)actionTypes.TACKLE, false, 1f, 0f, 3f);
             }
             if (engineState != (int)engineTypes.YELLOW)
             {
-                ts.rcIDs.Add(p.playerNum);
-                ts.rcInfo[p.playerNum] = clock;
-                p.updateForm((int)actionTypes.TACKLE, false, 1f, 0f, 8f);
-                sendOff(p);
+                ts.rcIDs.Add(player.playerNum);
+                ts.rcInfo[player.playerNum] = clock;
+                player.updateForm((int)actionTypes.TACKLE, false, 1f, 0f, 8f);
+                sendOff(player);
             }
             after(4f, new cPlayResult
             {
@@ -763,29 +763,29 @@ namespace cyberio
         }
 
         // off he goes; a keeper sent off leaves his place to the outfield player furthest forward
-        void sendOff(cPlayer p)
+        void sendOff(cPlayer player)
         {
-            cTeam t = p.team;
-            p.isSentOff = true;
-            t.teamPos.Remove(p.teamPos);
-            p.move(new v3d(0f, -44f, 0f), 1, 3f);
-            if (p.teamPos == 1 && t.teamPos.Count > 0)
+            cTeam team = player.team;
+            player.isSentOff = true;
+            team.teamPos.Remove(player.teamPos);
+            player.move(new v3d(0f, -44f, 0f), 1, 3f);
+            if (player.teamPos == 1 && team.teamPos.Count > 0)
             {
-                cPlayer k = t.teamPos.Values.OrderByDescending(q => q.teamPos).First();
-                t.teamPos.Remove(k.teamPos);
-                k.teamPos = 1;
-                t.teamPos[1] = k;
+                cPlayer keeper = team.teamPos.Values.OrderByDescending(q => q.teamPos).First();
+                team.teamPos.Remove(keeper.teamPos);
+                keeper.teamPos = 1;
+                team.teamPos[1] = keeper;
             }
         }
 
         void injury()
         {
-            cTeam it = teams[(string)engineStateInfo["team"]];
-            cPlayer p = it.players[(int)engineStateInfo["playerNum"]];
-            cTeamStats ts = matchStats.teams[it.homeAway];
-            record(ts.injIDs, ts.injInfo, p.playerNum, new cInjInfo { injLen = (int)engineStateInfo["injLen"], injType = (int)engineStateInfo["injID"], time = clock });
+            cTeam team = teams[(string)engineStateInfo["team"]];
+            cPlayer player = team.players[(int)engineStateInfo["playerNum"]];
+            cTeamStats ts = matchStats.teams[team.homeAway];
+            record(ts.injIDs, ts.injInfo, player.playerNum, new cInjInfo { injLen = (int)engineStateInfo["injLen"], injType = (int)engineStateInfo["injID"], time = clock });
             physio.physioState = PhysioState.RunningOn;
-            v3d at = p.getPosition(0f);
+            v3d at = player.getPosition(0f);
             physio.run = cRun.line(cRun.pos(physio.run, 0f), new v3d(at.vx + 1f, at.vy, 0f), 5f, 0f);
             after(Math.Max(5f, physio.run.stop), new cPlayResult { engineState = (int)engineTypes.PHYSIO, engineStateInfo = engineStateInfo, teamInPlay = teamInPlay, playerOnBall = playerOnBall });
         }
@@ -795,43 +795,43 @@ namespace cyberio
         void treatment()
         {
             physio.physioState = PhysioState.Treating;
-            cTeam it = teams[(string)engineStateInfo["team"]];
-            cPlayer p = it.players[(int)engineStateInfo["playerNum"]];
+            cTeam team = teams[(string)engineStateInfo["team"]];
+            cPlayer player = team.players[(int)engineStateInfo["playerNum"]];
             var next = new cPlayResult
             {
                 engineState = (int)engineStateInfo["foulEs"], engineStateInfo = (Dictionary<string, object>)engineStateInfo["foulEsi"],
                 teamInPlay = teamInPlay, playerOnBall = playerOnBall
             };
-            cPlayer on = (int)engineStateInfo["injLen"] > 3 && it.teamPos.ContainsValue(p) && playerOnBall != p.playerNum ? substitute(it, p) : null;
+            cPlayer on = (int)engineStateInfo["injLen"] > 3 && team.teamPos.ContainsValue(player) && playerOnBall != player.playerNum ? substitute(team, player) : null;
             if (on == null)
             {
-                p.paceScale = 0.8f;
+                player.paceScale = 0.8f;
                 after(10f, next);
                 return;
             }
-            after(10f, subState(it, p, on, next));
+            after(10f, subState(team, player, on, next));
         }
 
         // the bench player to come on for off: a keeper for a keeper, else the nearest in position
-        cPlayer substitute(cTeam t, cPlayer off)
+        cPlayer substitute(cTeam team, cPlayer off)
         {
-            if (t.subsUsed >= 3)
+            if (team.subsUsed >= 3)
             {
                 return null;
             }
             int line = off.attributes.position == 1 ? -1 : System.Numerics.BitOperations.Log2((uint)Math.Max(1, off.attributes.position));
-            return t.playerCache.Values.Where(p => !t.played.Contains(p.playerNum) && (p.attributes.position == 1) == (line < 0))
+            return team.playerCache.Values.Where(p => !team.played.Contains(p.playerNum) && (p.attributes.position == 1) == (line < 0))
                 .OrderBy(p => Math.Abs(System.Numerics.BitOperations.Log2((uint)Math.Max(1, p.attributes.position)) - line)).ThenBy(p => p.playerNum).FirstOrDefault();
         }
 
-        static cPlayResult subState(cTeam t, cPlayer off, cPlayer on, cPlayResult resume)
+        static cPlayResult subState(cTeam team, cPlayer off, cPlayer on, cPlayResult resume)
         {
             return new cPlayResult
             {
                 engineState = (int)engineTypes.SUBSTITUTION, teamInPlay = resume.teamInPlay, playerOnBall = resume.playerOnBall,
                 engineStateInfo = new Dictionary<string, object>
                 {
-                    { "team", t.homeAway }, { "playersOff", new List<int> { off.playerNum } }, { "playersOn", new List<int> { on.playerNum } }, { "resume", resume }
+                    { "team", team.homeAway }, { "playersOff", new List<int> { off.playerNum } }, { "playersOn", new List<int> { on.playerNum } }, { "resume", resume }
                 }
             };
         }
@@ -868,19 +868,19 @@ namespace cyberio
 
         void substitute()
         {
-            cTeam t = teams[(string)engineStateInfo["team"]];
+            cTeam team = teams[(string)engineStateInfo["team"]];
             List<int> off = (List<int>)engineStateInfo["playersOff"], on = (List<int>)engineStateInfo["playersOn"];
             for (int i = 0; i < off.Count; i++)
             {
-                cPlayer po = t.playerCache[off[i]], pi = t.playerCache[on[i]];
-                pi.teamPos = po.teamPos;
-                t.teamPos[pi.teamPos] = pi;
-                t.played.Add(pi.playerNum);
-                t.subsUsed++;
-                pi.run = new cRun(new v3d(0f, -39.5f, 0f), new v3d(0f, 0f, 0f));
-                pi.runTo(t.shapeTarget(pi, ball.getPosition(0f), t.homeAway == teamInPlay), 5f);
-                po.move(new v3d(0f, -44f, 0f), 1, 3f);
-                matchStats.teams[t.homeAway].sub.Add(new cSubInfo { playerOn = pi.playerNum, playerOff = po.playerNum, time = clock });
+                cPlayer goingOff = team.playerCache[off[i]], comingOn = team.playerCache[on[i]];
+                comingOn.teamPos = goingOff.teamPos;
+                team.teamPos[comingOn.teamPos] = comingOn;
+                team.played.Add(comingOn.playerNum);
+                team.subsUsed++;
+                comingOn.run = new cRun(new v3d(0f, -39.5f, 0f), new v3d(0f, 0f, 0f));
+                comingOn.runTo(team.shapeTarget(comingOn, ball.getPosition(0f), team.homeAway == teamInPlay), 5f);
+                goingOff.move(new v3d(0f, -44f, 0f), 1, 3f);
+                matchStats.teams[team.homeAway].sub.Add(new cSubInfo { playerOn = comingOn.playerNum, playerOff = goingOff.playerNum, time = clock });
             }
             after(8f, (cPlayResult)engineStateInfo["resume"]);
         }
@@ -890,10 +890,10 @@ namespace cyberio
         void shootoutKick()
         {
             int side = (shootoutKicks[0] + shootoutKicks[1]) % 2;
-            cTeam kt = teams[side == 0 ? KEY.home : KEY.away];
-            cTeam kp = kt.getOtherTeam();
-            int dir = kt.goalDirection;
-            List<cPlayer> order = kt.teamPos.Values.OrderByDescending(p => p.teamPos == 1 ? -1f : p.attributes.penalties).ThenBy(p => p.playerNum).ToList();
+            cTeam kickingTeam = teams[side == 0 ? KEY.home : KEY.away];
+            cTeam keepingTeam = kickingTeam.getOtherTeam();
+            int dir = kickingTeam.goalDirection;
+            List<cPlayer> order = kickingTeam.teamPos.Values.OrderByDescending(p => p.teamPos == 1 ? -1f : p.attributes.penalties).ThenBy(p => p.playerNum).ToList();
             cPlayer taker = order[shootoutKicks[side] % order.Count];
             foreach (cTeam t in teams.Values)
             {
@@ -903,21 +903,22 @@ namespace cyberio
                 }
             }
             taker.run = new cRun(new v3d(40.5f * dir, 0f, 0f), new v3d(0f, 0f, 0f));
-            kp.teamPos[1].run = new cRun(new v3d(51.5f * dir, 0f, 0f), new v3d(0f, 0f, 0f));
+            keepingTeam.teamPos[1].run = new cRun(new v3d(51.5f * dir, 0f, 0f), new v3d(0f, 0f, 0f));
             ball.kick(new p3d(new v3d(41f * dir, 0f, 0f), new v3d(0f, 0f, 0f)), false, false);
-            teamInPlay = kt.homeAway;
+            teamInPlay = kickingTeam.homeAway;
             playerOnBall = taker.playerNum;
-            cPlayResult res = taker.shoot(new Dictionary<string, object> { { "specialType", 3 }, { "shootout", true }, { "ignorePlayers", outfield(kp) } });
+            cPlayResult res = taker.shoot(new Dictionary<string, object> { { "specialType", 3 }, { "shootout", true }, { "ignorePlayers", outfield(keepingTeam) } });
             if (res.engineState == (int)engineTypes.GOAL)
             {
-                matchStats.teams[kt.homeAway].shootout++;
+                matchStats.teams[kickingTeam.homeAway].shootout++;
             }
             shootoutKicks[side]++;
-            int a = matchStats.teams[KEY.home].shootout, b = matchStats.teams[KEY.away].shootout;
-            int ka = shootoutKicks[0], kb = shootoutKicks[1];
-            bool done = ka == kb && ka >= 5 ? a != b : ka <= 5 && kb <= 5 && (a + 5 - ka < b || b + 5 - kb < a);
+            int homeScored = matchStats.teams[KEY.home].shootout, awayScored = matchStats.teams[KEY.away].shootout;
+            int homeKicks = shootoutKicks[0], awayKicks = shootoutKicks[1];
+            bool done = homeKicks == awayKicks && homeKicks >= 5 ? homeScored != awayScored
+                : homeKicks <= 5 && awayKicks <= 5 && (homeScored + 5 - homeKicks < awayScored || awayScored + 5 - awayKicks < homeScored);
             highlight(res.t + 4f);
-            after(res.t + 4f, new cPlayResult { engineState = (int)(done ? engineTypes.FULLTIME : engineTypes.SHOOTOUT), teamInPlay = kp.homeAway });
+            after(res.t + 4f, new cPlayResult { engineState = (int)(done ? engineTypes.FULLTIME : engineTypes.SHOOTOUT), teamInPlay = keepingTeam.homeAway });
         }
     }
 }
