@@ -71,42 +71,42 @@ namespace cyberio
         /// </summary>
         public v3d formationPlace(int pos, out int line)
         {
-            int[] f = formations[soccerEngine.match.getTeamTactics(homeAway).inst.formationid % formations.Length];
+            int[] formation = formations[soccerEngine.match.getTeamTactics(homeAway).inst.formationid % formations.Length];
             line = 0;
             if (pos == 1)
             {
                 return new v3d(-48f, 0f, 0f);
             }
             int i = Math.Min(pos - 2, 9);
-            while (i >= f[line])
+            while (i >= formation[line])
             {
-                i -= f[line++];
+                i -= formation[line++];
             }
-            int n = f[line++];
-            float w = n >= 4 ? 26f : n == 3 ? 16f : n == 2 ? 8f : 0f;
-            return new v3d(line == 1 ? -34f : line == 2 ? -12f : 8f, n > 1 ? -w + 2f * w * i / (n - 1) : 0f, 0f);
+            int lineSize = formation[line++];
+            float halfWidth = lineSize >= 4 ? 26f : lineSize == 3 ? 16f : lineSize == 2 ? 8f : 0f;
+            return new v3d(line == 1 ? -34f : line == 2 ? -12f : 8f, lineSize > 1 ? -halfWidth + 2f * halfWidth * i / (lineSize - 1) : 0f, 0f);
         }
 
         /// <summary>
         /// Where the player stands in the side's shape with the ball at ball: the lines slide with
         /// the ball, pushed up with it and dropped off without it; the keeper holds his goal.
         /// </summary>
-        public v3d shapeTarget(cPlayer p, v3d ball, bool attacking)
+        public v3d shapeTarget(cPlayer player, v3d ball, bool attacking)
         {
             int line;
-            v3d b = formationPlace(p.teamPos, out line);
+            v3d place = formationPlace(player.teamPos, out line);
             float rx = ball.vx * goalDirection, ry = ball.vy * goalDirection;
-            v3d t;
+            v3d target;
             if (line == 0)
             {
-                t = new v3d(-50f + Math.Max(0f, (rx + 52f) * 0.04f), Math.Max(-3f, Math.Min(3f, ry * 0.1f)), 0f);
+                target = new v3d(-50f + Math.Max(0f, (rx + 52f) * 0.04f), Math.Max(-3f, Math.Min(3f, ry * 0.1f)), 0f);
             }
             else
             {
-                t = new v3d(Math.Max(-47f, Math.Min(45f, b.vx * 0.6f + rx * 0.5f + (attacking ? 8f + 2f * line : -4f))),
-                    Math.Max(-36f, Math.Min(36f, b.vy * 0.8f + ry * 0.3f)), 0f);
+                target = new v3d(Math.Max(-47f, Math.Min(45f, place.vx * 0.6f + rx * 0.5f + (attacking ? 8f + 2f * line : -4f))),
+                    Math.Max(-36f, Math.Min(36f, place.vy * 0.8f + ry * 0.3f)), 0f);
             }
-            return v3d.pitchPos(goalDirection, t);
+            return v3d.pitchPos(goalDirection, target);
         }
 
         /// <summary>
@@ -151,25 +151,25 @@ namespace cyberio
         /// </summary>
         public void setPieceShape(v3d pos, bool taking, float speed)
         {
-            cRandom r = soccerEngine.rand;
+            cRandom rand = soccerEngine.rand;
             float rx = pos.vx * goalDirection;
             foreach (cPlayer p in teamPos.Values)
             {
                 int line;
                 formationPlace(p.teamPos, out line);
-                v3d t = shapeTarget(p, pos, taking);
+                v3d target = shapeTarget(p, pos, taking);
                 if (line > 0 && Math.Abs(rx) > 30f && (taking ? rx > 0f && line >= 2 : rx < 0f))
                 {
-                    t = v3d.pitchPos(goalDirection, new v3d(Math.Sign(rx) * (40f + r.Float() * 9f), (r.Float() * 2f - 1f) * 10f, 0f));
+                    target = v3d.pitchPos(goalDirection, new v3d(Math.Sign(rx) * (40f + rand.Float() * 9f), (rand.Float() * 2f - 1f) * 10f, 0f));
                 }
-                v3d off = v3d.sub(t, pos);
+                v3d off = v3d.sub(target, pos);
                 off.vz = 0f;
                 if (!taking && v3d.length(off) < 9.15f)
                 {
-                    t = v3d.add(v3d.scale(v3d.normalize(v3d.length(off) > 0.1f ? off : new v3d(-goalDirection, 0f, 0f)), 9.15f), pos);
+                    target = v3d.add(v3d.scale(v3d.normalize(v3d.length(off) > 0.1f ? off : new v3d(-goalDirection, 0f, 0f)), 9.15f), pos);
                 }
-                soccerEngine.match.clampToPitch(t, 0.5f);
-                p.runTo(t, speed);
+                soccerEngine.match.clampToPitch(target, 0.5f);
+                p.runTo(target, speed);
             }
         }
 
@@ -197,24 +197,24 @@ namespace cyberio
         /// </summary>
         public cInterception checkInterception(v3d[] pts, List<int> idx, float dt, int endIdx, float margin, List<int> ignore)
         {
-            List<cPlayer> ps = new List<cPlayer>();
+            List<cPlayer> candidates = new List<cPlayer>();
             foreach (cPlayer p in teamPos.Values)
             {
                 if (ignore == null || !ignore.Contains(p.playerNum))
                 {
-                    ps.Add(p);
+                    candidates.Add(p);
                 }
             }
-            v3d[] from = ps.ConvertAll(p => p.getPosition(0f)).ToArray();
-            float[] speed = ps.ConvertAll(p => p.maxSpeed()).ToArray();
+            v3d[] from = candidates.ConvertAll(p => p.getPosition(0f)).ToArray();
+            float[] speed = candidates.ConvertAll(p => p.maxSpeed()).ToArray();
             for (int k = 0; k <= endIdx; k++)
             {
                 v3d pt = pts[idx[k]];
-                for (int j = 0; j < ps.Count; j++)
+                for (int j = 0; j < candidates.Count; j++)
                 {
-                    if (ps[j].timeTo(from[j], speed[j], pt, 0f) <= idx[k] * dt + margin)
+                    if (candidates[j].timeTo(from[j], speed[j], pt, 0f) <= idx[k] * dt + margin)
                     {
-                        return new cInterception(ps[j], k);
+                        return new cInterception(candidates[j], k);
                     }
                 }
             }
@@ -227,23 +227,23 @@ namespace cyberio
         /// </summary>
         public cPlayResult sliderCheckInterception(v3d[] pts, List<int> idx, float dt, int endIdx, float margin)
         {
-            cPlayer s = slideTackler;
-            if (s == null || !teamPos.ContainsValue(s))
+            cPlayer slider = slideTackler;
+            if (slider == null || !teamPos.ContainsValue(slider))
             {
                 return null;
             }
-            v3d from = s.getPosition(0);
+            v3d from = slider.getPosition(0);
             for (int k = 0; k <= endIdx; k++)
             {
                 v3d pt = pts[idx[k]];
                 float t = idx[k] * dt;
                 float d = v3d.distXY(pt, from) - 2.5f;
-                if (pt.vz < 0.5f && 0.3f + Math.Max(0f, d) / s.maxSpeed() <= t + margin)
+                if (pt.vz < 0.5f && 0.3f + Math.Max(0f, d) / slider.maxSpeed() <= t + margin)
                 {
                     slideTackler = null;
-                    s.move(pt, run_type.POSITIONED, s.maxSpeed(), t, 0, 1);
-                    s.setIndependent(indyTypes.SLIDING);
-                    return new cPlayResult { t = t, engineState = (int)Enums.engineTypes.TACKLED, teamInPlay = homeAway, playerOnBall = s.playerNum, action = (int)Enums.actionTypes.TACKLE };
+                    slider.move(pt, run_type.POSITIONED, slider.maxSpeed(), t, 0, 1);
+                    slider.setIndependent(indyTypes.SLIDING);
+                    return new cPlayResult { t = t, engineState = (int)Enums.engineTypes.TACKLED, teamInPlay = homeAway, playerOnBall = slider.playerNum, action = (int)Enums.actionTypes.TACKLE };
                 }
             }
             return null;
@@ -285,14 +285,14 @@ namespace cyberio
         /// </summary>
         public cPlayer block(cPlayer carrier, float t = 0f)
         {
-            v3d c = carrier.getPosition(t);
+            v3d carrierPos = carrier.getPosition(t);
             List<int> ignore = getIndependent();
             ignore.Add(teamPos[1].playerNum);
-            cPlayer blocker = getClosePlayer2(c, 0f, ignore).player;
+            cPlayer blocker = getClosePlayer2(carrierPos, 0f, ignore).player;
             if (blocker != null)
             {
-                v3d toGoal = v3d.normalize(v3d.sub(new v3d(-52f * goalDirection, 0f, 0f), c));
-                blocker.move(v3d.add(v3d.scale(toGoal, 1.5f), c), 1, blocker.maxSpeed() * 0.9f);
+                v3d toGoal = v3d.normalize(v3d.sub(new v3d(-52f * goalDirection, 0f, 0f), carrierPos));
+                blocker.move(v3d.add(v3d.scale(toGoal, 1.5f), carrierPos), 1, blocker.maxSpeed() * 0.9f);
             }
             return blocker;
         }
@@ -311,8 +311,8 @@ namespace cyberio
             {
                 return null;
             }
-            v3d rp = players[playerOnBall].getPosition(0);
-            float rx = rp.vx * goalDirection;
+            v3d receiverPos = players[playerOnBall].getPosition(0);
+            float rx = receiverPos.vx * goalDirection;
             if (rx <= 0f || rx <= match.ball.getPosition(0).vx * goalDirection)
             {
                 return null;
@@ -332,7 +332,7 @@ namespace cyberio
             return new cPlayResult
             {
                 t = t, engineState = (int)Enums.engineTypes.PLAY, teamInPlay = homeAway, playerOnBall = playerOnBall, action = (int)Enums.actionTypes.PASS,
-                engineStateInfo = new Dictionary<string, object> { { "type", "offside" }, { "foulPos", rp } }
+                engineStateInfo = new Dictionary<string, object> { { "type", "offside" }, { "foulPos", receiverPos } }
             };
         }
 
@@ -372,19 +372,19 @@ namespace cyberio
         public void botSlideTackle()
         {
             slideTackler = null;
-            cClosestPlayer c = getClosePlayer2(soccerEngine.match.ball.getPosition(0), 0f, new List<int> { teamPos[1].playerNum });
-            if (c.player == null || c.dist > 6f)
+            cClosestPlayer closest = getClosePlayer2(soccerEngine.match.ball.getPosition(0), 0f, new List<int> { teamPos[1].playerNum });
+            if (closest.player == null || closest.dist > 6f)
             {
                 return;
             }
             int style = soccerEngine.match.getTeamTactics(homeAway).inst.tacklingstyle;
-            if (squad.getYCs(c.player.playerNum - 1).Count > 0)
+            if (squad.getYCs(closest.player.playerNum - 1).Count > 0)
             {
                 style = Math.Max(1, style - 2);
             }
-            if (soccerEngine.rand.Float() < (0.01f + 0.006f * style) * (0.5f + c.player.attributes.tackling))
+            if (soccerEngine.rand.Float() < (0.01f + 0.006f * style) * (0.5f + closest.player.attributes.tackling))
             {
-                slideTackler = c.player;
+                slideTackler = closest.player;
             }
         }
     }
