@@ -117,10 +117,10 @@ namespace cyberio
                 case engineTypes.SECOND_YELLOW:
                 case engineTypes.INJURY:
                     {
-                        cTeam t = m.teams[(string)info["team"]];
+                        cTeam team = m.teams[(string)info["team"]];
                         string kind = m.engineState == (int)engineTypes.YELLOW ? "1" : m.engineState == (int)engineTypes.RED ? "2"
                             : m.engineState == (int)engineTypes.SECOND_YELLOW ? "17" : "20";
-                        return foulLine(kind, 2, t, t.players[(int)info["playerNum"]]);
+                        return foulLine(kind, 2, team, team.players[(int)info["playerNum"]]);
                     }
                 case engineTypes.HALFTIME:
                 case engineTypes.FULLTIME:
@@ -194,12 +194,12 @@ namespace cyberio
         cCommentaryRes passLine(cPlayer passer, cPlayer receiver, bool overTop)
         {
             int dir = passer.team.goalDirection;
-            v3d a = passer.getPosition(0f), b = receiver.getPosition(0f);
-            float forward = (b.vx - a.vx) * dir;
-            int bits = (v3d.dist(a, b) > 25f ? 2 : 0) | (forward > 10f ? 4 : 0) | (forward < -5f ? 8 : 0) | (Math.Abs(forward) <= 5f ? 16 : 0)
-                | (b.vx * dir > 17f ? 64 : 0) | (a.vx * dir > -17f ? 128 : 0) | (overTop ? 256 : 0);
-            string from = role(passer, a), to = role(receiver, b);
-            if (to.StartsWith("W") && from.StartsWith("W") && a.vy * b.vy > 0f)
+            v3d passerPos = passer.getPosition(0f), receiverPos = receiver.getPosition(0f);
+            float forward = (receiverPos.vx - passerPos.vx) * dir;
+            int bits = (v3d.dist(passerPos, receiverPos) > 25f ? 2 : 0) | (forward > 10f ? 4 : 0) | (forward < -5f ? 8 : 0) | (Math.Abs(forward) <= 5f ? 16 : 0)
+                | (receiverPos.vx * dir > 17f ? 64 : 0) | (passerPos.vx * dir > -17f ? 128 : 0) | (overTop ? 256 : 0);
+            string from = role(passer, passerPos), to = role(receiver, receiverPos);
+            if (to.StartsWith("W") && from.StartsWith("W") && passerPos.vy * receiverPos.vy > 0f)
             {
                 to += "S";
             }
@@ -207,9 +207,9 @@ namespace cyberio
         }
 
         // DEF, MID or FWD by the player's position, W in front when he is out wide (forwards are never wide)
-        static string role(cPlayer p, v3d at)
+        static string role(cPlayer player, v3d at)
         {
-            int position = p.attributes.position;
+            int position = player.attributes.position;
             string line = (position & Constants.outfieldPos[2]) != 0 ? "FWD" : (position & Constants.outfieldPos[1]) != 0 ? "MID" : "DEF";
             return line != "FWD" && Math.Abs(at.vy) > 20f ? "W" + line : line;
         }
