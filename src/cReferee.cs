@@ -28,18 +28,18 @@ namespace cyberio
         /// </summary>
         public static cFoulResult checkForFoul(cSoccerEngine soccerEngine, tackleTypes tackleType, cPlayer tackled, cPlayer tackler, float t, List<float> yellowCards)
         {
-            cRandom r = soccerEngine.rand;
+            cRandom rand = soccerEngine.rand;
             int style = soccerEngine.match.getTeamTactics(tackler.team.homeAway).inst.tacklingstyle;
             float chance = (tackleType == tackleTypes.SLIDE ? 0.3f : tackleType == tackleTypes.TACKLE ? 0.09f : 0.03f)
                 * (1.5f - tackler.attributes.tackling) * (0.8f + 0.08f * style) * (yellowCards.Count > 0 ? 0.6f : 1f);
             cFoulResult res = new cFoulResult();
-            if (r.Float() >= chance)
+            if (rand.Float() >= chance)
             {
                 return res;
             }
             res.isFoul = 1;
-            res.dangerLevel = r.Float() * (tackleType == tackleTypes.SLIDE ? 1f : 0.6f);
-            float card = r.Float();
+            res.dangerLevel = rand.Float() * (tackleType == tackleTypes.SLIDE ? 1f : 0.6f);
+            float card = rand.Float();
             if (card < 0.006f * res.dangerLevel)
             {
                 res.cardState = (int)Enums.engineTypes.RED;
