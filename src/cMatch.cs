@@ -395,8 +395,7 @@ namespace cyberio
                     {
                         // the keeper holds the ball while the sides take up their shape
                         cPlayer keeper = onBall;
-                        v3d keeperPos = keeper.getPosition(0f);
-                        ball.kick(new p3d(keeperPos, new v3d(0f, 0f, 0f)), true, false);
+                        ball.kick(new p3d(keeper.getPosition(0f), new v3d(0f, 0f, 0f)), true, false);
                         ball.player = keeper;
                         shapeAll();
                         currentEvent = MatchEvent.KEEPER_HOLDING;
