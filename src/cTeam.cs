@@ -353,8 +353,7 @@ namespace cyberio
                 {
                     continue;
                 }
-                v3d pos = p.getPosition(t);
-                float d = v3d.distXY(pos, point);
+                float d = v3d.distXY(p.getPosition(t), point);
                 if (d < closest.dist)
                 {
                     closest.player = p;
