@@ -7,6 +7,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Enums;
 using Random = System.Random;
 
 namespace cyberio
@@ -59,7 +60,7 @@ namespace cyberio
 					weatherController.SetWeatherEffectSpeed(0f);
 				}
 			}
-			if (match.engineState == 212)
+			if (match.engineState == (int)engineTypes.HALFTIME)
 			{
 				match.halfTimeRun = true;
 			}
@@ -103,7 +104,7 @@ namespace cyberio
 				// Until the engine reaches state 6 or state 1, the clock is held at 0:00 and the
 				// saved view preference is not applied yet.
 				timeString = $"{0:D1}:{0:D2}";
-				if (match.engineState == 6 || match.prevEngineState == 6 || match.engineState == 1)
+				if (match.engineState == (int)engineTypes.KICKOFF || match.prevEngineState == (int)engineTypes.KICKOFF || match.engineState == (int)engineTypes.PLAY)
 				{
 					matchStarted = true;
 					if (PlayerPrefs.HasKey("MatchView"))
@@ -120,12 +121,12 @@ namespace cyberio
 					topPanel.transform.Find("ScorePanel/FullTimeString").gameObject.SetActive(true);
 				}
 			}
-			else if (match.engineState != 211 && match.engineState != 210)
+			else if (match.engineState != (int)engineTypes.SHOOTOUT_WHISTLE && match.engineState != (int)engineTypes.FULLTIME)
 			{
 				timeText.text = timeString;
 			}
 			// Once extra time has begun the "et" label shows, and the extra half-time label at extra time's break.
-			bool extraBreak = match.engineState == 212 && matchTime > 5400f;
+			bool extraBreak = match.engineState == (int)engineTypes.HALFTIME && matchTime > 5400f;
 			topPanel.transform.Find("ScorePanel/ExtraTimeString").gameObject.SetActive(match.half > 1 && !extraBreak);
 			topPanel.transform.Find("ScorePanel/ExtraHalfTimeString").gameObject.SetActive(extraBreak);
 			timeSinceLastStatsUpdate += UnityDeltaTime;
@@ -196,7 +197,7 @@ namespace cyberio
 					// Dead-ball speed-up covers states 100 to 600, except 301 to 408 and
 					// substitution states 504 and 505. It also needs more than one second of slack
 					// on whichever side of the current state is not itself a dead-ball state.
-					if (state >= 100 && state < 601 && (state < 301 || state > 408) && state != 504 && state != 505)
+					if (state >= 100 && state < 601 && (state < 301 || state > 408) && state != (int)engineTypes.SUBSTITUTION && state != 505)
 					{
 						if ((match.nextEngineState >= 100 || match.time + match.timeTaken - time > 1f) && (match.prevEngineState >= 100 || time - match.time > 1f))
 						{
@@ -423,7 +424,7 @@ namespace cyberio
 			UpdateAllPlayers();
 			// The referee also stays visible during card states 301 and 302 even when refState is
 			// None.
-			if (match.referee.refState == RefState.None && match.engineState != 301 && match.engineState != 302)
+			if (match.referee.refState == RefState.None && match.engineState != (int)engineTypes.YELLOW && match.engineState != (int)engineTypes.RED)
 			{
 				if (refereeVisible)
 				{
@@ -446,26 +447,26 @@ namespace cyberio
 				}
 				if (lastRefereeState != match.engineState)
 				{
-					if (match.engineState == 305)
+					if (match.engineState == (int)engineTypes.CARD_PENDING)
 					{
 						refereeCardInstance.SetActive(false);
 						refereeVisual.playerAnimator.SetBool("MadeDecision", false);
 					}
-					else if (match.engineState == 301)
+					else if (match.engineState == (int)engineTypes.YELLOW)
 					{
 						refereeVisual.playerAnimator.SetBool("MadeDecision", true);
 						refereeVisual.playerAnimator.SetTrigger("ShowCard");
 						refereeCardMaterial.color = Color.yellow;
 						refereeCardInstance.SetActive(true);
 					}
-					else if (match.engineState == 302)
+					else if (match.engineState == (int)engineTypes.RED)
 					{
 						refereeVisual.playerAnimator.SetBool("MadeDecision", true);
 						refereeVisual.playerAnimator.SetTrigger("ShowCard");
 						refereeCardMaterial.color = Color.red;
 						refereeCardInstance.SetActive(true);
 					}
-					else if (match.engineState == 307)
+					else if (match.engineState == (int)engineTypes.SECOND_YELLOW)
 					{
 						refereeVisual.playerAnimator.SetBool("MadeDecision", true);
 						refereeVisual.playerAnimator.SetTrigger("ShowCard");
@@ -483,7 +484,7 @@ namespace cyberio
 				}
 				// State 307 starts with a yellow card and turns it red once layer 4 reaches a
 				// state tagged RedCard, showing a second yellow.
-				if (match.engineState == 307 && refereeVisual.playerAnimator.GetCurrentAnimatorStateInfo(4).IsTag("RedCard"))
+				if (match.engineState == (int)engineTypes.SECOND_YELLOW && refereeVisual.playerAnimator.GetCurrentAnimatorStateInfo(4).IsTag("RedCard"))
 				{
 					refereeCardMaterial.color = Color.red;
 				}
@@ -515,7 +516,7 @@ namespace cyberio
 				{
 					switch (match.engineState)
 					{
-					case 403:
+					case (int)engineTypes.PHYSIO:
 						physioVisual.playerAnimator.SetBool("PhysioCrouch", true);
 						break;
 					default:
@@ -615,14 +616,14 @@ namespace cyberio
 			}
 			ballVisual.localRotation = ballRot;
 			// The intro fade fires once, on the first frame in state 250.
-			if(match.engineState == 250 && !matchIntroStarted)
+			if(match.engineState == (int)engineTypes.INTRO && !matchIntroStarted)
 			{
 				matchCanvas.transform.Find("MatchOverlay").GetComponent<Animator>().SetTrigger("FadeIn");
 				matchIntroStarted = true;
 			}
 			// End-of-match outro runs once. It shows the final, aggregate and penalty scores, then
 			// locks the clock to the full-time label.
-			if (match.engineState == 210 && (match.allPlayersOffPitch() || time < 5400f))
+			if (match.engineState == (int)engineTypes.FULLTIME && (match.allPlayersOffPitch() || time < 5400f))
 			{
 				if (debugManyMatches)
 				{
@@ -687,7 +688,7 @@ namespace cyberio
 			{
 				showCommentary = false;
 			}
-			if (!firstCommentaryShown || match.engineState == 52 || match.engineState == 210)
+			if (!firstCommentaryShown || match.engineState == (int)engineTypes.GOAL || match.engineState == (int)engineTypes.FULLTIME)
 			{
 				showCommentary = false;
 			}
@@ -723,17 +724,17 @@ namespace cyberio
 				lookTarget = transformHelper.transform;
 				zoomFactor = 0.85f;
 			}
-			else if (match.physio.physioState != 0)
+			else if (match.physio.physioState != PhysioState.None)
 			{
 				lookTarget = physioVisual.playerObject.transform;
 				fovFactor = 0.7f;
 			}
-			else if (match.referee.refState != 0)
+			else if (match.referee.refState != RefState.None)
 			{
 				lookTarget = refereeVisual.playerObject.transform;
 				fovFactor = 0.7f;
 			}
-			else if (match.engineState == 504)
+			else if (match.engineState == (int)engineTypes.SUBSTITUTION)
 			{
 				List<int> playersOff = (List<int>)match.engineStateInfo["playersOff"];
 				List<int> playersOn = (List<int>)match.engineStateInfo["playersOn"];

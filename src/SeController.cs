@@ -7,6 +7,7 @@ using System.Linq;
 using UnityEngine.Networking;
 using UnityEngine.Analytics;
 using RootMotion.FinalIK;
+using Enums;
 
 using cyberio;
 
@@ -194,13 +195,13 @@ namespace cyberio
                 showHideLeagueTableBtn.SetActive(false);
                 // Only competition type 2 always draws the table. Type 4 draws it only in the
                 // group stage, and the show/hide button stays hidden otherwise.
-                if (g_matchday_nextfix.competitiontype == 2)
+                if (g_matchday_nextfix.competitiontype == (int)CompetitionType.NATIONAL)
                 {
                     AddStartGameDrawPoints();
                     DrawLeagueTablesTesting(false);
                     showHideLeagueTableBtn.SetActive(true);
                 }
-                else if (g_matchday_nextfix.competitiontype == 4)
+                else if (g_matchday_nextfix.competitiontype == (int)CompetitionType.CONTINENTAL)
                 {
                     ContinentalComp compComp = Game.instance.g_continentalCompetitions[g_matchday_nextfix.competitionid];
                     if (compComp.Status == ContinentalCompStatus.GroupStage)
@@ -1364,7 +1365,7 @@ namespace cyberio
         {
             skipButtonPressed = true;
             skipButton.SetActive(false);
-            if (sm.match.engineState != 210)
+            if (sm.match.engineState != (int)engineTypes.FULLTIME)
             {
                 time = Math.Max(time, sm.match.time + sm.match.timeTaken);
             }
@@ -1394,11 +1395,11 @@ namespace cyberio
         /// </summary>
         public bool CheckForShootout(int engineState)
         {
-            if (engineState == 701)
+            if (engineState == (int)engineTypes.SHOOTOUT)
             {
                 return true;
             }
-            if (engineState != 211)
+            if (engineState != (int)engineTypes.SHOOTOUT_WHISTLE)
             {
                 return false;
             }
@@ -1444,7 +1445,7 @@ namespace cyberio
         public bool IsValidPlayerLookState()
         {
             int state = sm.match.engineState;
-            return state < 100 && state != 52;
+            return state < 100 && state != (int)engineTypes.GOAL;
         }
 
         public void updateSound()
