@@ -203,8 +203,8 @@ namespace cyberio
                 }
                 else if (g_matchday_nextfix.competitiontype == (int)CompetitionType.CONTINENTAL)
                 {
-                    ContinentalComp compComp = Game.instance.g_continentalCompetitions[g_matchday_nextfix.competitionid];
-                    if (compComp.Status == ContinentalCompStatus.GroupStage)
+                    ContinentalComp continentalComp = Game.instance.g_continentalCompetitions[g_matchday_nextfix.competitionid];
+                    if (continentalComp.Status == ContinentalCompStatus.GroupStage)
                     {
                         AddStartGameDrawPoints();
                         DrawLeagueTablesTesting(true);
@@ -464,39 +464,39 @@ namespace cyberio
             awayGoalNetting.enabled = false;
 
             //instantiate the players and give reference to cSoccerEngine
-            cMatch m = sm.match;
+            cMatch engineMatch = sm.match;
             string[] teamStrings = { "home", "away" };
-            cPlayer p;
-            foreach (string t in teamStrings)
+            cPlayer player;
+            foreach (string teamKey in teamStrings)
             {
-                cTeam currentTeam = m.teams[t];
+                cTeam currentTeam = engineMatch.teams[teamKey];
                 foreach (KeyValuePair<int, cPlayer> kvp in currentTeam.playerCache)
                 {
-                    p = kvp.Value;
-                    if (t == "home")
+                    player = kvp.Value;
+                    if (teamKey == "home")
                     {
                         // teamPos is 1-based, matching the fixture player index, so teamPos - 1
                         // selects the visual generated for players[teamPos] above.
-                        p.currentVisual = team1Players[p.teamPos - 1];
-                        p.currentVisual.playerIK.SetPlayerReference(p);
-                        p.currentVisual.playerIK.SetupIKController();
+                        player.currentVisual = team1Players[player.teamPos - 1];
+                        player.currentVisual.playerIK.SetPlayerReference(player);
+                        player.currentVisual.playerIK.SetupIKController();
 
-                        p.preferredFoot = cPlayer.GetPreferredFoot(seFixInfo.fixtureInfo.home.players[p.teamPos].foot);
+                        player.preferredFoot = cPlayer.GetPreferredFoot(seFixInfo.fixtureInfo.home.players[player.teamPos].foot);
 
                     }
                     else
                     {
-                        p.currentVisual = team2Players[p.teamPos - 1];
-                        p.currentVisual.playerIK.SetPlayerReference(p);
-                        p.currentVisual.playerIK.SetupIKController();
+                        player.currentVisual = team2Players[player.teamPos - 1];
+                        player.currentVisual.playerIK.SetPlayerReference(player);
+                        player.currentVisual.playerIK.SetupIKController();
 
-                        p.preferredFoot = cPlayer.GetPreferredFoot(seFixInfo.fixtureInfo.away.players[p.teamPos].foot);
+                        player.preferredFoot = cPlayer.GetPreferredFoot(seFixInfo.fixtureInfo.away.players[player.teamPos].foot);
                     }
                 }
             }
 
-            m.referee.currentVisual = refereeVisual;
-            m.physio.currentVisual = physioVisual;
+            engineMatch.referee.currentVisual = refereeVisual;
+            engineMatch.physio.currentVisual = physioVisual;
 
             // These run only after every engine player, the referee and the physio have a visual
             // attached.
@@ -1021,14 +1021,14 @@ namespace cyberio
         /// </summary>
         public void updateMatchStats()
         {
-            cTeamStats[] t = { sm.match.matchStats.teams["home"], sm.match.matchStats.teams["away"] };
-            float total = t[0].poss + t[1].poss;
-            int homePoss = total > 0f ? Mathf.RoundToInt(t[0].poss / total * 100f) : 50;
+            cTeamStats[] teamStats = { sm.match.matchStats.teams["home"], sm.match.matchStats.teams["away"] };
+            float total = teamStats[0].poss + teamStats[1].poss;
+            int homePoss = total > 0f ? Mathf.RoundToInt(teamStats[0].poss / total * 100f) : 50;
             int[][] values =
             {
-                new[] { homePoss, 100 - homePoss }, new[] { t[0].shot, t[1].shot }, new[] { t[0].shotot, t[1].shotot },
-                new[] { t[0].corner, t[1].corner }, new[] { t[0].ycIDs.Sum(id => t[0].ycInfo[id].Count), t[1].ycIDs.Sum(id => t[1].ycInfo[id].Count) },
-                new[] { t[0].rcIDs.Count, t[1].rcIDs.Count }
+                new[] { homePoss, 100 - homePoss }, new[] { teamStats[0].shot, teamStats[1].shot }, new[] { teamStats[0].shotot, teamStats[1].shotot },
+                new[] { teamStats[0].corner, teamStats[1].corner }, new[] { teamStats[0].ycIDs.Sum(id => teamStats[0].ycInfo[id].Count), teamStats[1].ycIDs.Sum(id => teamStats[1].ycInfo[id].Count) },
+                new[] { teamStats[0].rcIDs.Count, teamStats[1].rcIDs.Count }
             };
             for (int i = 0; i < statRows.Length; i++)
             {
@@ -1042,17 +1042,17 @@ namespace cyberio
                 var goals = new List<KeyValuePair<float, string>>();
                 for (int by = 0; by < 2; by++)
                 {
-                    foreach (int id in t[by].scorerIDs)
+                    foreach (int id in teamStats[by].scorerIDs)
                     {
-                        foreach (cScorerInfo g in t[by].scorerInfo[id].Where(g => (g.goalType == 300) == (by != s)))
+                        foreach (cScorerInfo scorer in teamStats[by].scorerInfo[id].Where(scorer => (scorer.goalType == 300) == (by != s)))
                         {
-                            goals.Add(new KeyValuePair<float, string>(g.time, Side(by).players[id].surName + " " + (int)Mathf.Ceil(g.time / 60f) + "'"
-                                + (g.goalType == 300 ? " (" + Translation.GetText("og") + ")" : "")));
+                            goals.Add(new KeyValuePair<float, string>(scorer.time, Side(by).players[id].surName + " " + (int)Mathf.Ceil(scorer.time / 60f) + "'"
+                                + (scorer.goalType == 300 ? " (" + Translation.GetText("og") + ")" : "")));
                         }
                     }
                 }
                 ScreenRows.SetText(overviewScreen.transform, s == 0 ? "Goalscorers/HomeScorers" : "Goalscorers/AwayScorers",
-                    string.Join("\n", goals.OrderBy(g => g.Key).Select(g => g.Value)));
+                    string.Join("\n", goals.OrderBy(goal => goal.Key).Select(goal => goal.Value)));
             }
         }
 
@@ -1085,9 +1085,9 @@ namespace cyberio
                 return sm == null ? new int[2] : new[] { sm.match.matchStats.teams["home"].score, sm.match.matchStats.teams["away"].score };
             }
             int[] score = new int[2];
-            foreach (Goal g in fixture.goal.Where(g => g.time <= minute))
+            foreach (Goal goal in fixture.goal.Where(goal => goal.time <= minute))
             {
-                score[(Player.GetClubID(g.playerid) == fixture.clubid[0]) == (g.type != 4) ? 0 : 1]++;
+                score[(Player.GetClubID(goal.playerid) == fixture.clubid[0]) == (goal.type != 4) ? 0 : 1]++;
             }
             return score;
         }
@@ -1128,11 +1128,11 @@ namespace cyberio
             if (league == null)
             {
                 // The group's games played before today's, which the live scores hold.
-                foreach (Fixture f in Game.instance.g_season.Schedule.schedule.SelectMany(s => s.Fixtures).Where(f => f.competitiontype == g_matchday_nextfix.competitiontype
-                    && f.competitionid == g_matchday_nextfix.competitionid && f.possession[0] != 0 && !Game.instance.g_LiveScores.Contains(f)
-                    && seLiveTable.Contains(f.clubid[0]) && seLiveTable.Contains(f.clubid[1])))
+                foreach (Fixture fixture in Game.instance.g_season.Schedule.schedule.SelectMany(fixtureSet => fixtureSet.Fixtures).Where(fixture => fixture.competitiontype == g_matchday_nextfix.competitiontype
+                    && fixture.competitionid == g_matchday_nextfix.competitionid && fixture.possession[0] != 0 && !Game.instance.g_LiveScores.Contains(fixture)
+                    && seLiveTable.Contains(fixture.clubid[0]) && seLiveTable.Contains(fixture.clubid[1])))
                 {
-                    AddLiveResult(liveTablePoints, f, f.score);
+                    AddLiveResult(liveTablePoints, fixture, fixture.score);
                 }
             }
         }
@@ -1189,10 +1189,10 @@ namespace cyberio
         void ShowGames(GameObject panel, List<Fixture> fixtures)
         {
             Transform rows = ScreenRows.Clear(panel.transform, "Games");
-            foreach (Fixture f in fixtures)
+            foreach (Fixture fixture in fixtures)
             {
-                int[] score = LiveScore(f, Math.Max(0, liveScoreMinute));
-                ScreenRows.AddRow(rows, new[] { "Home", "Score", "Away" }, Club.GetName(f.clubid[0]), score[0] + " - " + score[1], Club.GetName(f.clubid[1]));
+                int[] score = LiveScore(fixture, Math.Max(0, liveScoreMinute));
+                ScreenRows.AddRow(rows, new[] { "Home", "Score", "Away" }, Club.GetName(fixture.clubid[0]), score[0] + " - " + score[1], Club.GetName(fixture.clubid[1]));
             }
         }
 
@@ -1484,12 +1484,12 @@ namespace cyberio
             cMatch old = sm.match;
             sm = new cSoccerEngine(++seed, this);
             sm.match.setController(this);
-            foreach (string t in teamStrings)
+            foreach (string teamKey in teamStrings)
             {
-                foreach (KeyValuePair<int, cPlayer> kvp in sm.match.teams[t].playerCache)
+                foreach (KeyValuePair<int, cPlayer> kvp in sm.match.teams[teamKey].playerCache)
                 {
-                    kvp.Value.currentVisual = old.teams[t].playerCache[kvp.Key].currentVisual;
-                    kvp.Value.preferredFoot = old.teams[t].playerCache[kvp.Key].preferredFoot;
+                    kvp.Value.currentVisual = old.teams[teamKey].playerCache[kvp.Key].currentVisual;
+                    kvp.Value.preferredFoot = old.teams[teamKey].playerCache[kvp.Key].preferredFoot;
                 }
             }
             sm.match.referee.currentVisual = refereeVisual;
