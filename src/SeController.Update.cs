@@ -257,15 +257,14 @@ namespace cyberio
 			if (!enteredRealtime && enteringRealtime)
 			{
 				enteredRealtime = true;
-				string[] teamKeys = teamStrings;
-				foreach (string key in teamKeys)
+				foreach (string key in teamStrings)
 				{
 					currentTeam = match.teams[key];
-					foreach (KeyValuePair<int, cPlayer> item in currentTeam.teamPos)
+					foreach (KeyValuePair<int, cPlayer> kvp in currentTeam.teamPos)
 					{
-						if (item.Value.lastAnimPlayed != null)
+						if (kvp.Value.lastAnimPlayed != null)
 						{
-							item.Value.animAmountToSkip = time - item.Value.lastAnimPlayed.time;
+							kvp.Value.animAmountToSkip = time - kvp.Value.lastAnimPlayed.time;
 						}
 					}
 				}
@@ -274,11 +273,11 @@ namespace cyberio
 			if (match.commBar != null)
 			{
 				GameObject commentaryText = match.commBar.transform.Find("CommentryText").gameObject;
-				cCommentaryRes cCommentaryRes = null;
-				cCommentaryRes = match.commentary.updateCommentary(time);
-				if (cCommentaryRes != null)
+				cCommentaryRes comRes = null;
+				comRes = match.commentary.updateCommentary(time);
+				if (comRes != null)
 				{
-					lastComRes = cCommentaryRes;
+					lastComRes = comRes;
 					Image commentaryBackground = match.commBar.GetComponent<Image>();
 					// The commentary bar's authored alpha is captured once (-1 means not yet read)
 					// and then reused for every tint.
@@ -286,21 +285,21 @@ namespace cyberio
 					{
 						commentaryBoxBackgroundAlpha = commentaryBackground.color.a;
 					}
-					Color color = cCommentaryRes.colours[0];
+					Color color = comRes.colours[0];
 					Color backgroundColor = new Color(color.r, color.g, color.b, commentaryBoxBackgroundAlpha);
 					// Empty commentary hides the bar background but keeps its colour.
-					if (cCommentaryRes.text == string.Empty)
+					if (comRes.text == string.Empty)
 					{
 						backgroundColor.a = 0f;
 					}
 					commentaryBackground.color = backgroundColor;
-					commentaryText.GetComponent<Text>().color = cCommentaryRes.colours[1];
-					commentaryText.GetComponent<Text>().text = cCommentaryRes.text;
+					commentaryText.GetComponent<Text>().color = comRes.colours[1];
+					commentaryText.GetComponent<Text>().text = comRes.text;
 					if (!firstCommentaryShown)
 					{
 						firstCommentaryShown = true;
 					}
-					commBarFlashing = cCommentaryRes.flashing;
+					commBarFlashing = comRes.flashing;
 				}
 				// Flashing only persists during highlight state 1.
 				if (match.highlightState != 1)
