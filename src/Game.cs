@@ -5,6 +5,7 @@ using CielaSpike;
 using UnityEngine;
 using UnityEngine.UI;
 using SimpleJSON;
+using Enums;
 
 namespace cyberio {
     public partial class Game : MonoBehaviour {
@@ -1224,9 +1225,9 @@ namespace cyberio {
             cMatch match = driver.sm.match;
             float time = 0f;
             float deltaTime = Time.deltaTime * 1000f;
-            while (match.engineState != 210) {
+            while (match.engineState != (int)engineTypes.FULLTIME) {
                 match.aheadTime = 0f;
-                if (match.engineState == 212) {
+                if (match.engineState == (int)engineTypes.HALFTIME) {
                     match.halfTimeRun = true;
                 }
                 time += deltaTime * driver.debugGameSpeed;
