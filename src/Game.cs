@@ -179,14 +179,13 @@ namespace cyberio {
             }
         }
         public void LoadStadiumsFromNamePack() {
-            TextAsset _managerCSV = Resources.Load("NamePack-2019-02") as TextAsset;
-            string _managerlist = _managerCSV.ToString();
-            string[] _managers = _managerlist.Split('\u0001');
+            TextAsset _namePackCSV = Resources.Load("NamePack-2019-02") as TextAsset;
+            string[] datasections = _namePackCSV.ToString().Split('\u0001');
 
-            if (_managers.Length > 12) {
+            if (datasections.Length > 12) {
                 // Section 12 holds stadiums, and its IDs map through g_StadiumDataIDLookup to
                 // g_StadiumData keys.
-                string[] _stadiums = _managers[12].Split('\u0002');
+                string[] _stadiums = datasections[12].Split('\u0002');
 
                 for (int i = 0; i < _stadiums.Length; i++) {
                     string[] detail = _stadiums[i].Split('\u0003');
@@ -203,9 +202,8 @@ namespace cyberio {
         {
             CurrentNamePackID = 16;
             CurrentNamePackName = "Ultra World Pack";
-            TextAsset _playerCSV = Resources.Load("NamePack-2019-02") as TextAsset;
-            string _playerlist = _playerCSV.ToString();
-            ProcessNamePackData(_playerlist);
+            TextAsset _namePackCSV = Resources.Load("NamePack-2019-02") as TextAsset;
+            ProcessNamePackData(_namePackCSV.ToString());
         }
         public void ProcessNamePackData(string data)
         {
@@ -256,10 +254,10 @@ namespace cyberio {
                     }
                 }
                 else {
-                    foreach(int playerData in g_PlayerData.Keys) {
-                        g_PlayerData[playerData].Forename = "Player";
-                        g_PlayerData[playerData].Surname = g_PlayerData[playerData].PlayerDataID.ToString();
-                        g_PlayerData[playerData].PhotoFileName = null;
+                    foreach(int playerid in g_PlayerData.Keys) {
+                        g_PlayerData[playerid].Forename = "Player";
+                        g_PlayerData[playerid].Surname = g_PlayerData[playerid].PlayerDataID.ToString();
+                        g_PlayerData[playerid].PhotoFileName = null;
                     }
                 }
 
@@ -399,10 +397,10 @@ namespace cyberio {
         /// path, photo and logo names become empty strings rather than null.
         /// </summary>
         public void UnloadDataPack() {
-            foreach(int playerData in g_PlayerData.Keys) {
-                g_PlayerData[playerData].Forename = "Player";
-                g_PlayerData[playerData].Surname = g_PlayerData[playerData].PlayerDataID.ToString();
-                g_PlayerData[playerData].PhotoFileName = string.Empty;
+            foreach(int playerid in g_PlayerData.Keys) {
+                g_PlayerData[playerid].Forename = "Player";
+                g_PlayerData[playerid].Surname = g_PlayerData[playerid].PlayerDataID.ToString();
+                g_PlayerData[playerid].PhotoFileName = string.Empty;
             }
             foreach(short club in g_ClubData.Keys) {
                 g_ClubData[club].Name = "Club " + g_ClubData[club].ClubDataID.ToString();
@@ -467,12 +465,12 @@ namespace cyberio {
                 PlayerPrefs.SetInt("hasdatapackchanged", 1);
                 PlayerPrefs.SetInt("selectednamepackid", packID);
                 AjaxRequest ajaxReq = gameObject.AddComponent<AjaxRequest>();
-                Dictionary<string, string> x = new Dictionary<string, string>();
-                x.Add("action", "setdatapack");
-                x.Add("custid", PlayerPrefs.GetString("prefservercid"));
-                x.Add("datapackid", packID.ToString());
+                Dictionary<string, string> post = new Dictionary<string, string>();
+                post.Add("action", "setdatapack");
+                post.Add("custid", PlayerPrefs.GetString("prefservercid"));
+                post.Add("datapackid", packID.ToString());
                 DatabaseNamePackID = packID;
-                ajaxReq.Post(x, www => {});
+                ajaxReq.Post(post, www => {});
             }
             
             // Modals close whether or not the pack changed.
@@ -487,12 +485,12 @@ namespace cyberio {
             PlayerPrefs.SetInt("hasdatapackchanged", 1);
             PlayerPrefs.SetInt("selectednamepackid", packID);
             AjaxRequest ajaxReq = gameObject.AddComponent<AjaxRequest>();
-            Dictionary<string, string> x = new Dictionary<string, string>();
-            x.Add("action", "setdatapack");
-            x.Add("custid", PlayerPrefs.GetString("prefservercid"));
-            x.Add("datapackid", packID.ToString());
+            Dictionary<string, string> post = new Dictionary<string, string>();
+            post.Add("action", "setdatapack");
+            post.Add("custid", PlayerPrefs.GetString("prefservercid"));
+            post.Add("datapackid", packID.ToString());
             instance.DatabaseNamePackID = packID;
-            ajaxReq.Post(x, www => {});
+            ajaxReq.Post(post, www => {});
         }
 
         public void LoadNamePackFromWeb(int packID, string packName)
@@ -707,17 +705,17 @@ namespace cyberio {
             for (int i = 0; i < lines.Length; i++) {
                 string line = lines[i].Trim();
                 if (line.Length == 0 || line[0] == '#') continue;
-                string[] f = line.Split('|');
-                switch (f[0]) {
+                string[] fields = line.Split('|');
+                switch (fields[0]) {
                     case "COUNTRY": {
                         // COUNTRY|associd|code|name|nationality|continent|popular
                         CountryData country = new CountryData();
-                        country.AssociationID = int.Parse(f[1]);
-                        country.Code = f[2];
-                        country.Name = f[3];
-                        country.Nationality = f[4];
-                        country.Continent = int.Parse(f[5]);
-                        country.Popular = f[6] == "1";
+                        country.AssociationID = int.Parse(fields[1]);
+                        country.Code = fields[2];
+                        country.Name = fields[3];
+                        country.Nationality = fields[4];
+                        country.Continent = int.Parse(fields[5]);
+                        country.Popular = fields[6] == "1";
                         g_CountryData.Add(country.AssociationID, country);
                         g_association.Add(country.AssociationID, new Association(country.AssociationID));
                         break;
@@ -725,26 +723,26 @@ namespace cyberio {
                     case "LEAGUE": {
                         // LEAGUE|leaguedataid|associd|division|teams|legs|startmonth|endmonth|promoted|relegated|playoffpromoted
                         LeagueData league = new LeagueData();
-                        league.LeagueDataID = int.Parse(f[1]);
-                        league.AssociationID = int.Parse(f[2]);
-                        league.Division = byte.Parse(f[3]);
-                        league.NumTeams = byte.Parse(f[4]);
-                        league.Legs = byte.Parse(f[5]);
-                        league.SeasonOneStart = byte.Parse(f[6]);
-                        league.SeasonOneEnd = byte.Parse(f[7]);
-                        league.NumPromoted = int.Parse(f[8]);
-                        league.NumRelegated = int.Parse(f[9]);
-                        league.NumPlayoffPromoted = int.Parse(f[10]);
+                        league.LeagueDataID = int.Parse(fields[1]);
+                        league.AssociationID = int.Parse(fields[2]);
+                        league.Division = byte.Parse(fields[3]);
+                        league.NumTeams = byte.Parse(fields[4]);
+                        league.Legs = byte.Parse(fields[5]);
+                        league.SeasonOneStart = byte.Parse(fields[6]);
+                        league.SeasonOneEnd = byte.Parse(fields[7]);
+                        league.NumPromoted = int.Parse(fields[8]);
+                        league.NumRelegated = int.Parse(fields[9]);
+                        league.NumPlayoffPromoted = int.Parse(fields[10]);
                         g_LeagueData.Add(league.LeagueDataID, league);
                         break;
                     }
                     case "CUP": {
                         // CUP|countrycode|slot|startmonth|divisions (comma separated)
                         CupData cup = new CupData();
-                        cup.CountryCode = f[1];
-                        cup.Slot = int.Parse(f[2]);
-                        cup.StartMonth = byte.Parse(f[3]);
-                        cup.Divisions.AddRange(Array.ConvertAll(f[4].Split(','), byte.Parse));
+                        cup.CountryCode = fields[1];
+                        cup.Slot = int.Parse(fields[2]);
+                        cup.StartMonth = byte.Parse(fields[3]);
+                        cup.Divisions.AddRange(Array.ConvertAll(fields[4].Split(','), byte.Parse));
                         // A country's cups by slot: the array grows to the highest slot read.
                         CupData[] slots;
                         g_CupData.TryGetValue(cup.CountryCode, out slots);
@@ -756,17 +754,17 @@ namespace cyberio {
                     case "CONTINENTAL": {
                         // CONTINENTAL|competitionid|continents (comma separated)|startmonth
                         ContinentalComp comp = new ContinentalComp();
-                        comp.competitionid = int.Parse(f[1]);
-                        comp.continents = Array.ConvertAll(f[2].Split(','), int.Parse);
-                        comp.startmonth = int.Parse(f[3]);
+                        comp.competitionid = int.Parse(fields[1]);
+                        comp.continents = Array.ConvertAll(fields[2].Split(','), int.Parse);
+                        comp.startmonth = int.Parse(fields[3]);
                         g_continentalCompetitions.Add(comp.competitionid, comp);
                         break;
                     }
                     case "STADIUM": {
                         // STADIUM|stadiumdataid|capacity
                         StadiumData stadium = new StadiumData();
-                        stadium.StadiumDataID = int.Parse(f[1]);
-                        stadium.Capacity = int.Parse(f[2]);
+                        stadium.StadiumDataID = int.Parse(fields[1]);
+                        stadium.Capacity = int.Parse(fields[2]);
                         int key = g_StadiumData.Count + 1;
                         g_StadiumData.Add(key, stadium);
                         g_StadiumDataIDLookup.Add(stadium.StadiumDataID, key);
@@ -775,15 +773,15 @@ namespace cyberio {
                     case "CLUB": {
                         // CLUB|clubdataid|leaguedataid|stadiumdataid|home1|home2|away1|away2 (hex RRGGBB)|kitid|awaykitid
                         Club club = new Club();
-                        club.ClubDataID = short.Parse(f[1]);
-                        club.LeagueDataID = int.Parse(f[2]);
-                        club.StadiumID = g_StadiumDataIDLookup[int.Parse(f[3])];
-                        club.HomeColour1 = Helpers.HexToColour(f[4]);
-                        club.HomeColour2 = Helpers.HexToColour(f[5]);
-                        club.AwayColour1 = Helpers.HexToColour(f[6]);
-                        club.AwayColour2 = Helpers.HexToColour(f[7]);
-                        club.KitID = byte.Parse(f[8]);
-                        club.AwayKitID = byte.Parse(f[9]);
+                        club.ClubDataID = short.Parse(fields[1]);
+                        club.LeagueDataID = int.Parse(fields[2]);
+                        club.StadiumID = g_StadiumDataIDLookup[int.Parse(fields[3])];
+                        club.HomeColour1 = Helpers.HexToColour(fields[4]);
+                        club.HomeColour2 = Helpers.HexToColour(fields[5]);
+                        club.AwayColour1 = Helpers.HexToColour(fields[6]);
+                        club.AwayColour2 = Helpers.HexToColour(fields[7]);
+                        club.KitID = byte.Parse(fields[8]);
+                        club.AwayKitID = byte.Parse(fields[9]);
                         g_ClubDataLastClubIndex++;
                         short clubid = (short)g_ClubDataLastClubIndex;
                         club.ClubID = clubid;
@@ -798,21 +796,21 @@ namespace cyberio {
                         // birthdate|height|weight|foot|hairstyle|haircolour|skincolour|facialhair|pace|passing|
                         // finishing|penalties|dribbling|tackling|control|composure|positioning|aerialability|
                         // oneonones|savingpenalties
-                        float Float(int n) => float.Parse(f[n], System.Globalization.CultureInfo.InvariantCulture);
+                        float Float(int index) => float.Parse(fields[index], System.Globalization.CultureInfo.InvariantCulture);
                         PlayerData player = new PlayerData();
-                        player.PlayerDataID = int.Parse(f[1]);
-                        player.Position = int.Parse(f[3]);
-                        player.Description = byte.Parse(f[4]);
-                        player.Rating = byte.Parse(f[5]);
-                        player.Potential = byte.Parse(f[6]);
-                        player.DateOfBirth = DateTime.ParseExact(f[7], "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                        player.PlayerDataID = int.Parse(fields[1]);
+                        player.Position = int.Parse(fields[3]);
+                        player.Description = byte.Parse(fields[4]);
+                        player.Rating = byte.Parse(fields[5]);
+                        player.Potential = byte.Parse(fields[6]);
+                        player.DateOfBirth = DateTime.ParseExact(fields[7], "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
                         player.Height = Float(8);
-                        player.Weight = int.Parse(f[9]);
-                        player.Foot = int.Parse(f[10]);
-                        player.HairStyle = int.Parse(f[11]);
-                        player.HairColour = int.Parse(f[12]);
-                        player.SkinColour = int.Parse(f[13]);
-                        player.FacialHair = int.Parse(f[14]);
+                        player.Weight = int.Parse(fields[9]);
+                        player.Foot = int.Parse(fields[10]);
+                        player.HairStyle = int.Parse(fields[11]);
+                        player.HairColour = int.Parse(fields[12]);
+                        player.SkinColour = int.Parse(fields[13]);
+                        player.FacialHair = int.Parse(fields[14]);
                         player.Pace = Float(15);
                         player.Passing = Float(16);
                         player.Finishing = Float(17);
@@ -834,7 +832,7 @@ namespace cyberio {
                         g_playerDataIDLookup.Add(player.PlayerDataID, playerid);
                         if (playerid >= g_PlayerData_NextPlayerID) g_PlayerData_NextPlayerID = playerid + 1;
 
-                        short clubDataID = short.Parse(f[2]);
+                        short clubDataID = short.Parse(fields[2]);
                         short playerclub = clubDataID == 0 ? (short)0 : g_ClubDataIDLookup[clubDataID];
                         g_playerclub.Add(playerid, playerclub);
                         if (playerclub != 0) g_ClubPlayer[playerclub].Players.Add(playerid);
@@ -843,8 +841,8 @@ namespace cyberio {
                     case "TRANSFERLIST":
                     case "LOANLIST": {
                         // TRANSFERLIST|playerdataid, LOANLIST|playerdataid: his club offers him for sale, on loan
-                        Dictionary<int, ListInt> lists = f[0] == "TRANSFERLIST" ? g_clubdata_transferlist : g_clubdata_loanlist;
-                        int playerid = g_playerDataIDLookup[int.Parse(f[1])];
+                        Dictionary<int, ListInt> lists = fields[0] == "TRANSFERLIST" ? g_clubdata_transferlist : g_clubdata_loanlist;
+                        int playerid = g_playerDataIDLookup[int.Parse(fields[1])];
                         int clubid = g_playerclub[playerid];
                         if (!lists.ContainsKey(clubid)) lists.Add(clubid, new ListInt());
                         lists[clubid].Add(playerid);
@@ -1041,11 +1039,11 @@ namespace cyberio {
                 credits += Constants.CONST_MANAGER_LEVEL_REWARDS[level].Credits;
             }
             ManagerPointAwards.Add(award);
-            Dictionary<string, string> x = new Dictionary<string, string>();
-            x.Add("action", "addManagerPoints");
-            x.Add("points", award.ManagerPoints.ToString());
-            x.Add("credits", credits.ToString());
-            gameObject.AddComponent<AjaxRequest>().Post(x, www => {
+            Dictionary<string, string> post = new Dictionary<string, string>();
+            post.Add("action", "addManagerPoints");
+            post.Add("points", award.ManagerPoints.ToString());
+            post.Add("credits", credits.ToString());
+            gameObject.AddComponent<AjaxRequest>().Post(post, www => {
                 JSONNode json = JSON.Parse(www.text);
                 if (json == null || !json["success"].AsBool) return;
                 SaveSMCreditValue(json["balance"].AsInt);
