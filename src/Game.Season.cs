@@ -65,17 +65,17 @@ namespace cyberio{
 			int continent = CountryData.GetContinent(Club.GetAssociationID(clubid));
 			int leaguedataid = Club.GetLeagueDataId(clubid);
 			byte numteams = g_LeagueData[leaguedataid].NumTeams;
-			string str = null;
+			string message = null;
 			// Integer division: with 20 teams, positions below 10 count as the top half.
 			if(pos < (numteams / 2)){
-				if(div == 0 && continent == (int)ContinentID.EUROPE) str = Translation.GetText("string-msg-progress-top-half-top-table-europe");
-				else if(pos <= 5) str = Translation.GetText("string-msg-progress-top-5-january-window");
-				else str = Translation.GetText("string-msg-progress-promotion-place-not-top-league");
+				if(div == 0 && continent == (int)ContinentID.EUROPE) message = Translation.GetText("string-msg-progress-top-half-top-table-europe");
+				else if(pos <= 5) message = Translation.GetText("string-msg-progress-top-5-january-window");
+				else message = Translation.GetText("string-msg-progress-promotion-place-not-top-league");
 			}else if(pos > numteams - g_LeagueData[leaguedataid].NumRelegated){
-				str = Translation.GetText("string-msg-progress-relegation-zone");
+				message = Translation.GetText("string-msg-progress-relegation-zone");
 			}
-			if(str != null){
-				Messages.Add((Int16)MessageId.PROGRESS_GENERIC, str);
+			if(message != null){
+				Messages.Add((Int16)MessageId.PROGRESS_GENERIC, message);
 			}
 		}
 
@@ -153,7 +153,7 @@ namespace cyberio{
 
             Game.LogConsole("Game::bringSeasonsUpToDate() - found "+numassocstoprocess+" associations that need to be brought up to date");
 
-			bool freeagenancy = true;
+			bool trackSeasonComplete = true;
 
             for(int i = 0; i < numassocstoprocess; i++){
                 int associd = assocsToProcess[i];
@@ -192,7 +192,7 @@ namespace cyberio{
                 Season.Init(newseasonid, this.g_season, associd, Association.GetSeasonStartDate(associd,newseasonid),false);
 
 				// track first season complete
-				if (freeagenancy)
+				if (trackSeasonComplete)
 				{
                     NumSeasonsPlayed++;
 					NumSeasonsPlayedThisSave++;
@@ -233,7 +233,7 @@ namespace cyberio{
 						Analytics.CustomEvent("TenthSeasonComplete", eventValues);
 						FacebookManager.CustomEvent("TenthSeasonComplete", eventValues);
 					}
-					freeagenancy = false;
+					trackSeasonComplete = false;
 				}
 
             }
@@ -597,7 +597,7 @@ namespace cyberio{
             if (!replay)
             {
                 // changes would have to be reflected in Team LoadTeam function
-                bool playerTeam0 = false;
+                bool aiOnly = false;
 
                 int[] boostMorale = new int[2];
                 int[] boostFitness = new int[2];
@@ -607,15 +607,15 @@ namespace cyberio{
                 boostMorale[1] = 1;
                 boostFitness[1] = 1;
 
-                // playerTeam0 is true only when the managed club is in neither side, and both
+                // aiOnly is true only when the managed club is in neither side, and both
                 // LoadTeam calls get the same value.
                 if (fixture.clubid[0] == instance.ManagedClub[instance.g_currUser].ClubID || fixture.clubid[1] == instance.ManagedClub[instance.g_currUser].ClubID)
                 {
-                    playerTeam0 = false;
+                    aiOnly = false;
                 }
                 else
                 {
-                    playerTeam0 = true;
+                    aiOnly = true;
                 }
 
                 if (fixture.competitiontype == (byte)CompetitionType.CONTINENTAL)
@@ -664,8 +664,8 @@ namespace cyberio{
                 Int16 avgRatingDif2 = (Int16)(avgRating2 - avgRating1);
 
                 // need to LoadTeam here to handle the attendance below
-                Team.LoadTeam(instance.g_tm[0], (int)TeamId.TEAM_0, fixture.clubid[0], fixturetime, playerTeam0, boostFitness[0], boostMorale[0], fixture.competitiontype, fixture.competitionid, avgRatingDif1);
-                Team.LoadTeam(instance.g_tm[1], (int)TeamId.TEAM_1, fixture.clubid[1], fixturetime, playerTeam0, boostFitness[1], boostMorale[1], fixture.competitiontype, fixture.competitionid, avgRatingDif2);
+                Team.LoadTeam(instance.g_tm[0], (int)TeamId.TEAM_0, fixture.clubid[0], fixturetime, aiOnly, boostFitness[0], boostMorale[0], fixture.competitiontype, fixture.competitionid, avgRatingDif1);
+                Team.LoadTeam(instance.g_tm[1], (int)TeamId.TEAM_1, fixture.clubid[1], fixturetime, aiOnly, boostFitness[1], boostMorale[1], fixture.competitiontype, fixture.competitionid, avgRatingDif2);
             }
             else Game.LogConsole("Game::prefixture() - this is a replayed game - not loading teams");
 
@@ -898,13 +898,13 @@ namespace cyberio{
 					//-------------------
 					// yellowcards
 					for(int j = 0, teamyccount = simTeam.ycIDs.Count; j < teamyccount; j++){ // loop for each id
-						int playerId = simTeam.ycIDs[j]; // get local id
-						List<float> playerYcInfo = simTeam.ycInfo[playerId]; // get the player's yc info
+						int playerIndex = simTeam.ycIDs[j]; // get local id
+						List<float> playerYcInfo = simTeam.ycInfo[playerIndex]; // get the player's yc info
 						for(int k = 0, ycInfoCount = playerYcInfo.Count; k < ycInfoCount; k++){					
 							int minute = (int)Mathf.Ceil(playerYcInfo[k] / 60f);
 							GameEvent playerWithCard = new GameEvent();
 							playerWithCard.time = minute;
-							playerWithCard.playerid = team[i].players[playerId].id;
+							playerWithCard.playerid = team[i].players[playerIndex].id;
 							fixture.yellow.Add(playerWithCard);
 							yellowcount++;
 						}
@@ -915,12 +915,12 @@ namespace cyberio{
 					//-------------------
 					// redcards
 					for(int j = 0, teamrccount = simTeam.rcIDs.Count; j < teamrccount; j++){
-						int playerId2 = simTeam.rcIDs[j];
-						float playerRcInfo = simTeam.rcInfo[playerId2];
+						int playerIndex = simTeam.rcIDs[j];
+						float playerRcInfo = simTeam.rcInfo[playerIndex];
 						int minute = (int)Mathf.Ceil(playerRcInfo / 60f);
 						GameEvent playerWithCard = new GameEvent();
 						playerWithCard.time = minute;
-						playerWithCard.playerid = team[i].players[playerId2].id;
+						playerWithCard.playerid = team[i].players[playerIndex].id;
 						fixture.red.Add(playerWithCard);
 						redcount++;
 					}
@@ -930,8 +930,8 @@ namespace cyberio{
 					//-------------------
 					// injuries
 					for(int j = 0, teaminjurycount = simTeam.injIDs.Count; j < teaminjurycount; j++){
-						int playerId3 = simTeam.injIDs[j];
-						List<cInjInfo> playerInjInfo = simTeam.injInfo[playerId3];
+						int playerIndex = simTeam.injIDs[j];
+						List<cInjInfo> playerInjInfo = simTeam.injInfo[playerIndex];
 						int seminute = 0; // local
 						injlen = -1; // local
 						injtype = 0; // local
@@ -948,7 +948,7 @@ namespace cyberio{
 						}
 						
 						Injury playerInjury = new Injury();
-						playerInjury.playerid = team[i].players[playerId3].id;
+						playerInjury.playerid = team[i].players[playerIndex].id;
 						playerInjury.time = seminute;
 						// Example for 30 days: level 0 keeps 30, level 1 gives 27, level 2 gives
 						// 25, level 3 gives 23. Other levels leave the length unset here.
