@@ -21,7 +21,7 @@ namespace cyberio{
 	public partial class Game : MonoBehaviour {
 
 		public void sendScheduledMessages(){
-			int currmessage = 0;
+			int numsent = 0;
 			DateTime currdate = CurrentDate;
 			// Until the earliest scheduled date is reached, the whole list is skipped.
 			if(g_nextScheduledMessageDate <= currdate){
@@ -35,13 +35,13 @@ namespace cyberio{
 							// this is a special message as the data needs to be a type too
 							Messages.Add((Int16)g_scheduledMessages[i].typeAndParams[0], g_scheduledMessages[i].typeAndParams[1], g_scheduledMessages[i].typeAndParams[2]);
 						} else Messages.Add((Int16)g_scheduledMessages[i].typeAndParams[0], g_scheduledMessages[i].typeAndParams.Slice<object>(1,g_scheduledMessages[i].typeAndParams.Count-1).ToArray<object>());
-						currmessage++;
+						numsent++;
 					}
 				}
 
 				// This assumes the list is kept in date order: the due messages counted in the
 				// loop are taken to be the first ones, and they are dropped by position.
-				g_scheduledMessages.RemoveRange(0,currmessage);
+				g_scheduledMessages.RemoveRange(0,numsent);
 
 				// With MinValue the date gate above always passes, so an empty list is checked
 				// again on every call (zero iterations).
