@@ -58,20 +58,20 @@ namespace cyberio
 
 			if (club != null) 
 			{
-				foreach (Message m in club.messages)
+				foreach (Message message in club.messages)
 				{
-					m.Text = m.FullText = string.Empty;
-					GenerateText(m, m.Type, m.Params);
+					message.Text = message.FullText = string.Empty;
+					GenerateText(message, message.Type, message.Params);
 					size ++;
 				}
 			}
 		}
 
-		public static Message Add(int msgType, params object[] variableArgumentPlaceholder)
+		public static Message Add(int msgType, params object[] parameters)
 		{
-			foreach (var p in variableArgumentPlaceholder) 
+			foreach (var parameter in parameters) 
 			{
-                if (variableArgumentPlaceholder == null)
+                if (parameters == null)
                 {
                 }
 			}
@@ -91,7 +91,7 @@ namespace cyberio
 					newMsg.Read = false;
 				}
 
-				GenerateText(newMsg, msgType, variableArgumentPlaceholder);
+				GenerateText(newMsg, msgType, parameters);
 
 				Game.instance.ManagedClub[Game.instance.g_currUser].messages.Add(newMsg);
 			} 
@@ -103,23 +103,23 @@ namespace cyberio
 		/// PROGRESS_GENERIC: (the translated text). EVENT_TEAM_OF_THE_MONTH: (the season's
 		/// TeamOfTheMonth) lists every month's team, (month, TeamOfTheMonth) only that month's.
 		/// </summary>
-		public static void GenerateText(Message m, int type, object[] parameters)
+		public static void GenerateText(Message message, int type, object[] parameters)
 		{
-			m.Params = parameters;
+			message.Params = parameters;
 			if (type == (int)MessageId.PROGRESS_GENERIC)
 			{
-				m.Text = Translation.GetText("msg-progress-title");
-				m.FullText = (string)parameters[0];
+				message.Text = Translation.GetText("msg-progress-title");
+				message.FullText = (string)parameters[0];
 			}
 			else if (type == (int)MessageId.EVENT_TEAM_OF_THE_MONTH)
 			{
 				TeamOfTheMonth team = (TeamOfTheMonth)parameters[parameters.Length - 1];
-				m.Text = Translation.GetText("msg-team-of-the-month-title");
-				m.FullText = string.Empty;
+				message.Text = Translation.GetText("msg-team-of-the-month-title");
+				message.FullText = string.Empty;
 				foreach (KeyValuePair<int, List<int>> month in team.Months)
 				{
 					if (parameters.Length > 1 && Convert.ToInt32(parameters[0]) != month.Key) continue;
-					m.FullText += CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(month.Key) + ": " +
+					message.FullText += CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName(month.Key) + ": " +
 						string.Join(", ", month.Value.ConvertAll(id => Player.GetName(id, true))) + "\n";
 				}
 			}
