@@ -82,24 +82,24 @@ namespace cyberio {
         public static Dictionary<float, PlayerStats> GetCurrentLeagueStats(int playerid, short[] fromClubs) {
             Dictionary<float, PlayerStats> stats = new Dictionary<float, PlayerStats>();
             foreach (short clubid in fromClubs) {
-                PlayerStats s = new PlayerStats();
+                PlayerStats clubStats = new PlayerStats();
                 foreach (FixtureSet set in Game.instance.g_season.Schedule.schedule) {
-                    foreach (Fixture f in set.Fixtures) {
-                        if (f.competitiontype != (int)CompetitionType.NATIONAL || f.possession[0] == 0) continue;
-                        int side = Array.IndexOf(f.clubid, clubid);
+                    foreach (Fixture fixture in set.Fixtures) {
+                        if (fixture.competitiontype != (int)CompetitionType.NATIONAL || fixture.possession[0] == 0) continue;
+                        int side = Array.IndexOf(fixture.clubid, clubid);
                         if (side < 0) continue;
-                        int[] squad = side == 0 ? f.tm1_playerid : f.tm2_playerid;
+                        int[] squad = side == 0 ? fixture.tm1_playerid : fixture.tm2_playerid;
                         int slot = Array.IndexOf(squad, playerid);
-                        if (slot < 0 || (side == 0 ? f.tm1_timestarted : f.tm2_timestarted)[slot] < 0) continue;
-                        if (slot < 11) s.App++; else s.SubApp++;
-                        s.GS += f.goal.FindAll(g => g.playerid == playerid).Count;
-                        s.Ass += f.assist.FindAll(a => a.playerid == playerid).Count;
-                        s.YC += f.yellow.FindAll(e => e.playerid == playerid).Count;
-                        s.RC += f.red.FindAll(e => e.playerid == playerid).Count;
-                        if (f.manofmatch == playerid) s.MoM++;
+                        if (slot < 0 || (side == 0 ? fixture.tm1_timestarted : fixture.tm2_timestarted)[slot] < 0) continue;
+                        if (slot < 11) clubStats.App++; else clubStats.SubApp++;
+                        clubStats.GS += fixture.goal.FindAll(g => g.playerid == playerid).Count;
+                        clubStats.Ass += fixture.assist.FindAll(a => a.playerid == playerid).Count;
+                        clubStats.YC += fixture.yellow.FindAll(e => e.playerid == playerid).Count;
+                        clubStats.RC += fixture.red.FindAll(e => e.playerid == playerid).Count;
+                        if (fixture.manofmatch == playerid) clubStats.MoM++;
                     }
                 }
-                stats.Add(stats.Count, s);
+                stats.Add(stats.Count, clubStats);
             }
             return stats;
         }
