@@ -166,8 +166,8 @@ namespace cyberio {
                     Status = ContinentalCompStatus.GroupStageComplete;
                     foreach (List<short> group in Groups) {
                         League table = new League(new LeagueData { ClubIDs = group });
-                        foreach (Fixture f in fixtures) {
-                            if (group.Contains(f.clubid[0]) && group.Contains(f.clubid[1])) table.AddResult(f);
+                        foreach (Fixture fixture in fixtures) {
+                            if (group.Contains(fixture.clubid[0]) && group.Contains(fixture.clubid[1])) table.AddResult(fixture);
                         }
                         table.SortTable();
                         for (int i = 0; i < Math.Min(2, group.Count); i++) CupClubs.Add(group[table.ClubIX[i]]);
