@@ -82,14 +82,14 @@ namespace cyberio {
             Type type = info.Type;
             if (info.Kind != JsonTypeInfoKind.Object || type.Namespace == null || type.Namespace.StartsWith("System")) return;
             info.Properties.Clear();
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-                    if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType) ||
-                        f.FieldType == typeof(Coroutine) || f.FieldType == typeof(Dictionary<string, Cache>)) continue;
-                    JsonPropertyInfo p = info.CreateJsonPropertyInfo(f.FieldType, t == type ? f.Name : t.Name + "." + f.Name);
-                    p.Get = f.GetValue;
-                    p.Set = f.SetValue;
-                    info.Properties.Add(p);
+            for (Type declaringType = type; declaringType != null && declaringType != typeof(MonoBehaviour); declaringType = declaringType.BaseType) {
+                foreach (FieldInfo field in declaringType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+                    if (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || typeof(Delegate).IsAssignableFrom(field.FieldType) ||
+                        field.FieldType == typeof(Coroutine) || field.FieldType == typeof(Dictionary<string, Cache>)) continue;
+                    JsonPropertyInfo property = info.CreateJsonPropertyInfo(field.FieldType, declaringType == type ? field.Name : declaringType.Name + "." + field.Name);
+                    property.Get = field.GetValue;
+                    property.Set = field.SetValue;
+                    info.Properties.Add(property);
                 }
             }
             info.CreateObject = type == typeof(Game) ? (() => Game.instance) : () => RuntimeHelpers.GetUninitializedObject(type);
