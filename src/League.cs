@@ -73,11 +73,11 @@ namespace cyberio {
             int[] order = new int[NumClubs];
             for (int i = 0; i < NumClubs; i++) order[i] = i;
             Array.Sort(order, (a, b) => {
-                int c = GetPoints(b).CompareTo(GetPoints(a));
-                if (c == 0) c = (GoalsFor[b] - GoalsAgainst[b]).CompareTo(GoalsFor[a] - GoalsAgainst[a]);
-                if (c == 0) c = GoalsFor[b].CompareTo(GoalsFor[a]);
-                if (c == 0) c = a.CompareTo(b);
-                return c;
+                int comparison = GetPoints(b).CompareTo(GetPoints(a));
+                if (comparison == 0) comparison = (GoalsFor[b] - GoalsAgainst[b]).CompareTo(GoalsFor[a] - GoalsAgainst[a]);
+                if (comparison == 0) comparison = GoalsFor[b].CompareTo(GoalsFor[a]);
+                if (comparison == 0) comparison = a.CompareTo(b);
+                return comparison;
             });
             for (int i = 0; i < NumClubs; i++) ClubIX[i] = (byte)order[i];
         }
