@@ -45,9 +45,9 @@ namespace cyberio {
         }
 
         public int GetYouthAcademyCapacity() {
-            FacilityUnlockable size = Constants.CONST_FACILITY_TECH_TREES[(int)Facilities.FaciltyTypes.youth].branches
+            FacilityUnlockable sizeUnlockable = Constants.CONST_FACILITY_TECH_TREES[(int)Facilities.FaciltyTypes.youth].branches
                 .SelectMany(b => b.unlockables).First(u => u.id == AcademySizeUnlockable);
-            return BaseCapacity + Facilities.GetFacilityLevel(AcademySizeUnlockable) * size.benefits[0].amount;
+            return BaseCapacity + Facilities.GetFacilityLevel(AcademySizeUnlockable) * sizeUnlockable.benefits[0].amount;
         }
     }
 }
