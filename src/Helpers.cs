@@ -157,12 +157,12 @@ namespace cyberio {
         public static string GetValueText(int amount, bool shortForm) {
             short currency = (short)PlayerPrefs.GetInt("prefcurrency", 1);
             double value = amount * Constants.CONST_CURRENCY_CONVERSION[currency];
-            string text;
-            if (!shortForm) text = value.ToString("#,0", CultureInfo.InvariantCulture);
-            else if (Math.Abs(value) >= 1000000) text = (value / 1000000).ToString("0.#", CultureInfo.InvariantCulture) + "M";
-            else if (Math.Abs(value) >= 1000) text = (value / 1000).ToString("0.#", CultureInfo.InvariantCulture) + "K";
-            else text = value.ToString("0", CultureInfo.InvariantCulture);
-            return Constants.CONST_CURRENCY_SYMBOLS[currency] + text;
+            string formatted;
+            if (!shortForm) formatted = value.ToString("#,0", CultureInfo.InvariantCulture);
+            else if (Math.Abs(value) >= 1000000) formatted = (value / 1000000).ToString("0.#", CultureInfo.InvariantCulture) + "M";
+            else if (Math.Abs(value) >= 1000) formatted = (value / 1000).ToString("0.#", CultureInfo.InvariantCulture) + "K";
+            else formatted = value.ToString("0", CultureInfo.InvariantCulture);
+            return Constants.CONST_CURRENCY_SYMBOLS[currency] + formatted;
         }
 
         public static bool HasInternetConnection() {
