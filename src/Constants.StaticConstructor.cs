@@ -374,7 +374,7 @@ namespace cyberio
             CONST_FACILITY_TECH_TREES = new Dictionary<int, FacilityTree>
             {
                 {
-                    1,
+                    (int)Facilities.FaciltyTypes.youth,
                     //youth facility
                     new FacilityTree(new List<FacilityBranch>
                     {
@@ -459,7 +459,7 @@ namespace cyberio
                     })
                 },
                 {
-                    2,
+                    (int)Facilities.FaciltyTypes.training,
                    //training facility
                     new FacilityTree(new List<FacilityBranch>
                     {
@@ -589,7 +589,7 @@ namespace cyberio
                     })
                 },
 
-                { 0,
+                { (int)Facilities.FaciltyTypes.stadium,
                     //stadium facility
                     new FacilityTree(new List<FacilityBranch>
                     {
@@ -676,7 +676,7 @@ namespace cyberio
                     })
                 },
 
-                { 4,
+                { (int)Facilities.FaciltyTypes.scouting,
                     //scouting facility
                     new FacilityTree(new List<FacilityBranch>
                     {
@@ -1049,10 +1049,10 @@ namespace cyberio
                 {110, new CupTypeData(){ typeId = CupTypeID.DomesticCup, id = "AUS", rating = 0} },
                 {204, new CupTypeData(){ typeId = CupTypeID.DomesticCup, id = "AUS", rating = 1} },
                 {76, new CupTypeData(){ typeId = CupTypeID.DomesticCup, id = "EGY", rating = 0} },
-                {30, new CupTypeData(){ typeId = CupTypeID.ContinentalCup, id = 0.ToString(), rating = 0} },
-                {94, new CupTypeData(){ typeId = CupTypeID.ContinentalCup, id = 1.ToString(), rating = 1} },
-                {28, new CupTypeData(){ typeId = CupTypeID.ContinentalCup, id = 2.ToString(), rating = 0} },
-                {34, new CupTypeData(){ typeId = CupTypeID.ContinentalCup, id = 3.ToString(), rating = 0} }
+                {30, new CupTypeData(){ typeId = CupTypeID.ContinentalCup, id = ((int)ContinentalCompetitionId.CHAMPIONS_LEAGUE).ToString(), rating = 0} },
+                {94, new CupTypeData(){ typeId = CupTypeID.ContinentalCup, id = ((int)ContinentalCompetitionId.EUROPA_LEAGUE).ToString(), rating = 1} },
+                {28, new CupTypeData(){ typeId = CupTypeID.ContinentalCup, id = ((int)ContinentalCompetitionId.COPA_LIBERTADORES).ToString(), rating = 0} },
+                {34, new CupTypeData(){ typeId = CupTypeID.ContinentalCup, id = ((int)ContinentalCompetitionId.ASIAN_CHAMPIONS_LEAGUE).ToString(), rating = 0} }
 
             };
             
