@@ -62,16 +62,14 @@ namespace cyberio
         {
             // Positions that are multiples of 4 are stands, other even positions are goal ends,
             // and odd positions are corners.
-            bool flag = pos % 4 == 0;
             int result;
-            if (flag)
+            if (pos % 4 == 0)
             {
                 result = StadiumStaticData.STADIUM_PIECE_CAPACITIES[level].standAmount;
             }
             else
             {
-                bool flag2 = pos % 2 == 0;
-                if (flag2)
+                if (pos % 2 == 0)
                 {
                     result = StadiumStaticData.STADIUM_PIECE_CAPACITIES[level].goalAmount;
                 }
@@ -85,30 +83,28 @@ namespace cyberio
 
         public static int GetStadiumPieceBuildDays(int level, int pos)
         {
-            int num = 7;
-            bool flag = pos % 4 == 0;
-            if (flag)
+            int days = 7;
+            if (pos % 4 == 0)
             {
-                num = StadiumStaticData.STADIUM_PIECE_CONSTRUCT_DAYS[level].standDays;
+                days = StadiumStaticData.STADIUM_PIECE_CONSTRUCT_DAYS[level].standDays;
             }
             else
             {
-                bool flag2 = pos % 2 == 0;
-                if (flag2)
+                if (pos % 2 == 0)
                 {
-                    num = StadiumStaticData.STADIUM_PIECE_CONSTRUCT_DAYS[level].goalDays;
+                    days = StadiumStaticData.STADIUM_PIECE_CONSTRUCT_DAYS[level].goalDays;
                 }
                 else
                 {
-                    num = StadiumStaticData.STADIUM_PIECE_CONSTRUCT_DAYS[level].cornerDays;
+                    days = StadiumStaticData.STADIUM_PIECE_CONSTRUCT_DAYS[level].cornerDays;
                 }
             }
-            float num2 = Facilities.GetFacilityLevel(61) * 10;
-            float num3 = num;
+            float reductionPercent = Facilities.GetFacilityLevel(61) * 10;
+            float baseDays = days;
             // Each level of facility 61 cuts build time by 10%, rounded to the nearest day. For
             // example, 20 days at level 3 gives 20 - 0.3 * 20 = 14 days.
-            num = Mathf.RoundToInt(num3 - num2 / 100f * num3);
-            return num;
+            days = Mathf.RoundToInt(baseDays - reductionPercent / 100f * baseDays);
+            return days;
         }
 
         /// <summary>
@@ -121,59 +117,54 @@ namespace cyberio
             int size = StadiumData.GetSize(stadiumDataID);
             Dictionary<short, short> clubInGameAndWikiIDs = Club.GetClubInGameAndWikiIDs();
             int clubDataID = Club.GetClubDataID(clubID);
-            short key = -1;
-            int num = -1;
-            int num2 = 0;
-            int b = 0;
-            int num3 = 0;
-            int stadiumDataID2 = 0;
-            foreach (KeyValuePair<short, StadiumStaticData.StadiumBuilding> keyValuePair in StadiumStaticData.ALL_STADIUMS)
+            short bestKey = -1;
+            int bestSize = -1;
+            int bestDifference = 0;
+            int difference = 0;
+            int candidateSize = 0;
+            int candidateStadiumDataID = 0;
+            foreach (KeyValuePair<short, StadiumStaticData.StadiumBuilding> stadium in StadiumStaticData.ALL_STADIUMS)
             {
                 // Stadium keys with no in-game club mapping are skipped.
-                bool flag = !clubInGameAndWikiIDs.ContainsKey(keyValuePair.Key);
-                if (!flag)
+                if (clubInGameAndWikiIDs.ContainsKey(stadium.Key))
                 {
-                    stadiumDataID2 = Club.GetStadiumDataID(clubInGameAndWikiIDs[keyValuePair.Key]);
-                    string name = StadiumData.GetName(stadiumDataID2);
-                    num3 = StadiumData.GetSize(stadiumDataID2);
-                    bool flag2 = num3 == size;
-                    if (flag2)
+                    candidateStadiumDataID = Club.GetStadiumDataID(clubInGameAndWikiIDs[stadium.Key]);
+                    string name = StadiumData.GetName(candidateStadiumDataID);
+                    candidateSize = StadiumData.GetSize(candidateStadiumDataID);
+                    if (candidateSize == size)
                     {
                         // An exact size match ends the search at once.
-                        return keyValuePair.Value;
+                        return stadium.Value;
                     }
-                    bool flag3 = num3 < size;
-                    if (flag3)
+                    if (candidateSize < size)
                     {
-                        b = size - num3;
+                        difference = size - candidateSize;
                     }
                     else
                     {
-                        b = num3 - size;
+                        difference = candidateSize - size;
                     }
-                    bool flag4 = key == -1;
-                    if (flag4)
+                    if (bestKey == -1)
                     {
-                        key = keyValuePair.Key;
-                        num2 = b;
-                        num = num3;
+                        bestKey = stadium.Key;
+                        bestDifference = difference;
+                        bestSize = candidateSize;
                     }
                     else
                     {
                         // Strict less-than means the earliest candidate in enumeration order wins
                         // a tie.
-                        bool flag5 = b < num2;
-                        if (flag5)
+                        if (difference < bestDifference)
                         {
-                            key = keyValuePair.Key;
-                            num2 = b;
-                            num = num3;
+                            bestKey = stadium.Key;
+                            bestDifference = difference;
+                            bestSize = candidateSize;
                         }
                     }
                 }
             }
-            // If no key was mapped, key stays -1 and this lookup needs an entry under -1.
-            return StadiumStaticData.ALL_STADIUMS[key];
+            // If no key was mapped, bestKey stays -1 and this lookup needs an entry under -1.
+            return StadiumStaticData.ALL_STADIUMS[bestKey];
         }
     }
 }
