@@ -181,8 +181,8 @@ namespace cyberio
 			}
 						
 			// Send Friends list to server
-			var N = SimpleJSON.JSON.Parse(result.RawResult);
-			string strFriendsResult = N["data"].ToString();
+			var json = SimpleJSON.JSON.Parse(result.RawResult);
+			string strFriendsResult = json["data"].ToString();
 			GetFacebookLeaderboard(strFriendsResult);
 		}
 
@@ -324,8 +324,8 @@ namespace cyberio
 			vars.Add("custid", PlayerPrefs.GetString("prefservercid"));
 			ajax.Post (vars, new AjaxRequestWWWCallback(sendCustomerGiftCallback));
 
-			GameObject gameObject = GameObject.Find ("FriendsLeaderboardModal(Clone)");
-			GameObject leaderboardContainer = gameObject.transform.Find ("BottomPanel/LeaderboardContainer/ScrollView/UserPanel").gameObject;
+			GameObject modal = GameObject.Find ("FriendsLeaderboardModal(Clone)");
+			GameObject leaderboardContainer = modal.transform.Find ("BottomPanel/LeaderboardContainer/ScrollView/UserPanel").gameObject;
 			leaderboardContainer.transform.Find ("PlayerRow" + customerID + "/PlayerContent/Gift/SendBox").gameObject.SetActive(false);
 		}
 
@@ -346,24 +346,24 @@ namespace cyberio
 		public void FacebookLeaderboardCallback(UnityEngine.WWW response){
 			Debug.Log ("88--8-8-8-8-8-8 - FacebookLeaderboardCallback() response.downloadHandler.text: "+response.text);
 
-			GameObject gameObject = GameObject.Find ("FriendsLeaderboardModal(Clone)");
-			GameObject leaderboardContainer = gameObject.transform.Find ("BottomPanel/LeaderboardContainer/ScrollView/UserPanel").gameObject;
+			GameObject modal = GameObject.Find ("FriendsLeaderboardModal(Clone)");
+			GameObject leaderboardContainer = modal.transform.Find ("BottomPanel/LeaderboardContainer/ScrollView/UserPanel").gameObject;
 			GameObject playerRowObj = leaderboardContainer.transform.Find ("PlayerRow").gameObject;
 
 			var jsonDataResponse = SimpleJSON.JSON.Parse(response.text);
 			var arrayResp = jsonDataResponse["FacebookLeaderboardData"];
 
-			gameObject.transform.Find ("BottomPanel/LoadingPanel").gameObject.SetActive(false);
-			gameObject.transform.Find ("BottomPanel/LeaderboardContainer/Invitefriends/WeeklyPoints").GetComponent<Text>().text = Translation.TemplateReplace(
+			modal.transform.Find ("BottomPanel/LoadingPanel").gameObject.SetActive(false);
+			modal.transform.Find ("BottomPanel/LeaderboardContainer/Invitefriends/WeeklyPoints").GetComponent<Text>().text = Translation.TemplateReplace(
 				Translation.GetText("gift-timelimit-text"),
 				new Dictionary<string, string>{
 					{"24", "24"}
 				}
 			);
-			gameObject.transform.Find ("BottomPanel/LeaderboardContainer/Headers/Pos").GetComponent<Text>().text = Translation.GetText("Squad-Position");
-			gameObject.transform.Find ("BottomPanel/LeaderboardContainer/Headers/Name").GetComponent<Text>().text = Translation.GetText("Squad-Name");
-			gameObject.transform.Find ("BottomPanel/LeaderboardContainer/Headers/WeeklyPoints").GetComponent<Text>().text = Translation.GetText("weekly-points");
-			gameObject.transform.Find ("BottomPanel/LeaderboardContainer/Headers/MonthlyPoints").GetComponent<Text>().text = Translation.GetText("total-points");
+			modal.transform.Find ("BottomPanel/LeaderboardContainer/Headers/Pos").GetComponent<Text>().text = Translation.GetText("Squad-Position");
+			modal.transform.Find ("BottomPanel/LeaderboardContainer/Headers/Name").GetComponent<Text>().text = Translation.GetText("Squad-Name");
+			modal.transform.Find ("BottomPanel/LeaderboardContainer/Headers/WeeklyPoints").GetComponent<Text>().text = Translation.GetText("weekly-points");
+			modal.transform.Find ("BottomPanel/LeaderboardContainer/Headers/MonthlyPoints").GetComponent<Text>().text = Translation.GetText("total-points");
 			leaderboardContainer.transform.Find ("PlayerRow/PlayerContent/Gift/ReceiveBox/Text (1)").GetComponent<Text>().text = Translation.GetText("open-gift");
 			leaderboardContainer.transform.Find ("PlayerRow/PlayerContent/Gift/SendBox/Text").GetComponent<Text>().text = Translation.GetText("send-gift");
 
