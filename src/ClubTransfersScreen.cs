@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace cyberio {
     /// <summary>
-    /// A club's transfers (screens NEWSFEED and UNMANAGED_CLUB_TRANSFERS): players in and out with
+    /// A club's transfers (screens CLUB_TRANSFERS and UNMANAGED_CLUB_TRANSFERS): players in and out with
     /// fees, newest first. Club 0 is the managed club.
     /// </summary>
     public class ClubTransfersScreen : MonoBehaviour {

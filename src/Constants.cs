@@ -126,7 +126,7 @@ public static partial class Constants {
         public const int CUP_TABLES = 2;
         public const int CONTINENTAL_COMP = 3;
         public const int CLUB_OVERVIEW = 4;
-        public const int COMMUNITY = 5;
+        public const int WORLD_SEARCH = 5;
         public const int CLUB_SEARCH = 6;
         public const int CLUB_LIST = 7;
         public const int SHOP = 8;
@@ -140,7 +140,7 @@ public static partial class Constants {
         public const int COACH_PROFILE = 16;
         public const int MEDICAL = 17;
         public const int FACILITIES_MENU = 18;
-        public const int MEDIA = 19;
+        public const int MATCHDAY_RESULTS_FIXTURES = 19;
         public const int SCOUTING = 20;
         public const int UNMANAGED_SQUAD = 21;
         public const int UNMANAGED_CLUB_OVERVIEW = 22;
@@ -149,13 +149,13 @@ public static partial class Constants {
         public const int UNMANAGED_STADIUM = 25;
         public const int MATCH_PREVIEW = 35;
         public const int CUP_DRAW = 36;
-        public const int NEWSFEED = 40;
+        public const int CLUB_TRANSFERS = 40;
         public const int YOUTH = 41;
         public const int STADIUM = 43;
         public const int CLUB_FACILITIES = 45;
         public const int TRANSFER_MANAGER = 47;
         public const int MATCH_REPORT = 49;
-        public const int PREDICTIONS_LIST = 50;
+        public const int SEARCH_CLUB = 50;
     }
 
     /// <summary>
@@ -166,7 +166,7 @@ public static partial class Constants {
         {Screens.CUP_TABLES, "cups"},
         {Screens.CONTINENTAL_COMP, "continental"},
         {Screens.CLUB_OVERVIEW, "home"},
-        {Screens.COMMUNITY, "world-search"},
+        {Screens.WORLD_SEARCH, "world-search"},
         {Screens.CLUB_SEARCH, "player-search"},
         {Screens.CLUB_LIST, "club-search-results"},
         {Screens.SHOP, "shop"},
@@ -180,7 +180,7 @@ public static partial class Constants {
         {Screens.COACH_PROFILE, "coach-profile"},
         {Screens.MEDICAL, "medical"},
         {Screens.FACILITIES_MENU, "facilities"},
-        {Screens.MEDIA, "fixtures"},
+        {Screens.MATCHDAY_RESULTS_FIXTURES, "fixtures"},
         {Screens.SCOUTING, "scouting"},
         {Screens.UNMANAGED_SQUAD, "squad"},
         {Screens.UNMANAGED_CLUB_OVERVIEW, "club"},
@@ -191,13 +191,13 @@ public static partial class Constants {
         {(int)UIScreenConstants.xpScreen, "manager-points"},
         {Screens.MATCH_PREVIEW, "match-preview"},
         {Screens.CUP_DRAW, "draw"},
-        {Screens.NEWSFEED, "club-transfers"},
+        {Screens.CLUB_TRANSFERS, "club-transfers"},
         {Screens.YOUTH, "youth-players"},
         {Screens.STADIUM, "stadium"},
         {Screens.CLUB_FACILITIES, "facilities"},
         {Screens.TRANSFER_MANAGER, "transfers"},
         {Screens.MATCH_REPORT, "match-report"},
-        {Screens.PREDICTIONS_LIST, "club-search"},
+        {Screens.SEARCH_CLUB, "club-search"},
         {51, "community-page-heading"}
     };
 

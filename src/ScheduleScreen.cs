@@ -19,7 +19,7 @@ namespace cyberio {
                     ScreenRows.AddRow(fixtures, new[] { "Date", "Opponent", "Venue", "Competition", "Result" },
                         Helpers.FormatShortDateForVersion(fixture.Time), Club.GetName(fixture.clubid[1 - side]), Translation.GetText(side == 0 ? "venue-home" : "venue-away"),
                         Helpers.getCompetitionName(fixture.competitiontype, fixture.competitionid, fixture.countryid), ScreenRows.Result(fixture))
-                        .GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => UI.GetInstance().ChangeScreen(Constants.Screens.MEDIA, day));
+                        .GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => UI.GetInstance().ChangeScreen(Constants.Screens.MATCHDAY_RESULTS_FIXTURES, day));
                 }
             }
         }

@@ -104,7 +104,7 @@ namespace cyberio
 
                 Button ClubTransfers = SideBar.transform.Find("ClubTabs/ClubTransfersTab").GetComponent<Button>();
                 ClubTransfers.onClick.RemoveAllListeners();
-                ClubTransfers.onClick.AddListener(delegate { ChangeScreen(Constants.Screens.NEWSFEED); });
+                ClubTransfers.onClick.AddListener(delegate { ChangeScreen(Constants.Screens.CLUB_TRANSFERS); });
 
                 Button Manager = SideBar.transform.Find("ClubTabs/ManagerTab").GetComponent<Button>();
                 Manager.onClick.RemoveAllListeners();
@@ -175,12 +175,12 @@ namespace cyberio
 
                 Button SearchWorld = SideBar.transform.Find("SearchTabs/SearchWorld").GetComponent<Button>();
                 SearchWorld.onClick.RemoveAllListeners();
-                SearchWorld.onClick.AddListener(delegate { ChangeScreen(Constants.Screens.COMMUNITY); });
+                SearchWorld.onClick.AddListener(delegate { ChangeScreen(Constants.Screens.WORLD_SEARCH); });
 
 				Button SearchClub = SideBar.transform.Find("SearchTabs/SearchClub").GetComponent<Button>();
 				SideBar.transform.Find("SearchTabs/SearchClub/Text").GetComponent<Text>().text = Translation.GetText("club") + " " + Translation.GetText("search");
 				SearchClub.onClick.RemoveAllListeners();
-                SearchClub.onClick.AddListener(delegate { ChangeScreen(Constants.Screens.PREDICTIONS_LIST); SearchClubScreen.resetSearch();  });
+                SearchClub.onClick.AddListener(delegate { ChangeScreen(Constants.Screens.SEARCH_CLUB); SearchClubScreen.resetSearch();  });
 
                 // Transfers Screen
 

@@ -270,7 +270,7 @@ namespace cyberio {
 				case Constants.Screens.MEDICAL:
 					medicalScreen.RedrawAllUnlockedUnlockables();
 					break;
-				case Constants.Screens.MEDIA:
+				case Constants.Screens.MATCHDAY_RESULTS_FIXTURES:
 					if(opts != null)
 					{
 						MatchdayResultsFixturesScreenStackOpts fixOpts = (MatchdayResultsFixturesScreenStackOpts)opts;
@@ -498,19 +498,19 @@ namespace cyberio {
 						secondSideBars[currentSideBar].GetComponent<TabsBlue>().TabSelectedIndex(0);
 					}
 					break;
-				case Constants.Screens.COMMUNITY:
+				case Constants.Screens.WORLD_SEARCH:
 					if(!Game.isDesktop)
 					{
 						secondSideBars[currentSideBar].GetComponent<TabsBlue>().TabSelectedIndex(1);
 					}
 					break;
-				case Constants.Screens.PREDICTIONS_LIST:
+				case Constants.Screens.SEARCH_CLUB:
 					if(!Game.isDesktop)
 					{
 						secondSideBars[currentSideBar].GetComponent<TabsBlue>().TabSelectedIndex(2);
 					}
 					break;
-				case Constants.Screens.NEWSFEED:
+				case Constants.Screens.CLUB_TRANSFERS:
 					clubTransfersScreen.DrawClubTransfers(0);
 					if(!Game.isDesktop)
 					{
@@ -628,7 +628,7 @@ namespace cyberio {
 				case Constants.Screens.CLUB_FIXTURES:
 				case Constants.Screens.MANAGERS:
 				case Constants.Screens.PLAYER_COMPRARE:
-				case Constants.Screens.NEWSFEED:
+				case Constants.Screens.CLUB_TRANSFERS:
 				case Constants.Screens.CLUB_FINANCES:
 					ToggleSideBarTabs(SecondSideBars.ClubTabs);
 					break;
@@ -662,10 +662,10 @@ namespace cyberio {
 				case 51:
 					ToggleSideBarTabs(SecondSideBars.CommunityTabs);
 					break;
-				case Constants.Screens.PREDICTIONS_LIST:
+				case Constants.Screens.SEARCH_CLUB:
 				case Constants.Screens.CLUB_SEARCH:
 				case Constants.Screens.CLUB_LIST:
-				case Constants.Screens.COMMUNITY:
+				case Constants.Screens.WORLD_SEARCH:
 					ToggleSideBarTabs(SecondSideBars.SearchTabs);
 					break;
 				case Constants.Screens.UNMANAGED_CLUB_OVERVIEW:

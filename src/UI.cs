@@ -60,7 +60,7 @@ namespace cyberio
             squadTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.SQUAD); });
             tacticsTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.TACTICS); });
             scheduleTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.CLUB_FIXTURES); });
-            clubTransferTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.NEWSFEED); });
+            clubTransferTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.CLUB_TRANSFERS); });
             financeTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.CLUB_FINANCES); });
             managerTab.GetComponent<Button>().onClick.AddListener(() => { ChangeScreen(Constants.Screens.MANAGERS, ManagerScreen.ScreenTypes.Profile); });
 
@@ -688,7 +688,7 @@ namespace cyberio
                 case Constants.Screens.STADIUM: stadiumScreen = screen.GetComponent<StadiumScreen>(); break;
                 case Constants.Screens.YOUTH: youthScreen = screen.GetComponent<YouthScreen>(); break;
                 case Constants.Screens.MEDICAL: medicalScreen = screen.GetComponent<MedicalScreen>(); break;
-                case Constants.Screens.MEDIA: matchdayResultsFixturesScreen = screen.GetComponent<MatchdayResultsFixturesScreen>(); break;
+                case Constants.Screens.MATCHDAY_RESULTS_FIXTURES: matchdayResultsFixturesScreen = screen.GetComponent<MatchdayResultsFixturesScreen>(); break;
                 case Constants.Screens.CONTINENTAL_COMP: continentalCompScreen = screen.GetComponent<ContinentalCompScreen>(); break;
                 case Constants.Screens.SQUAD: squadScreen = screen.GetComponent<SquadScreen>(); break;
                 case Constants.Screens.UNMANAGED_SQUAD: unmanagedSquadScreen = screen.GetComponent<SquadScreen>(); break;
@@ -701,7 +701,7 @@ namespace cyberio
                 case Constants.Screens.CLUB_LIST: clubListScreen = screen.GetComponent<ClubListScreen>(); break;
                 case Constants.Screens.MATCH_REPORT: matchReportScreen = screen.GetComponent<MatchReportScreen>(); break;
                 case Constants.Screens.MATCH_PREVIEW: matchPreviewScreen = screen.GetComponent<MatchPreviewScreen>(); break;
-                case Constants.Screens.NEWSFEED: clubTransfersScreen = screen.GetComponent<ClubTransfersScreen>(); break;
+                case Constants.Screens.CLUB_TRANSFERS: clubTransfersScreen = screen.GetComponent<ClubTransfersScreen>(); break;
                 case Constants.Screens.UNMANAGED_CLUB_TRANSFERS: unmanagedTransfersScreen = screen.GetComponent<ClubTransfersScreen>(); break;
                 case Constants.Screens.CUP_DRAW: cupDrawScreen = screen.GetComponent<CupDrawScreen>(); break;
                 case Constants.Screens.CLUB_SEARCH: searchScreen = screen.GetComponent<ClubSearchScreen>(); break;
@@ -717,7 +717,7 @@ namespace cyberio
             {Constants.Screens.CUP_TABLES, "cupScreen"},
             {Constants.Screens.CONTINENTAL_COMP, "continentalCompScreen"},
             {Constants.Screens.CLUB_OVERVIEW, "overviewScreen"},
-            {Constants.Screens.COMMUNITY, "worldSearchScreen"},
+            {Constants.Screens.WORLD_SEARCH, "worldSearchScreen"},
             {Constants.Screens.CLUB_SEARCH, "searchScreen"},
             {Constants.Screens.CLUB_LIST, "clubListScreen"},
             {Constants.Screens.SHOP, "shopScreen"},
@@ -731,7 +731,7 @@ namespace cyberio
             {Constants.Screens.COACH_PROFILE, "coachProfileScreen"},
             {Constants.Screens.MEDICAL, "medicalScreen"},
             {Constants.Screens.FACILITIES_MENU, "facilitiesMenuScreen"},
-            {Constants.Screens.MEDIA, "matchdayResultsFixturesScreen"},
+            {Constants.Screens.MATCHDAY_RESULTS_FIXTURES, "matchdayResultsFixturesScreen"},
             {Constants.Screens.SCOUTING, "scoutScreen"},
             {Constants.Screens.UNMANAGED_SQUAD, "unmanagedSquadScreen"},
             {Constants.Screens.UNMANAGED_CLUB_OVERVIEW, "unmanagedOverviewScreen"},
@@ -742,13 +742,13 @@ namespace cyberio
             {(int)UIScreenConstants.xpScreen, "xpScreen"},
             {Constants.Screens.MATCH_PREVIEW, "matchPreviewScreen"},
             {Constants.Screens.CUP_DRAW, "cupDrawScreen"},
-            {Constants.Screens.NEWSFEED, "clubTransfersScreen"},
+            {Constants.Screens.CLUB_TRANSFERS, "clubTransfersScreen"},
             {Constants.Screens.YOUTH, "youthScreen"},
             {Constants.Screens.STADIUM, "stadiumScreen"},
             {Constants.Screens.CLUB_FACILITIES, "facilitiesOverviewScreen"},
             {Constants.Screens.TRANSFER_MANAGER, "transferScreen"},
             {Constants.Screens.MATCH_REPORT, "matchReportScreen"},
-            {Constants.Screens.PREDICTIONS_LIST, "searchClubScreen"},
+            {Constants.Screens.SEARCH_CLUB, "searchClubScreen"},
             {51, "communityScreen"}
         };
 

@@ -6,10 +6,10 @@ namespace cyberio {
         scrCups = Constants.Screens.CUP_TABLES,
         scrStartSeasonGroup = Constants.Screens.CONTINENTAL_COMP,
         scrStart = Constants.Screens.CLUB_OVERVIEW,
-        scrWorldWide = Constants.Screens.COMMUNITY,
+        scrWorldWide = Constants.Screens.WORLD_SEARCH,
         scrPlayerSearch = Constants.Screens.CLUB_SEARCH,
         scrCompetitions = Constants.Screens.LEAGUE_TABLES,
         scrTransfer = Constants.Screens.TRANSFER_MANAGER,
-        scrClubSearchNew = Constants.Screens.PREDICTIONS_LIST
+        scrClubSearchNew = Constants.Screens.SEARCH_CLUB
     }
 }

@@ -63,7 +63,7 @@ namespace Tests {
             Assert.Equal(new[] { false, true }, new[] { ui.clubTabs, ui.settingsTabs }.Select(t => t.activeSelf));
             foreach (var (tab, screen) in new[] { ("ClubTabs/ScheduleTab", Constants.Screens.CLUB_FIXTURES), ("FacilitiesTabs/Youth", Constants.Screens.YOUTH),
                 ("CompetitionTabs/LeagueTab", Constants.Screens.LEAGUE_TABLES), ("TransfersTabs/LoanList", Constants.Screens.TRANSFER_MANAGER),
-                ("SearchTabs/SearchClub", Constants.Screens.PREDICTIONS_LIST) }) {
+                ("SearchTabs/SearchClub", Constants.Screens.SEARCH_CLUB) }) {
                 Click(SideBar + tab);
                 Assert.Equal(screen, ui.g_currentscreen);
             }

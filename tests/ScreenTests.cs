@@ -72,7 +72,7 @@ namespace Tests {
                     T(49, "Goals/Row1/Club"), T(49, "YellowCards/Row0/Player") });
 
             // A status code is no move: only the signing is listed, with its fee.
-            ui.ChangeScreen(Constants.Screens.NEWSFEED);
+            ui.ChangeScreen(Constants.Screens.CLUB_TRANSFERS);
             Assert.Equal(1, Rows(40, "TransfersIn"));
             Assert.Equal(new[] { Player.GetName(signed, false), Club.GetName(opp), Helpers.GetValueText(5000000, true) },
                 new[] { T(40, "TransfersIn/Row0/Player"), T(40, "TransfersIn/Row0/From"), T(40, "TransfersIn/Row0/Fee") });

@@ -113,7 +113,7 @@ namespace Tests {
 
         static int OpenMatchday(Fixture fixture) {
             int day = Game.instance.g_season.Schedule.schedule.FindIndex(s => s.Fixtures.Contains(fixture));
-            UI.GetInstance().ChangeScreen(Constants.Screens.MEDIA, new MatchdayResultsFixturesScreenStackOpts { scheduleIndex = day });
+            UI.GetInstance().ChangeScreen(Constants.Screens.MATCHDAY_RESULTS_FIXTURES, new MatchdayResultsFixturesScreenStackOpts { scheduleIndex = day });
             EngineHost.Frames(1);
             return day;
         }
