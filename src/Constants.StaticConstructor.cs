@@ -73,7 +73,7 @@ namespace cyberio
             {
                 {1, 1.0},
                 {2, 1.1},
-                {3, CONST_TRANSFERS_YOUNG_PLAYER_MULTIPLIER}
+                {3, 1.3}
             };
 
             // This is the first season year. Season offsets elsewhere are counted from it.
@@ -104,15 +104,15 @@ namespace cyberio
             // rewards are club points and credits only.
             CONST_MANAGER_LEVEL_REWARDS = new Dictionary<int, ManagerLevelReward>{
                 {1, new ManagerLevelReward{ClubPoints = 5, Cash = 0, Credits = 0}},
-                {2, new ManagerLevelReward{ClubPoints = 5, Cash = 0, Credits = CONST_MIN_PLAYER_CREDITS_AMOUNT}},
-                {3, new ManagerLevelReward{ClubPoints = 5, Cash = 0, Credits = CONST_MIN_PLAYER_CREDITS_AMOUNT}},
-                {4, new ManagerLevelReward{ClubPoints = 10, Cash = 0, Credits = CONST_MIN_PLAYER_CREDITS_AMOUNT}},
-                {5, new ManagerLevelReward{ClubPoints = 10, Cash = 0, Credits = CONST_MIN_PLAYER_CREDITS_AMOUNT}},
-                {6, new ManagerLevelReward{ClubPoints = CONST_MESSAGE_INFO_PREVIEW_NEXT_MATCH, Cash = 0, Credits = 50}},
-                {7, new ManagerLevelReward{ClubPoints = CONST_MESSAGE_INFO_PREVIEW_NEXT_MATCH, Cash = 0, Credits = 50}},
+                {2, new ManagerLevelReward{ClubPoints = 5, Cash = 0, Credits = 25}},
+                {3, new ManagerLevelReward{ClubPoints = 5, Cash = 0, Credits = 25}},
+                {4, new ManagerLevelReward{ClubPoints = 10, Cash = 0, Credits = 25}},
+                {5, new ManagerLevelReward{ClubPoints = 10, Cash = 0, Credits = 25}},
+                {6, new ManagerLevelReward{ClubPoints = 15, Cash = 0, Credits = 50}},
+                {7, new ManagerLevelReward{ClubPoints = 15, Cash = 0, Credits = 50}},
                 {8, new ManagerLevelReward{ClubPoints = 20, Cash = 0, Credits = 50}},
                 {9, new ManagerLevelReward{ClubPoints = 20, Cash = 0, Credits = 50}},
-                {10, new ManagerLevelReward{ClubPoints = CONST_MIN_PLAYER_CREDITS_AMOUNT, Cash = 0, Credits = 100}}
+                {10, new ManagerLevelReward{ClubPoints = 25, Cash = 0, Credits = 100}}
 
             };
 
@@ -121,7 +121,7 @@ namespace cyberio
             CONST_MANAGER_REWARD_WIN_MATCH = new ManagerPointAward
             {
                 ReasonTextKey = "won-game",
-                ManagerPoints = CONST_MIN_PLAYER_CREDITS_AMOUNT
+                ManagerPoints = 25
             };
             CONST_MANAGER_REWARD_WON_TROPHY = new ManagerPointAward
             {

@@ -25,12 +25,6 @@ public static partial class Constants {
     }
 
     // Constants that the static constructor (Constants.StaticConstructor.cs) reads while it builds its tables.
-    // The rate of the third currency against the first.
-    public const double CONST_TRANSFERS_YOUNG_PLAYER_MULTIPLIER = 1.3;
-    // Credits for manager levels 2 to 5, club points for level 10, manager points for a win.
-    public const int CONST_MIN_PLAYER_CREDITS_AMOUNT = 25;
-    // Club points for manager levels 6 and 7.
-    public const int CONST_MESSAGE_INFO_PREVIEW_NEXT_MATCH = 15;
     // Position bits 7 to 15, the positions above the DefensivePosMask bits 0 to 6.
     public const int CONST_TRANSFERPROFILE_ATTACKING_POSITION_MASK = 65408;
     // Stadium data ids of the tournament's final and play-off venues.
