@@ -558,7 +558,7 @@ namespace cyberio
             cPlayer taker = onBall;
             taker.run = new cRun(new v3d(-0.3f * taker.team.goalDirection, 0f, 0f), new v3d(0f, 0f, 0f));
             ball.kick(new p3d(new v3d(0f, 0f, 0f), new v3d(0f, 0f, 0f)), false, false);
-            cPlayer mate = taker.team.getClosePlayer2(new v3d(0f, 0f, 0f), 0f, new List<int> { taker.playerNum }).player;
+            cPlayer mate = taker.team.getClosestPlayer(new v3d(0f, 0f, 0f), 0f, new List<int> { taker.playerNum }).player;
             currentEvent = MatchEvent.KICK_OFF;
             act(taker.pass(new Dictionary<string, object> { { "action", (int)actionTypes.PASS }, { "kickReceiver", mate }, { "kickType", new cRange(5f, 9f) }, { "alongGround", true } }));
         }
@@ -638,7 +638,7 @@ namespace cyberio
                 : kind == engineTypes.PENALTY ? takingTeam.teamPos.Values.Where(p => p.teamPos != 1).OrderByDescending(p => p.attributes.penalties).First()
                 : kind == engineTypes.CORNER ? takingTeam.teamPos.Values.Where(p => p.teamPos != 1).OrderByDescending(p => p.attributes.passing).First()
                 : stay != 0 ? onBall
-                : takingTeam.getClosePlayer2(pos, 0f, new List<int> { takingTeam.teamPos[1].playerNum }).player;
+                : takingTeam.getClosestPlayer(pos, 0f, new List<int> { takingTeam.teamPos[1].playerNum }).player;
             ball.kick(new p3d(pos, new v3d(0f, 0f, 0f)), false, false);
             taker.formationsToPos(pos, taking, new cFormationOptions { speed = 6f });
             if (kind == engineTypes.PENALTY)
@@ -687,7 +687,7 @@ namespace cyberio
             if (kind == engineTypes.THROWIN)
             {
                 v3d look = new v3d(pos.vx + 8f * dir, pos.vy * 0.6f, 0f);
-                cPlayer mate = takingTeam.getClosePlayer2(look, 0f, new List<int> { taker.playerNum, takingTeam.teamPos[1].playerNum }).player;
+                cPlayer mate = takingTeam.getClosestPlayer(look, 0f, new List<int> { taker.playerNum, takingTeam.teamPos[1].playerNum }).player;
                 res = taker.longKick(mate.getPosition(0f), 0.6f, 2f, "", null, null, true, 30f, true);
                 res.action = (int)actionTypes.THROWIN;
                 currentEvent = MatchEvent.THROW_IN_TAKEN;

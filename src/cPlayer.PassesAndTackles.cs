@@ -785,8 +785,8 @@ namespace cyberio
 
 		List<int> ignore = new List<int>{1};
 		
-		var p0 = match.teams["home"].getClosePlayer2(point, 0, ignore);
-		var p1 = match.teams["away"].getClosePlayer2(point, 0, ignore);
+		var p0 = match.teams["home"].getClosestPlayer(point, 0, ignore);
+		var p1 = match.teams["away"].getClosestPlayer(point, 0, ignore);
 		
 		if( p0.dist > p1.dist )
 		{

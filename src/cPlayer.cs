@@ -1054,7 +1054,7 @@ namespace cyberio {
       v3d goal = new v3d(52f * dir, 0f, 0f);
       float goalDist = v3d.dist(bp, goal);
       float rx = bp.vx * dir, ry = bp.vy * dir;
-      cClosestPlayer press = opp.getClosePlayer2(bp, 0f, null);
+      cClosestPlayer press = opp.getClosestPlayer(bp, 0f, null);
       cDecisionScore best = new cDecisionScore { score = float.MinValue };
       System.Action<float, Dictionary<string, object>> consider = (score, options) => {
         score += rand.Float() * 0.25f;
@@ -1086,7 +1086,7 @@ namespace cyberio {
         v3d space = v3d.add(runner.getPosition(0), new v3d(8f * dir, 0f, 0f));
         match.clampToPitch(space, 3f);
         int style = match.getTeamTactics(team.homeAway).inst.passingstyleid;
-        float free = opp.getClosePlayer2(space, 0f, null).dist;
+        float free = opp.getClosestPlayer(space, 0f, null).dist;
         consider(0.05f + 0.3f * attributes.passing + (free > 5f ? 0.2f : -0.3f) + (style == 3 || style == 4 ? 0.1f : 0f), new Dictionary<string, object> { { "action", 15 },
           { "passPos", space }, { "radius", 3f }, { "alongGround", v3d.dist(bp, space) < 30f } });
       }
@@ -1216,7 +1216,7 @@ namespace cyberio {
     // along the ground, away from the nearest opponent
     v3d awayFromNearest() {
       v3d me = getPosition(0);
-      v3d away = v3d.sub(me, team.getOtherTeam().getClosePlayer2(me, 0f, null).player.getPosition(0));
+      v3d away = v3d.sub(me, team.getOtherTeam().getClosestPlayer(me, 0f, null).player.getPosition(0));
       away.vz = 0f;
       return v3d.normalize(away);
     }

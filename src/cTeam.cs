@@ -117,7 +117,7 @@ namespace cyberio
         public void shape(v3d ball, bool attacking, int onBall)
         {
             float now = soccerEngine.match.time;
-            cPlayer presser = attacking ? null : getClosePlayer2(ball, 0f, new List<int> { teamPos[1].playerNum }).player;
+            cPlayer presser = attacking ? null : getClosestPlayer(ball, 0f, new List<int> { teamPos[1].playerNum }).player;
             // in possession the forwards play on the last defender (the second-last opponent)
             List<float> deep = new List<float>();
             foreach (cPlayer o in getOtherTeam().teamPos.Values)
@@ -288,7 +288,7 @@ namespace cyberio
             v3d carrierPos = carrier.getPosition(t);
             List<int> ignore = getIndependent();
             ignore.Add(teamPos[1].playerNum);
-            cPlayer blocker = getClosePlayer2(carrierPos, 0f, ignore).player;
+            cPlayer blocker = getClosestPlayer(carrierPos, 0f, ignore).player;
             if (blocker != null)
             {
                 v3d toGoal = v3d.normalize(v3d.sub(new v3d(-52f * goalDirection, 0f, 0f), carrierPos));
@@ -341,10 +341,10 @@ namespace cyberio
         /// </summary>
         public int getClosePlayer(v3d point, float t, List<int> ignore)
         {
-            return getClosePlayer2(point, t, ignore).player.playerNum;
+            return getClosestPlayer(point, t, ignore).player.playerNum;
         }
 
-        public cClosestPlayer getClosePlayer2(v3d point, float t, List<int> ignore)
+        public cClosestPlayer getClosestPlayer(v3d point, float t, List<int> ignore)
         {
             cClosestPlayer closest = new cClosestPlayer { dist = float.MaxValue };
             foreach (cPlayer p in teamPos.Values)
@@ -371,7 +371,7 @@ namespace cyberio
         public void botSlideTackle()
         {
             slideTackler = null;
-            cClosestPlayer closest = getClosePlayer2(soccerEngine.match.ball.getPosition(0), 0f, new List<int> { teamPos[1].playerNum });
+            cClosestPlayer closest = getClosestPlayer(soccerEngine.match.ball.getPosition(0), 0f, new List<int> { teamPos[1].playerNum });
             if (closest.player == null || closest.dist > 6f)
             {
                 return;
