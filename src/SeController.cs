@@ -289,7 +289,7 @@ namespace cyberio
             SetupMatchControls();
 
             //create debug log instance (android)
-            test = this.gameObject.AddComponent<ExampleClass>();
+            debugLog = this.gameObject.AddComponent<ExampleClass>();
 
             // One AudioSource is added per clip at the same index, so sounds must have at least
             // clips.Length slots.
@@ -800,7 +800,7 @@ namespace cyberio
         public MatchTimeOfDay weatherController;
         public CanvasGroup[] scoreboard;
         public CanvasGroup commentaryBar;
-        public ExampleClass test;
+        public ExampleClass debugLog;
         /// <summary>
         /// One AudioSource per clip, at the same index.
         /// </summary>
