@@ -223,7 +223,7 @@ namespace cyberio
                         fixtureRow.transform.Find("Panel/Time").gameObject.SetActive(false);
                     }
                     GameObject scorePanel = fixtureRow.transform.Find("Score").gameObject;
-                    scorePanel.gameObject.SetActive(true);
+                    scorePanel.SetActive(true);
                     scorePanel.transform.Find("HomeScore").GetComponent<Text>().text = fixture.score[0].ToString();
                     scorePanel.transform.Find("AwayScore").GetComponent<Text>().text = fixture.score[1].ToString();
                     scorePanel.GetComponent<Button>().onClick.AddListener(delegate
