@@ -46,7 +46,7 @@ namespace Tests {
             Assert.All(info.fixtureInfo.away.players.Skip(1), p => Assert.Equal(fixture.clubid[1], Player.GetClubID(p.id)));
 
             cMatch match = Game.PlayFixtureOnEngine(fixture, info, 5);
-            Assert.Equal(210, match.engineState);
+            Assert.Equal((int)Enums.engineTypes.FULLTIME, match.engineState);
             Assert.Equal(5400f, match.simTimeToMatchTime(match.time));
             var stats = match.matchStats.teams;
             int goals = 0;
@@ -92,13 +92,13 @@ namespace Tests {
             cMatch match = Play(cup, seed);
             int n = level.stateHistory.Count - 1;
             Assert.Equal(level.stateHistory.Take(n).Select(s => s.engineState + s.ball.movement), match.stateHistory.Take(n).Select(s => s.engineState + s.ball.movement));
-            Assert.Equal(213, match.stateHistory[n].engineState);
-            Assert.Equal(2, match.stateHistory.Skip(n).Count(s => s.engineState == 212 || s.engineState == 213));
+            Assert.Equal((int)Enums.engineTypes.EXTRATIME, match.stateHistory[n].engineState);
+            Assert.Equal(2, match.stateHistory.Skip(n).Count(s => s.engineState == (int)Enums.engineTypes.HALFTIME || s.engineState == (int)Enums.engineTypes.EXTRATIME));
             Assert.Equal(7200f, match.simTimeToMatchTime(match.time));
-            Assert.Equal(210, match.engineState);
+            Assert.Equal((int)Enums.engineTypes.FULLTIME, match.engineState);
             cTeamStats home = match.matchStats.teams["home"], away = match.matchStats.teams["away"];
             // still level after 120 minutes, the shoot-out decides it
-            Assert.Equal(home.score == away.score, match.stateHistory.Any(s => s.engineState == 701));
+            Assert.Equal(home.score == away.score, match.stateHistory.Any(s => s.engineState == (int)Enums.engineTypes.SHOOTOUT));
             Assert.Equal(home.score == away.score, home.shootout != away.shootout);
         }
 
@@ -119,9 +119,9 @@ namespace Tests {
                 Assert.True((bool)res.engineStateInfo["shotOnTarget"]);
                 outcomes.Add(res.engineState);
             }
-            Assert.All(outcomes, s => Assert.Contains(s, new[] { 52, 62, 3, 4 }));
-            Assert.Contains(52, outcomes);
-            Assert.Contains(outcomes, s => s == 62 || s == 3);
+            Assert.All(outcomes, s => Assert.Contains(s, new[] { (int)Enums.engineTypes.GOAL, (int)Enums.engineTypes.SAVE, (int)Enums.engineTypes.FREEBALL, (int)Enums.engineTypes.CROSSBAR }));
+            Assert.Contains((int)Enums.engineTypes.GOAL, outcomes);
+            Assert.Contains(outcomes, s => s == (int)Enums.engineTypes.SAVE || s == (int)Enums.engineTypes.FREEBALL);
         }
 
         [Fact]
@@ -181,18 +181,18 @@ namespace Tests {
                 if (i == 200) match.teams["away"].squad.yellowCards[tackler.playerNum - 1].Add(600f);
                 cPlayResult res = tackled.checkFoul(tackler, tackled, tackleTypes.SLIDE);
                 if (res == null) continue;
-                var info = res.engineState == 401 ? (Dictionary<string, object>)res.engineStateInfo["foulEsi"] : res.engineStateInfo;
-                int state = res.engineState == 401 ? (int)res.engineStateInfo["foulEs"] : res.engineState;
-                Assert.Equal(state == 305 ? (int)info["kickState"] : state, i < 150 ? 205 : 106);
-                if (state == 305) states.Add((int)info["cardState"] + (i < 200 ? 0 : 1000));
+                var info = res.engineState == (int)Enums.engineTypes.INJURY ? (Dictionary<string, object>)res.engineStateInfo["foulEsi"] : res.engineStateInfo;
+                int state = res.engineState == (int)Enums.engineTypes.INJURY ? (int)res.engineStateInfo["foulEs"] : res.engineState;
+                Assert.Equal(state == (int)Enums.engineTypes.CARD_PENDING ? (int)info["kickState"] : state, i < 150 ? (int)Enums.engineTypes.FREEKICK : (int)Enums.engineTypes.PENALTY);
+                if (state == (int)Enums.engineTypes.CARD_PENDING) states.Add((int)info["cardState"] + (i < 200 ? 0 : 1000));
                 else states.Add(state);
             }
-            Assert.Contains(205, states);
-            Assert.Contains(106, states);
-            Assert.Contains(301, states);
-            Assert.Contains(1307, states);
-            Assert.DoesNotContain(1301, states);
-            Assert.DoesNotContain(307, states);
+            Assert.Contains((int)Enums.engineTypes.FREEKICK, states);
+            Assert.Contains((int)Enums.engineTypes.PENALTY, states);
+            Assert.Contains((int)Enums.engineTypes.YELLOW, states);
+            Assert.Contains(1000 + (int)Enums.engineTypes.SECOND_YELLOW, states);
+            Assert.DoesNotContain(1000 + (int)Enums.engineTypes.YELLOW, states);
+            Assert.DoesNotContain((int)Enums.engineTypes.SECOND_YELLOW, states);
         }
 
         [Fact]
