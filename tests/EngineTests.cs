@@ -19,9 +19,9 @@ namespace Tests {
 
         // an engine in its intro, everyone but the named players out of the way
         static cMatch Scene(Game game, int seed) {
-            Fixture f = LeagueFixture(game);
-            SeFixtureInfo info = Game.BuildFixInfo(f);
-            SeController driver = new SeController { seFixInfo = info, g_matchday_nextfix = f };
+            Fixture fixture = LeagueFixture(game);
+            SeFixtureInfo info = Game.BuildFixInfo(fixture);
+            SeController driver = new SeController { seFixInfo = info, g_matchday_nextfix = fixture };
             driver.sm = new cSoccerEngine(seed, driver);
             driver.initMatch(info);
             foreach (cTeam t in driver.sm.match.teams.Values) {
@@ -32,8 +32,8 @@ namespace Tests {
             return driver.sm.match;
         }
 
-        static void Place(cPlayer p, float x, float y) {
-            p.run = new cRun(new v3d(x, y, 0f), new v3d(0f, 0f, 0f));
+        static void Place(cPlayer player, float x, float y) {
+            player.run = new cRun(new v3d(x, y, 0f), new v3d(0f, 0f, 0f));
         }
 
         [Fact]
@@ -51,19 +51,19 @@ namespace Tests {
             var stats = match.matchStats.teams;
             int goals = 0;
             foreach (var side in new[] { "home", "away" }) {
-                cTeamStats s = stats[side];
-                var entries = s.scorerIDs.SelectMany(id => s.scorerInfo[id].Select(g => (id, g))).ToList();
+                cTeamStats sideStats = stats[side];
+                var entries = sideStats.scorerIDs.SelectMany(id => sideStats.scorerInfo[id].Select(g => (id, g))).ToList();
                 int own = entries.Count(e => e.g.goalType == 300);
                 goals += entries.Count;
                 Assert.All(entries, e => Assert.InRange(e.g.time, 1f, 100 * 60f));
                 Assert.All(entries, e => Assert.NotEqual(e.id, e.g.assister));
-                Assert.InRange(entries.Count - own, 0, s.shotot);
-                Assert.InRange(s.shotot, 0, s.shot);
-                Assert.True(s.poss > 0f);
-                Assert.InRange(s.sub.Count, 0, 3);
-                Assert.All(s.sub, x => Assert.True(x.playerOn > 11 && !match.teams[side].teamPos.ContainsValue(match.teams[side].players[x.playerOff])));
-                Assert.All(s.ycIDs.Where(id => s.ycInfo[id].Count == 2), id => Assert.Contains(id, s.rcIDs));
-                Assert.All(s.rcIDs, id => Assert.True(match.teams[side].players[id].isSentOff));
+                Assert.InRange(entries.Count - own, 0, sideStats.shotot);
+                Assert.InRange(sideStats.shotot, 0, sideStats.shot);
+                Assert.True(sideStats.poss > 0f);
+                Assert.InRange(sideStats.sub.Count, 0, 3);
+                Assert.All(sideStats.sub, x => Assert.True(x.playerOn > 11 && !match.teams[side].teamPos.ContainsValue(match.teams[side].players[x.playerOff])));
+                Assert.All(sideStats.ycIDs.Where(id => sideStats.ycInfo[id].Count == 2), id => Assert.Contains(id, sideStats.rcIDs));
+                Assert.All(sideStats.rcIDs, id => Assert.True(match.teams[side].players[id].isSentOff));
             }
             Assert.Equal(stats["home"].score + stats["away"].score, goals);
             Assert.True(stats["home"].playerStats[2].fitness < info.fixtureInfo.home.players[2].fitness);
@@ -90,10 +90,10 @@ namespace Tests {
             Assert.Equal(0, level.matchStats.teams.Values.Sum(t => t.shootout));
             // the cup tie is the league match up to 90 minutes, then two halves of 15 with a break
             cMatch match = Play(cup, seed);
-            int n = level.stateHistory.Count - 1;
-            Assert.Equal(level.stateHistory.Take(n).Select(s => s.engineState + s.ball.movement), match.stateHistory.Take(n).Select(s => s.engineState + s.ball.movement));
-            Assert.Equal((int)Enums.engineTypes.EXTRATIME, match.stateHistory[n].engineState);
-            Assert.Equal(2, match.stateHistory.Skip(n).Count(s => s.engineState == (int)Enums.engineTypes.HALFTIME || s.engineState == (int)Enums.engineTypes.EXTRATIME));
+            int fullTime = level.stateHistory.Count - 1;
+            Assert.Equal(level.stateHistory.Take(fullTime).Select(s => s.engineState + s.ball.movement), match.stateHistory.Take(fullTime).Select(s => s.engineState + s.ball.movement));
+            Assert.Equal((int)Enums.engineTypes.EXTRATIME, match.stateHistory[fullTime].engineState);
+            Assert.Equal(2, match.stateHistory.Skip(fullTime).Count(s => s.engineState == (int)Enums.engineTypes.HALFTIME || s.engineState == (int)Enums.engineTypes.EXTRATIME));
             Assert.Equal(7200f, match.simTimeToMatchTime(match.time));
             Assert.Equal((int)Enums.engineTypes.FULLTIME, match.engineState);
             cTeamStats home = match.matchStats.teams["home"], away = match.matchStats.teams["away"];
