@@ -48,7 +48,7 @@ namespace Tests {
             for (int i = 0; i < 40000 && !se.matchFinished; i++) {
                 string score = m.matchStats.teams["home"].score + "-" + m.matchStats.teams["away"].score;
                 TimeSpan clock = TimeSpan.FromSeconds(m.simTimeToMatchTime(se.time));
-                bool running = se.matchStarted && m.engineState != 210 && m.engineState != 211;
+                bool running = se.matchStarted && m.engineState != (int)Enums.engineTypes.FULLTIME && m.engineState != (int)Enums.engineTypes.SHOOTOUT_WHISTLE;
                 EngineHost.Frame();
                 Assert.Equal(score, TestGame.Text(Top + "ScorePanel/HomeScore") + "-" + TestGame.Text(Top + "ScorePanel/AwayScore"));
                 if (running) {
@@ -75,7 +75,7 @@ namespace Tests {
                 }
             }
             Assert.True(se.matchFinished && skipped);
-            Assert.Equal(210, m.engineState);
+            Assert.Equal((int)Enums.engineTypes.FULLTIME, m.engineState);
             EngineHost.Frame();
             Assert.Empty(TestGame.Exceptions());
 
@@ -120,7 +120,7 @@ namespace Tests {
             game.g_fixInfo = Game.BuildFixInfo(f);
             game.g_LiveScores = game.g_allGames = new List<Fixture>();
             // a seed that takes the tie to extra time with a goal in it
-            game.g_matchday_seed = Enumerable.Range(1, 40).First(s => Game.PlayFixtureOnEngine(f, game.g_fixInfo, s).stateHistory.SkipWhile(x => x.engineState != 213).Any(x => x.engineState == 52));
+            game.g_matchday_seed = Enumerable.Range(1, 40).First(s => Game.PlayFixtureOnEngine(f, game.g_fixInfo, s).stateHistory.SkipWhile(x => x.engineState != (int)Enums.engineTypes.EXTRATIME).Any(x => x.engineState == (int)Enums.engineTypes.GOAL));
             SceneManager.LoadScene("Match");
             EngineHost.Frames(2);
             SeController se = SeController.instance;
@@ -131,7 +131,7 @@ namespace Tests {
             var shown = new HashSet<string>();
             for (int i = 0; i < 60000 && !se.matchFinished; i++) {
                 float clock = m.simTimeToMatchTime(se.time);
-                bool atBreak = m.engineState == 212, extra = m.half > 1;
+                bool atBreak = m.engineState == (int)Enums.engineTypes.HALFTIME, extra = m.half > 1;
                 EngineHost.Frame();
                 // "ET" once extra time has begun, not in the second half's added time; the extra half-time label at extra time's break
                 Assert.Equal(extra && !atBreak, et.activeSelf);
