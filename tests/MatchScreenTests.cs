@@ -21,20 +21,20 @@ namespace Tests {
             short home = Game.GetCurrentUserClubID();
             int league = Club.GetLeagueDataId(home);
             short[] others = game.g_ClubData.Keys.Where(c => c != home && Club.GetLeagueDataId(c) == league).Take(3).ToArray();
-            Fixture f = new Fixture(game.CurrentDate, home, others[0], (int)CompetitionType.NATIONAL, league, Club.GetAssociationID(home), Club.GetStadiumDataID(home));
-            Fixture other = new Fixture(game.CurrentDate, others[1], others[2], (int)CompetitionType.NATIONAL, league, f.countryid, 0);
+            Fixture fixture = new Fixture(game.CurrentDate, home, others[0], (int)CompetitionType.NATIONAL, league, Club.GetAssociationID(home), Club.GetStadiumDataID(home));
+            Fixture other = new Fixture(game.CurrentDate, others[1], others[2], (int)CompetitionType.NATIONAL, league, fixture.countryid, 0);
             int scorer = ClubPlayer.GetPlayers(others[1])[5];
             other.goal.Add(new Goal { time = 10, playerid = scorer });
             other.goal.Add(new Goal { time = 30, playerid = scorer, type = 4 });
-            game.g_matchday_nextfix = f;
-            game.g_fixInfo = Game.BuildFixInfo(f);
+            game.g_matchday_nextfix = fixture;
+            game.g_fixInfo = Game.BuildFixInfo(fixture);
             game.g_LiveScores = new List<Fixture> { other };
             game.g_allGames = new List<Fixture> { other };
             game.g_LiveTable = new List<short>(Helpers.GetLeagueFromSeason(league).ClubID);
             SceneManager.LoadScene("Match");
             EngineHost.Frames(2);
             SeController se = SeController.instance;
-            cMatch m = se.sm.match;
+            cMatch match = se.sm.match;
             Assert.Equal(game.g_fixInfo.fixtureInfo.home.name, TestGame.Text(Top + "HomeTeam/Name"));
             Assert.Equal("0:00", TestGame.Text(Top + "ScorePanel/Time"));
 
@@ -46,9 +46,9 @@ namespace Tests {
             string liveAt20 = null;
             bool skipped = false;
             for (int i = 0; i < 40000 && !se.matchFinished; i++) {
-                string score = m.matchStats.teams["home"].score + "-" + m.matchStats.teams["away"].score;
-                TimeSpan clock = TimeSpan.FromSeconds(m.simTimeToMatchTime(se.time));
-                bool running = se.matchStarted && m.engineState != (int)Enums.engineTypes.FULLTIME && m.engineState != (int)Enums.engineTypes.SHOOTOUT_WHISTLE;
+                string score = match.matchStats.teams["home"].score + "-" + match.matchStats.teams["away"].score;
+                TimeSpan clock = TimeSpan.FromSeconds(match.simTimeToMatchTime(se.time));
+                bool running = se.matchStarted && match.engineState != (int)Enums.engineTypes.FULLTIME && match.engineState != (int)Enums.engineTypes.SHOOTOUT_WHISTLE;
                 EngineHost.Frame();
                 Assert.Equal(score, TestGame.Text(Top + "ScorePanel/HomeScore") + "-" + TestGame.Text(Top + "ScorePanel/AwayScore"));
                 if (running) {
@@ -62,7 +62,7 @@ namespace Tests {
                     // the referee's or physio's scene is skipped to the end of the engine's state
                     skipped = true;
                     TestGame.Click(Top + "SkipButton");
-                    Assert.Equal(m.time + m.timeTaken, se.time);
+                    Assert.Equal(match.time + match.timeTaken, se.time);
                     Assert.False(GameObject.Find(Top + "SkipButton").activeSelf);
                 }
                 if (i == 100) {
@@ -75,19 +75,19 @@ namespace Tests {
                 }
             }
             Assert.True(se.matchFinished && skipped);
-            Assert.Equal((int)Enums.engineTypes.FULLTIME, m.engineState);
+            Assert.Equal((int)Enums.engineTypes.FULLTIME, match.engineState);
             EngineHost.Frame();
             Assert.Empty(TestGame.Exceptions());
 
             // full time: the final score on the outro, the clock gives way to "FT"
             Transform outro = GameObject.Find("OverlayCanvasMatch/MatchOverlay/OutroScores").transform;
-            Assert.Equal(m.matchStats.teams["home"].score.ToString(), outro.Find("HomeScore").GetComponent<Text>().text);
-            Assert.Equal(m.matchStats.teams["away"].score.ToString(), outro.Find("AwayScore").GetComponent<Text>().text);
+            Assert.Equal(match.matchStats.teams["home"].score.ToString(), outro.Find("HomeScore").GetComponent<Text>().text);
+            Assert.Equal(match.matchStats.teams["away"].score.ToString(), outro.Find("AwayScore").GetComponent<Text>().text);
             Assert.False(GameObject.Find(Top + "ScorePanel/Time").activeSelf);
             Assert.True(GameObject.Find(Top + "ScorePanel/FullTimeString").activeSelf);
 
             // commentary: a line for every goal, passes and shots, the final whistle
-            int goals = m.matchStats.teams["home"].score + m.matchStats.teams["away"].score;
+            int goals = match.matchStats.teams["home"].score + match.matchStats.teams["away"].score;
             Assert.Equal(goals, lines.Count(l => l.StartsWith("GOAL!") || l.StartsWith("Own goal!")));
             Assert.DoesNotContain(lines, l => l.Contains("{") || l.Contains("c-"));
             Assert.Contains(lines, l => l.Contains(" finds "));
@@ -103,7 +103,7 @@ namespace Tests {
             foreach (short club in new[] { home, others[1] }) {
                 Transform row = Enumerable.Range(0, rows.childCount).Select(rows.GetChild).Single(r => r.Find("Club").GetComponent<Text>().text == Club.GetName(club));
                 int slot = Array.IndexOf(table.ClubID, club);
-                int us = club == home ? m.matchStats.teams["home"].score : 1, them = club == home ? m.matchStats.teams["away"].score : 1;
+                int us = club == home ? match.matchStats.teams["home"].score : 1, them = club == home ? match.matchStats.teams["away"].score : 1;
                 Assert.Equal((table.GamesPld[slot] + 1).ToString(), row.Find("Played").GetComponent<Text>().text);
                 Assert.Equal((table.GetPoints(slot) + (us > them ? 3 : us == them ? 1 : 0)).ToString(), row.Find("Points").GetComponent<Text>().text);
             }
@@ -115,23 +115,23 @@ namespace Tests {
             UnityEngine.Object.DontDestroyOnLoad(game.gameObject);
             short home = Game.GetCurrentUserClubID();
             short away = game.g_ClubData.Keys.First(c => c != home && Club.GetLeagueDataId(c) == Club.GetLeagueDataId(home));
-            Fixture f = new Fixture(game.CurrentDate, home, away, (int)CompetitionType.CUP, 0, Club.GetAssociationID(home), Club.GetStadiumDataID(home));
-            game.g_matchday_nextfix = f;
-            game.g_fixInfo = Game.BuildFixInfo(f);
+            Fixture fixture = new Fixture(game.CurrentDate, home, away, (int)CompetitionType.CUP, 0, Club.GetAssociationID(home), Club.GetStadiumDataID(home));
+            game.g_matchday_nextfix = fixture;
+            game.g_fixInfo = Game.BuildFixInfo(fixture);
             game.g_LiveScores = game.g_allGames = new List<Fixture>();
             // a seed that takes the tie to extra time with a goal in it
-            game.g_matchday_seed = Enumerable.Range(1, 40).First(s => Game.PlayFixtureOnEngine(f, game.g_fixInfo, s).stateHistory.SkipWhile(x => x.engineState != (int)Enums.engineTypes.EXTRATIME).Any(x => x.engineState == (int)Enums.engineTypes.GOAL));
+            game.g_matchday_seed = Enumerable.Range(1, 40).First(s => Game.PlayFixtureOnEngine(fixture, game.g_fixInfo, s).stateHistory.SkipWhile(x => x.engineState != (int)Enums.engineTypes.EXTRATIME).Any(x => x.engineState == (int)Enums.engineTypes.GOAL));
             SceneManager.LoadScene("Match");
             EngineHost.Frames(2);
             SeController se = SeController.instance;
-            cMatch m = se.sm.match;
+            cMatch match = se.sm.match;
             TestGame.Click(Top + "MatchControls/Speed");
             TestGame.Click(Top + "MatchControls/Speed");
             GameObject et = GameObject.Find(Top + "ScorePanel/ExtraTimeString"), etBreak = GameObject.Find(Top + "ScorePanel/ExtraHalfTimeString");
             var shown = new HashSet<string>();
             for (int i = 0; i < 60000 && !se.matchFinished; i++) {
-                float clock = m.simTimeToMatchTime(se.time);
-                bool atBreak = m.engineState == (int)Enums.engineTypes.HALFTIME, extra = m.half > 1;
+                float clock = match.simTimeToMatchTime(se.time);
+                bool atBreak = match.engineState == (int)Enums.engineTypes.HALFTIME, extra = match.half > 1;
                 EngineHost.Frame();
                 // "ET" once extra time has begun, not in the second half's added time; the extra half-time label at extra time's break
                 Assert.Equal(extra && !atBreak, et.activeSelf);
@@ -145,9 +145,9 @@ namespace Tests {
             // the saved result holds every goal, those of extra time at their minutes past 90
             EngineHost.Frame();
             Assert.Empty(TestGame.Exceptions());
-            var goals = m.matchStats.teams.Values.SelectMany(t => t.scorerInfo.Values.SelectMany(g => g)).Select(g => (int)Math.Ceiling(g.time / 60f)).OrderBy(x => x);
-            Assert.Equal(goals, f.goal.Select(g => g.time).OrderBy(x => x));
-            Assert.Contains(f.goal, g => g.time > 90);
+            var goals = match.matchStats.teams.Values.SelectMany(t => t.scorerInfo.Values.SelectMany(g => g)).Select(g => (int)Math.Ceiling(g.time / 60f)).OrderBy(x => x);
+            Assert.Equal(goals, fixture.goal.Select(g => g.time).OrderBy(x => x));
+            Assert.Contains(fixture.goal, g => g.time > 90);
         }
 
         [Fact]
