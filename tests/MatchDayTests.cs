@@ -93,12 +93,12 @@ namespace Tests {
             Fixture[] played = new Fixture[2];
             int[] seeds = new int[2];
             for (int i = 0; i < 2; i++) {
-                Fixture f = played[i] = new Fixture(source.Time, source.clubid[0], source.clubid[1], source.competitiontype, source.competitionid, source.countryid, source.stadiumid);
-                Game.PreFixture(f, f.Time);
+                Fixture fixture = played[i] = new Fixture(source.Time, source.clubid[0], source.clubid[1], source.competitiontype, source.competitionid, source.countryid, source.stadiumid);
+                Game.PreFixture(fixture, fixture.Time);
                 seeds[i] = game.g_matchday_seed;
-                game.g_fixInfo = Game.BuildFixInfo(f);
-                cMatch match = Game.PlayFixtureOnEngine(f, game.g_fixInfo, game.g_matchday_seed);
-                Game.SaveFixtureFromSE(ref f, match.matchStats, match.soccerEngine.matchSetup);
+                game.g_fixInfo = Game.BuildFixInfo(fixture);
+                cMatch match = Game.PlayFixtureOnEngine(fixture, game.g_fixInfo, game.g_matchday_seed);
+                Game.SaveFixtureFromSE(ref fixture, match.matchStats, match.soccerEngine.matchSetup);
             }
             Assert.Equal(gameSeed, game.Random.GetSeed());
             Assert.Equal(seeds[0], seeds[1]);
@@ -114,23 +114,23 @@ namespace Tests {
         [Fact]
         public void BansAndInjuriesKeepPlayersOutAndBansAreCountedDownToZero() {
             Game game = TestGame.Start(1);
-            Fixture f = OtherFixture(game);
-            int[] home = ClubPlayer.GetPlayers(f.clubid[0]).ToArray();
-            Dictionary<int, int> bans = game.g_association[f.countryid].MatchBan;
+            Fixture fixture = OtherFixture(game);
+            int[] home = ClubPlayer.GetPlayers(fixture.clubid[0]).ToArray();
+            Dictionary<int, int> bans = game.g_association[fixture.countryid].MatchBan;
             Dictionary<int, int> continental = game.g_continentalCompetitions[0].matchban;
             bans[home[0]] = 1;
             bans[home[1]] = 2;
             continental[home[2]] = 1;
-            game.g_injuries[home[3]] = f.Time.AddDays(3);
+            game.g_injuries[home[3]] = fixture.Time.AddDays(3);
             game.g_injuries[home[4]] = game.CurrentDate;
-            int left = ClubPlayer.GetPlayers(f.clubid[1])[0];
+            int left = ClubPlayer.GetPlayers(fixture.clubid[1])[0];
             bans[left] = 1;
             Player.ReleasePlayer(left);
 
-            Game.PreFixture(f, f.Time);
+            Game.PreFixture(fixture, fixture.Time);
             Assert.Equal(home.Except(new[] { home[0], home[1], home[3] }), game.g_tm[0].players);
             // Short of fit, free players, the side fills its bench with the others.
-            int[] squad = Game.BuildFixInfo(f).fixtureInfo.home.players.Skip(1).Select(p => p.id).ToArray();
+            int[] squad = Game.BuildFixInfo(fixture).fixtureInfo.home.players.Skip(1).Select(p => p.id).ToArray();
             Assert.Equal(18, squad.Length);
             Assert.Equal(game.g_tm[0].players.OrderBy(id => id), squad.Take(17).OrderBy(id => id));
             Assert.False(bans.ContainsKey(home[0]));
@@ -161,10 +161,10 @@ namespace Tests {
         [Fact]
         public void TheMatchsFiguresAreWrittenWithMinutesRoundedUpAndReachThePlayers() {
             Game game = TestGame.Start(1);
-            Fixture f = OtherFixture(game);
+            Fixture fixture = OtherFixture(game);
             game.ManagedClub[0].FacilityLevels[62] = 2;
-            SeFixtureInfo info = game.g_fixInfo = Game.BuildFixInfo(f);
-            Func<int, int> H = i => info.fixtureInfo.home.players[i].id, A = i => info.fixtureInfo.away.players[i].id;
+            SeFixtureInfo info = game.g_fixInfo = Game.BuildFixInfo(fixture);
+            Func<int, int> homePlayer = i => info.fixtureInfo.home.players[i].id, awayPlayer = i => info.fixtureInfo.away.players[i].id;
             cMatchStats stats = new cMatchStats(info.fixtureInfo);
             cTeamStats home = stats.teams["home"], away = stats.teams["away"];
             home.score = 1;
@@ -180,28 +180,28 @@ namespace Tests {
             home.injInfo[3] = new List<cInjInfo> { new cInjInfo { injLen = 10, injType = 2, time = 200f }, new cInjInfo { injLen = 30, injType = 5, time = 1201f } };
             home.sub.Add(new cSubInfo { playerOn = 12, playerOff = 3, time = 2701f });
             // Four yellow cards earlier in the league: this one is his fifth.
-            All(game).First(g => g.competitiontype == f.competitiontype && g.competitionid == f.competitionid && g != f).yellow.AddRange(Enumerable.Range(0, 4).Select(_ => new GameEvent { playerid = A(4) }));
+            All(game).First(g => g.competitiontype == fixture.competitiontype && g.competitionid == fixture.competitionid && g != fixture).yellow.AddRange(Enumerable.Range(0, 4).Select(_ => new GameEvent { playerid = awayPlayer(4) }));
 
-            game.SaveResult(f, stats, new cMatchSetup(18));
-            Assert.Equal(new byte[] { 40, 60 }, f.possession);
-            Assert.Equal(new[] { 1, 0 }, f.score);
-            Assert.Equal((H(9), 2, 1), (f.goal[0].playerid, f.goal[0].time, f.goal[0].type));
-            Assert.Equal((H(10), 2), (f.assist[0].playerid, f.assist[0].time));
-            Assert.Equal((A(4), 60), (f.yellow[0].playerid, f.yellow[0].time));
-            Assert.Equal((A(5), 1), (f.red[0].playerid, f.red[0].time));
-            Assert.Equal((H(3), 21, 25, 5), (f.injury[0].playerid, f.injury[0].time, f.injury[0].length, f.injury[0].type));
-            Assert.Equal((H(12), H(3), 46), (f.sub[0].playeronid, f.sub[0].playeroffid, f.sub[0].time));
-            Assert.Equal(new short[] { 0, 46, -1 }, new[] { f.tm1_timestarted[2], f.tm1_timestarted[11], f.tm1_timestarted[12] });
-            Assert.Equal(new short[] { 46, 90 }, new[] { f.tm1_timefinished[2], f.tm1_timefinished[11] });
-            Assert.Equal(H(9), f.manofmatch);
+            game.SaveResult(fixture, stats, new cMatchSetup(18));
+            Assert.Equal(new byte[] { 40, 60 }, fixture.possession);
+            Assert.Equal(new[] { 1, 0 }, fixture.score);
+            Assert.Equal((homePlayer(9), 2, 1), (fixture.goal[0].playerid, fixture.goal[0].time, fixture.goal[0].type));
+            Assert.Equal((homePlayer(10), 2), (fixture.assist[0].playerid, fixture.assist[0].time));
+            Assert.Equal((awayPlayer(4), 60), (fixture.yellow[0].playerid, fixture.yellow[0].time));
+            Assert.Equal((awayPlayer(5), 1), (fixture.red[0].playerid, fixture.red[0].time));
+            Assert.Equal((homePlayer(3), 21, 25, 5), (fixture.injury[0].playerid, fixture.injury[0].time, fixture.injury[0].length, fixture.injury[0].type));
+            Assert.Equal((homePlayer(12), homePlayer(3), 46), (fixture.sub[0].playeronid, fixture.sub[0].playeroffid, fixture.sub[0].time));
+            Assert.Equal(new short[] { 0, 46, -1 }, new[] { fixture.tm1_timestarted[2], fixture.tm1_timestarted[11], fixture.tm1_timestarted[12] });
+            Assert.Equal(new short[] { 46, 90 }, new[] { fixture.tm1_timefinished[2], fixture.tm1_timefinished[11] });
+            Assert.Equal(homePlayer(9), fixture.manofmatch);
 
-            Assert.True(Player.IsInjured(H(3), f.Time.Date.AddDays(24)));
-            Assert.False(Player.IsInjured(H(3), f.Time.Date.AddDays(25)));
-            foreach (int banned in new[] { A(4), A(5) }) Assert.True(Player.IsSuspended(banned, f.countryid, f.competitiontype, f.competitionid));
-            Assert.False(Player.IsSuspended(A(6), f.countryid, f.competitiontype, f.competitionid));
+            Assert.True(Player.IsInjured(homePlayer(3), fixture.Time.Date.AddDays(24)));
+            Assert.False(Player.IsInjured(homePlayer(3), fixture.Time.Date.AddDays(25)));
+            foreach (int banned in new[] { awayPlayer(4), awayPlayer(5) }) Assert.True(Player.IsSuspended(banned, fixture.countryid, fixture.competitiontype, fixture.competitionid));
+            Assert.False(Player.IsSuspended(awayPlayer(6), fixture.countryid, fixture.competitiontype, fixture.competitionid));
 
             // With no possession counted the split is even.
-            Fixture other = All(game).First(g => g != f && g.possession[0] == 0);
+            Fixture other = All(game).First(g => g != fixture && g.possession[0] == 0);
             game.g_fixInfo = Game.BuildFixInfo(other);
             Game.SaveFixtureFromSE(ref other, new cMatchStats(game.g_fixInfo.fixtureInfo), new cMatchSetup(18));
             Assert.Equal(new byte[] { 50, 50 }, other.possession);
