@@ -117,7 +117,7 @@ namespace Tests {
             Fixture fixture = OtherFixture(game);
             int[] home = ClubPlayer.GetPlayers(fixture.clubid[0]).ToArray();
             Dictionary<int, int> bans = game.g_association[fixture.countryid].MatchBan;
-            Dictionary<int, int> continental = game.g_continentalCompetitions[0].matchban;
+            Dictionary<int, int> continental = game.g_continentalCompetitions[(int)ContinentalCompetitionId.CHAMPIONS_LEAGUE].matchban;
             bans[home[0]] = 1;
             bans[home[1]] = 2;
             continental[home[2]] = 1;
