@@ -213,14 +213,14 @@ namespace Tests {
         public void MessagesAreDatedBuiltFromTheirParamsAndNotStoredWhileDisabled() {
             Game game = TestGame.Start(1);
             List<Message> inbox = game.ManagedClub[0].messages;
-            Message m = Messages.Add((Int16)MessageId.PROGRESS_GENERIC, "Well done");
-            Assert.Same(m, inbox.Last());
-            Assert.Equal(game.CurrentDate, m.Date);
-            Assert.Equal(Translation.GetText("msg-progress-title"), m.Text);
-            Assert.Equal("Well done", m.FullText);
-            m.FullText = null;
+            Message message = Messages.Add((Int16)MessageId.PROGRESS_GENERIC, "Well done");
+            Assert.Same(message, inbox.Last());
+            Assert.Equal(game.CurrentDate, message.Date);
+            Assert.Equal(Translation.GetText("msg-progress-title"), message.Text);
+            Assert.Equal("Well done", message.FullText);
+            message.FullText = null;
             Messages.RefreshMessageContent();
-            Assert.Equal("Well done", m.FullText);
+            Assert.Equal("Well done", message.FullText);
             int count = inbox.Count;
             Messages.Disable();
             Assert.Null(Messages.Add((Int16)MessageId.PROGRESS_GENERIC, "Lost"));
