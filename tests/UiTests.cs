@@ -208,15 +208,15 @@ namespace Tests {
         public void TheTransfersPanelShowsTheSeasonsBigMovesInTheWindow() {
             Game game = TestGame.Start();
             short club = Game.GetCurrentUserClubID();
-            List<int> p = ClubPlayer.GetPlayers(club);
-            foreach (int id in p.Take(5)) game.g_PlayerData[id].Rating = 60;
-            game.g_PlayerData[p[2]].Rating = 95;
-            game.g_PlayerData[p[4]].Rating = 95;
+            List<int> squad = ClubPlayer.GetPlayers(club);
+            foreach (int id in squad.Take(5)) game.g_PlayerData[id].Rating = 60;
+            game.g_PlayerData[squad[2]].Rating = 95;
+            game.g_PlayerData[squad[4]].Rating = 95;
             Transfer Move(int player, int amount, int month, int day) =>
                 new Transfer { Date = new DateTime(2018, month, day), ClubIDOld = 0, ClubIDNew = club, PlayersIn = { player }, Amount = amount };
             game.g_transferhistory.AddRange(new[] {
-                Move(p[0], 25000000, 8, 5), Move(p[1], 1000000, 8, 6), Move(p[2], (int)Transfers.TRANSFER_STATUS.LOAN_EXTENDED, 8, 7),
-                Move(p[3], 30000000, 7, 1), Move(p[0], 21000000, 8, 12), Move(p[4], 0, 8, 15)
+                Move(squad[0], 25000000, 8, 5), Move(squad[1], 1000000, 8, 6), Move(squad[2], (int)Transfers.TRANSFER_STATUS.LOAN_EXTENDED, 8, 7),
+                Move(squad[3], 30000000, 7, 1), Move(squad[0], 21000000, 8, 12), Move(squad[4], 0, 8, 15)
             });
             game.CurrentDate = new DateTime(2018, 8, 20);
             UI.GetInstance().ChangeScreen(4);
@@ -224,7 +224,7 @@ namespace Tests {
             Transform container = GameObject.Find(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer").transform;
             Assert.Equal(new[] { "TransferRow", "TransferRow0", "TransferRow1" }, container.Cast<Transform>().Select(t => t.name));
             Assert.Equal("Free Agent", TestGame.Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow0/Fee"));
-            Assert.Equal(Player.GetName(p[0], false),
+            Assert.Equal(Player.GetName(squad[0], false),
                 TestGame.Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow1/PlayerCard/PlayerNameBox/Text"));
             Assert.Equal("£21M", TestGame.Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow1/Fee"));
 
