@@ -19,7 +19,7 @@ namespace Tests {
             short club = Game.GetCurrentUserClubID();
             game.ManagedClub[0].FacilityLevels[3] = 2;
             game.sendUserProgressMessage();
-            UI.GetInstance().ChangeScreen(4);
+            UI.GetInstance().ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
 
             Fixture next = game.GetNextFixture(club).fixture;
             bool home = next.clubid[0] == club;
@@ -57,7 +57,7 @@ namespace Tests {
             // league 2 sends two of its ten up; the rows, untinted again, are drawn for its top club
             for (int n = 1; n <= 9; n++) row(n).color = Color.white;
             game.ManagedClub[0].ClubID = game.g_LeagueData[2].ClubIDs[0];
-            UI.GetInstance().ChangeScreen(4);
+            UI.GetInstance().ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
             Assert.Equal(new[] { true, true, false }, new[] { 1, 2, 3 }.Select(n => row(n).color.Equals(green)));
         }
 
@@ -70,14 +70,14 @@ namespace Tests {
                 .SelectMany(set => set.Fixtures.Where(f => f.clubid.Contains(club)).Select(f => (set.Date, f))).ToList();
             bool firstHome = fixtures[0].f.clubid[0] == club;
             game.CurrentDate = fixtures.First(x => (x.f.clubid[0] == club) != firstHome).Date;
-            ui.ChangeScreen(4);
+            ui.ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
 
             TestGame.Click(Fix + (firstHome ? "AwayTeamName" : "HomeTeamName"));
-            Assert.Equal(4, ui.g_currentscreen);
+            Assert.Equal(Constants.Screens.CLUB_OVERVIEW, ui.g_currentscreen);
             TestGame.Click(Home + "CentreElements/NextFixture");
-            Assert.Equal(11, ui.g_currentscreen);
+            Assert.Equal(Constants.Screens.CLUB_FIXTURES, ui.g_currentscreen);
             TestGame.Click(SideBar + "BackBtn");
-            Assert.Equal(4, ui.g_currentscreen);
+            Assert.Equal(Constants.Screens.CLUB_OVERVIEW, ui.g_currentscreen);
         }
 
         [Fact]
@@ -85,15 +85,15 @@ namespace Tests {
             TestGame.Start();
             UI ui = UI.GetInstance();
             var buttons = new (string, int, string)[] {
-                ("Menu/Panel/Club", 9, "Squad"), ("ClubTabs/ScheduleTab", 11, "Schedule"), ("ClubTabs/FinanceTab", 1, "Finances"),
-                ("ClubTabs/ClubTransfersTab", 40, "Club Transfers"), ("ClubTabs/ManagerTab", 15, "Manager"),
-                ("Menu/Panel/Facilities", 45, "Facilities"), ("FacilitiesTabs/Training", 13, "Training"),
-                ("FacilitiesTabs/Scouting", 20, "Scouting"), ("FacilitiesTabs/Stadium", 43, null),
-                ("Menu/Panel/Competitions", 12, "League Tables"), ("CompetitionTabs/CupTab", 2, "Cups"),
-                ("CompetitionTabs/ContinentalCup0", 3, "Continental"), ("Menu/Panel/Search", 6, "Player Search"),
-                ("SearchTabs/SearchWorld", 5, "World Search"), ("SearchTabs/SearchClub", 50, "Club Search"),
-                ("Menu/Panel/Tactics", 14, "Tactics"), ("Menu/Panel/Community", 51, "Community"),
-                ("Menu/Panel/Transfers", 47, "Transfers"), ("TransfersTabs/LoanList", 47, "Transfers")
+                ("Menu/Panel/Club", Constants.Screens.SQUAD, "Squad"), ("ClubTabs/ScheduleTab", Constants.Screens.CLUB_FIXTURES, "Schedule"), ("ClubTabs/FinanceTab", Constants.Screens.CLUB_FINANCES, "Finances"),
+                ("ClubTabs/ClubTransfersTab", Constants.Screens.CLUB_TRANSFERS, "Club Transfers"), ("ClubTabs/ManagerTab", Constants.Screens.MANAGERS, "Manager"),
+                ("Menu/Panel/Facilities", Constants.Screens.CLUB_FACILITIES, "Facilities"), ("FacilitiesTabs/Training", Constants.Screens.TRAINING, "Training"),
+                ("FacilitiesTabs/Scouting", Constants.Screens.SCOUTING, "Scouting"), ("FacilitiesTabs/Stadium", Constants.Screens.STADIUM, null),
+                ("Menu/Panel/Competitions", Constants.Screens.LEAGUE_TABLES, "League Tables"), ("CompetitionTabs/CupTab", Constants.Screens.CUP_TABLES, "Cups"),
+                ("CompetitionTabs/ContinentalCup0", Constants.Screens.CONTINENTAL_COMP, "Continental"), ("Menu/Panel/Search", Constants.Screens.CLUB_SEARCH, "Player Search"),
+                ("SearchTabs/SearchWorld", Constants.Screens.WORLD_SEARCH, "World Search"), ("SearchTabs/SearchClub", Constants.Screens.SEARCH_CLUB, "Club Search"),
+                ("Menu/Panel/Tactics", Constants.Screens.TACTICS, "Tactics"), ("Menu/Panel/Community", 51, "Community"),
+                ("Menu/Panel/Transfers", Constants.Screens.TRANSFER_MANAGER, "Transfers"), ("TransfersTabs/LoanList", Constants.Screens.TRANSFER_MANAGER, "Transfers")
             };
             foreach (var (button, screen, title) in buttons) {
                 TestGame.Click(SideBar + button);
@@ -103,7 +103,7 @@ namespace Tests {
             TabsBlue tabs = UI.secondSideBars[SecondSideBars.TransferTabs].GetComponent<TabsBlue>();
             Assert.Equal((int)TransferScreen.ScreenTypes.LoanList, tabs.selectedIndex);
             TestGame.Click(SideBar + "BackBtn");
-            Assert.Equal(47, ui.g_currentscreen);
+            Assert.Equal(Constants.Screens.TRANSFER_MANAGER, ui.g_currentscreen);
             Assert.Equal((int)TransferScreen.ScreenTypes.TransferList, tabs.selectedIndex);
             TestGame.Click(SideBar + "BackBtn");
             Assert.Equal(51, ui.g_currentscreen);
@@ -117,11 +117,11 @@ namespace Tests {
             TestGame.Click(SideBar + "Menu/Panel/Club");
             TestGame.Click(SideBar + "ClubTabs/ScheduleTab");
             TestGame.Click(SideBar + "BackBtn");
-            Assert.Equal(9, ui.g_currentscreen);
+            Assert.Equal(Constants.Screens.SQUAD, ui.g_currentscreen);
             TestGame.Click(SideBar + "ClubTabs/ScheduleTab");
             TestGame.Click("OverlayCanvas/TopBar/Home");
             TestGame.Click(SideBar + "BackBtn");
-            Assert.Equal(4, ui.g_currentscreen);
+            Assert.Equal(Constants.Screens.CLUB_OVERVIEW, ui.g_currentscreen);
         }
 
         [Fact]
@@ -163,13 +163,13 @@ namespace Tests {
             Assert.Equal(Game.PackState.Offline, game.freePackState);
 
             game.freePackDate = now - 14500;
-            ui.ChangeScreen(4);
+            ui.ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
             ui.overviewScreen.updateFreePackCountDown();
             Assert.Equal(Game.PackState.PackAvailable, game.freePackState);
             Assert.True(GameObject.Find(slot + "FreeBonus/OpenImage").activeSelf);
 
             game.freePackDate = now - 100;
-            ui.ChangeScreen(4);
+            ui.ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
             ui.overviewScreen.updateFreePackCountDown();
             Assert.Equal(Game.PackState.WaitForNextPack, game.freePackState);
             Assert.Equal("3:58", TestGame.Text(slot + "FreeBonus/Image/hmTimer"));
@@ -192,7 +192,7 @@ namespace Tests {
                 played.tm1_playerid[i] = squad[i];
                 for (int g = 0; g <= i; g++) played.goal.Add(new Goal { playerid = squad[i] });
             }
-            UI.GetInstance().ChangeScreen(4);
+            UI.GetInstance().ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
             TestGame.Click(Home + "LeftElements/Stats/RightScroll");
 
             string rows = Home + "LeftElements/Stats/Container/Stats/";
@@ -219,7 +219,7 @@ namespace Tests {
                 Move(squad[3], 30000000, 7, 1), Move(squad[0], 21000000, 8, 12), Move(squad[4], 0, 8, 15)
             });
             game.CurrentDate = new DateTime(2018, 8, 20);
-            UI.GetInstance().ChangeScreen(4);
+            UI.GetInstance().ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
 
             Transform container = GameObject.Find(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer").transform;
             Assert.Equal(new[] { "TransferRow", "TransferRow0", "TransferRow1" }, container.Cast<Transform>().Select(t => t.name));
@@ -229,7 +229,7 @@ namespace Tests {
             Assert.Equal("£21M", TestGame.Text(Home + "LeftElements/Stats/Container/Transfers/TransfersContainer/TransferRow1/Fee"));
 
             game.CurrentDate = new DateTime(2018, 10, 20);
-            UI.GetInstance().ChangeScreen(4);
+            UI.GetInstance().ChangeScreen(Constants.Screens.CLUB_OVERVIEW);
             Assert.Equal("League Table", TestGame.Text(Home + "LeftElements/Stats/Header/Text"));
             Assert.Empty(TestGame.Exceptions());
         }
