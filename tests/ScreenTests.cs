@@ -49,39 +49,39 @@ namespace Tests {
             int first = Club.GetPlayers(me)[0];
             Assert.Equal(Club.GetPlayers(me).Count, Rows(Constants.Screens.SQUAD, "Players"));
             Assert.Equal(new[] { Player.GetName(first, false), Player.GetPositionText(first), Player.GetRating(first).ToString() },
-                new[] { T(9, "Players/Row0/Name"), T(9, "Players/Row0/Position"), T(9, "Players/Row0/Rating") });
+                new[] { T(Constants.Screens.SQUAD, "Players/Row0/Name"), T(Constants.Screens.SQUAD, "Players/Row0/Position"), T(Constants.Screens.SQUAD, "Players/Row0/Rating") });
 
             ui.ChangeScreen(Constants.Screens.CLUB_FIXTURES);
-            Assert.Equal(FixturesOf(me).Count, Rows(11, "Fixtures"));
+            Assert.Equal(FixturesOf(me).Count, Rows(Constants.Screens.CLUB_FIXTURES, "Fixtures"));
             Assert.Equal(new[] { Club.GetName(opp), "2 - 1", Helpers.FormatShortDateForVersion(played.Time) },
-                new[] { T(11, "Fixtures/Row0/Opponent"), T(11, "Fixtures/Row0/Result"), T(11, "Fixtures/Row0/Date") });
-            Assert.Equal(FixturesOf(me)[1].Time.ToString("HH:mm"), T(11, "Fixtures/Row1/Result"));
+                new[] { T(Constants.Screens.CLUB_FIXTURES, "Fixtures/Row0/Opponent"), T(Constants.Screens.CLUB_FIXTURES, "Fixtures/Row0/Result"), T(Constants.Screens.CLUB_FIXTURES, "Fixtures/Row0/Date") });
+            Assert.Equal(FixturesOf(me)[1].Time.ToString("HH:mm"), T(Constants.Screens.CLUB_FIXTURES, "Fixtures/Row1/Result"));
 
             ui.ChangeScreen(Constants.Screens.LEAGUE_TABLES);
             Assert.Equal(new[] { Club.GetName(played.clubid[0]), "1", "1", "3" },
-                new[] { T(12, "Table/Row0/ClubName"), T(12, "Table/Row0/P"), T(12, "Table/Row0/GD"), T(12, "Table/Row0/Pts") });
-            Assert.Equal(Club.GetName(played.clubid[1]), T(12, "Table/Row9/ClubName"));
+                new[] { T(Constants.Screens.LEAGUE_TABLES, "Table/Row0/ClubName"), T(Constants.Screens.LEAGUE_TABLES, "Table/Row0/P"), T(Constants.Screens.LEAGUE_TABLES, "Table/Row0/GD"), T(Constants.Screens.LEAGUE_TABLES, "Table/Row0/Pts") });
+            Assert.Equal(Club.GetName(played.clubid[1]), T(Constants.Screens.LEAGUE_TABLES, "Table/Row9/ClubName"));
 
             ui.ChangeScreen(Constants.Screens.CLUB_FINANCES);
-            Assert.Equal(Helpers.GetValueText(12000000, false), T(1, "Balance"));
-            Assert.Equal(Helpers.GetValueText(3000000, false), T(1, "TransferBudget"));
+            Assert.Equal(Helpers.GetValueText(12000000, false), T(Constants.Screens.CLUB_FINANCES, "Balance"));
+            Assert.Equal(Helpers.GetValueText(3000000, false), T(Constants.Screens.CLUB_FINANCES, "TransferBudget"));
 
             ui.ChangeScreen(Constants.Screens.MATCH_REPORT, new MatchReportScreenStackOpts { fixture = played });
             Assert.Equal(new[] { "2 - 1", "10'", Club.GetName(played.clubid[0]), "80'", Club.GetName(played.clubid[1]), Player.GetName(away, true) },
-                new[] { T(49, "Score"), T(49, "Goals/Row0/Minute"), T(49, "Goals/Row0/Club"), T(49, "Goals/Row1/Minute"),
-                    T(49, "Goals/Row1/Club"), T(49, "YellowCards/Row0/Player") });
+                new[] { T(Constants.Screens.MATCH_REPORT, "Score"), T(Constants.Screens.MATCH_REPORT, "Goals/Row0/Minute"), T(Constants.Screens.MATCH_REPORT, "Goals/Row0/Club"), T(Constants.Screens.MATCH_REPORT, "Goals/Row1/Minute"),
+                    T(Constants.Screens.MATCH_REPORT, "Goals/Row1/Club"), T(Constants.Screens.MATCH_REPORT, "YellowCards/Row0/Player") });
 
             // A status code is no move: only the signing is listed, with its fee.
             ui.ChangeScreen(Constants.Screens.CLUB_TRANSFERS);
-            Assert.Equal(1, Rows(40, "TransfersIn"));
+            Assert.Equal(1, Rows(Constants.Screens.CLUB_TRANSFERS, "TransfersIn"));
             Assert.Equal(new[] { Player.GetName(signed, false), Club.GetName(opp), Helpers.GetValueText(5000000, true) },
-                new[] { T(40, "TransfersIn/Row0/Player"), T(40, "TransfersIn/Row0/From"), T(40, "TransfersIn/Row0/Fee") });
+                new[] { T(Constants.Screens.CLUB_TRANSFERS, "TransfersIn/Row0/Player"), T(Constants.Screens.CLUB_TRANSFERS, "TransfersIn/Row0/From"), T(Constants.Screens.CLUB_TRANSFERS, "TransfersIn/Row0/Fee") });
 
             Cup cup = game.g_season.GetCup(game.ManagedCountry, 0);
             ui.ChangeScreen(Constants.Screens.CUP_TABLES, cup);
-            Assert.Equal(cup.Name, T(2, "CupName"));
-            Assert.Equal(cup.Ties.Count, Rows(2, "Ties"));
-            Assert.Equal(Club.GetName(cup.Ties.OrderBy(t => t.Time).First().clubid[0]), T(2, "Ties/Row0/Home"));
+            Assert.Equal(cup.Name, T(Constants.Screens.CUP_TABLES, "CupName"));
+            Assert.Equal(cup.Ties.Count, Rows(Constants.Screens.CUP_TABLES, "Ties"));
+            Assert.Equal(Club.GetName(cup.Ties.OrderBy(t => t.Time).First().clubid[0]), T(Constants.Screens.CUP_TABLES, "Ties/Row0/Home"));
             Assert.Empty(TestGame.Exceptions());
         }
 
@@ -94,7 +94,7 @@ namespace Tests {
             for (int i = 0; i < league.NumClubs; i++) {
                 Club club = game.g_ClubData[league.ClubID[league.ClubIX[i]]];
                 Assert.Same(game.cachedClubImages[club.LogoFilename].sprite,
-                    UI.screens[12].transform.Find("Table/Row" + i + "/ClubBadge").GetComponent<Image>().sprite);
+                    UI.screens[Constants.Screens.LEAGUE_TABLES].transform.Find("Table/Row" + i + "/ClubBadge").GetComponent<Image>().sprite);
             }
         }
 
@@ -103,15 +103,15 @@ namespace Tests {
             Game game = TestGame.Start();
             TestGame.Click("OverlayCanvas/SideBar/Menu/Panel/Transfers");
             Assert.Equal(new[] { Player.GetName(25, false), Club.GetName(Player.GetClubID(25)), Player.GetName(65, false) },
-                new[] { T(47, "List/Row0/Name"), T(47, "List/Row0/Club"), T(47, "List/Row2/Name") });
-            Assert.Equal(3, Rows(47, "List"));
+                new[] { T(Constants.Screens.TRANSFER_MANAGER, "List/Row0/Name"), T(Constants.Screens.TRANSFER_MANAGER, "List/Row0/Club"), T(Constants.Screens.TRANSFER_MANAGER, "List/Row2/Name") });
+            Assert.Equal(3, Rows(Constants.Screens.TRANSFER_MANAGER, "List"));
             Assert.True(Transfers.IsOnTransferList(47));
 
             // A listed player who has moved to another club is no longer on offer.
             game.g_playerclub[85] = Game.GetCurrentUserClubID();
             TestGame.Click("OverlayCanvas/SideBar/TransfersTabs/LoanList");
-            Assert.Equal(1, Rows(47, "List"));
-            Assert.Equal(Player.GetName(33, false), T(47, "List/Row0/Name"));
+            Assert.Equal(1, Rows(Constants.Screens.TRANSFER_MANAGER, "List"));
+            Assert.Equal(Player.GetName(33, false), T(Constants.Screens.TRANSFER_MANAGER, "List/Row0/Name"));
             Assert.False(Transfers.IsOnTransferList(33));
         }
 
@@ -125,16 +125,16 @@ namespace Tests {
             // The club is chosen as UI.DrawClubScreen chooses it, before its squad opens.
             ui.oppClubID = opp;
             ui.ChangeScreen(Constants.Screens.UNMANAGED_SQUAD, new SquadScreenStackOpts { clubID = opp });
-            Assert.Equal(players.Count, Rows(21, "Players"));
-            Assert.Equal(Player.GetName(players.Last(), false), T(21, "Players/Row" + (players.Count - 1) + "/Name"));
+            Assert.Equal(players.Count, Rows(Constants.Screens.UNMANAGED_SQUAD, "Players"));
+            Assert.Equal(Player.GetName(players.Last(), false), T(Constants.Screens.UNMANAGED_SQUAD, "Players/Row" + (players.Count - 1) + "/Name"));
 
             ui.ChangeScreen(Constants.Screens.UNMANAGED_CLUB_SCHEDULE, opp);
-            Assert.Equal(FixturesOf(opp).Count, Rows(23, "Fixtures"));
+            Assert.Equal(FixturesOf(opp).Count, Rows(Constants.Screens.UNMANAGED_CLUB_SCHEDULE, "Fixtures"));
             Fixture first = FixturesOf(opp)[0];
-            Assert.Equal(Club.GetName(first.clubid[first.clubid[0] == opp ? 1 : 0]), T(23, "Fixtures/Row0/Opponent"));
+            Assert.Equal(Club.GetName(first.clubid[first.clubid[0] == opp ? 1 : 0]), T(Constants.Screens.UNMANAGED_CLUB_SCHEDULE, "Fixtures/Row0/Opponent"));
 
             ui.ChangeScreen(Constants.Screens.UNMANAGED_STADIUM, new StadiumScreenStackOpts { clubID = opp });
-            Assert.Equal(StadiumData.GetName(Club.GetStadiumDataID(opp)), T(25, "StadiumName"));
+            Assert.Equal(StadiumData.GetName(Club.GetStadiumDataID(opp)), T(Constants.Screens.UNMANAGED_STADIUM, "StadiumName"));
             Assert.Empty(TestGame.Exceptions());
         }
 
@@ -146,15 +146,15 @@ namespace Tests {
             FacilityUnlockable unlockable = tree.branches[0].unlockables[0];
 
             ui.ChangeScreen(Constants.Screens.TRAINING, new FacilityScreenStackOpts { forceScreen = 1 });
-            Assert.Equal(tree.branches.Count, Rows(13, "TreeContainer"));
-            Assert.Equal("0/" + unlockable.maxLevel, T(13, "TreeContainer/Branch0/Unlockables/Row0/Level"));
-            Assert.True(UI.screens[13].transform.Find("TreeContainer").gameObject.activeSelf);
+            Assert.Equal(tree.branches.Count, Rows(Constants.Screens.TRAINING, "TreeContainer"));
+            Assert.Equal("0/" + unlockable.maxLevel, T(Constants.Screens.TRAINING, "TreeContainer/Branch0/Unlockables/Row0/Level"));
+            Assert.True(UI.screens[Constants.Screens.TRAINING].transform.Find("TreeContainer").gameObject.activeSelf);
 
             game.ManagedClub[0].FacilityLevels[unlockable.id] = 1;
             ui.ChangeScreen(Constants.Screens.TRAINING);
-            Assert.Equal("1/" + unlockable.maxLevel, T(13, "TreeContainer/Branch0/Unlockables/Row0/Level"));
-            Assert.Equal("1/" + Facilities.GetFacilityTotalLevels((int)Facilities.FaciltyTypes.training), T(13, "Levels"));
-            Assert.False(UI.screens[13].transform.Find("TreeContainer").gameObject.activeSelf);
+            Assert.Equal("1/" + unlockable.maxLevel, T(Constants.Screens.TRAINING, "TreeContainer/Branch0/Unlockables/Row0/Level"));
+            Assert.Equal("1/" + Facilities.GetFacilityTotalLevels((int)Facilities.FaciltyTypes.training), T(Constants.Screens.TRAINING, "Levels"));
+            Assert.False(UI.screens[Constants.Screens.TRAINING].transform.Find("TreeContainer").gameObject.activeSelf);
         }
 
         [Fact]
@@ -175,13 +175,13 @@ namespace Tests {
             Cup cup = game.g_season.GetCup(game.ManagedCountry, 0);
             cup.DrawIsDue = true;
             ui.ChangeScreen(Constants.Screens.CUP_DRAW, cup);
-            Assert.Equal(cup.ClubsThrough.Count, Rows(36, "Clubs"));
-            Assert.Equal(0, Rows(36, "Ties"));
+            Assert.Equal(cup.ClubsThrough.Count, Rows(Constants.Screens.CUP_DRAW, "Clubs"));
+            Assert.Equal(0, Rows(Constants.Screens.CUP_DRAW, "Ties"));
 
             cup.DrawIsDue = false;
             ui.ChangeScreen(Constants.Screens.CUP_DRAW, cup);
-            Assert.Equal(0, Rows(36, "Clubs"));
-            Assert.Equal(cup.Ties.Count, Rows(36, "Ties"));
+            Assert.Equal(0, Rows(Constants.Screens.CUP_DRAW, "Clubs"));
+            Assert.Equal(cup.Ties.Count, Rows(Constants.Screens.CUP_DRAW, "Ties"));
         }
     }
 }
