@@ -42,34 +42,34 @@ namespace Tests {
         public void TheYouthScreenShowsTheAcademysPlayersOrNoneAndTheTree() {
             Game game = TestGame.Start();
             OpenYouth();
-            Assert.Equal("Youth Players (0/3)", T(41, "YouthContainer/titlebox/Text"));
-            Assert.True(At(41, "YouthContainer/YouthResults/None").activeSelf);
-            Assert.False(At(41, "YouthContainer/YouthResults/ScrollView").activeSelf);
+            Assert.Equal("Youth Players (0/3)", T(Constants.Screens.YOUTH, "YouthContainer/titlebox/Text"));
+            Assert.True(At(Constants.Screens.YOUTH, "YouthContainer/YouthResults/None").activeSelf);
+            Assert.False(At(Constants.Screens.YOUTH, "YouthContainer/YouthResults/ScrollView").activeSelf);
 
             game.ManagedClub[0].FacilityLevels[44] = 1;
             int id = Promote(0);
             Assert.Equal(1, YouthAcademy.GetNumUnviewedYouthPlayers());
             OpenYouth();
             Assert.Equal(0, YouthAcademy.GetNumUnviewedYouthPlayers());
-            Assert.Equal("Youth Players (1/4)", T(41, "YouthContainer/titlebox/Text"));
-            Assert.True(At(41, "YouthContainer/YouthResults/ScrollView").activeSelf);
-            Assert.False(At(41, "YouthContainer/YouthResults/None").activeSelf);
+            Assert.Equal("Youth Players (1/4)", T(Constants.Screens.YOUTH, "YouthContainer/titlebox/Text"));
+            Assert.True(At(Constants.Screens.YOUTH, "YouthContainer/YouthResults/ScrollView").activeSelf);
+            Assert.False(At(Constants.Screens.YOUTH, "YouthContainer/YouthResults/None").activeSelf);
             string card = "YouthContainer/YouthResults/ScrollView/Cards/" + id;
             PlayerData player = game.g_PlayerData[id];
             Assert.Equal(new[] { Player.GetName(id, false), Club.GetName(Game.GetCurrentUserClubID()), "Age 17", "Potential " + player.Potential },
-                new[] { "PlayerNameBox/Text", "Club", "Age", "Potential" }.Select(p => T(41, card + "/" + p)));
+                new[] { "PlayerNameBox/Text", "Club", "Age", "Potential" }.Select(p => T(Constants.Screens.YOUTH, card + "/" + p)));
             int groups = Enum.GetNames(player.Position == 1 ? typeof(GroupedGKAttributes) : typeof(GroupedOutfieldAttributes)).Length;
-            Assert.Equal(groups, Children(41, card + "/Attributes").Length);
-            Assert.Equal(new[] { "Overall", player.Rating.ToString() }, new[] { "Name", "Value" }.Select(c => T(41, card + "/Attributes/Row0/" + c)));
-            Click(At(41, card));
+            Assert.Equal(groups, Children(Constants.Screens.YOUTH, card + "/Attributes").Length);
+            Assert.Equal(new[] { "Overall", player.Rating.ToString() }, new[] { "Name", "Value" }.Select(c => T(Constants.Screens.YOUTH, card + "/Attributes/Row0/" + c)));
+            Click(At(Constants.Screens.YOUTH, card));
             Assert.Equal(Player.GetName(id, false), GameObject.Find("PlayerProfileModal(Clone)/TopPanel/Title").GetComponent<Text>().text);
 
-            Click(At(41, "ToggleButton"));
-            Assert.True(At(41, "TreeContainer").activeSelf);
-            Assert.False(At(41, "YouthContainer").activeSelf);
-            Assert.Equal("View Youth Players", T(41, "ToggleButton/Text"));
-            Assert.Equal(new[] { "academy-size", "1/2" }, new[] { "Name", "Level" }.Select(c => T(41, "TreeContainer/Branch1/Unlockables/Row0/" + c)));
-            Assert.Equal("Youth Academy", T(41, "Title/Text"));
+            Click(At(Constants.Screens.YOUTH, "ToggleButton"));
+            Assert.True(At(Constants.Screens.YOUTH, "TreeContainer").activeSelf);
+            Assert.False(At(Constants.Screens.YOUTH, "YouthContainer").activeSelf);
+            Assert.Equal("View Youth Players", T(Constants.Screens.YOUTH, "ToggleButton/Text"));
+            Assert.Equal(new[] { "academy-size", "1/2" }, new[] { "Name", "Level" }.Select(c => T(Constants.Screens.YOUTH, "TreeContainer/Branch1/Unlockables/Row0/" + c)));
+            Assert.Equal("Youth Academy", T(Constants.Screens.YOUTH, "Title/Text"));
         }
 
         [Fact]
@@ -79,18 +79,18 @@ namespace Tests {
             const string cards = "YouthContainer/YouthResultsChina/ScrollView/Cards";
             int a = Promote(0), b = Promote(1);
             OpenYouth();
-            Assert.Equal(new[] { b.ToString(), a.ToString(), "PlayerCard" }, Children(41, cards));
-            Assert.Equal("Release", T(41, cards + "/" + a + "/ReleaseBtn/Text"));
+            Assert.Equal(new[] { b.ToString(), a.ToString(), "PlayerCard" }, Children(Constants.Screens.YOUTH, cards));
+            Assert.Equal("Release", T(Constants.Screens.YOUTH, cards + "/" + a + "/ReleaseBtn/Text"));
 
-            Click(At(41, cards + "/" + a + "/ReleaseBtn"));
+            Click(At(Constants.Screens.YOUTH, cards + "/" + a + "/ReleaseBtn"));
             Assert.Equal(0, Player.GetClubID(a));
             Assert.DoesNotContain(a, Club.GetPlayers(Game.GetCurrentUserClubID()));
-            Assert.Equal(new[] { b.ToString(), "PlayerCard" }, Children(41, cards));
-            Assert.Equal("Youth Players (1/3)", T(41, "YouthContainer/titlebox/Text"));
+            Assert.Equal(new[] { b.ToString(), "PlayerCard" }, Children(Constants.Screens.YOUTH, cards));
+            Assert.Equal("Youth Players (1/3)", T(Constants.Screens.YOUTH, "YouthContainer/titlebox/Text"));
 
             int c = Promote(2);
             OpenYouth();
-            Assert.Equal(new[] { c.ToString(), b.ToString(), "PlayerCard" }, Children(41, cards));
+            Assert.Equal(new[] { c.ToString(), b.ToString(), "PlayerCard" }, Children(Constants.Screens.YOUTH, cards));
         }
 
         [Fact]
@@ -101,11 +101,11 @@ namespace Tests {
             ui.ChangeScreen(Constants.Screens.CLUB_LIST, 2);
             EngineHost.Frames(1);
             List<short> clubs = game.g_LeagueData[2].ClubIDs;
-            Assert.Equal("Club Search Results", T(7, "Container/TitlePanel/Text"));
-            Assert.Equal(clubs.Select(c => "Club " + c), Children(7, "Container/ScrollView/ClubList").Skip(1));
+            Assert.Equal("Club Search Results", T(Constants.Screens.CLUB_LIST, "Container/TitlePanel/Text"));
+            Assert.Equal(clubs.Select(c => "Club " + c), Children(Constants.Screens.CLUB_LIST, "Container/ScrollView/ClubList").Skip(1));
             string row = "Container/ScrollView/ClubList/Club " + clubs[0];
-            Assert.Equal(Club.GetName(clubs[0]), T(7, row + "/ClubName"));
-            Click(At(7, row));
+            Assert.Equal(Club.GetName(clubs[0]), T(Constants.Screens.CLUB_LIST, row + "/ClubName"));
+            Click(At(Constants.Screens.CLUB_LIST, row));
             Assert.Equal(clubs[0], ui.oppClubID);
         }
 
@@ -120,7 +120,7 @@ namespace Tests {
 
         // The fixture's row on the matchday screen, and the line drawn under it (or null).
         static Transform Row(Fixture fixture, out Transform line) {
-            foreach (Transform league in UI.screens[19].transform.Find(Panel)) {
+            foreach (Transform league in UI.screens[Constants.Screens.MATCHDAY_RESULTS_FIXTURES].transform.Find(Panel)) {
                 List<Transform> rows = league.Cast<Transform>().ToList();
                 int i = rows.FindIndex(r => r.name.StartsWith("Fixture ") && r.Find("HomeName").GetComponent<Text>().text == Club.GetName(fixture.clubid[0]));
                 if (i < 0) continue;
@@ -137,10 +137,10 @@ namespace Tests {
             short me = Game.GetCurrentUserClubID();
             Fixture mine = game.g_season.Schedule.schedule.SelectMany(s => s.Fixtures).First(f => f.clubid.Contains(me));
             ui.ChangeScreen(Constants.Screens.CLUB_FIXTURES);
-            Click(At(11, "Fixtures/Row0"));
-            Assert.True(UI.screens[19].activeSelf);
-            Assert.Equal("Fixtures/Results", T(19, "OverviewContainer/Container/Contents/Header/Name"));
-            Transform league = UI.screens[19].transform.Find(Panel + "/League " + mine.competitionid);
+            Click(At(Constants.Screens.CLUB_FIXTURES, "Fixtures/Row0"));
+            Assert.True(UI.screens[Constants.Screens.MATCHDAY_RESULTS_FIXTURES].activeSelf);
+            Assert.Equal("Fixtures/Results", T(Constants.Screens.MATCHDAY_RESULTS_FIXTURES, "OverviewContainer/Container/Contents/Header/Name"));
+            Transform league = UI.screens[Constants.Screens.MATCHDAY_RESULTS_FIXTURES].transform.Find(Panel + "/League " + mine.competitionid);
             Assert.Equal(Helpers.getCompetitionName(2, mine.competitionid, mine.countryid), league.Find("Header/LeagueName").GetComponent<Text>().text);
             int day = game.g_season.Schedule.schedule.FindIndex(s => s.Fixtures.Contains(mine));
             Assert.Equal(game.g_season.Schedule.schedule[day].Fixtures.Count(f => f.countryid == game.ManagedCountry && f.competitiontype == 2 && f.competitionid == mine.competitionid),
@@ -161,7 +161,7 @@ namespace Tests {
             Click(row.Find(opp == 0 ? "HomeName" : "AwayName").gameObject);
             Assert.Equal(mine.clubid[opp], ui.oppClubID);
             OpenMatchday(mine);
-            Click(UI.screens[19].transform.Find(Panel + "/League " + mine.competitionid + "/Header/LeagueName").gameObject);
+            Click(UI.screens[Constants.Screens.MATCHDAY_RESULTS_FIXTURES].transform.Find(Panel + "/League " + mine.competitionid + "/Header/LeagueName").gameObject);
             Assert.True(UI.screens[Constants.Screens.LEAGUE_TABLES].activeSelf);
         }
 
