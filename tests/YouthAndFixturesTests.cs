@@ -141,9 +141,9 @@ namespace Tests {
             Assert.True(UI.screens[Constants.Screens.MATCHDAY_RESULTS_FIXTURES].activeSelf);
             Assert.Equal("Fixtures/Results", T(Constants.Screens.MATCHDAY_RESULTS_FIXTURES, "OverviewContainer/Container/Contents/Header/Name"));
             Transform league = UI.screens[Constants.Screens.MATCHDAY_RESULTS_FIXTURES].transform.Find(Panel + "/League " + mine.competitionid);
-            Assert.Equal(Helpers.getCompetitionName(2, mine.competitionid, mine.countryid), league.Find("Header/LeagueName").GetComponent<Text>().text);
+            Assert.Equal(Helpers.getCompetitionName((int)CompetitionType.NATIONAL, mine.competitionid, mine.countryid), league.Find("Header/LeagueName").GetComponent<Text>().text);
             int day = game.g_season.Schedule.schedule.FindIndex(s => s.Fixtures.Contains(mine));
-            Assert.Equal(game.g_season.Schedule.schedule[day].Fixtures.Count(f => f.countryid == game.ManagedCountry && f.competitiontype == 2 && f.competitionid == mine.competitionid),
+            Assert.Equal(game.g_season.Schedule.schedule[day].Fixtures.Count(f => f.countryid == game.ManagedCountry && f.competitiontype == (int)CompetitionType.NATIONAL && f.competitionid == mine.competitionid),
                 league.Cast<Transform>().Count(r => r.name.StartsWith("Fixture ")));
             Transform row = Row(mine, out _);
             Assert.Equal(mine.Time.ToString("HH:mm"), row.Find("Panel/Time").GetComponent<Text>().text);
@@ -168,7 +168,7 @@ namespace Tests {
         [Fact]
         public void ContinentalSecondLegsShowTheFirstLegThenAggregatePenaltiesAndAwayGoals() {
             Game game = TestGame.Start(1);
-            foreach (Fixture f in game.g_season.Schedule.schedule.SelectMany(s => s.Fixtures).Where(f => f.competitiontype == 2)) {
+            foreach (Fixture f in game.g_season.Schedule.schedule.SelectMany(s => s.Fixtures).Where(f => f.competitiontype == (int)CompetitionType.NATIONAL)) {
                 f.score = new[] { (f.clubid[0] * 7 + f.clubid[1]) % 4, (f.clubid[1] * 3 + f.clubid[0]) % 3 };
                 f.possession = new byte[] { 50, 50 };
             }
