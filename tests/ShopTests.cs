@@ -42,8 +42,8 @@ namespace Tests {
         }
 
         static bool NotEnoughCredits() {
-            GameObject modal = GameObject.Find("ConfirmModal(Clone)/TopPanel/Title");
-            return modal.GetComponent<Text>().text == Translation.GetText("not-enough-credits");
+            GameObject title = GameObject.Find("ConfirmModal(Clone)/TopPanel/Title");
+            return title.GetComponent<Text>().text == Translation.GetText("not-enough-credits");
         }
 
         [Fact]
