@@ -89,11 +89,10 @@ public static class Program {
         }
     }
 
-    static void Show(Transform t, string path) {
-        var text = t.gameObject.GetComponents<Text>();
-        foreach (var x in text) Console.WriteLine(path + ": " + x.text);
-        for (int i = 0; i < t.childCount; i++) {
-            var child = t.GetChild(i);
+    static void Show(Transform transform, string path) {
+        foreach (var text in transform.gameObject.GetComponents<Text>()) Console.WriteLine(path + ": " + text.text);
+        for (int i = 0; i < transform.childCount; i++) {
+            var child = transform.GetChild(i);
             Show(child, path + "/" + child.name);
         }
     }
