@@ -158,23 +158,23 @@ namespace UnityEngine {
         static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
 
         static MethodInfo FindMessage(Type type, string message) {
-            if (messageCache.TryGetValue((type, message), out MethodInfo m)) return m;
+            if (messageCache.TryGetValue((type, message), out MethodInfo method)) return method;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
-                m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
+                method = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
                                          BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                if (m != null) break;
+                if (method != null) break;
             }
-            messageCache[(type, message)] = m;
-            return m;
+            messageCache[(type, message)] = method;
+            return method;
         }
 
         /// <summary>Calls a Unity message if the behaviour's class has it. An exception is logged (as Unity
         /// does) and the frame goes on.</summary>
         static void Send(MonoBehaviour mb, string message) {
-            MethodInfo m = FindMessage(mb.GetType(), message);
-            if (m == null) return;
+            MethodInfo method = FindMessage(mb.GetType(), message);
+            if (method == null) return;
             try {
-                m.Invoke(mb, null);
+                method.Invoke(mb, null);
             }
             catch (TargetInvocationException e) {
                 Debug.LogException(e.InnerException ?? e);
@@ -273,10 +273,10 @@ namespace UnityEngine {
                 Finish(c);
                 return;
             }
-            object y = c.routine.Current;
-            c.waitingOn = y;
+            object yielded = c.routine.Current;
+            c.waitingOn = yielded;
             c.readyFrame = Time.frameCount + 1;
-            switch (y) {
+            switch (yielded) {
                 case WaitForEndOfFrame _:
                     c.wait = Wait.EndOfFrame;
                     c.readyFrame = inFrame && !inEndOfFrame ? Time.frameCount : Time.frameCount + 1;
