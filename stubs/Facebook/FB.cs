@@ -194,23 +194,23 @@ namespace Facebook.Unity {
         }
 
         private static Dictionary<string, object> UserObject(FBTestUser user, List<string> fields) {
-            Dictionary<string, object> o = new Dictionary<string, object>();
+            Dictionary<string, object> userObject = new Dictionary<string, object>();
             foreach (string field in fields) {
                 switch (field) {
                     case "id":
-                        o["id"] = user.Id;
+                        userObject["id"] = user.Id;
                         break;
                     case "name":
-                        o["name"] = user.Name;
+                        userObject["name"] = user.Name;
                         break;
                     case "picture":
-                        o["picture"] = new Dictionary<string, object> {
+                        userObject["picture"] = new Dictionary<string, object> {
                             { "data", new Dictionary<string, object> { { "url", user.PictureUrl } } }
                         };
                         break;
                 }
             }
-            return o;
+            return userObject;
         }
     }
 }
