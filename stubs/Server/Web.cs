@@ -84,8 +84,8 @@ namespace StandIn {
 
         /// <summary>The file of pack id (a whole number) under the output folder's NamePacks, null when there is none.</summary>
         private static string PackFile(string id) {
-            int n;
-            if (id == null || !int.TryParse(id, out n) || n.ToString() != id) {
+            int number;
+            if (id == null || !int.TryParse(id, out number) || number.ToString() != id) {
                 return null;
             }
             string file = System.IO.Path.Combine(AppContext.BaseDirectory, "NamePacks", id);
