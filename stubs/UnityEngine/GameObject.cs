@@ -187,8 +187,8 @@ namespace UnityEngine {
                 if (t is not null && t.m_gameObject.activeInHierarchy) return t.m_gameObject;
             }
             foreach (Transform child in go.m_transform.m_children) {
-                GameObject f = FindActive(child.m_gameObject, first, rest);
-                if (f is not null) return f;
+                GameObject found = FindActive(child.m_gameObject, first, rest);
+                if (found is not null) return found;
             }
             return null;
         }
