@@ -136,24 +136,24 @@ namespace UnityEngine {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public |
                                                     BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
                     if (f.IsInitOnly || f.IsLiteral) continue;
-                    object v = f.GetValue(target);
-                    if (v == null) continue;
-                    if (v is Object o) {
+                    object value = f.GetValue(target);
+                    if (value == null) continue;
+                    if (value is Object o) {
                         if (map.TryGetValue(o, out Object mapped)) f.SetValue(target, mapped);
                     }
-                    else if (v is Events.UnityEventBase ev) {
+                    else if (value is Events.UnityEventBase ev) {
                         f.SetValue(target, ev.CloneWithoutRuntimeListeners());
                     }
-                    else if (v is Array arr) {
+                    else if (value is Array arr) {
                         var copy = (Array)arr.Clone();
                         for (int i = 0; i < copy.Length; i++)
                             if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object me))
                                 copy.SetValue(me, i);
                         f.SetValue(target, copy);
                     }
-                    else if (v is IList list && v.GetType().IsGenericType &&
-                             v.GetType().GetGenericTypeDefinition() == typeof(List<>)) {
-                        var copy = (IList)Activator.CreateInstance(v.GetType());
+                    else if (value is IList list && value.GetType().IsGenericType &&
+                             value.GetType().GetGenericTypeDefinition() == typeof(List<>)) {
+                        var copy = (IList)Activator.CreateInstance(value.GetType());
                         foreach (object e in list) {
                             if (e is Object eo && map.TryGetValue(eo, out Object me)) copy.Add(me);
                             else if (e is EventSystems.EventTrigger.Entry entry) copy.Add(entry.Copy());
