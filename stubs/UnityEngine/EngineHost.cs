@@ -161,7 +161,7 @@ namespace UnityEngine {
             if (messageCache.TryGetValue((type, message), out MethodInfo method)) return method;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
                 method = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
-                                         BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                                              BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 if (method != null) break;
             }
             messageCache[(type, message)] = method;
