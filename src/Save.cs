@@ -92,7 +92,7 @@ namespace cyberio {
                     info.Properties.Add(property);
                 }
             }
-            info.CreateObject = type == typeof(Game) ? (() => Game.instance) : () => RuntimeHelpers.GetUninitializedObject(type);
+            info.CreateObject = type == typeof(Game) ? () => Game.instance : () => RuntimeHelpers.GetUninitializedObject(type);
         }
     }
 }
